@@ -1,0 +1,355 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using SQLite;
+
+using Flurl.Http;
+using Newtonsoft.Json;
+
+using Microsoft.AppCenter;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
+
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using MarcTron.Plugin;
+
+using calsato.DS;
+using calsato.Data;
+using calsato.Data.AppModels;
+using calsato.Data.Models.Generic;
+using calsato.Data.Models.NewMe;
+using calsato.Data.Models.User;
+using calsato.Data.RS;
+using calsato.Data.Sync;
+using calsato.ExtensionMethods;
+using calsato.Utility;
+using calsato.Views;
+
+namespace calsato
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class App : Application
+    {
+        private String TAG => this.GetType().Name;
+
+        public static int WorkingEnv { set { repo.WorkingEnv = value; } }
+
+        private static MainRepo repo;
+        private static GeneralRS generalRS;
+        private static PassportRS passportRS;
+        private static SavedRS savedRS;
+        private static GeneralSync generalSync;
+        private static SQLiteConnection _connection;
+        private static MessageHelper _messageHelper;
+
+        private static int mapToUse = -1;
+
+        // lets set to avoid retrieving list of pins multiple times
+        private static int pinListIndex = -1;
+
+        // lets set how long the tab bar rendered
+        private static double tabBarHeight;
+
+        private static bool isSyncingDownloaded = false;
+
+        private static bool syncParksData;
+        private static bool firstRunComplete;
+        private static FlyoutPage flyoutPage;
+        private static List<MenuSection> menuSections;
+        private static List<FilterGroupJson> filters;
+        private static Stack<string> currentItems;
+        private static UserContext currentUserContext;
+        private static HomeTabbed homeTabbed;
+        private static List<ObjectTime> objectTimeList;
+        private static IFirebaseAnalytics tracker;
+        private static bool isNearMeMode;
+        private static bool isOnStart;
+        private static Dictionary<string, int> parksState;
+        private static MarcTron.Plugin.Controls.MTAdView ads;
+
+        public static int MapToUse { set { mapToUse = value; } }
+        public static double TabBarHeight { set { tabBarHeight = value; } }
+
+        // pass global states for data syncing progress over the app
+        // if true, meaning not yet finished
+        public static bool SyncParksData { set { syncParksData = value; } }
+        public static bool FirstRunComplete { set { firstRunComplete = value; } }
+        public static bool IsSyncingDownloaded { set { isSyncingDownloaded = value; } }
+
+        public static FlyoutPage FlyoutPage { set { flyoutPage = value; } }
+
+        // set one tab for the home page that displays all of the Menu Items
+        public static List<MenuSection> MenuSections { set { menuSections = value; } }
+
+        // set once on app load for global consumption
+        public static List<FilterGroupJson> Filters { set { filters = value; } }
+
+        // this doesnt have to be a static stack variable, but its more consistent
+        public static Stack<string> CurrentItems { set { currentItems = value; } }
+        public static UserContext UserContext { set { currentUserContext = value; } }
+        public static HomeTabbed HomeTabbed { set { homeTabbed = value; } }
+        public static MainRepo Repo { get { return repo; } }
+        public static GeneralRS GeneralRS { get { return generalRS; } }
+        public static GeneralSync GeneralSync { get { return generalSync; } }
+        public static PassportRS PassportRS { get { return passportRS; } }
+        public static SavedRS SavedRS { get { return savedRS; } }
+        public static SQLiteConnection Connection { get { return _connection; } }
+        public static MessageHelper MessageHelper { get { return _messageHelper; } }
+
+        // set app globally if its engage on near me mode
+        // we will use this to disable passport modules
+        public static bool IsNearMeMode { set { isNearMeMode = value; } }
+        public static bool IsOnStart { set { isOnStart = value; } }
+
+        // dictionaries of Parks State for consumption all over the app
+        public static Dictionary<string, int> ParksState { set { parksState = value; } }
+
+        public static MarcTron.Plugin.Controls.MTAdView Ads { set { ads = value; } }
+
+        public App()
+        {
+            Xamarin.CommunityToolkit.Initializer.XCT.Init();
+
+            InitializeComponent();
+
+            EnterpriseHelpers.EnterpriseInitialize();
+
+            // Tables are created before any repository is built, because every repository and sync
+            // object below shares this one connection.
+            _connection = new SQLiteConnection(DependencyService.Get<IFileCrud>().GetLocalFilePath(Constants.DbNameV3));
+            _connection.CreateTable<Account>();
+            _connection.CreateTable<Passport>();
+            _connection.CreateTable<Program>();
+            _connection.CreateTable<PassportProgram>();
+            _connection.CreateTable<Park>();
+            _connection.CreateTable<CounterPoint>();
+            _connection.CreateTable<SaFacility>();
+            _connection.CreateTable<SendAmerica>();
+            _connection.CreateTable<Stamp>();
+            _connection.CreateTable<PassportStampSubmission>();
+            _connection.CreateTable<PassportStampOtherSubmission>();
+            _connection.CreateTable<PassportStampManifest>();
+            _connection.CreateTable<GamificationCategory>();
+            _connection.CreateTable<SocialMediaCampaignSubmission>();
+            _connection.CreateTable<Campaign>();
+            _connection.CreateTable<Award>();
+            _connection.CreateTable<PhotoOpportunity>();
+            _connection.CreateTable<WebTile>();
+            _connection.CreateTable<ParksState>();
+            _connection.CreateTable<ExploreSection>();
+            _connection.CreateTable<SaveBookmark>();
+            _connection.CreateTable<SaveFolder>();
+            _connection.CreateTable<ParkUnitContact>();
+            _connection.CreateTable<ParkOperatingHours>();
+            // CreateTable on an existing table only adds missing columns, so the repeated Park,
+            // CounterPoint and SaFacility calls leave the schema unchanged.
+            _connection.CreateTable<Park>();
+            _connection.CreateTable<AmenityPark>();
+            _connection.CreateTable<AmenityCategory>();
+            _connection.CreateTable<PassportCounterPoint>();
+            _connection.CreateTable<CounterPoint>();
+            _connection.CreateTable<TWIOICounterPointLink>();
+            _connection.CreateTable<SendAFeeMultiplier>();
+            _connection.CreateTable<EntranceFee>();
+            _connection.CreateTable<RateDescription>();
+            _connection.CreateTable<FacilityRate>();
+            _connection.CreateTable<FacilityReservation>();
+            _connection.CreateTable<FacilityRateEffectiveDate>();
+            _connection.CreateTable<FacilityLink>();
+            _connection.CreateTable<SaFacility>();
+            _connection.CreateTable<TourType>();
+            _connection.CreateTable<Tour>();
+
+            // The repositories must come after the tables exist and before the ParksState query
+            // and settings lookups that read through them.
+            repo = new MainRepo(_connection);
+            generalRS = new GeneralRS(_connection);
+            passportRS = new PassportRS(_connection);
+            savedRS = new SavedRS(_connection);
+            generalSync = new GeneralSync(_connection);
+
+            // Keyed by Category, so two rows sharing a category make ToDictionary throw; an empty
+            // table gives an empty dictionary.
+            ParksState = App.Connection.Table<ParksState>().Select(c =>
+               new
+               {
+                   Cat = c.Category,
+                   Id = c.Id
+               }
+            ).ToDictionary(c => c.Cat, c => c.Id);
+
+            _messageHelper = new MessageHelper();
+
+
+            // initialize flurl http extension and add a defined timeout rule
+            var timeout = TimeSpan.FromSeconds(int.Parse(passportRS.GetSettings("HTTP_TIMEOUT")?.Value));
+            FlurlHttp.Configure(settings =>
+            {
+                settings.Timeout = timeout;
+            });
+
+
+            // Runs after the timeout is configured and before the account is restored.
+            generalRS.LogAppFirstRunComplete();
+
+            // intialize the user context for crud operations check for cred
+            String selected_account = Preferences.Get(Constants.SELECTED_ACCOUNT, null);
+            // With no stored account the user context stays null and ParksState keeps every
+            // category.
+            if (selected_account != null)
+            {
+                // The stored preference is a string id, so it is converted before looking up the
+                // context.
+                UserContext =  repo.GetUserContext(Convert.ToInt32(selected_account));
+                var jo = JsonConvert.DeserializeObject<dynamic>(currentUserContext.LoginJson);
+                var todoItems = jo["todoItems"];
+                ParksState = App.Connection.Table<ParksState>()
+                    .ToList()
+                    .Where(ps => false == (bool)todoItems[ps.Category])
+                    .Select(c =>
+                        new
+                        {
+                            Cat = c.Category,
+                            Id = c.Id
+                        }
+                    ).ToDictionary(c => c.Cat, c => c.Id);
+            }
+
+            // load default first step of application
+            MainPage = new Views.LastPage(new Page[] {
+                new Views.MainPage() { Title = AppResources.MainPageTitle },
+                new NearMeTabbed() { Title = AppResources.NearMeTab },
+                new SearchTabbed() { Title = AppResources.SearchTab },
+                new Views.Passport.MainPage() { Title = AppResources.PassportPageTitle },
+                new Views.Saved.MyParksMainPage() { Title = AppResources.SavedPageTitle }
+            });
+        }
+
+        protected override async void OnStart()
+        {
+            // isOnStart is only set from outside; when it is false the event sync below is
+            // skipped.
+            var startingUp = isOnStart;
+            if (startingUp && isNearMeMode)
+            {
+                // lets call the api events
+                if (String.IsNullOrEmpty(currentUserContext.SelectedPassportNumber))
+                {
+                    // Not awaited, so the event sync runs alongside the rest of startup.
+                    App.LoadEventGeneralSyncAsync();
+                }
+            }
+
+            // setup Passport menu if user context is available
+            if (currentUserContext != null) App.SetupPassportMenuItems();
+
+            // Dereferences the user context unconditionally, unlike the null check just above it.
+            var userContext = JsonConvert.DeserializeObject<dynamic>(currentUserContext.LoginJson);
+
+            // get crashed variable from persistent storage 
+            // if its true, lets create a simple event to appcenter
+            if (Preferences.Get(Constants.APP_CRASHED, "False").ToLower() == "true")
+            {
+                // Every value here is read from the restored account, and the slug comes from the
+                // username in the login JSON.
+                var properties = new Dictionary<string, string>
+                {
+                    { "site_id", currentUserContext.SelectedPassportNumber.ToString() },
+                    {"event", "crash"},
+                    {"livemode", currentUserContext.LivemodeAccessToken.ToString() },
+                    { "initial_session_id",  currentUserContext.InitialSessionId.ToString() },
+                    {"slug", userContext["username"] }
+                };
+
+                Microsoft.AppCenter.Analytics.Analytics.TrackEvent("Custon_Event", properties);
+
+                // lets set the crashed back to default
+                Preferences.Set(Constants.APP_CRASHED, "False");
+            }
+
+            // check if it has crashed while use the app
+            // log in an event in the app center if it does
+            AppCenter.Start("android=<appcenter-app-secret>",
+                  typeof(Analytics), typeof(Crashes));
+
+            // A second crash flag kept in the local database, separate from the preference flag
+            // above.
+            if (App.generalRS.GetCrashed().Value == Constants.TRUE)
+            {
+                var properties = new Dictionary<string, string>
+                {
+                    { "favorite_food", "item" },
+                    {"event", "crash"}
+                };
+
+                Microsoft.AppCenter.Analytics.Analytics.TrackEvent("User_Event", properties);
+
+                // Cleared after reporting so the next start does not log it again.
+                App.generalRS.SetCrashed(Constants.FALSE);
+
+                Analytics.TrackEvent("Check App Crashed Response from appcenter:");
+            }
+
+            // Runs last, after the crash reporting has finished.
+            await App.Repo.SendUserContextChange();
+        }
+
+        protected override void OnSleep()
+        {
+            // Saved before the first-run check, so the last-used time is kept even on the first
+            // run.
+            App.Repo.SaveLastUsedTracking(DateTime.UtcNow);
+
+            // dont log on the first run so it does not hit an unhandle exception
+            var firstRunComplete = generalRS.HasFirstRunCompleted().Value;
+            // Nothing is sent outbound until the first run has been marked complete.
+            if (firstRunComplete == Constants.FALSE) return;
+
+            var saveDelegation = DependencyService.Get<FirebaseMessageOutbound>();
+            var dic = new Dictionary<String, String>();
+            // Passes an empty dictionary; the outbound service gets no properties from here.
+            saveDelegation.OnSleep(dic);
+        }
+
+        protected override void OnResume()
+        {
+        }
+
+        private void RunTests()
+        {
+        }
+
+        public static calsato.DS.IFirebaseAnalytics Tracker
+        {
+            get
+            {
+                // Each read of Tracker builds a new analytics object over the platform connection
+                // rather than the shared App connection.
+                var localConnection = DependencyService.Get<SQliteDelegation>().SQliteConnection;
+
+                return new FirebaseAnalytics(localConnection);
+            }
+        }
+        public static List<ObjectTime> ObjectTimeList
+        {
+            get
+            {
+                // log current time and local time included
+                var currentUTC = DateTime.UtcNow;
+
+                // Adds a Central time copy of the same UTC instant next to the UTC value.
+                var currentCentral = CustomTimeZones.TryConvertTimeToZoneId(currentUTC, "America/Chicago");
+
+                // A fresh list on each read, so both entries share the instant taken at that call.
+                return new List<ObjectTime>() 
+                {
+                    new ObjectTime() { Reference = "current_date", Value = currentUTC},
+                    new ObjectTime() { Reference = "current_date_central", Value = currentCentral}
+                };
+            }
+        }
+    }
+}

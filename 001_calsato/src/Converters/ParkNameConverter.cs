@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace calsato.Converters
+{
+    public partial class ParkNameConverter : IValueConverter
+    {
+        /// <summary>
+        /// Public parameterless constructor lets XAML create this converter as a resource.
+        /// </summary>
+        public ParkNameConverter() { }
+    }
+}

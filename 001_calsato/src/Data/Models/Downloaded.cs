@@ -1,0 +1,33 @@
+using Newtonsoft.Json;
+using SQLite;
+
+namespace calsato.Data.Models
+{
+    /// <summary>
+    /// File is the primary key, so each file name has at most one row.
+    /// </summary>
+    [Table("downloaded")]
+    public class Downloaded
+    {
+        private string file;
+        private string checksum;
+        private string location;
+
+        /// <summary>
+        /// File and Location are JsonIgnore and are set only by local code; only Checksum comes
+        /// from JSON.
+        /// </summary>
+        [PrimaryKey]
+        [Column("file")]
+        [JsonIgnore]
+        public string File { set { file = value; } }
+
+        [Column("location")]
+        [JsonIgnore]
+        public string Location { set { location = value; } }
+
+        [Column("checksum")]
+        [JsonProperty(PropertyName = "checksum")]
+        public string Checksum { set { checksum = value; } }
+    }
+}

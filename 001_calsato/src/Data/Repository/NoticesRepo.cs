@@ -1,0 +1,22 @@
+using NLog;
+using SQLite;
+using calsato.Data.Models;
+
+namespace calsato.Data.Repository
+{
+    /// <summary>
+    /// Clears every Notices row. The lock guards only this repository's callers.
+    /// </summary>
+    public static class NoticesRepo
+    {
+        public static string TAG = "calsato.Data.Repository.NoticesRepo.";
+        private static object locker = new object();
+        public static void DeleteNoticesAll(SQLiteConnection db)
+        {
+            lock (locker)
+            {
+                db.DeleteAll<Notices>();
+            }
+        }
+    }
+}

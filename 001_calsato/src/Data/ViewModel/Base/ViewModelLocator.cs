@@ -1,0 +1,21 @@
+using calsato.TinyIoC;
+
+namespace calsato.Data.ViewModel.Base
+{
+    public static class ViewModelLocator
+    {
+        /// <summary>
+        /// Registration goes through this container; it must be assigned before RegisterSingleton
+        /// is called.
+        /// </summary>
+        static TinyIoCContainer _container;
+
+        /// <summary>
+        /// Every resolve of TInterface gives the same T instance.
+        /// </summary>
+        public static void RegisterSingleton<TInterface, T>() 
+                        where TInterface: class 
+                        where T: class, TInterface
+                            => _container.Register<TInterface, T>().AsSingleton();
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Input;
+using Acr.UserDialogs;
+using Xamarin.CommunityToolkit.Extensions;
+using Xamarin.Forms;
+using calsato.Data.Models;
+using calsato.Data.ViewModel.Base;
+using calsato.Services;
+using calsato.Utility;
+using calsato.Views;
+using calsato.Utility.Extension;
+
+namespace calsato.Data.ViewModel
+{
+    /// <summary>
+    /// Edits and saves the notes for one passport, online when possible.
+    /// </summary>
+    public class NotesEntryVM : ViewModelBase
+    {
+        private string TAG => this.GetTag();
+
+        private Passport _passport;
+        public Passport Passport
+        {
+            get => _passport;
+            set => SetProperty(ref _passport, value);
+        }
+
+        private string _name;
+        public string Name
+        {
+            get => _name;
+            set => SetProperty(ref _name, value);
+        }
+
+        private string _notes;
+        public string Notes
+        {
+            get => _notes;
+            set => SetProperty(ref _notes, value);
+        }
+
+        // Commands to be bound to
+        public ICommand CloseCommand { get; }
+        public ICommand SaveCommand { get; }
+
+        #region ----------- Methods --------------
+        public void Init()
+        {
+            
+        }
+
+        public void Refresh()
+        {
+            
+        }
+        #endregion
+
+        #region -------------- Commands -----------------
+        /// <summary>
+        /// Notes are saved locally only after the online update succeeds; offline or failed saves
+        /// only report Offline_Save.
+        /// </summary>
+        private async void Save()
+        {
+            // Create result string
+            var result = string.Empty;
+
+            // Check if device is connected  to the internet
+            var current = Xamarin.Essentials.Connectivity.NetworkAccess;
+            // Without full internet access the API is not called at all.
+            if (current != Xamarin.Essentials.NetworkAccess.Internet)
+            {
+                // Alert the user to the lack of internet connection
+                await Comm.alertHelper.AlertAsync(AppResources.No_Internet_Title, AppResources.No_Internet_Message_Passport, AppResources.OK);
+
+                // Set the notes data
+                result = AppResources.Offline_Save;
+            }
+            else
+            {
+                // Show the Progress Dialog
+                var popup = UserDialogs.Instance.Loading(Constants.SAVE_NOTE_TITLE, null, null, true, MaskType.Black);
+
+                var context = await UserService.GetCurrentUserContext();
+
+                // Call the API
+                var calsatoResult = await calsato.API.UserProfile.UpdatePassportNotes((ulong)Passport.UserPassportId, Notes, context.calsatoUser.lanlebexId);
+
+                // Close the Popup
+                popup.Hide();
+
+                if (!calsatoResult.Success)
+                {
+                    // Alert the user to the problem
+                    await Comm.alertHelper.AlertAsync(AppResources.Error_Label, AppResources.Notes_Save_Error, AppResources.OK);
+
+                    // Set the notes data
+                    result = AppResources.Offline_Save;
+                }
+                else
+                {
+                    // Save the notes locally
+                    Comm.db.UpdatePassport(new Passport { UserPassportId = Passport.UserPassportId, Notes = Notes });
+                    // Also updates the bound instance so the open page shows the saved notes.
+                    Passport.Notes = Notes;
+                    result = AppResources.Online_Save;
+
+                    // Alert the user of successful save
+                    await Comm.alertHelper.AlertAsync(AppResources.Notes_Alert_Title, AppResources.Notes_Save_Success, AppResources.OK);
+                }
+            }
+
+            // Send close message to the edit detail page
+            MessagingCenter.Send(this, "Save/Close", result);
+        }
+
+        private async void Close()
+        {
+            var popup = UserDialogs.Instance.Loading(Constants.CLOSE_NOTE_TITLE, null, null, true, MaskType.Black);
+
+            // Send close message to the edit detail page
+            MessagingCenter.Send(this, "Save/Close", "");
+            popup.Hide();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,21 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using calsato.Utility;
+namespace calsato
+{
+    [ContentProperty("Source")]
+    public partial class ImageResourceExtension : IMarkupExtension
+    {
+        /// <summary>
+        /// Source defaults to an empty string, so it is never null when no value is set in XAML.
+        /// </summary>
+        string source = "";
+        public string Source
+        {
+            set
+            {
+                source = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using Acr.UserDialogs;
+
+namespace calsato.Utility
+{
+    public static class Constants 
+    {
+        public static readonly string DEVELOPER_EMAIL = "apps.developer@parks.example";
+        /// <summary>
+        /// The error codes are distinct powers of two, so they can be combined and tested as bit
+        /// flags, e.g. 8 | 32 = 40. RV_OK is 0, meaning no bits are set.
+        /// </summary>
+        public static readonly int RV_OK = 0;
+        public static readonly int RV_GENERAL_EXCEPTION = 4;
+        public static readonly int RV_INVALID_CREDENTIALS_EXCEPTION = 8;
+        public static readonly int RV_SERVICE_UNAVAILABLE_EXCEPTION = 16;
+        public static readonly int RV_EXPIRED_CREDENTIALS_EXCEPTION = 32;
+        public static readonly string STATUS_SUCCESS = "success";
+        public static readonly string STATUS_FAIL = "fail";
+        public static readonly string MAPS_DIR = "Maps";
+
+        /// <summary>
+        /// These labels are matched inside download URLs and against stored asset types, so the
+        /// exact text, including spaces and case, matters.
+        /// </summary>
+        public static readonly string DOWNLOAD_TYPE_FACILITY = "Facility Image";
+        public static readonly string DOWNLOAD_TYPE_TRAIL = "Trail Image";
+        public static readonly string DOWNLOAD_TYPE_INTERACTIVE = "Interactive Map";
+        public static readonly string DOWNLOAD_TYPE_KML = "KML Trail map";
+        public static readonly string DOWNLOAD_TYPE_GUIDE = "Park Guide";
+
+        /// <summary>
+        /// Preference keys. Renaming one leaves values saved under the old key unread.
+        /// </summary>
+        public static readonly string FILTERS_TOKEN = "Filters";
+        public static readonly string SAVED_PARKS_TOKEN = "Saved Parks";
+        public static readonly string PASSPORT_PARKS_TOKEN = "Passport Parks";
+
+        /// <summary>
+        /// 30 * 1000 = 30000 ms, which is 30 seconds.
+        /// </summary>
+        public static readonly int CHECK_INTERVAL = (30 * 1000); // time in milliseconds (milli * 1000 = sec)
+
+        public static readonly string LOG_NAME = "TXPKS_LOG";
+
+        public static readonly string MSG_REMOVE = "Remove Parks";
+        public static readonly string MSG_CLEAR = "Clear Filters";
+        public static readonly string MSG_CONTINUE = "Continue";
+        public static readonly string MSG_CLOSE = "Close";
+        public static readonly string MSG_THREAD_COMPLETE = "thread_complete";
+
+        public static readonly string CHOOSE = "Choose";
+        public static readonly string TODAY = "Today";
+        public static readonly string TOMORROW = "Tomorrow";
+        public static readonly string YESTERDAY = "Yesterday";
+        public static readonly string SPECIFIC_DAY = "Specific Day";
+        public static readonly string URL_EVENTS = "https://childrenindiscovery.org/activities/program/find-a-cid-program/";
+
+        // track the current active tab for persistence after an orientation change
+        public static readonly string CURRENT_LIST = "CURRENT_LIST";
+        public static readonly string CURRENT_MAP = "CURRENT_MAP";
+        public static readonly string CURRENT_SAVED = "CURRENT_SAVED";
+        public static readonly string CURRENT_PASSPORT = "CURRENT_PASSPORT";
+        public static readonly string CURRENT_MORE = "CURRENT_MORE";
+
+        public static readonly string ALLOW_LANDSCAPE = "ALLOW_LANDSCAPE";
+        public static readonly string PREVENT_LANDSCAPE = "PREVENT_LANDSCAPE";
+
+        public static readonly string ADS_ID = "ca-app-pub-XXXXXXXXXXXXXXXX~XXXXXXXXXX";
+
+        // ISO-8601 DateTimeFormat.  Some devices (iPhone 6 plus - D:) don't have the timezone saved as "Z" (UTC) or +-00:00
+        // e.g. 2020-05-24T21:00:00.000-05:00
+        public const string DATE_FORMAT = "yyyy-MM-dd'T'HH:mm:ssZ";
+
+        /// <summary>
+        /// The "K" specifier writes "Z" for UTC, an offset such as -05:00 for local times, and
+        /// nothing for unspecified kinds.
+        /// </summary>
+        public const string DATE_FORMAT_TZ = "yyyy-MM-dd'T'HH:mm:ssK";
+
+        // datetime formatting method for displays
+        public const string DATE_FORMAT_TWELVEHOUR = "MM/dd/yyyy hh:mm tt";
+
+        /** Development flag to switch between Shell and TabbedPage **/
+        public const bool USE_SHELL = true;
+
+        public static readonly string TEMP_EMAIL = "parks.tester@parks.example";
+
+        /// <summary>
+        /// Park status codes, running from 0 to 2.
+        /// </summary>
+        public static readonly int PARK_OPEN = 0;
+        public static readonly int PARK_CLOSED = 1;
+        public static readonly int PARK_W_ALERT = 2;
+    } // class Constants
+} // namespace calsato.Utility

@@ -1,0 +1,46 @@
+using System;
+using calsato.Data;
+using calsato.Data.Models;
+using calsato.Data.ViewModel;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace calsato.Utility
+{
+    /// <summary>
+    /// Posts SettingsModel notices on the MessageListVM channel. Subscribers tell the two kinds
+    /// apart by which flag is set.
+    /// </summary>
+    public class MessageHelper
+    {
+        // should have message; either with new text or new text with notification
+        public MessageHelper()
+        {
+        }
+
+        #region Update Counts
+        public void SendMessagesSyncedMessage()
+        {
+            SettingsModel settingsModel = new SettingsModel() { IndicateMessageSynced = true };
+
+            // Send failures are logged rather than thrown, so the calling UI code continues.
+            try {
+                MessagingCenter.Send(settingsModel, Channel.MessageListVM);
+            } catch (Exception ex) {
+                Logger.Error(Channel.MessageHelper, "MessageHelper.SendMessagesSyncedMessage(): Threw an exception {0}", ex);
+            }
+        }
+
+        public void SendMessagesCountUpdate()
+        {
+            SettingsModel settingsModel = new SettingsModel() { RefreshMessageData = true };
+
+            try {
+                MessagingCenter.Send(settingsModel, Channel.MessageListVM);
+            } catch (Exception ex) {
+                Logger.Error(Channel.MessageHelper, "MessageHelper.SendMessagesCountUpdate(): Threw an exception {0}", ex);
+            }
+        }
+        #endregion //Update Method
+    } // Class MessageHelper
+} // namespace calsato.Utility

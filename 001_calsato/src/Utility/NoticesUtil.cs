@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using Newtonsoft.Json;
+using calsato.Data.API;
+using calsato.Data.Models;
+using calsato.Data.ViewModel;
+
+namespace calsato.Utility
+{
+    public static class NoticesUtil
+    {
+        public static string TAG = "NoticesUtil ";
+
+        /// <summary>
+        /// Fire-and-forget: the result of the refresh is discarded, and the caller cannot await
+        /// completion.
+        /// </summary>
+        public static async void SyncNoticesNow()
+        {
+            await NoticesUtil.RetrieveNoticesAndUpdateSyncDateAPI();
+
+        }
+
+        /// <summary>
+        /// True means the notices are current or were refreshed; false means the size check or the
+        /// refresh failed. A -1 from the size check (offline or no ids) leaves resultSize true, so
+        /// the local comparison still runs.
+        /// </summary>
+        public static async Task<bool> IsNoticesSetNeedUpdateAsync()
+        {
+
+            bool resultSize = true;
+            ResultValue result = await GetNoticesSizeAndCheckSyncDateAPI();
+            if (result.Result > -1)
+            {
+                resultSize = result.Success;
+            }
+
+            // check if the last synch'ed notice is different
+            bool diffLastNotice = false;
+            int limit = Constants.MAIN_MENU_NOTICE_COUNT;
+            if (resultSize)
+            {
+
+                List<CNotice> cNoticeRecentList = await DBHelper.GetCNoticeRecentList(limit);
+                diffLastNotice = CheckIfDifferentLastNotices(cNoticeRecentList);
+
+                // if there was a difference between last synch'ed notices, update data
+                if (diffLastNotice)
+                {
+                    bool resultnotice = false;
+                    ResultValue result2 = await RetrieveNoticesAndUpdateSyncDateAPI();
+                    if (result2.Result > -1)
+                    {
+                        resultnotice = result2.Success;
+                    }
+                    return resultnotice;
+                }
+                else
+                {
+                    // notices are already up to date
+                    return true;
+                }
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Result is the remote id count minus the local count, e.g. 12 remote and 10 local gives
+        /// 2; it is -1 when offline or when no ids came back.
+        /// </summary>
+        private static async Task<ResultValue> GetNoticesSizeAndCheckSyncDateAPI()
+        {
+            ResultValue result = new ResultValue { Result = -1, ErrorMessage = Lang.Updating_News };
+            bool currentlyConnected = ((App)App.Current).Connection.Connected;
+            if (!currentlyConnected)
+            {
+                return result;
+            }
+
+            await APIHelper.GetNoticeIds();
+
+            if (APIHelper.NoticeIds == null)
+            {
+                return result;
+            }
+
+            // CNoticeSet is made non-null here, so the count comparison below cannot hit a null
+            // list.
+            if (Settings.CNoticeSet == null)
+            {
+                Settings.CNoticeSet = new List<CNotice>();
+            }
+
+            if (Settings.CNoticeSet.Count == 0)
+            {
+                result.Result = APIHelper.NoticeIds.Count;
+            }
+            else
+            {
+                result.Result = APIHelper.NoticeIds.Count - Settings.CNoticeSet.Count;
+            }
+            result.Success = true;
+            result.ErrorMessage = "";
+            return result;
+        }
+        /// <summary>
+        /// The steps run in order: fetch, recheck the connection, save, adopt the set, build the
+        /// menu queue and media, then stamp the sync date. Each early return leaves Result at -1 or
+        /// the save count, with Success false.
+        /// </summary>
+        private static async Task<ResultValue> RetrieveNoticesAndUpdateSyncDateAPI()
+        {
+            ResultValue result = new ResultValue { Result = -1, ErrorMessage = Lang.Updating_News };
+            bool currentlyConnected = ((App)App.Current).Connection.Connected;
+            if (!currentlyConnected)
+            {
+                return result;
+            }
+            await APIHelper.GetNotices();
+
+            // The connection is checked again after the fetch so that a drop during the download
+            // is reported as a timeout instead of saving partial data.
+            calsato.Data.ViewModel.Connectivity connectivity1 = await App.CheckConnectivity(false);
+            if (!connectivity1.Connected)
+            {
+                // connection failed
+                // perform no data handler
+                result.Result = -1;
+                result.Success = false;
+
+                string exception3 = Constants.TimeoutStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                result.ErrorMessage = exception3 +  Lang.Error_Try_Again;
+                return result; 
+            }
+
+
+            result.Result = DBHelper.Save(APIHelper.CNoticeSet);
+            result.Success = false;
+            result.ErrorMessage = "";
+            // Only a negative save count is a failure here; zero saved rows still proceeds.
+            if (0 > result.Result ) 
+            {
+                // save failure
+                // perform no data handler
+                calsato.Data.ViewModel.Connectivity connectivity2 = await App.CheckConnectivity(false);
+                if (!connectivity2.Connected)
+                {
+                    string exception2 = Constants.ConnectionStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                    result.ErrorMessage = exception2 + Lang.Internet_Available;
+                }
+                else
+                {
+                    string exception3 = Constants.OperationFailedStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                    result.ErrorMessage = exception3 + Lang.Error_Try_Again;
+                }
+                return result;
+            }
+
+            // This must be assigned before StoreInitialAssetsToFileSystem, which reads
+            // Settings.CNoticeSet.
+            Settings.CNoticeSet = APIHelper.CNoticeSet;
+
+            bool isStored = await StoreInitialAssetsToFileSystem();
+            if (!isStored)
+            {
+                calsato.Data.ViewModel.Connectivity connectivity4 = await App.CheckConnectivity(false);
+                if (!connectivity4.Connected)
+                {
+                    string exception = Constants.ConnectionStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                    result.ErrorMessage = exception + Lang.Internet_Available;
+                }
+                else
+                {
+                    string exception2 = Constants.ErrorLoadingStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                    result.ErrorMessage = exception2 + Lang.Error_Try_Again;
+                }
+
+                return result;
+            }
+            result.Result = 1;
+            result.Success = true;
+            result.ErrorMessage = "";
+
+ 
+            // update the cnotice, but not the actually set of notices to match information. 
+            await UpdateNoticeSyncDate();
+            Settings.CNoticeSet = APIHelper.CNoticeSet;
+            return result;
+        }
+
+        /// <summary>
+        /// Rebuilds the main-menu queue from the first MAIN_MENU_NOTICE_COUNT notices and, when
+        /// PRELOAD_MEDIA is set, preloads their media. In this code it always returns true.
+        /// </summary>
+        private static async Task<bool> StoreInitialAssetsToFileSystem()
+        {
+            if (Constants.DEBUG)
+            {
+                Logr.D(TAG + "HandleNoticesInitialAssets()");
+            }
+            Queue<NewsMenu> que = new Queue<NewsMenu>();
+            List<CNotice> topNCNotices = Settings.CNoticeSet.Take(Constants.MAIN_MENU_NOTICE_COUNT).ToList();
+
+            foreach (var notice in topNCNotices)
+            {
+                var item = new NewsMenu
+                {
+                    Id = notice.Id,
+                    Name = notice.Name,
+                    Description = notice.Description,
+                    ParkId = notice.ParkId,
+                    ParkName = notice.ParkName,
+                    StartDate = notice.StartDate,
+                    EndDate = notice.EndDate,
+                    Published = notice.Published,
+                    AssetType = notice.AssetType
+                };
+                que.Enqueue(item);
+            }
+
+            Settings.NewsMenuQueue = que;
+
+
+
+            // check preload Image File System if its empty 
+            bool need_to_preload_media = Constants.PRELOAD_MEDIA;
+
+            if (need_to_preload_media)
+            {
+                // add any images
+                List<string> dnlds = new List<string>();
+                foreach (NewsMenu  news in Settings.NewsMenuQueue)
+                {
+                    int createMediaBlob;
+                    // Notices that start after today pass the extra true flag to the media call.
+                    if (news.StartDate > DateTime.Today)
+                    {
+                        createMediaBlob = await FileManager.CreateANewsItemMediaBlobFile(news, true);
+                    }
+                    else
+                    {
+                        createMediaBlob = await FileManager.CreateANewsItemMediaBlobFile(news);
+                    }
+
+                    if (0 < createMediaBlob)
+                    {
+                        // Only a result of exactly 2 adds the notice name; the alert names just
+                        // the first such notice.
+                        if (createMediaBlob == 2)
+                        {
+                            dnlds.Add(news.Name);
+                        }
+                    }
+                    else
+                    {
+                        if (Constants.DEBUG)
+                        {
+                            Logr.D(TAG + "HandleNewsInitialAssets():queue is empty");
+                        }
+                    }
+                }
+
+                if (0 < dnlds.Count)
+                {   
+                    // calc file size from preloaded pics
+                    double total = await FileManager.GetNewsItemMediaBlobStorageUsageTotal();
+                    if (0 < total)
+                    {
+                        // Bytes to whole megabytes, e.g. 2,400,000 gives 2.
+                        long mb = (long)Math.Round(total * 0.000001, 0);
+                        string filesize = mb.ToString() + Lang.New_Size_Boundry;
+                        contentAlert.ShowAlert(AppResources.New_Update, AppResources.New_Update_Dtl+filesize + "\n\n" +  dnlds.First() + " " + AppResources.New_Update_Dtl_Not_Ready);
+                    }
+                    else
+                    {
+                        contentAlert.ShowAlert(AppResources.New_Update, AppResources.New_Update_Dtl+ "\n\n" + dnlds.First() + " " + AppResources.New_Update_Dtl_Not_Ready);
+                    }
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// True means the stored notices differ and need refreshing. An error flag or an empty set
+        /// returns false, meaning no refresh.
+        /// </summary>
+        private static bool CheckIfDifferentLastNotices(List<CNotice> cNoticeRecentList)
+        {
+            if (Settings.ParkNoticeError || (Settings.CNoticeSet != null && Settings.CNoticeSet.Count == 0))
+            {
+                Logr.D(Settings.ParkNoticeErrorText);
+                return false;
+            }
+
+            // if nobody is there return true
+            if (cNoticeRecentList == null || cNoticeRecentList.Count == 0)
+            {
+                return true;
+            }
+
+            // if there is some mismatch return true
+            if (cNoticeRecentList.Count != 5)
+            {
+                return true;
+            }
+            if (Settings.CNoticeSet.Count < 5)
+            {
+                return true;
+            }
+            int i;
+            for (i = 0; i < 5; i++)
+            {
+                if (!cNoticeRecentList[i].Equals(Settings.CNoticeSet[i]))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        /// <summary>
+        /// The sync date and the optional parks check share one transaction, so the news date is
+        /// committed only after the parks check returns.
+        /// </summary>
+        private static async Task<bool> UpdateNoticeSyncDate()
+        {
+            DateTime dateTime = DateTime.Now;
+            DBHelper.StartTransaction();
+            DBHelper.UpdateSyncDate(Constants.SERVICE_SYNCDATE_NEWS, dateTime);
+            if (Settings.UseParkSyncData)
+            {
+                await ParksUtil.IsParksSetNeedUpdateAsync();
+            }
+            Settings.LastDateSync_news = dateTime;
+            DBHelper.CommitTransaction();
+            return true;
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Net.Http;
+using Acr.UserDialogs;
+using HtmlAgilityPack;
+using calsato.Data.Models;
+using calsato.Utilities;
+using Xamarin.CommunityToolkit.Extensions;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+
+namespace calsato.Views.Menu
+{
+    public partial class Disclaimer : ContentPage
+    {
+        public Disclaimer()
+        {
+            var vm = new TermsViewModel();
+            InitializeComponent();
+            BindingContext = vm;
+        }
+
+        private void Back()
+        {
+            Navigation.PopModalAsync();
+        }
+
+        private async void PopulateBrowser()
+        {
+            AppUtils.AppActions.ProgressRing = true;
+            // Only no network at all is checked; limited access still tries the fetch.
+            if (Connectivity.NetworkAccess != NetworkAccess.None)
+            {
+                // Fetches when the terms table is empty or the disclaimer row has the placeholder
+                // text. If the table has rows but no 3381 row, GetRecordAsync may return null.
+                if ((await the.TermsDataBase.GetTermsAsync()).Count < 1 ||
+                    (await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381)).terms_text == "NO TERMS RECORD")
+                {
+                    AppUtils.ShowProcessingWindow();
+
+                    HttpResponseMessage resp =
+                        await ApiServices.GetData("fetchdisclaimer/in/3381");
+                    IList<TermsEula> eulalist = (await ApiServices
+                        .HandleJsonContentAsync<Collection<Terms>, TermsEula>(resp));
+
+                    if (eulalist == null)
+                    {
+                        this.ToastError("Unknown");
+                        AppUtils.AppActions.ProgressRing = false;
+                        return;
+                    }
+
+                    foreach (TermsEula eulaitem in eulalist)
+                    {
+                        Terms eula = new Terms
+                        {
+                            terms_text = eulaitem.EulaText.Replace("(!--", "").Replace("--)", ""),
+                            terms_title = eulaitem.EulaTitle,
+                            terms_id = eulaitem.EulaId,
+                            terms_type = eulaitem.EulaType,
+                            terms_version = eulaitem.EulaVersion,
+                            terms_effective_date = DateTime.Parse(eulaitem.EulaEffectiveDate),
+                            terms_force_accept = true,
+                            terms_last_date = DateTime.Parse(eulaitem.EulaLastDate)
+                        };
+                        // Records are only added, never replaced, so a second fetch can store
+                        // duplicates.
+                        await the.TermsDataBase.AddRecordAsync(eula);
+                    }
+                }
+
+                // try get the current disclaimer
+                var disclaimer = await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381);
+
+                HtmlDocument html = new HtmlDocument();
+                html.LoadHtml(AppUtils.ReplaceHtmlInTextWithSymbol(AppUtils.ReplaceCarriageReturns(disclaimer.terms_text)));
+            }
+            else
+            {
+                UserDialogs.Instance.Alert("No network connection.",
+                    "Network appears to be offline. Please check network connected and try again.", "Ok");
+            }
+            // The progress ring is cleared on every path except the early return above, which
+            // clears it itself.
+            AppUtils.AppActions.ProgressRing = false;
+        }
+    }
+}

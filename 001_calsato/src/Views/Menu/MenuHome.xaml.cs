@@ -1,0 +1,121 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+
+using calsato;
+using calsato.DS;
+using calsato.Resources;
+
+using Rg.Plugins.Popup.Extensions;
+using Xamarin.Forms.Xaml;
+using Xamarin.Forms;
+
+
+namespace calsato.Views.Menu
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+
+	public partial class MenuHome : ContentPage, IBackButtonHandler
+    {
+
+
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public MenuHome()
+        {
+            // Logs entry with the method passed in directly, unlike the other pages, which use
+            // methodEnter.
+            M.D(MyDebug.T0, MethodBase.GetCurrentMethod());
+            //-------
+            InitializeComponent();
+   
+            Title = "Home";
+
+
+
+
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+        /// <summary>
+        /// Menu items are refreshed on every appearance, not only in the constructor, so returning
+        /// to Home shows the current sign-in state.
+        /// </summary>
+        protected override void OnAppearing()
+        {
+            //-------
+
+            showMenuItems();
+
+            //-------
+        }
+ 
+
+        #region UI Event handlers
+
+        /// <summary>
+        /// The toggle runs before showMenuItems, so the refresh reads the new sign-in state.
+        /// </summary>
+        private void OnLogInButtonClicked(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            MenuPage.ToggleLogin();
+            showMenuItems();
+
+
+            //-------
+            MyDebug.methodExit();
+        }
+        /// <summary>
+        /// The reset-password button calls the same logout toggle as the sign-out button.
+        /// </summary>
+        private void OnResetPassButtonClicked(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            MenuPage.ToggleLogout();
+            showMenuItems();
+
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+        private void OnLogOutButtonClicked(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            MenuPage.ToggleLogout();
+            showMenuItems();
+            //-------
+            MyDebug.methodExit();
+        }
+ 
+
+        /// <summary>
+        /// Has an empty body, so calling it changes nothing on this page.
+        /// </summary>
+        public void ClearListViewSelect()
+        {
+            //-------
+
+            //-------
+        }
+
+
+
+        #endregion
+
+
+    }
+}

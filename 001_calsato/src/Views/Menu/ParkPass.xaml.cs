@@ -1,0 +1,89 @@
+using System.Net.Http.Headers;
+using System.Security.Cryptography;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using calsato.DS;
+
+namespace calsato.Views.Menu
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+
+
+    public partial class ParkPass : ContentPage
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public ParkPass()
+        {
+            MyDebug.methodEnter();
+            //-------
+            InitializeComponent();
+            Title = "Park Passes";
+            showMenuItems();
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+        protected override void OnAppearing()
+        {
+            MyDebug.methodEnter();
+            //-------
+            HamburgerMenu.IsPresented = false;
+            //-------
+            MyDebug.methodExit();
+        }
+
+        public string Url
+        {
+            set
+            {
+                // The user agent is set before Source is assigned, so the first request of the new
+                // page already carries it.
+                DependencyService.Get<IUserAgent>().SetUserAgent(M.UserAgentParkPass);
+                // Write-only; assigning a string navigates the web view to that address.
+                MyWebview.Source = value;
+            }
+        }
+        public string HtmlText
+        {
+            // Relative links and resources in the given HTML resolve against LanlebexBaseUrl.
+            set => MyWebview.Source = new HtmlWebViewSource() { Html = value, BaseUrl = Endpoints.LanlebexBaseUrl };
+        }
+
+        /// <summary>
+        /// Can be set from outside but read only inside this class.
+        /// </summary>
+        public string Hostname { set; private get; }
+
+        private void Back()
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            base.OnBackButtonPressed();
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+
+
+        /// <summary>
+        /// Detecting locations to which to navigate
+        /// </summary>
+        private async void WebViewNavigating(object sender, WebNavigatingEventArgs e)
+        {
+            // Shows the loading icon for every navigation, including the first load.
+            MyDebug.methodEnter();
+            //-------
+            LoadingIcon.IsVisible = true;
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+    }
+}

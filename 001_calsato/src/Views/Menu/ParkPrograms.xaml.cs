@@ -1,0 +1,194 @@
+using System;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using calsato.DS;
+
+namespace calsato.Views.Menu
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+
+
+    public partial class ParkPrograms : ContentPage
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public ParkPrograms()
+        {
+            // Page listing visitor programs; each handler opens its program's address in the
+            // system browser rather than inside the app.
+            MyDebug.methodEnter();
+            //-------
+            InitializeComponent();
+            Title = "Park Programs";
+            // Menu items are set once here; unlike Home, OnAppearing does not refresh them.
+            showMenuItems();
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+        /// <summary>
+        /// Hides the side menu when this page comes up, so the program list is not covered.
+        /// </summary>
+        protected override void OnAppearing()
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            HamburgerMenu.IsPresented = false;
+            //-------
+            MyDebug.methodExit();
+        }
+
+ 
+
+        /// <summary>
+        /// Calls the base back-button handling directly, skipping any override on this page.
+        /// </summary>
+        private void Back()
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            base.OnBackButtonPressed();
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+        /// <summary>
+        /// Async void because it is an event handler; an exception thrown by OpenAsync escapes
+        /// unhandled. The handlers below behave the same way.
+        /// </summary>
+        public async void OnTexasOutdoorFamilyTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.TexasOutdoorFamilyUrl, BrowserLaunchMode.SystemPreferred);
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+
+        /// <summary>
+        /// SystemPreferred uses the in-app system browser view where the platform has one, and
+        /// otherwise the default browser.
+        /// </summary>
+        public async void OnFreeFishingParksTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.FreeFishingParksUrl, BrowserLaunchMode.SystemPreferred);
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+
+
+        public async void OnGeocacheTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.GeocacheUrl, BrowserLaunchMode.SystemPreferred);
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+ 
+
+        public async void OnJuniorRangerTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.JuniorRangerUrl, BrowserLaunchMode.SystemPreferred);
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+ 
+
+        public async void OnArtsParksTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.ArtsParksUrl, BrowserLaunchMode.SystemPreferred);
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+ 
+        public async void OnTexasBuffaloSoldiersTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.BuffaloSoldiersUrl, BrowserLaunchMode.SystemPreferred);
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+ 
+
+        public async void OnTexasCCCParksTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.CCCParksUrl, BrowserLaunchMode.SystemPreferred);
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+
+        public async void OnTexasAmbbassadorsTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.AmbbassadorsUrl, BrowserLaunchMode.SystemPreferred);
+
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+ 
+
+        public async void OnDarkSkiesTapped(object sender, EventArgs e)
+        {
+            MyDebug.methodEnter();
+            //-------
+
+            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.DarkSkiesUrl, BrowserLaunchMode.SystemPreferred);
+
+
+            //-------
+            MyDebug.methodExit();
+        }
+
+
+
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using Microsoft.AppCenter.Analytics;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace calsato.Views.Misc
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class LocationAlert : ContentPage
+    {
+        public LocationAlert()
+        {
+            InitializeComponent();
+        }
+
+        async void OpenSettings()
+        {
+            var status = await Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>();
+            // When a rationale is due, the user is sent to app settings. Otherwise the system
+            // prompt is requested again; its result is ignored.
+            bool shouldShowRationale = Permissions.ShouldShowRationale<Permissions.LocationWhenInUse>();
+            if (shouldShowRationale)
+            {
+                await Settings.OpenAppSettingsAsync();
+                Analytics.TrackEvent("LOCATION ALERT: openSettings");
+            }
+            else
+            {
+                var t = Permissions.RequestAsync<Permissions.LocationWhenInUse>();
+                var results = await t;
+            }
+        }
+
+        void Back()
+        {
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                // The event is logged before the page is popped.
+                Analytics.TrackEvent("LOCATION ALERT: back");
+
+                Navigation.PopAsync();
+            });
+        }
+    }
+}

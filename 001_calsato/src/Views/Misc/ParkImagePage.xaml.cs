@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using calsato.Data.Models;
+using calsato.Utilities;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace calsato.Views.Misc
+{
+    public partial class ParkImagePage : ContentPage
+    {
+        private IList<Gallery> galleries = new List<Gallery>();
+        private IList<Gallery> parkImages;
+        private double xWidth;
+        private int paginator = 0;
+        private int totalImages = 0;
+
+        public ParkImagePage()
+        {
+            var vm = new ImageViewModel();
+            InitializeComponent();
+            GenerateImages();
+            BindingContext = vm;
+        }
+
+        protected override void OnAppearing()
+        {
+            AppUtils.GetDataUsage();
+        }
+
+        protected override void OnSizeAllocated(double width, double height)
+        {
+            // Only a real width change rebuilds the gallery, so repeated layout passes at the same
+            // width do not reload it.
+            if (width != xWidth)
+            {
+                xWidth = width;
+                imageGrid.WidthRequest = width;
+                // Each rebuild adds the images view and the loading label to the container again.
+                GenerateImages();
+            }
+            base.OnSizeAllocated(width, height);
+        }
+
+        public Gallery ParkImage
+        {
+            set
+            {
+                var item = new List<Gallery>();
+                item.Add(value);
+                imageLabel.Text = value.SubjectName;
+                // The counter always starts at 1 here, whatever position the given image holds in
+                // the gallery.
+                LabelNumber.Text = "1 of " + the.ParkImages.Count;
+                image.Source = AppUtils.GetImageURI(item.First().FullFilename);
+                image.LoadingPlaceholder = the.ParkImages.First().LoadingPlaceholderSource;
+                // The swipe handler reads the current image from this binding context, so it must
+                // hold the shown image.
+                cache.BindingContext = item;
+                AppUtils.ShowActivityIndicator(false);
+            }
+        }
+
+        public string ImageCount
+        {
+            set
+            {
+                if (parkImages != null)
+                {
+                    foreach (Gallery img in parkImages)
+                    {
+                        img.ImageCount = value;
+                    }
+                }
+            }
+        }
+
+        public string ParkId
+        {
+            set
+            {
+                if (parkImages != null)
+                {
+                    foreach (Gallery img in parkImages)
+                    {
+                        img.ParkId = value;
+                    }
+                }
+            }
+        }
+
+        private void Back()
+        {
+            // Go back to previous page
+            Navigation.PopModalAsync();
+        }
+
+        // Display the Park's images in the UI
+        private async void GenerateImages()
+        {
+            AppUtils.AppActions.ProgressRing = true;
+            var label = new Label
+            {
+                Text = "Loading Image Gallery",
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalTextAlignment = TextAlignment.Center
+            };
+            imagesContainer.Children.Add(images);
+            imagesContainer.Children.Add(label);
+
+            Dictionary<string, string> paramList = new Dictionary<string, string>
+            {
+                {"imageLimit", ""},
+                {"spotlightLimit", ""},
+                {"parks+other", ""},
+                {
+                    "language", Preferences.Get("gallery_images_lang", null) != null
+                        ? Preferences.Get("gallery_images_lang", null).ToString()
+                        : "english"
+                }
+            };
+
+            // Rounds the count up to whole pages of 20, plus one extra page when the count is an
+            // exact multiple. Example: 45 images give a remainder of 15 and a total of 60; 40
+            // images give 60; 19 images give 19.
+            int remainder = 0, imgPerPage = 20;
+            galleries = await GalleryImagesServices.LoadGallery(paramList);
+
+            int numImages = galleries.Count;
+            if (numImages < imgPerPage)
+            {
+                totalImages = numImages;
+            }
+            else
+            {
+                if (numImages % imgPerPage == 0)
+                {
+                    totalImages = numImages + imgPerPage;
+                }
+                else
+                {
+                    remainder = imgPerPage - (numImages % imgPerPage);
+                    totalImages = numImages + remainder;
+                }
+            }
+            // The loading label and progress ring are cleared only when the counter reaches
+            // totalImages. With 20 or more images that total exceeds the image count, so they stay
+            // up. The counter is never reset, so a later rebuild counts on from where it stopped.
+            galleries.ToList().ForEach(image =>
+            {
+                paginator++;
+
+                if (totalImages == paginator)
+                {
+                    imagesContainer.Children.Remove(label);
+                    AppUtils.AppActions.ProgressRing = false;
+                }
+            });
+        }
+
+        private async void OnSwiped(object sender, SwipedEventArgs e)
+        {
+            imagesContainer.Children.Add(LabelNumber);
+            AppUtils.ShowActivityIndicator(true);
+
+            var currentImage = e.Parameter as Gallery;
+            var currentImageCount = currentImage.ImageCount;
+
+            // ImageCount is compared as a string, so a match needs the plain decimal form with no
+            // padding. SingleOrDefault throws if two images share a count and gives null at either
+            // end of the gallery.
+            var prevImage = the.ParkImages.SingleOrDefault(p => p.ImageCount == (Convert.ToInt32(currentImage.ImageCount) - 1).ToString());
+            var nextImage = the.ParkImages.SingleOrDefault(p => p.ImageCount == (Convert.ToInt32(currentImage.ImageCount) + 1).ToString());
+
+            switch (e.Direction)
+            {
+                case SwipeDirection.Left:
+                    // Cases "1" and "2" give the same result as the default branch and only write
+                    // the label text directly.
+                    switch (currentImageCount)
+                    {
+                        case "1":
+                            cache.BindingContext= new List<Gallery> { nextImage };
+                            LabelNumber.Text = "2 of " + the.ParkImages.Count;
+                            break;
+                        default:
+                            cache.BindingContext= new List<Gallery> { nextImage };
+                            LabelNumber.Text = String.Format("{0} of {1}", Convert.ToInt32(currentImageCount) + 1, the.ParkImages.Count);
+                            break;
+                    }
+                    break;
+                case SwipeDirection.Right:
+                    switch (currentImageCount)
+                    {
+                        case "2":
+                            cache.BindingContext = new List<Gallery> { prevImage };
+                            LabelNumber.Text = String.Format("{0} of {1}", 1, the.ParkImages.Count);
+                            break;
+                        default:
+                            cache.BindingContext = new List<Gallery> { prevImage };
+                            LabelNumber.Text = String.Format("{0} of {1}", Convert.ToInt32(currentImageCount) - 1, the.ParkImages.Count);
+                            break;
+                    }
+                    break;
+            }
+            // Indexing the list by the 1-based ImageCount reads the image after the current one,
+            // whichever way the swipe went.
+            await cache.Write(the.ParkImages[Convert.ToInt32(currentImage.ImageCount)].FullFilename);
+            image.Source = ImageSource.FromStream(() => cache.Read());
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using Foundation;
+using System.Linq;
+using calsato.iOS.Renderers;
+using UIKit;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.iOS;
+
+[assembly: ExportRenderer(typeof(Shell), typeof(CalsatoShellRenderer))]
+namespace calsato.iOS.Renderers
+{
+    /// <summary>
+    /// Applies one font and colour to every tab title in both the normal and selected states.
+    /// </summary>
+    public class CalsatoTabbarAppearance : ShellTabBarAppearanceTracker
+    {
+        private string TAG => this.GetType().FullName;
+
+        private UIColor _defaultBarTint;
+        private UIColor _defaultTint;
+        private UIColor _defaultUnselectedTint;
+
+        /// <summary>
+        /// Without a cached unselected tint, SetAppearance has not run yet, so titles are left
+        /// alone.
+        /// </summary>
+        public override void ResetAppearance(UITabBarController controller)
+        {
+            var tabBar = controller.TabBar;
+            if (tabBar.Items is null) return;
+            // Also uses the cached tint, which is null if SetAppearance never ran.
+            tabBar.SelectedImageTintColor = this._defaultTint;
+            if (this._defaultUnselectedTint == null)
+                return;
+            foreach (UITabBarItem view in tabBar.Items)
+            {
+                UITextAttributes textAttributes = new UITextAttributes()
+                {
+                    Font = UIFont.FromName("Charter-Roman", (nfloat)(((double)calsato.DS.DisplayMetrics.MenuFontSizeNav / 100f * calsato.DS.DisplayMetrics.MenuFontAdjustRatio) * calsato.DS.DisplayMetrics.BlockSize)),
+                    TextColor = _defaultUnselectedTint
+                };
+                var attString = new NSAttributedString(view.Title, attributes: textAttributes.Dictionary);
+                view.SetTitleTextAttributes(textAttributes.Dictionary, UIControlState.Normal);
+                view.SetTitleTextAttributes(textAttributes.Dictionary, UIControlState.Selected);
+            }
+        }
+
+        public override void SetAppearance(UITabBarController controller, ShellAppearance appearance)
+        {
+            UITabBar tabBar = controller.TabBar;
+            // Defaults are captured on the first call only, so later appearance changes do not
+            // replace them.
+            if (this._defaultBarTint == null)
+                this._defaultBarTint = tabBar.BarTintColor;
+            if (this._defaultTint == null)
+                this._defaultTint = tabBar.TintColor;
+            tabBar.SelectedImageTintColor = this._defaultTint;
+            if (tabBar.Items is null) return;
+            // With no shell title colour, the first tab's current foreground colour is taken,
+            // falling back to gray.
+            if (this._defaultUnselectedTint == null)
+                this._defaultUnselectedTint = appearance.TitleColor == Color.Default ? (tabBar.Items.FirstOrDefault()?.TitleTextAttributes[UIStringAttributeKey.ForegroundColor] as UIColor ?? UIColor.Gray) : appearance.TitleColor.ToUIColor();
+            foreach (UITabBarItem view in tabBar.Items)
+            {
+                UITextAttributes textAttributes = new UITextAttributes()
+                {
+                    Font = UIFont.FromName("Charter-Roman", (nfloat)(((double)calsato.DS.DisplayMetrics.MenuFontSizeNav / 100f * calsato.DS.DisplayMetrics.MenuFontAdjustRatio) * calsato.DS.DisplayMetrics.BlockSize)),
+                    TextColor = _defaultUnselectedTint
+                };
+                var attString = new NSAttributedString(view.Title, attributes: textAttributes.Dictionary);
+
+                view.SetTitleTextAttributes(textAttributes.Dictionary, UIControlState.Normal);
+                view.SetTitleTextAttributes(textAttributes.Dictionary, UIControlState.Selected);
+
+            }
+        }
+
+        /// <summary>
+        /// Uses the shell's current appearance when present, otherwise the cached defaults.
+        /// </summary>
+        public override void UpdateLayout(UITabBarController controller)
+        {
+            ShellAppearance shellAppearance = (TrackedShellItem as IShellContext)?.Shell?.CurrentAppearance;
+            if (shellAppearance != null)
+                SetAppearance(controller, shellAppearance);
+            else
+                ResetAppearance(controller);
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using Foundation;
+using System;
+using UIKit;
+using calsato.iOS.Renderers;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.iOS;
+using WebKit;
+using calsato.DS;
+
+[assembly: ExportRenderer(typeof(calsato.Controls.ExtendedWebView), typeof(ExtendedWebViewRenderer))]
+namespace calsato.iOS.Renderers
+{
+    public partial class ExtendedWebViewRenderer : WkWebViewRenderer
+    {
+        private string TAG => GetType().FullName;
+
+        /// <summary>
+        /// Moves the save-as-PDF handler from the old element to the new one so a recycled renderer
+        /// never keeps two subscriptions.
+        /// </summary>
+        protected override void OnElementChanged(VisualElementChangedEventArgs e)
+        {
+            base.OnElementChanged(e);
+
+            // BlockSize
+            // -----------------------------------------------------------------
+            this.Log().Debug("(+) {0}.OnElementChanged # BarSize= [{1}]", this.GetType().FullName, DisplayMetrics.BlockSize);
+
+            var oldView = e.OldElement as calsato.Controls.ExtendedWebView;
+            if (oldView is not null)
+            {
+                oldView.OnSaveAsPdf -= SaveAsPdfAsync;
+            }
+
+            var newView = e.NewElement as calsato.Controls.ExtendedWebView;
+            if (newView is not null)
+            {
+                // Replaces the default navigation delegate, so link handling and post-load script
+                // run here.
+                NavigationDelegate = new ExtendedWKWebViewDelegate(this);
+                newView.OnSaveAsPdf += SaveAsPdfAsync;
+            }
+            this.Log().Debug("(-) {0}.OnElementChanged", this.GetType().FullName);
+        }
+    }
+
+    /// <summary>
+    /// Sends outside links to the system browser and runs the element's script after each page
+    /// load.
+    /// </summary>
+    internal class ExtendedWKWebViewDelegate : WKNavigationDelegate
+    {
+        private ExtendedWebViewRenderer webViewRenderer;
+        private string TAG => GetType().FullName;
+
+        public ExtendedWKWebViewDelegate(ExtendedWebViewRenderer _webViewRenderer)
+        {
+            webViewRenderer = _webViewRenderer;
+        }
+
+        /// <summary>
+        /// async void: a failure in the script evaluation is not observed by WebKit.
+        /// </summary>
+        public async override void DidFinishNavigation(WKWebView webView, WKNavigation navigation)
+        {
+            this.Log().Debug("(+) {0}.DidFinishNavigation", this.GetType().FullName);
+
+            var formsWebView = webViewRenderer.Element as calsato.Controls.ExtendedWebView;
+            // formsWebView is null if the element is not an ExtendedWebView, which would throw
+            // here.
+            var resultEvaluateJavaScript = await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
+            if (resultEvaluateJavaScript is not null)
+                this.Log().Debug("(=) {0}.DidFinishNavigation # EvaluateJavaScriptAsync - [{1}]", this.GetType().FullName, resultEvaluateJavaScript);
+        }
+
+        public override void DecidePolicy(WKWebView webView, WKNavigationAction navigationAction, Action<WKNavigationActionPolicy> decisionHandler)
+        {
+            this.Log().Debug("(+) {0}.DecidePolicy", this.GetType().FullName);
+            var extendedWebView = webViewRenderer.Element as calsato.Controls.ExtendedWebView;
+            // Only user-tapped links are checked; redirects, form posts and script navigation
+            // always load in place.
+            if (navigationAction.NavigationType == WKNavigationType.LinkActivated)
+            {
+                // Any host ending in calsato.example stays in-app, including subdomains;
+                // unparsable URLs also stay in-app.
+                if (Uri.TryCreate(navigationAction.Request.Url.AbsoluteString, UriKind.Absolute, out var uri) && !uri.Host.ToLower().EndsWith("calsato.example"))
+                {
+                    // Cancel the navigation and use the Browser.
+                    decisionHandler(WKNavigationActionPolicy.Cancel);
+                    DependencyService.Get<IAppActions>()?.OpenBrowser(uri.AbsoluteUri);
+                }
+                else
+                {
+                    decisionHandler(WKNavigationActionPolicy.Allow);
+                }
+            }
+            else
+            {
+                decisionHandler(WKNavigationActionPolicy.Allow);
+            }
+        }
+    }
+}
