@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 using SQLite;
 
@@ -14,19 +15,17 @@ using Microsoft.AppCenter.Crashes;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MarcTron.Plugin;
 
 using calsato.DS;
 using calsato.Data;
 using calsato.Data.AppModels;
+using calsato.Data.Models;
 using calsato.Data.Models.Generic;
-using calsato.Data.Models.NewMe;
-using calsato.Data.Models.User;
 using calsato.Data.RS;
 using calsato.Data.Sync;
-using calsato.ExtensionMethods;
 using calsato.Utility;
 using calsato.Views;
+using Park = calsato.Data.Models.Parks;
 
 namespace calsato
 {
@@ -89,7 +88,7 @@ namespace calsato
 
         // this doesnt have to be a static stack variable, but its more consistent
         public static Stack<string> CurrentItems { set { currentItems = value; } }
-        public static UserContext UserContext { set { currentUserContext = value; } }
+        public static UserContext UserContext { get { return currentUserContext; } set { currentUserContext = value; } }
         public static HomeTabbed HomeTabbed { set { homeTabbed = value; } }
         public static MainRepo Repo { get { return repo; } }
         public static GeneralRS GeneralRS { get { return generalRS; } }
@@ -105,7 +104,7 @@ namespace calsato
         public static bool IsOnStart { set { isOnStart = value; } }
 
         // dictionaries of Parks State for consumption all over the app
-        public static Dictionary<string, int> ParksState { set { parksState = value; } }
+        public static Dictionary<string, int> ParksState { get { return parksState; } set { parksState = value; } }
 
         public static MarcTron.Plugin.Controls.MTAdView Ads { set { ads = value; } }
 
@@ -119,7 +118,7 @@ namespace calsato
 
             // Tables are created before any repository is built, because every repository and sync
             // object below shares this one connection.
-            _connection = new SQLiteConnection(DependencyService.Get<IFileCrud>().GetLocalFilePath(Constants.DbNameV3));
+            _connection = new SQLiteConnection(DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"));
             _connection.CreateTable<Account>();
             _connection.CreateTable<Passport>();
             _connection.CreateTable<Program>();
@@ -162,6 +161,25 @@ namespace calsato
             _connection.CreateTable<SaFacility>();
             _connection.CreateTable<TourType>();
             _connection.CreateTable<Tour>();
+
+            // The data layer's own tables (Data/Models).
+            _connection.CreateTable<Amenities>();
+            _connection.CreateTable<Calsato>();
+            _connection.CreateTable<Counter>();
+            _connection.CreateTable<Downloaded>();
+            _connection.CreateTable<Downloads>();
+            _connection.CreateTable<Favorites>();
+            _connection.CreateTable<Fees>();
+            _connection.CreateTable<Gallery>();
+            _connection.CreateTable<Notices>();
+            _connection.CreateTable<Notification>();
+            _connection.CreateTable<ParkPass>();
+            _connection.CreateTable<RelAmenities>();
+            _connection.CreateTable<RelNotices>();
+            _connection.CreateTable<Data.Models.Resources>();
+            _connection.CreateTable<Saved>();
+            _connection.CreateTable<SyncDate>();
+            _connection.CreateTable<Units>();
 
             // The repositories must come after the tables exist and before the ParksState query
             // and settings lookups that read through them.
@@ -208,7 +226,7 @@ namespace calsato
                 var todoItems = jo["todoItems"];
                 ParksState = App.Connection.Table<ParksState>()
                     .ToList()
-                    .Where(ps => false == (bool)todoItems[ps.Category])
+                    .Where(ps => (bool?)todoItems[ps.Category] != true)
                     .Select(c =>
                         new
                         {
@@ -219,7 +237,7 @@ namespace calsato
             }
 
             // load default first step of application
-            MainPage = new Views.LastPage(new Page[] {
+            MainPage = new HomeTabbed(new Page[] {
                 new Views.MainPage() { Title = AppResources.MainPageTitle },
                 new NearMeTabbed() { Title = AppResources.NearMeTab },
                 new SearchTabbed() { Title = AppResources.SearchTab },
@@ -236,7 +254,7 @@ namespace calsato
             if (startingUp && isNearMeMode)
             {
                 // lets call the api events
-                if (String.IsNullOrEmpty(currentUserContext.SelectedPassportNumber))
+                if (String.IsNullOrEmpty(currentUserContext?.SelectedPassportNumber))
                 {
                     // Not awaited, so the event sync runs alongside the rest of startup.
                     App.LoadEventGeneralSyncAsync();
@@ -246,8 +264,8 @@ namespace calsato
             // setup Passport menu if user context is available
             if (currentUserContext != null) App.SetupPassportMenuItems();
 
-            // Dereferences the user context unconditionally, unlike the null check just above it.
-            var userContext = JsonConvert.DeserializeObject<dynamic>(currentUserContext.LoginJson);
+            // With no stored account there is no login JSON; an empty one keeps the reads below safe.
+            var userContext = JsonConvert.DeserializeObject<dynamic>(currentUserContext?.LoginJson ?? "{}");
 
             // get crashed variable from persistent storage 
             // if its true, lets create a simple event to appcenter
@@ -257,11 +275,11 @@ namespace calsato
                 // username in the login JSON.
                 var properties = new Dictionary<string, string>
                 {
-                    { "site_id", currentUserContext.SelectedPassportNumber.ToString() },
+                    { "site_id", currentUserContext?.SelectedPassportNumber },
                     {"event", "crash"},
-                    {"livemode", currentUserContext.LivemodeAccessToken.ToString() },
-                    { "initial_session_id",  currentUserContext.InitialSessionId.ToString() },
-                    {"slug", userContext["username"] }
+                    {"livemode", currentUserContext?.LivemodeAccessToken },
+                    { "initial_session_id",  currentUserContext?.InitialSessionId },
+                    {"slug", (string)userContext["username"] }
                 };
 
                 Microsoft.AppCenter.Analytics.Analytics.TrackEvent("Custon_Event", properties);
@@ -308,10 +326,10 @@ namespace calsato
             // Nothing is sent outbound until the first run has been marked complete.
             if (firstRunComplete == Constants.FALSE) return;
 
-            var saveDelegation = DependencyService.Get<FirebaseMessageOutbound>();
+            var saveDelegation = Tracker;
             var dic = new Dictionary<String, String>();
             // Passes an empty dictionary; the outbound service gets no properties from here.
-            saveDelegation.OnSleep(dic);
+            saveDelegation.LogEvent("on_sleep", dic);
         }
 
         protected override void OnResume()
@@ -322,15 +340,35 @@ namespace calsato
         {
         }
 
+        /// <summary>
+        /// Pulls the parks' events from the web API in the background.
+        /// </summary>
+        public static async Task LoadEventGeneralSyncAsync()
+        {
+            var result = await generalRS.Events(new System.Threading.CancellationTokenSource());
+            if (!result.IsNoError()) Logger.Warn(nameof(App), "Event sync failed: {0}", result.Message);
+        }
+
+        /// <summary>
+        /// Adds the passport section to the menu once an account is signed in.
+        /// </summary>
+        public static void SetupPassportMenuItems()
+        {
+            if (menuSections == null) menuSections = new List<MenuSection>();
+            if (menuSections.Any(s => s.Any(i => i.PageClass == typeof(Views.Passport.MainPage).FullName))) return;
+
+            menuSections.Add(new MenuSection(new List<Data.Models.Generic.MenuItem>
+            {
+                new Data.Models.Generic.MenuItem { Label = AppResource.PassportPageTitle, PageClass = typeof(Views.Passport.MainPage).FullName }
+            }) { Section = AppResource.PassportPageTitle });
+        }
+
         public static calsato.DS.IFirebaseAnalytics Tracker
         {
             get
             {
-                // Each read of Tracker builds a new analytics object over the platform connection
-                // rather than the shared App connection.
-                var localConnection = DependencyService.Get<SQliteDelegation>().SQliteConnection;
-
-                return new FirebaseAnalytics(localConnection);
+                // The platform's analytics service, registered with DependencyService.
+                return DependencyService.Get<IFirebaseAnalytics>();
             }
         }
         public static List<ObjectTime> ObjectTimeList
@@ -341,13 +379,13 @@ namespace calsato
                 var currentUTC = DateTime.UtcNow;
 
                 // Adds a Central time copy of the same UTC instant next to the UTC value.
-                var currentCentral = CustomTimeZones.TryConvertTimeToZoneId(currentUTC, "America/Chicago");
+                var currentCentral = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(currentUTC, "America/Chicago");
 
                 // A fresh list on each read, so both entries share the instant taken at that call.
                 return new List<ObjectTime>() 
                 {
-                    new ObjectTime() { Reference = "current_date", Value = currentUTC},
-                    new ObjectTime() { Reference = "current_date_central", Value = currentCentral}
+                    new ObjectTime("current_date", currentUTC, 0),
+                    new ObjectTime("current_date_central", currentCentral, 0)
                 };
             }
         }

@@ -28,6 +28,9 @@ namespace calsato {
         
         [System.ComponentModel.EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
         internal static System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
             set {
                 resourceCulture = value;
             }
@@ -846,6 +849,42 @@ namespace calsato {
         internal static string Location {
             get {
                 return ResourceManager.GetString("Location", resourceCulture);
+            }
+        }
+        
+        internal static string MainPageTitle {
+            get {
+                return ResourceManager.GetString("MainPageTitle", resourceCulture);
+            }
+        }
+        
+        internal static string NearMeTab {
+            get {
+                return ResourceManager.GetString("NearMeTab", resourceCulture);
+            }
+        }
+        
+        internal static string SearchTab {
+            get {
+                return ResourceManager.GetString("SearchTab", resourceCulture);
+            }
+        }
+        
+        internal static string PassportPageTitle {
+            get {
+                return ResourceManager.GetString("PassportPageTitle", resourceCulture);
+            }
+        }
+        
+        internal static string SavedPageTitle {
+            get {
+                return ResourceManager.GetString("SavedPageTitle", resourceCulture);
+            }
+        }
+        
+        internal static string Ok {
+            get {
+                return ResourceManager.GetString("Ok", resourceCulture);
             }
         }
     }

@@ -1,5 +1,7 @@
 using System;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using calsato.Data.Repository;
 
 namespace calsato.Converters
 {
@@ -9,11 +11,11 @@ namespace calsato.Converters
         {
             // The text itself is the notice lookup key. Output ends with two newlines except when
             // HasRecords is false and the text contains ClosedRefer, ignoring case.
-            if (NoticeHelper.HasRecords(Core.MainDatabase.GetParkUnitNoticesWithNoCacheCase($"{value.ToString()}"), Core.GetString("NoClosuresOrAlerts")))
+            if (NoticesRepo.HasParkNotices(App.Connection, $"{value.ToString()}"))
             {
                 writer.WriteValue($"{value.ToString()}\n\n");
             }
-            else if (value.ToString().ToLower().Contains(Core.GetString("ClosedRefer").ToLower()))
+            else if (value.ToString().ToLower().Contains(AppResource.ResourceManager.GetString("ClosedRefer").ToLower()))
             {
                 writer.WriteValue($"{value.ToString()}");
             }
@@ -24,5 +26,19 @@ namespace calsato.Converters
         }
 
         public string TAG { get; } = "AccessPageTextConverter";
+
+        /// <summary>
+        /// The accessibility page comes as its text, or as an object holding it.
+        /// </summary>
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            var token = JToken.Load(reader);
+            return token.Type == JTokenType.Object ? (string)token["text"] : (string)token;
+        }
+
+        public override bool CanConvert(Type objectType)
+        {
+            return objectType == typeof(string);
+        }
     }
 }

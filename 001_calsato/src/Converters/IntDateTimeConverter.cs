@@ -30,6 +30,21 @@ namespace calsato.Converters
 
         public override bool CanWrite => true;
 
+        /// <summary>
+        /// Reads milliseconds since 1970 UTC, as a number or as /Date(ms)/; null stays null.
+        /// </summary>
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            if (reader.TokenType == JsonToken.Null) return null;
+            var text = reader.Value.ToString().Replace("/Date(", "").Replace(")/", "");
+            return DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(text)).UtcDateTime;
+        }
+
+        public override bool CanConvert(Type objectType)
+        {
+            return objectType == typeof(DateTime) || objectType == typeof(DateTime?);
+        }
+
         public string TAG { get; } = "IntDateTimeConverter: ";
     }
 }

@@ -6,26 +6,64 @@ using calsato.Data;
 using System.Diagnostics;
 using calsato.Data.Models;
 using Xamarin.Essentials;
-using calsato.Services;
+using calsato.Data.AppModels;
+using calsato.Data.Repository;
+using calsato.Utility;
+using System.Threading.Tasks;
 
 namespace calsato.Data
 {
     /// <summary>
-    /// Thin wrapper that forwards each call to the shared NorlaRixDatabase.Database instance.
+    /// Thin wrapper that forwards each call to the static repositories over the app's one
+    /// connection.
     /// </summary>
     public class MainRepo
     {
         /// <summary>
-        /// These statics are declared here, but every method in this class goes through
-        /// NorlaRixDatabase.Database instead.
+        /// The app's one connection, handed to every repository call.
         /// </summary>
         static SQLiteConnection db;
         static object locker = new object();
 
+        public static readonly string KEY_LAST_USED = "LAST_USED";
+
+        /// <summary>
+        /// The environment the app works against (Env.LOCAL, DEV, BETA or PROD).
+        /// </summary>
+        public int WorkingEnv { get => Env.CURRENT_ENV; set => Env.CURRENT_ENV = value; }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public MainRepo()
+        public MainRepo(SQLiteConnection connection)
         {
+            db = connection;
+            CalsatoRepo.SeedSettings(db);
         }
+
+        #region Account
+
+        /// <summary>
+        /// The stored account with this id, or null.
+        /// </summary>
+        public UserContext GetUserContext(int id)
+        {
+            return db.Find<Account>(id);
+        }
+
+        public void SaveLastUsedTracking(DateTime lastUsed)
+        {
+            CalsatoRepo.SetSetting(db, KEY_LAST_USED, lastUsed.ToString("o"));
+        }
+
+        /// <summary>
+        /// Tells analytics which account now uses the app (none when signed out).
+        /// </summary>
+        public Task SendUserContextChange()
+        {
+            Logger.SetUserId(App.UserContext?.Username);
+            return Task.CompletedTask;
+        }
+
+        #endregion
 
         #region Delete
 
@@ -36,7 +74,7 @@ namespace calsato.Data
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteAmenitiesAll()
         {
-            NorlaRixDatabase.Database.DeleteAmenitiesAll();
+            AmenitiesRepo.DeleteAmenitiesAll(db);
         }
         /// <summary>
         /// SQLite errors are written to debug output and swallowed, so the caller cannot tell
@@ -47,7 +85,7 @@ namespace calsato.Data
         {
             try
             {
-                NorlaRixDatabase.Database.DeleteDownloadedAll();
+                DownloadedRepo.DeleteDownloadedAll(db);
             }
             catch (SQLite.SQLiteException e)
             {
@@ -62,7 +100,7 @@ namespace calsato.Data
         {
             try
             {
-                NorlaRixDatabase.Database.DeleteDownloadsAll();
+                DownloadsRepo.DeleteDownloadsAll(db);
             }
             catch (SQLite.SQLiteException e)
             {
@@ -73,42 +111,42 @@ namespace calsato.Data
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteFavoritesAll()
         {
-            NorlaRixDatabase.Database.DeleteFavoritesAll();
+            FavoritesRepo.DeleteFavoritesAll(db);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteFeesAll()
         {
-            NorlaRixDatabase.Database.DeleteFeesAll();
+            FeesRepo.DeleteFeesAll(db);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteGalleryAll()
         {
-            NorlaRixDatabase.Database.DeleteGalleryAll();
+            GalleryRepo.DeleteGalleryAll(db);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteNoticesAll()
         {
-            NorlaRixDatabase.Database.DeleteNoticesAll();
+            NoticesRepo.DeleteNoticesAll(db);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteParksAll()
         {
-            NorlaRixDatabase.Database.DeleteParksAll();
+            ParksRepo.DeleteParksAll(db);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteParkPassAll()
         {
-            NorlaRixDatabase.Database.DeleteParkPassAll();
+            ParkPassRepo.DeleteParkPassAll(db);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeletePassportAll()
         {
-            NorlaRixDatabase.Database.DeletePassportAll();
+            PassportRepo.DeletePassportAll(db);
         }
 
         /// <summary>
@@ -120,7 +158,7 @@ namespace calsato.Data
         {
             try
             {
-                NorlaRixDatabase.Database.DeleteRelAmenitiesAll();
+                RelAmenitiesRepo.DeleteRelAmenitiesAll(db);
             }
             catch (SQLiteException e)
             {
@@ -134,7 +172,7 @@ namespace calsato.Data
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteRelNoticesAll()
         {
-            NorlaRixDatabase.Database.DeleteRelNoticesAll();
+            RelNoticesRepo.DeleteRelNoticesAll(db);
         }
 
         /// <summary>
@@ -144,24 +182,24 @@ namespace calsato.Data
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SaveNotification(Notification note)
         {
-            NorlaRixDatabase.Database.SaveNotification(note);
+            NotificationRepo.SaveNotification(db, note);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteNotificationsAll()
         {
-            NorlaRixDatabase.Database.DeleteNotificationsAll();
+            NotificationRepo.DeleteNotificationsAll(db);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteResourcesAll()
         {
-            NorlaRixDatabase.Database.DeleteResourcesAll();
+            ResourcesRepo.DeleteResourcesAll(db);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteSavedAll()
         {
-            NorlaRixDatabase.Database.DeleteSavedAll();
+            SavedRepo.DeleteSavedAll(db);
         }
 
         /// <summary>
@@ -170,18 +208,18 @@ namespace calsato.Data
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void UpdateSyncDate(string tableName, DateTime syncDate, string status)
         {
-            NorlaRixDatabase.Database.UpdateSyncDate(tableName, syncDate, status);
+            SyncDateRepo.UpdateSyncDate(db, tableName, syncDate, status);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteCalsatoAll()
         {
-            NorlaRixDatabase.Database.DeleteCalsatoAll();
+            CalsatoRepo.DeleteCalsatoAll(db);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteUnitsAll()
         {
-            NorlaRixDatabase.Database.DeleteUnitsAll();
+            UnitsRepo.DeleteUnitsAll(db);
         }
 
         #endregion

@@ -1,4 +1,3 @@
-using Acr.UserDialogs;
 
 namespace calsato.Utility
 {
@@ -91,5 +90,15 @@ namespace calsato.Utility
         public static readonly int PARK_OPEN = 0;
         public static readonly int PARK_CLOSED = 1;
         public static readonly int PARK_W_ALERT = 2;
+
+        /// <summary>
+        /// The local database file, the preference keys of the signed-in account id and the crash
+        /// flag, and the text values of boolean settings.
+        /// </summary>
+        public static readonly string DbNameV3 = "calsato_v3.db3";
+        public static readonly string SELECTED_ACCOUNT = "SELECTED_ACCOUNT";
+        public static readonly string APP_CRASHED = "APP_CRASHED";
+        public static readonly string TRUE = "True";
+        public static readonly string FALSE = "False";
     } // class Constants
 } // namespace calsato.Utility

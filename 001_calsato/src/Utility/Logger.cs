@@ -107,7 +107,7 @@ namespace calsato.Utility
         {
             //the NLog
             if(null != NLogger)
-                NLogger.Error(tag, format, args);
+                NLogger.Error(tag + ": " + format, args);
 
             // NLog receives the entry first, then the local output does.
             Out(LVL_ERROR, tag, format, args);
@@ -124,7 +124,7 @@ namespace calsato.Utility
         {
             //the NLog
             if(null != NLogger)
-                NLogger.Warning(tag, format, args);
+                NLogger.Warn(tag + ": " + format, args);
 
             Out(LVL_WARN, tag, format, args);
         }
@@ -140,7 +140,7 @@ namespace calsato.Utility
         {
             //the NLog
             if(null != NLogger)
-                NLogger.Info(tag, format, args);
+                NLogger.Info(tag + ": " + format, args);
 
             Out(LVL_INFO, tag, format, args);
         }
@@ -156,7 +156,7 @@ namespace calsato.Utility
         {
             //the NLog
             if(null != NLogger)
-                NLogger.Debug(tag, format, args);
+                NLogger.Debug(tag + ": " + format, args);
 
             Out(LVL_DEBUG, tag, format, args);
         }
@@ -176,7 +176,7 @@ namespace calsato.Utility
         {
             //the NLog
             if(null != NLogger)
-                NLogger.Debug(tag, format, args);
+                NLogger.Debug(tag + ": " + format, args);
 
             Out(LVL_DEBUG_LOW, tag, format, args);
         }
@@ -192,7 +192,7 @@ namespace calsato.Utility
         {
             //the NLog
             if(null != NLogger)
-                NLogger.Debug(tag, format, args);
+                NLogger.Debug(tag + ": " + format, args);
 
             Out(LVL_DEBUG_MEDIUM, tag, format, args);
         }
@@ -208,7 +208,7 @@ namespace calsato.Utility
         {
             //the NLog
             if(null != NLogger)
-                NLogger.Debug(tag, format, args);
+                NLogger.Debug(tag + ": " + format, args);
 
             Out(LVL_DEBUG_HIGH, tag, format, args);
         }
@@ -227,7 +227,7 @@ namespace calsato.Utility
         {
             //the NLog
             if(null != NLogger)
-                NLogger.Verbose(tag, format, args);
+                NLogger.Trace(tag + ": " + format, args);
 
             Out(LVL_ALL, tag, format, args);
         }
@@ -268,7 +268,7 @@ namespace calsato.Utility
                 Output.Info(Channel.TAG, EventId.TrackEventIfAble(eventId));
                 var parameter = new Dictionary<string, string>();
                 parameter.Add(Logger.ScreenName, eventId);
-                AnalyticsUtil.AddEvent(eventId, parameter);
+                App.Tracker.LogEvent(eventId, parameter);
             } catch (Exception e) {
                 Output.Error(Channel.TAG, "Logger.LogEvent() - throwing exception : {0}", e.Message);
             }
@@ -283,7 +283,7 @@ namespace calsato.Utility
                 // The screen name is lowercased for analytics only, e.g. "Home" is sent as "home"
                 // but logged as "Screen Home".
                 parameter.Add(Logger.ScreenName, screenName.ToLower());
-                AnalyticsUtil.AddEvent(ScreenView, parameter);
+                App.Tracker.LogEvent(ScreenView, parameter);
             } catch (Exception e) {
                 Output.Error(Channel.TAG, "Logger.LogScreen() - throwing exception : {0}", e.Message);
             }
@@ -291,13 +291,13 @@ namespace calsato.Utility
 
         /// <summary>
         /// There is no try/catch here, unlike the other analytics methods, so exceptions from
-        /// AnalyticsUtil reach the caller.
+        /// the analytics service reach the caller.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void LogError(string errorMsg) {
             var parameter = new Dictionary<string, string>();
             parameter.Add(Logger.ErrorView, errorMsg);
-            AnalyticsUtil.AddEvent(ErrorView, parameter);
+            App.Tracker.LogEvent(ErrorView, parameter);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -307,7 +307,7 @@ namespace calsato.Utility
                 var parameter = new Dictionary<string, string>();
                 // Add throws on a null paramName. That exception is caught below and logged.
                 parameter.Add(paramName, value);
-                AnalyticsUtil.AddEvent(eventId, parameter);
+                App.Tracker.LogEvent(eventId, parameter);
             } catch (Exception e) {
                 Output.Error(Channel.TAG, "Logger.LogEvent() - throwing exception : {0}", e.Message);
             }
@@ -317,7 +317,7 @@ namespace calsato.Utility
         public static void LogEvent(string eventId, IDictionary<string, string> parameters) {
             try {
                 Output.Info(Channel.TAG, EventId.TrackEventIfAble(eventId));
-                AnalyticsUtil.AddEvent(eventId, parameters);
+                App.Tracker.LogEvent(eventId, parameters);
             } catch (Exception e) {
                 Output.Error(Channel.TAG, "Logger.LogEvent() - throwing exception : {0}", e.Message);
             }
@@ -325,7 +325,19 @@ namespace calsato.Utility
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetUserId(string userId) {
-            AnalyticsUtil.SetUserId(userId);
+            App.Tracker.SetUserId(userId);
+        }
+        /// <summary>
+        /// Cancelled calls are expected (the user left, or the call timed out) and not errors.
+        /// </summary>
+        public static bool IsShouldLogError(Exception e)
+        {
+            return !(e is OperationCanceledException);
+        }
+
+        public static void LogError(string message, Exception e)
+        {
+            Error(Channel.TAG, "{0}: {1}", message, e);
         }
         #endregion //analytics
     } // class Logger

@@ -1,7 +1,4 @@
 using calsato.Controls;
-using Xamarin.CommunityToolkit.Behaviors;
-using Xamarin.CommunityToolkit.Helpers;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -17,6 +14,17 @@ namespace calsato.Views
         public HomeTabbed()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The home with these pages as its tabs, in order.
+        /// </summary>
+        public HomeTabbed(Page[] pages) : this()
+        {
+            foreach (var page in pages)
+            {
+                Children.Add(page);
+            }
         }
     }
 }

@@ -24,7 +24,7 @@ namespace calsato.Data.Models
         [PrimaryKey]
         [Column("id")]
         [JsonProperty(PropertyName = "id")]
-        public long Id { set { id = value; } }
+        public long Id { get { return id; } set { id = value; } }
 
         /// <summary>
         /// The property is Index but both the column and the JSON key are "counter", so renaming it
@@ -32,11 +32,11 @@ namespace calsato.Data.Models
         /// </summary>
         [Column("counter")]
         [JsonProperty(PropertyName = "counter")]
-        public long Index { set { counter = value; } }
+        public long Index { get { return counter; } set { counter = value; } }
 
         [Column("db_table")]
         [JsonProperty(PropertyName = "dbTable")]
-        public string DbTable { set { db_table = value; } }
+        public string DbTable { get { return db_table; } set { db_table = value; } }
 
         /// <summary>
         /// MaxLength caps the column length SQLite-net creates at 100.
@@ -44,12 +44,12 @@ namespace calsato.Data.Models
         [Column("create_by")]
         [JsonProperty(PropertyName = "createBy")]
         [MaxLength(100)]
-        public string CreateBy { set { create_by = value; } }
+        public string CreateBy { get { return create_by; } set { create_by = value; } }
 
         [Column("update_by")]
         [JsonProperty(PropertyName = "updateBy")]
         [MaxLength(100)]
-        public string UpdateBy { set { update_by = value; } }
+        public string UpdateBy { get { return update_by; } set { update_by = value; } }
 
         /// <summary>
         /// Dates in this JSON field are read through DateFormatConverter with a 12-hour clock, so
@@ -58,15 +58,15 @@ namespace calsato.Data.Models
         [Column("create_date")]
         [JsonProperty(PropertyName = "createDate")]
         [JsonConverter(typeof(DateFormatConverter), "MM/dd/yyyy hh:mm tt")]
-        public DateTime? CreateDate { set { create_date = value; } }
+        public DateTime? CreateDate { get { return create_date; } set { create_date = value; } }
 
         [Column("update_date")]
         [JsonProperty(PropertyName = "updateDate")]
         [JsonConverter(typeof(DateFormatConverter), "MM/dd/yyyy hh:mm tt")]
-        public DateTime? UpdateDate { set { update_date = value; } }
+        public DateTime? UpdateDate { get { return update_date; } set { update_date = value; } }
 
         [Column("version")]
         [JsonProperty(PropertyName = "version")]
-        public int? Version { set { version = value; } }
+        public int? Version { get { return version; } set { version = value; } }
     }
 }

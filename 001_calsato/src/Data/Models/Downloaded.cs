@@ -20,14 +20,14 @@ namespace calsato.Data.Models
         [PrimaryKey]
         [Column("file")]
         [JsonIgnore]
-        public string File { set { file = value; } }
+        public string File { get { return file; } set { file = value; } }
 
         [Column("location")]
         [JsonIgnore]
-        public string Location { set { location = value; } }
+        public string Location { get { return location; } set { location = value; } }
 
         [Column("checksum")]
         [JsonProperty(PropertyName = "checksum")]
-        public string Checksum { set { checksum = value; } }
+        public string Checksum { get { return checksum; } set { checksum = value; } }
     }
 }

@@ -30,27 +30,27 @@ namespace calsato.Data.Models
 
     [Column("url")]
     [JsonProperty(PropertyName = "url")]
-    public string Url { set { url = value; } }
+    public string Url { get { return url; } set { url = value; } }
 
     [Column("file")]
     [JsonProperty(PropertyName = "file")]
-    public string File { set { file = value; } }
+    public string File { get { return file; } set { file = value; } }
 
     [Column("title")]
     [JsonProperty(PropertyName = "title")]
-    public string Title { set { title = value; } }
+    public string Title { get { return title; } set { title = value; } }
 
     [Column("filename")]
     [JsonProperty(PropertyName = "filename")]
-    public string Filename { set { filename = value; } }
+    public string Filename { get { return filename; } set { filename = value; } }
 
     [Column("type")]
     [JsonProperty(PropertyName = "type")]
-    public string Type { set { type = value; } }
+    public string Type { get { return type; } set { type = value; } }
 
     [Column("checksum")]
     [JsonProperty(PropertyName = "checksum")]
-    public string Checksum { set { checksum = value; } }
+    public string Checksum { get { return checksum; } set { checksum = value; } }
 
     /// <summary>
     /// Indexed, since rows are looked up by park; ForeignKey ties them to Parks for
@@ -60,26 +60,26 @@ namespace calsato.Data.Models
     [JsonProperty(PropertyName = "park")]
     [ForeignKey(typeof(Parks))]
     [Indexed]
-    public string Park { set { park = value; } }
+    public string Park { get { return park; } set { park = value; } }
 
     /// <summary>
     /// These four are Ignore and JsonIgnore, so they live only in memory and are lost on reload.
     /// </summary>
     [Ignore]
     [JsonIgnore]
-    public string ShortTitle { set { shortTitle = value; } }
+    public string ShortTitle { get { return shortTitle; } set { shortTitle = value; } }
 
     [Ignore]
     [JsonIgnore]
-    public string Message { set { message = value; } }
+    public string Message { get { return message; } set { message = value; } }
 
     [Ignore]
     [JsonIgnore]
-    public int Status { set { status = value; } }
+    public int Status { get { return status; } set { status = value; } }
 
     [Ignore]
     [JsonIgnore]
-    public bool IsLast { set { isLast = value; } }
+    public bool IsLast { get { return isLast; } set { isLast = value; } }
 
   }
 }

@@ -15,6 +15,6 @@ namespace calsato.Data.Models
     [PrimaryKey]
     [Column("park")]
     [JsonProperty(PropertyName = "park")]
-    public string Park { set { park = value; } }
+    public string Park { get { return park; } set { park = value; } }
   }
 }

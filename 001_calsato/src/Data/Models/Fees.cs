@@ -26,38 +26,38 @@ namespace calsato.Data.Models
     /// </summary>
     [Column("type")]
     [JsonProperty(PropertyName = "title")]
-    public string Type { set { type = value; } }
+    public string Type { get { return type; } set { type = value; } }
 
     [Column("label")]
     [JsonProperty(PropertyName = "label")]
-    public string Label { set { label = value;}}
+    public string Label { get { return label; } set { label = value; } }
 
     /// <summary>
     /// Unlike the other models, this JSON key is snake_case.
     /// </summary>
     [Column("title_override")]
     [JsonProperty(PropertyName = "title_override")]
-    public string TitleOverride { set { titleOverride = value; } }
+    public string TitleOverride { get { return titleOverride; } set { titleOverride = value; } }
 
     [Column("amount")]
     [JsonProperty(PropertyName = "amount")]
-    public string Amount { set { amount = value; } }
+    public string Amount { get { return amount; } set { amount = value; } }
 
     [Column("suffix")]
     [JsonProperty(PropertyName = "suffix")]
-    public string Suffix { set { suffix = value;} }
+    public string Suffix { get { return suffix; } set { suffix = value; } }
 
     [Column("notes")]
     [JsonProperty(PropertyName = "notes")]
-    public string Notes { set { notes = value;} }
+    public string Notes { get { return notes; } set { notes = value; } }
 
     [Column("grouping")]
     [JsonProperty(PropertyName = "grouping")]
-    public string Grouping { set { grouping = value; } }
+    public string Grouping { get { return grouping; } set { grouping = value; } }
 
     [Column("park")]
     [JsonProperty(PropertyName = "park")]
     [ForeignKey(typeof(Parks))]
-    public string Park { set { park = value; } }
+    public string Park { get { return park; } set { park = value; } }
   }
 }

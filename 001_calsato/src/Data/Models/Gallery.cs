@@ -1,6 +1,5 @@
 using SQLite;
 using Newtonsoft.Json;
-using Plugin.Connectivity;
 using SQLiteNetExtensions.Attributes;
 using System;
 using calsato.Converters;
@@ -30,32 +29,32 @@ namespace calsato.Data.Models
     [PrimaryKey]
     [Column("url")]
     [JsonProperty(PropertyName = "url")]
-    public string Url { set { url = value; } }
+    public string Url { get { return url; } set { url = value; } }
 
     [Column("type")]
     [JsonProperty(PropertyName = "type")]
-    public string Type { set { type = value; } }
+    public string Type { get { return type; } set { type = value; } }
 
     [Column("title")]
     [JsonProperty(PropertyName = "title")]
-    public string Title { set { title = value; } }
+    public string Title { get { return title; } set { title = value; } }
 
     [Column("description")]
     [JsonProperty(PropertyName = "description")]
-    public string Description { set { description = value; } }
+    public string Description { get { return description; } set { description = value; } }
 
     [Column("park")]
     [JsonProperty(PropertyName = "park")]
     [ForeignKey(typeof(Parks))]
     [Indexed]
-    public string Park { set { park = value; } }
+    public string Park { get { return park; } set { park = value; } }
 
     /// <summary>
     /// Location is set locally and is JsonIgnore, so service data never fills it.
     /// </summary>
     [Column("location")]
     [JsonIgnore]
-    public string Location { set { location = value; } }
+    public string Location { get { return location; } set { location = value; } }
 
   }
 }

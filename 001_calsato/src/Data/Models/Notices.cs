@@ -40,6 +40,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "uuid")]
         public string Uuid
         {
+            get { return uuid; }
             set
             {
                 uuid = value;
@@ -50,6 +51,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "id")]
         public string Id
         {
+            get { return id; }
             set
             {
                 id = value;
@@ -60,6 +62,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "title")]
         public string Title
         {
+            get { return title; }
             set
             {
                 title = value;
@@ -70,6 +73,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "message")]
         public string Message
         {
+            get { return message; }
             set
             {
                 message = value;
@@ -80,6 +84,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "blurb")]
         public string Blurb
         {
+            get { return blurb; }
             set
             {
                 blurb = value;
@@ -90,6 +95,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "type")]
         public string Type
         {
+            get { return type; }
             set
             {
                 type = value;
@@ -104,6 +110,7 @@ namespace calsato.Data.Models
         [Ignore]
         public List<string> Tags
         {
+            get { return tags; }
             set
             {
                 tags = value;
@@ -117,6 +124,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "global")]
         public bool? Global
         {
+            get { return global; }
             set
             {
                 global = value;
@@ -127,6 +135,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "start")]
         public DateTime? Start
         {
+            get { return start; }
             set
             {
                 start = value;
@@ -137,6 +146,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "end")]
         public DateTime? End
         {
+            get { return end; }
             set
             {
                 end = value;
@@ -152,6 +162,7 @@ namespace calsato.Data.Models
         [OneToMany(CascadeOperations = CascadeOperation.All)]
         public List<Closure> Closures
         {
+            get { return closureData; }
             set
             {
                 closureData = value;
@@ -162,6 +173,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "parkClosed")]
         public bool? ParkClosed
         {
+            get { return parkClosed; }
             set
             {
                 parkClosed = value;
@@ -172,6 +184,7 @@ namespace calsato.Data.Models
         [JsonProperty(PropertyName = "modified")]
         public DateTime? Modified
         {
+            get { return modified; }
             set
             {
                 modified = value;

@@ -26,7 +26,7 @@ namespace calsato.Data.Models
         [AutoIncrement]
         [Column("id")]
         [JsonProperty(PropertyName = "id")]
-        public int Id { set { id = value; } }
+        public int Id { get { return id; } set { id = value; } }
 
         /// <summary>
         /// The JSON field "createDate" is stored as date_received and parsed with the 12-hour "tt"
@@ -35,23 +35,23 @@ namespace calsato.Data.Models
         [Column("date_received")]
         [JsonProperty(PropertyName = "createDate")]
         [JsonConverter(typeof(Converters.DateFormatConverter), "MM/dd/yyyy hh:mm tt")]
-        public System.DateTime DateReceived { set { dateReceived = value; } }
+        public System.DateTime DateReceived { get { return dateReceived; } set { dateReceived = value; } }
 
         [Column("message")]
         [JsonProperty(PropertyName = "message")]
-        public string Message { set { message = value; } }
+        public string Message { get { return message; } set { message = value; } }
 
         [Column("url")]
         [JsonProperty(PropertyName = "url")]
-        public string Url { set { url = value; } }
+        public string Url { get { return url; } set { url = value; } }
 
         [Column("type")]
         [JsonProperty(PropertyName = "type")]
-        public string Type { set { type = value; } }
+        public string Type { get { return type; } set { type = value; } }
 
         [Column("message_read")]
         [JsonProperty(PropertyName = "messageRead")]
-        public bool MessageRead { set { messageRead = value; } }
+        public bool MessageRead { get { return messageRead; } set { messageRead = value; } }
 
         /// <summary>
         /// With NullValueHandling.Ignore, a null "expires" leaves the field at its default of false
@@ -59,13 +59,13 @@ namespace calsato.Data.Models
         /// </summary>
         [Column("expires")]
         [JsonProperty(PropertyName = "expires", NullValueHandling = NullValueHandling.Ignore)]
-        public bool Expires { set { expires = value; } }
+        public bool Expires { get { return expires; } set { expires = value; } }
 
         /// <summary>
         /// The image bytes are stored inline in the row as a blob.
         /// </summary>
         [Column("image")]
         [JsonProperty(PropertyName = "image")]
-        public byte[] Image { set { image = value; } }
+        public byte[] Image { get { return image; } set { image = value; } }
     }
 }

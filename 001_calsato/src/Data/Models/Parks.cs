@@ -5,7 +5,6 @@ namespace calsato.Data.Models
     using System.Collections.Generic;
 
     using calsato.Converters;
-    using calsato.Data.Repos;
     using SQLiteNetExtensions.Attributes;
 
     [SQLite.Table("parks")]

@@ -79,6 +79,13 @@ namespace calsato.Data.Models
         [JsonProperty("version")]
         public int? Version { get; set; }
 
+        /// <summary>
+        /// Local only: "synced" once the web API has taken the row.
+        /// </summary>
+        [SQLite.Column("sync_status")]
+        [JsonIgnore()]
+        public string SyncStatus { get; set; }
+
         public Passport()
         {
         }

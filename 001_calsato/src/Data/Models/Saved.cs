@@ -68,6 +68,12 @@ namespace calsato.Data.Models
         [Column("version"), JsonProperty("version")]
         public int? Version { get => _version; set => _version = value; }
 
+        /// <summary>
+        /// Local only: "synced" once the web API has taken the row.
+        /// </summary>
+        [Column("sync_status"), JsonIgnore]
+        public string SyncStatus { get; set; }
+
         public Saved()
         {
         }

@@ -11,7 +11,6 @@ using calsato.Data.Models;
 using calsato.Data.ViewModel;
 using static calsato.Data.ViewModel.ResultValue;
 using Log = calsato.Data.Common.Log;
-using Xamarin.CommunityToolkit.Helpers;
 
 namespace calsato.Data.RS
 {
@@ -69,8 +68,8 @@ namespace calsato.Data.RS
 
 				// Every request carries device, platform, version and UTC timestamp headers.
 				flurlRequest
-					.WithHeader(CommonRS.PARAM_DEVICE_TOKEN, DeviceInfo.Current.ToString())
-					.WithHeader(CommonRS.PARAM_PLATFORM, DeviceInfo.Current.Platform.ToString())
+					.WithHeader(CommonRS.PARAM_DEVICE_TOKEN, DeviceInfo.Model)
+					.WithHeader(CommonRS.PARAM_PLATFORM, DeviceInfo.Platform.ToString())
 					.WithHeader(CommonRS.PARAM_VERSION, Version.ToString())
 					.WithHeader(CommonRS.PARAM_TIMESTAMP, now.ToString());
 
@@ -101,25 +100,25 @@ namespace calsato.Data.RS
 					}
 					else
 					{
-						result.message = result.value;
+						result.Message = result.value;
 					}
 
 					// For 500 and 404 the message becomes the response body; 400 keeps the earlier
 					// message.
 					if (result.statusCode == 500)
 					{
-						result.message = result.value;
+						result.Message = result.value;
 					}
 					else if (result.statusCode == 404)
 					{
-						result.message = result.value;
+						result.Message = result.value;
 					}
 					else if (result.statusCode == 400)
 					{
 					}
 
 					// Toasts the message only when isShowToast is set.
-					if (CommonRS.isShowToast) result.message.Toast();
+					if (CommonRS.isShowToast) result.Message.Toast();
 					return result;
 				}
 
@@ -154,7 +153,7 @@ namespace calsato.Data.RS
 			}
 			catch (Exception ex)
 			{
-				result.Set(methodName, void_, ex: ex, TAG: TAG);
+				result.Set(Status.Error, methodName, ex: ex, TAG: TAG);
 				// Any exception, including cancellation at 25 seconds, is reported as status 503.
 				result.statusCode = 503;
 			}

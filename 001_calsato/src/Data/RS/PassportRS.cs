@@ -5,12 +5,16 @@ using System.Threading.Tasks;
 using Flurl;
 using Flurl.Http;
 using NLog;
-using calsato.Data.DAO;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
 using calsato.Data.Repository;
 using calsato.Data.ViewModel;
 using calsato.Globals;
+using calsato.Utility;
+using SQLite;
+using LM = calsato.Utility.Logger;
+using PassportDAO = calsato.Data.Repository.PassportRepo;
+using SavedDAO = calsato.Data.Repository.SavedRepo;
 
 namespace calsato.Data.RS
 {
@@ -26,6 +30,21 @@ namespace calsato.Data.RS
         public static readonly string UrlPassportDelete = "api/passport/delete/";
 
         private string TAG => GetType().FullName;
+
+        private readonly SQLiteConnection db;
+
+        public PassportRS(SQLiteConnection connection)
+        {
+            db = connection;
+        }
+
+        /// <summary>
+        /// A setting of the app's calsato key/value table, e.g. HTTP_TIMEOUT.
+        /// </summary>
+        public Calsato GetSettings(string key)
+        {
+            return CalsatoRepo.GetSetting(db, key);
+        }
 
         public static string TestApiEndpoint = UrlB2CSecureTestApi;
 
@@ -167,7 +186,7 @@ namespace calsato.Data.RS
                     {
                         rv = await SavePassportAsync(passport, userContext);
                         tryCount++;
-                    } while (rv.isSuccess == false && tryCount < GlobalsTx.MaxAPITasks);
+                    } while (rv.Success == false && tryCount < GlobalsTx.MaxAPITasks);
 
                     // An error notice stops the whole batch, and later passports are left unsent.
                     // An ordinary failure only skips the current item.
@@ -175,15 +194,15 @@ namespace calsato.Data.RS
                     {
                         break;
                     }
-                    else if (rv.isSuccess == false)
+                    else if (rv.Success == false)
                     {
                         continue;
                     }
-                    else if (rv.isSuccess)
+                    else if (rv.Success)
                     {
                         // Only a successful response with a value marks the row as synced locally,
                         // so unsynced rows stay eligible for the next run.
-                        if (rv.Value != null)
+                        if (rv.value != null)
                         {
                             passport.SyncStatus = "synced";
                             PassportRepo.SavePassport(passport);

@@ -7,10 +7,14 @@ using Flurl.Http;
 using NLog;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
-using calsato.Data.DAO;
 using calsato.Data.Repository;
 using calsato.Data.ViewModel;
 using calsato.Globals;
+using calsato.Utility;
+using SQLite;
+using LM = calsato.Utility.Logger;
+using PassportDAO = calsato.Data.Repository.PassportRepo;
+using SavedDAO = calsato.Data.Repository.SavedRepo;
 
 namespace calsato.Data.RS
 {
@@ -23,6 +27,13 @@ namespace calsato.Data.RS
         public static readonly string UrlSavedDelete = "api/favorites/delete/";
 
         private string TAG => GetType().FullName;
+
+        private readonly SQLiteConnection db;
+
+        public SavedRS(SQLiteConnection connection)
+        {
+            db = connection;
+        }
 
         /// <summary>
         /// Same pattern as PassportRS.GetPassport, for saved parks. A blank token reads the local
@@ -155,21 +166,21 @@ namespace calsato.Data.RS
                     {
                         rv = await SaveSavedAsync(saved, userContext);
                         tryCount++;
-                    } while (rv.isSuccess == false && tryCount < GlobalsTx.MaxAPITasks);
+                    } while (rv.Success == false && tryCount < GlobalsTx.MaxAPITasks);
 
                     if (rv.isErrorNotice)
                     {
                         break;
                     }
-                    else if (rv.isSuccess == false)
+                    else if (rv.Success == false)
                     {
                         continue;
                     }
-                    else if (rv.isSuccess)
+                    else if (rv.Success)
                     {
                         // The row is marked synced and stored locally only after a success with a
                         // value, so failed items are kept for a later sync.
-                        if (rv.Value != null)
+                        if (rv.value != null)
                         {
                             saved.SyncStatus = "synced";
                             SavedRepo.SaveSaved(saved); 
@@ -205,7 +216,7 @@ namespace calsato.Data.RS
                     // The delete path puts Park before Id, which is the opposite order to the
                     // passport delete.
                     var response = await PassportRS.TestApiEndpoint
-                        .AppendPathSegment(UrlSavedDelete + saved.Park + "/" + saved.Id)
+                        .AppendPathSegment(UrlSavedDelete + saved.ParkName + "/" + saved.Id)
                         .WithOAuthBearerToken(userContext.IdToken)
                         .WithHeader(GlobalsTx.HttpParkOperatorHeader, GlobalsTx.HttpParkOperatorHeaderValue)
                         .DeleteAsync(cts.Token);

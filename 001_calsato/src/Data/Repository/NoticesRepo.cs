@@ -18,5 +18,13 @@ namespace calsato.Data.Repository
                 db.DeleteAll<Notices>();
             }
         }
+    
+        /// <summary>
+        /// Whether any notice is linked to the park (by the park's name or id, ignoring case).
+        /// </summary>
+        public static bool HasParkNotices(SQLiteConnection db, string park)
+        {
+            return db.ExecuteScalar<int>("SELECT COUNT(*) FROM rel_notices WHERE park = ? COLLATE NOCASE", park) > 0;
+        }
     }
 }

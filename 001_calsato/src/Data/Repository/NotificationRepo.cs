@@ -18,5 +18,13 @@ namespace calsato.Data.Repository
                 db.DeleteAll<Notification>();
             }
         }
+    
+        public static void SaveNotification(SQLiteConnection db, Notification note)
+        {
+            lock (locker)
+            {
+                db.InsertOrReplace(note);
+            }
+        }
     }
 }

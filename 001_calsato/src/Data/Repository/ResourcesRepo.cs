@@ -15,7 +15,7 @@ namespace calsato.Data.Repository
         {
             lock (locker)
             {
-                db.DeleteAll<Resources>();
+                db.DeleteAll<Models.Resources>();
             }
         }
     }

@@ -1,13 +1,18 @@
 using NLog;
 using SQLite;
 using calsato.Data.Models;
+using calsato.Data.ViewModel;
+using Newtonsoft.Json;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace calsato.Data.Repository
 {
     /// <summary>
     /// Clears every local Saved row, including rows not yet synced.
     /// </summary>
-    public static class SavedRepo
+    public class SavedRepo
     {
         public static string TAG = "calsato.Data.Repository.SavedRepo.";
         private static object locker = new object();
@@ -17,6 +22,35 @@ namespace calsato.Data.Repository
             {
                 db.DeleteAll<Saved>();
             }
+        }
+    
+        /// <summary>
+        /// Signed out, the saved parks live only here, over the app's one connection; the methods
+        /// answer like the web API (status code, JSON body, reason).
+        /// </summary>
+        public static void SaveSaved(Saved item)
+        {
+            lock (locker)
+            {
+                App.Connection.InsertOrReplace(item);
+            }
+        }
+
+        public Task<string> GetSaved(UserContext userContext)
+        {
+            return Task.FromResult(JsonConvert.SerializeObject(App.Connection.Table<Saved>().ToList()));
+        }
+
+        public Task<ResultValue> GetSaved(DateTime lastSync, UserContext userContext, CancellationTokenSource cts)
+        {
+            var changed = App.Connection.Table<Saved>().Where(p => p.UpdateDate == null || p.UpdateDate >= lastSync).ToList();
+            return Task.FromResult(new ResultValue("200", JsonConvert.SerializeObject(changed), "OK"));
+        }
+
+        public Task<ResultValue> SaveSaved(Saved item, UserContext userContext, CancellationTokenSource cts)
+        {
+            SaveSaved(item);
+            return Task.FromResult(new ResultValue("200", JsonConvert.SerializeObject(item), "OK"));
         }
     }
 }

@@ -21,6 +21,13 @@ namespace calsato.Data.Sync
 	{
 		private string TAG => NLogger.GetSource();
 
+		private readonly SQLite.SQLiteConnection db;
+
+		public GeneralSync(SQLite.SQLiteConnection connection)
+		{
+			db = connection;
+		}
+
 	
 		/// <summary>
 		/// Use for clear cache
@@ -36,7 +43,7 @@ namespace calsato.Data.Sync
 			var result = new ResultValue();
 			try
 			{
-				result = await new GeneralRS().AdapterAllParks(cts);
+				result = await new GeneralRS(db).AdapterAllParks(cts);
 			}
 			catch (Exception ex)
 			{
@@ -62,7 +69,7 @@ namespace calsato.Data.Sync
 			var result = new ResultValue();
 			try
 			{
-				result = await new GeneralRS().AdapterPark(park, cts);
+				result = await new GeneralRS(db).AdapterPark(park, cts);
 			}
 			catch (Exception ex)
 			{
@@ -86,7 +93,7 @@ namespace calsato.Data.Sync
 			var result = new ResultValue();
 			try
 			{
-				result = await new GeneralRS().AdapterPasses(cts);
+				result = await new GeneralRS(db).AdapterPasses(cts);
 			}
 			catch (Exception ex)
 			{
@@ -108,7 +115,7 @@ namespace calsato.Data.Sync
 			{
 				// The memory cache is cleared first so the parks list is fetched again.
 				CommonRS.ClearAllMemCache();
-				GeneralRS generalRS = new GeneralRS();
+				GeneralRS generalRS = new GeneralRS(db);
 
 				ResultValue resultValue = await generalRS.ParksList(CommonRS.cts); // This all parks URL
 

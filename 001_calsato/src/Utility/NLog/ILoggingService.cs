@@ -9,6 +9,12 @@ namespace calsato.Utility.NLog
     /// </summary>
     public interface ILoggingService
     {
+        /// <summary>
+        /// Sets up the targets and the logger; every other member needs it first.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void ConfigLogging();
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         void Info(string message);
 

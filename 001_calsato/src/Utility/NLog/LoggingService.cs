@@ -1,7 +1,14 @@
 using NLog;
+using NLog.Config;
 using NLog.Targets;
 using System;
+using System.IO;
+using calsato.DS;
 using calsato.Utility.NLog;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+[assembly: Dependency(typeof(LoggingService))]
 
 namespace calsato.Utility.NLog
 {
@@ -23,6 +30,38 @@ namespace calsato.Utility.NLog
         //return the LogFactory
         private LogFactory LogFactory => logFactory;
         private ILogger Logger => _logger;
+
+        /// <summary>
+        /// Takes the platform's NLog config file where there is one, else logs Debug and above to
+        /// a file in the app data folder (target "memory").
+        /// </summary>
+        public void ConfigLogging()
+        {
+            lock (this)
+            {
+                if (_logger != null) return;
+
+                var configFile = DependencyService.Get<INLogHelper>()?.ConfigFilePath;
+                if (configFile != null && File.Exists(configFile))
+                {
+                    LogManager.Configuration = new XmlLoggingConfiguration(configFile);
+                }
+                else
+                {
+                    var config = new LoggingConfiguration();
+                    var fileTarget = new FileTarget("memory")
+                    {
+                        FileName = Path.Combine(FileSystem.AppDataDirectory, Constants.LOG_NAME + ".log"),
+                        Layout = "${longdate} ${level} ${message} ${exception:format=message}"
+                    };
+                    config.AddRule(LogLevel.Debug, LogLevel.Fatal, fileTarget);
+                    LogManager.Configuration = config;
+                }
+
+                logFactory = LogManager.LogFactory;
+                _logger = LogManager.GetLogger(Constants.LOG_NAME);
+            }
+        }
 
         /*****  GENERATE LogFactory Facets  *****/
         //logger private implementation is independent local files

@@ -1,4 +1,3 @@
-using FFImageLoading.Work;
 using Newtonsoft.Json;
 using System;
 

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
 namespace calsato.Data.ViewModel.Base
 {
     /// <summary>
@@ -15,6 +18,17 @@ namespace calsato.Data.ViewModel.Base
                 _isBusy = value;
                 OnPropertyChanged(nameof(IsBusy));
             }
+        }
+
+        /// <summary>
+        /// Stores the value and raises its change when it differs from the stored one.
+        /// </summary>
+        protected bool SetProperty<T>(T value, ref T field, [CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value)) return false;
+            field = value;
+            OnPropertyChanged(propertyName);
+            return true;
         }
     }
 }

@@ -1,0 +1,13 @@
+// Stand-in for Xamarin.CommunityToolkit (not served here): only the members calsato calls.
+namespace Xamarin.CommunityToolkit.Initializer
+{
+    public static class XCT
+    {
+        public static bool Initialized { get; private set; }
+
+        public static void Init()
+        {
+            Initialized = true;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using calsato.Data.AppModels;
+using calsato.DS;
+using calsato.Host;
+using calsato.Utility;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace calsato.Tests
+{
+    /// <summary>
+    /// Starts the app the way the host does, on a device folder of the test run's own.
+    /// </summary>
+    public static class AppStart
+    {
+        static AppStart()
+        {
+            Environment.SetEnvironmentVariable("CALSATO_HOME", Path.Combine(Path.GetTempPath(), "calsato-tests-" + Guid.NewGuid().ToString("N")));
+            FormsHost.Init();
+        }
+
+        /// <summary>
+        /// Forgets the database and the stored account, as on a new install.
+        /// </summary>
+        public static void FreshInstall()
+        {
+            App.Connection?.Close();
+            File.Delete(DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"));
+            Preferences.Remove(Constants.SELECTED_ACCOUNT);
+            Preferences.Remove(Constants.APP_CRASHED);
+        }
+
+        public static App Start()
+        {
+            return new App();
+        }
+    }
+}
