@@ -141,7 +141,7 @@ namespace calsato.Data.RS
 
 				// Reaching here means the response was 200 but nothing was deserialized.
 				result.statusCode = 200;
-				if (result.value == null)
+				if (result.value != null)
 				{
 					if (result.value == "[]")
 					{

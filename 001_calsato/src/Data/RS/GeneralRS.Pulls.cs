@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
 using calsato.Data.Repository;
+using calsato.Data.Utility;
 using calsato.Data.ViewModel;
 using calsato.Utility;
 using Flurl.Http;
@@ -32,29 +33,47 @@ namespace calsato.Data.RS
 		}
 
 		#region API pulls
-		public Task<ResultValue> ParksList(CancellationTokenSource cts)
+		/// <summary>
+		/// Each pull stores what it got in the local tables and records the table's sync date; a
+		/// failed pull leaves the stored data as it was.
+		/// </summary>
+		public async Task<ResultValue> ParksList(CancellationTokenSource cts)
 		{
-			return JsonPullWithCache(null, new FlurlRequest(UrlParksList), cts, nameof(Methods.ParksList), JsonConvert.DeserializeObject<ParksFile>);
+			var result = await JsonPullWithCache(null, new FlurlRequest(UrlParksList), cts, nameof(Methods.ParksList), JsonConvert.DeserializeObject<ParksFile>);
+			if (result.Data is ParksFile file) Store(DBTable.PARKS, result, () => ParksRepo.SaveParks(db, file.ParkData));
+			return result;
 		}
 
-		public Task<ResultValue> Park(string parkTag, CancellationTokenSource cts)
+		public async Task<ResultValue> Park(string parkTag, CancellationTokenSource cts)
 		{
-			return JsonPullWithCache(parkTag, new FlurlRequest(UrlPark.Replace("{urlTag}", parkTag)), cts, nameof(Methods.Park), JsonConvert.DeserializeObject<Parks>);
+			var result = await JsonPullWithCache(parkTag, new FlurlRequest(UrlPark.Replace("{urlTag}", parkTag)), cts, nameof(Methods.Park), JsonConvert.DeserializeObject<Parks>);
+			if (result.Data is Parks park) ParksRepo.SaveParks(db, new[] { park });
+			return result;
 		}
 
-		public Task<ResultValue> Passes(CancellationTokenSource cts)
+		public async Task<ResultValue> Passes(CancellationTokenSource cts)
 		{
-			return JsonPullWithCache(null, new FlurlRequest(UrlPasses), cts, nameof(Methods.Passes), JsonConvert.DeserializeObject<ParkPassFile>);
+			var result = await JsonPullWithCache(null, new FlurlRequest(UrlPasses), cts, nameof(Methods.Passes), JsonConvert.DeserializeObject<ParkPassFile>);
+			if (result.Data is ParkPassFile file) Store(DBTable.PARK_PASSES, result, () => ParkPassRepo.SaveParkPasses(db, file.ParkPassData));
+			return result;
 		}
 
-		public Task<ResultValue> Notices(CancellationTokenSource cts)
+		public async Task<ResultValue> Notices(CancellationTokenSource cts)
 		{
-			return JsonPullWithCache(null, new FlurlRequest(UrlNotices), cts, nameof(Methods.Notices), JsonConvert.DeserializeObject<NoticesList>);
+			var result = await JsonPullWithCache(null, new FlurlRequest(UrlNotices), cts, nameof(Methods.Notices), JsonConvert.DeserializeObject<NoticesList>);
+			if (result.Data is NoticesList list) Store(DBTable.NOTICES, result, () => NoticesRepo.SaveNotices(db, list.Notices));
+			return result;
 		}
 
 		public Task<ResultValue> Events(CancellationTokenSource cts)
 		{
 			return JsonPullWithCache(null, new FlurlRequest(UrlEvents), cts, nameof(Methods.Events), JsonConvert.DeserializeObject<EventList>);
+		}
+
+		private void Store(string table, ResultValue result, System.Action save)
+		{
+			save();
+			SyncDateRepo.UpdateSyncDate(db, table, System.DateTime.UtcNow, result.status.ToString());
 		}
 		#endregion
 

@@ -1,5 +1,6 @@
 using NLog;
 using SQLite;
+using System.Collections.Generic;
 using calsato.Data.Models;
 
 namespace calsato.Data.Repository
@@ -25,6 +26,28 @@ namespace calsato.Data.Repository
         public static bool HasParkNotices(SQLiteConnection db, string park)
         {
             return db.ExecuteScalar<int>("SELECT COUNT(*) FROM rel_notices WHERE park = ? COLLATE NOCASE", park) > 0;
+        }
+    
+        /// <summary>
+        /// Stores notices from the web API and links each to the parks it is tagged with.
+        /// </summary>
+        public static void SaveNotices(SQLiteConnection db, IEnumerable<Notices> notices)
+        {
+            lock (locker)
+            {
+                db.RunInTransaction(() =>
+                {
+                    foreach (var notice in notices)
+                    {
+                        db.InsertOrReplace(notice);
+                        db.Execute("DELETE FROM rel_notices WHERE notice = ?", notice.Uuid);
+                        foreach (var park in notice.Tags ?? new List<string>())
+                        {
+                            db.Insert(new RelNotices { Notice = notice.Uuid, Park = park });
+                        }
+                    }
+                });
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using NLog;
 using SQLite;
+using System.Collections.Generic;
 using calsato.Data.Models;
 
 namespace calsato.Data.Repository
@@ -16,6 +17,23 @@ namespace calsato.Data.Repository
             lock (locker)
             {
                 db.DeleteAll<ParkPass>();
+            }
+        }
+    
+        /// <summary>
+        /// Stores the park passes from the web API, one row per pass id.
+        /// </summary>
+        public static void SaveParkPasses(SQLiteConnection db, IEnumerable<ParkPass> passes)
+        {
+            lock (locker)
+            {
+                db.RunInTransaction(() =>
+                {
+                    foreach (var pass in passes)
+                    {
+                        db.InsertOrReplace(pass);
+                    }
+                });
             }
         }
     }

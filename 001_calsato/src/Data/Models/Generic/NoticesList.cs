@@ -13,6 +13,7 @@ namespace calsato.Data.Models.Generic
         [JsonProperty("notices")]
         public List<Notices> Notices
         {
+            get { return notices; }
             set { notices = value; }
         }
     }

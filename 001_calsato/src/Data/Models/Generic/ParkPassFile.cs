@@ -20,6 +20,7 @@ namespace calsato.Data.Models.Generic
         [JsonProperty("pages")]
         public List<ParkPass> ParkPassData
         {
+            get { return parkPassData; }
             set { parkPassData = value; }
         }
     }

@@ -20,6 +20,7 @@ namespace calsato.Data.Models.Generic
         [JsonProperty("parks")]
         public List<Parks> ParkData
         {
+            get { return parkData; }
             set { parkData = value; }
         }
     }
