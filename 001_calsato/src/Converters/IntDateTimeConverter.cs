@@ -36,6 +36,8 @@ namespace calsato.Converters
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             if (reader.TokenType == JsonToken.Null) return null;
+            // Json.NET may already have read /Date(ms)/ text as a date.
+            if (reader.Value is DateTime date) return date.ToUniversalTime();
             var text = reader.Value.ToString().Replace("/Date(", "").Replace(")/", "");
             return DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(text)).UtcDateTime;
         }
