@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using Xamarin.Forms;
 
 namespace calsato.Converters
@@ -11,6 +13,22 @@ namespace calsato.Converters
         /// </summary>
         public MessageReadColorConverter()
         {
+        }
+
+        static readonly Color READ = Color.Gray;
+        static readonly Color UNREAD = Color.FromHex("#222831");
+
+        /// <summary>
+        /// Notification.MessageRead to the message's text colour: grey once read, dark while unread.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is bool read && read ? READ : UNREAD;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is Color color && color == READ;
         }
     }
 }
