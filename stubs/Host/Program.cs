@@ -9,6 +9,9 @@ namespace calsato.Host
         public static int Main(string[] args)
         {
             FormsHost.Init();
+            // The parks web API stand-in, in-process on this machine; the app's API setting points at it.
+            var server = calsato.Server.ParksServer.Start();
+            Xamarin.Essentials.Preferences.Set(calsato.Data.Common.Config.API_BASE_URL, server.BaseUrl);
             Application app;
             try
             {
@@ -25,6 +28,7 @@ namespace calsato.Host
             }
             var redirected = Console.IsInputRedirected;
             Repl.Run(app, Console.In, Console.Out, redirected, !redirected);
+            server.Stop();
             return 0;
         }
     }

@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using calsato.Data.AppModels;
 using calsato.DS;
+using calsato.Data.Common;
 using calsato.Host;
+using calsato.Server;
 using calsato.Utility;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -20,7 +22,14 @@ namespace calsato.Tests
         {
             Environment.SetEnvironmentVariable("CALSATO_HOME", Path.Combine(Path.GetTempPath(), "calsato-tests-" + Guid.NewGuid().ToString("N")));
             FormsHost.Init();
+            Server = ParksServer.Start();
+            Preferences.Set(Config.API_BASE_URL, Server.BaseUrl);
         }
+
+        /// <summary>
+        /// The parks web API stand-in the app talks to in every test.
+        /// </summary>
+        public static ParksServer Server { get; }
 
         /// <summary>
         /// Forgets the database and the stored account, as on a new install.

@@ -16,7 +16,7 @@ namespace calsato.Tests
     public class DataRulesTests
     {
         [Fact]
-        public async void PullResultFollowsTheAnswer()
+        public async System.Threading.Tasks.Task PullResultFollowsTheAnswer()
         {
             AppStart.FreshInstall();
             AppStart.Start();

@@ -1,7 +1,5 @@
-using FFImageLoading;
 using Newtonsoft.Json;
 using calsato.Data.Common;
-using calsato.Data.Common.Base;
 using calsato.Data.Models;
 using calsato.Data.ViewModel;
 using SQLite;
