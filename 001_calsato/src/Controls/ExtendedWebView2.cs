@@ -13,5 +13,10 @@ namespace calsato.Controls
             // ExtendedWebView.
             this.SetBinding(SourceProperty, new Binding("Html", source: BindingContext));
         }
+
+        /// <summary>
+        /// Script the platform renderer runs after each page load.
+        /// </summary>
+        public string EvaluateJavaScriptValue { get; set; }
     }
 }

@@ -1,0 +1,18 @@
+namespace calsato.DS
+{
+    /// <summary>
+    /// App-level actions that platform code asks the platform head to carry out.
+    /// </summary>
+    public interface IAppActions
+    {
+        /// <summary>
+        /// Called when the app is in the background and its remaining background time runs low.
+        /// </summary>
+        void OnStop();
+
+        /// <summary>
+        /// Opens the address outside the app, in the system browser.
+        /// </summary>
+        void OpenBrowser(string url);
+    }
+}
