@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using calsato.DS;
 using calsato.iOS;
 using UIKit;
+using Xamarin.Essentials;
 
 [assembly: Xamarin.Forms.Dependency(typeof(FileService))]
 namespace calsato.iOS
@@ -13,16 +16,10 @@ namespace calsato.iOS
 
         static string SubDirectory;
 
-        /// <summary>
-        /// The location argument is ignored; files always live under wwwroot/temp in the caches
-        /// folder.
-        /// </summary>
         public void DeleteFile(string name, string location = "temp")
         {
             this.Log().Debug("(+) {0} Name= [{1}]", this.GetType().FullName, name);
-            var documentsPath = UIKit.UIApplication.SharedApplication.GetCachesFolder();
-
-            var pathExact = System.IO.Path.Combine(documentsPath, "wwwroot/temp");
+            var pathExact = GetLocaleDirectory(location);
             // Creates the folder first so a later write in the same area has a target; no effect
             // if it exists.
             System.IO.Directory.CreateDirectory(pathExact);
@@ -60,9 +57,7 @@ namespace calsato.iOS
         public void SaveFile(string name, byte[] bArray, string location = "temp")
         {
             this.Log().Debug("(+) {0}.SaveFile Name= [{1}]", this.GetType().FullName, name);
-            var documentsPath = UIKit.UIApplication.SharedApplication.GetCachesFolder();
-
-            var pathExact = System.IO.Path.Combine(documentsPath, "wwwroot/temp");
+            var pathExact = GetLocaleDirectory(location);
             System.IO.Directory.CreateDirectory(pathExact);
 
             // Checked after the folder is created, so a null array still leaves the folder in
@@ -82,6 +77,57 @@ namespace calsato.iOS
             catch (Exception e)
             {
                 this.Log().Error("(!) {0}.SaveFile Name = [{1}]\nException # {2}", this.GetType().FullName, name, e);
+            }
+        }
+
+        public bool FileExists(string name, string location = "temp")
+        {
+            return File.Exists(GetLocaleFilePath(name, location));
+        }
+
+        /// <summary>
+        /// Opens the file for reading; a missing file throws FileNotFoundException.
+        /// </summary>
+        public FileStream LoadFile(string name, string location = "temp")
+        {
+            this.Log().Debug("(+) {0}.LoadFile Name= [{1}]", this.GetType().FullName, name);
+            return new FileStream(GetLocaleFilePath(name, location), FileMode.Open, FileAccess.Read);
+        }
+
+        public string GetLocaleFilePath(string name, string location = "temp")
+        {
+            return System.IO.Path.Combine(GetLocaleDirectory(location), name);
+        }
+
+        /// <summary>
+        /// One folder per location, created when missing: "temp" under the caches folder
+        /// (caches/wwwroot/temp), any other location under the app data folder
+        /// (app data/wwwroot/location).
+        /// </summary>
+        public string GetLocaleDirectory(string location = "temp")
+        {
+            if (string.IsNullOrEmpty(location))
+                location = "temp";
+
+            var root = location == "temp" ? UIApplication.SharedApplication.GetCachesFolder() : FileSystem.AppDataDirectory;
+            var directory = System.IO.Path.Combine(root, "wwwroot", location);
+            System.IO.Directory.CreateDirectory(directory);
+            return directory;
+        }
+
+        /// <summary>
+        /// The file's MD5 hash as lower-case hex.
+        /// </summary>
+        public string CalculateMD5(string path)
+        {
+            using (var md5 = MD5.Create())
+            using (var stream = File.OpenRead(path))
+            {
+                var hash = md5.ComputeHash(stream);
+                var text = new StringBuilder(hash.Length * 2);
+                foreach (var b in hash)
+                    text.Append(b.ToString("x2"));
+                return text.ToString();
             }
         }
     }

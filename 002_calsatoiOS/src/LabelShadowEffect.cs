@@ -5,6 +5,9 @@ using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+// calsato.ShadowEffect (the shared RoutingEffect) resolves to this effect.
+[assembly: ResolutionGroupName("calsato")]
+[assembly: ExportEffect(typeof(calsato.iOS.LabelShadowEffect), "ShadowEffect")]
 namespace calsato.iOS
 {
     public class LabelShadowEffect : PlatformEffect

@@ -1,4 +1,5 @@
 using System;
+using UIKit;
 
 namespace calsato.iOS
 {
@@ -12,5 +13,20 @@ namespace calsato.iOS
         nint taskId;
 
         private string TAG => this.GetType().FullName;
+
+        /// <summary>
+        /// Numbers this instance and asks iOS for background time under that name (taskId); iOS
+        /// grants it once the app leaves the foreground, and the task ends when that time runs out.
+        /// </summary>
+        public void Start()
+        {
+            classId = ++classID;
+            this.Log().Debug("(+) {0}.Start # {1}", this.GetType().FullName, classId);
+            taskId = UIApplication.SharedApplication.BeginBackgroundTask(TAG + classId, () =>
+            {
+                this.Log().Debug("(-) {0}.Start # {1} expired", this.GetType().FullName, classId);
+                UIApplication.SharedApplication.EndBackgroundTask(taskId);
+            });
+        }
     }
 }

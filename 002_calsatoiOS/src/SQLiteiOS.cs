@@ -1,6 +1,7 @@
 using SQLite;
 using calsato.DS;
 using calsato.iOS;
+using calsato.Utility;
 using Xamarin.Forms;
 
 [assembly: Dependency(typeof(SQLiteiOS))]
@@ -11,5 +12,13 @@ namespace calsato.iOS
     /// </summary>
     public class SQLiteiOS : ISQLite
     {
+        /// <summary>
+        /// The app's one database file, the one App opens: Constants.DbNameV3 in the "data" folder
+        /// of IFileService (app data/wwwroot/data).
+        /// </summary>
+        public SQLiteConnection GetConnection()
+        {
+            return new SQLiteConnection(DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"));
+        }
     }
 }

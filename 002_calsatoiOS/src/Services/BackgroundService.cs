@@ -1,5 +1,8 @@
 using Foundation;
 using calsato.Services;
+using calsato.iOS.Services;
+
+[assembly: Xamarin.Forms.Dependency(typeof(BackgroundService))]
 
 namespace calsato.iOS.Services
 {

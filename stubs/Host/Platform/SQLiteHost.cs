@@ -1,21 +1,20 @@
 // This machine's stand-in for the iOS head's SQLiteiOS (ISQLite).
-using System.IO;
 using calsato.DS;
+using calsato.Utility;
 using SQLite;
-using Xamarin.Essentials;
+using Xamarin.Forms;
 
 namespace calsato.Host
 {
     /// <summary>
-    /// Opens a connection on a database file in the app data folder.
+    /// Opens a connection on the app's database file, the one App opens: Constants.DbNameV3 in
+    /// the "data" folder of IFileService (app data/wwwroot/data), as the iOS head does.
     /// </summary>
     public class SQLiteHost : ISQLite
     {
-        public const string FileName = "calsato.db3";
-
         public static string DatabasePath
         {
-            get { return Path.Combine(FileSystem.AppDataDirectory, FileName); }
+            get { return DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"); }
         }
 
         public SQLiteConnection GetConnection()
