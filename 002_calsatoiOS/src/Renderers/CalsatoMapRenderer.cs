@@ -5,16 +5,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using calsato.Controls;
+using calsato.Data.ViewModel;
 using calsato.DS;
 using calsato.iOS.Renderers;
 using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps.iOS;
+using Xamarin.Forms.Platform.iOS;
 
 //
 // https://github.com/xamarin/Xamarin.Forms/blob/main/Xamarin.Forms.Maps.iOS/MapRenderer.cs
 //
-[assembly: ExportRenderer(typeof(Xamarin.Forms.View), typeof(CalsatoMapRenderer))]
+[assembly: ExportRenderer(typeof(CalsatoMap), typeof(CalsatoMapRenderer))]
 namespace calsato.iOS.Renderers
 {
     /// <summary>
@@ -30,6 +32,11 @@ namespace calsato.iOS.Renderers
         private string TAG => GetType().FullName;
 
         /// <summary>
+        /// The native map view under the Forms map.
+        /// </summary>
+        private MKMapView NativeMap => Control as MKMapView;
+
+        /// <summary>
         /// Subscribed whenever a new element arrives and never unsubscribed, so a reused renderer
         /// gets duplicate handlers.
         /// </summary>
@@ -42,32 +49,23 @@ namespace calsato.iOS.Renderers
                 NativeMap.RegionChanged += NativeMap_RegionChanged;
                 NativeMap.DidSelectAnnotationView += NativeMap_DidSelectAnnotationView;
                 NativeMap.DidDeselectAnnotationView += NativeMap_DidDeselectAnnotationView;
+                NativeMap.CalloutAccessoryControlTapped += OnCalloutAccessoryControlTapped;
             }
         }
 
         /// <summary>
-        /// Builds a 15-point-wide accessory view and attaches it to the selected annotation's
-        /// callout.
+        /// Builds a detail-disclosure button and attaches it to the right of the selected
+        /// annotation's callout; MapKit reports taps on it through CalloutAccessoryControlTapped.
         /// </summary>
         private void ConfigureDetailView(MKAnnotationView annotationView)
         {
             this.Log().Debug("(+) {0}.ConfigureDetailView", this.GetType().FullName);
-            var width = 15;
             // Only one accessory view is kept; configuring another pin replaces the reference held
             // here.
-            calsatoPinView = new UIView()
-            {
-                BackgroundColor = UIColor.Red,
-                Frame = new CGRect(x: 0, y: 0, width: width, height: 0),
-                Alpha = 0.1f,
-            };
+            calsatoPinView = UIButton.FromType(UIButtonType.DetailDisclosure);
 
-            annotationView.DetailCalloutAccessoryView = calsatoPinView;
-            // Added on every configuration, so the tap handler can run once per configured pin.
-            NativeMap.CalloutAccessoryControlTapped += OnCalloutAccessoryControlTapped;
+            annotationView.RightCalloutAccessoryView = calsatoPinView;
 
-            // Places the accessory centred at the top of the map; for a 375-point-wide map, x is
-            // (375 - 15) / 2 = 180.
             async void actionLog()
             {
                 var imageUrl = ((annotationView.Annotation as MKPointAnnotation)?.Title);
@@ -75,9 +73,6 @@ namespace calsato.iOS.Renderers
                 if (imageUrl is not null && imageUrl.Contains(@"pdf/ViewPDF.aspx"))
                 {
                     this.Log().Debug("{0} OnAfterTouchUpInside {1}: Size {2}", this.GetType().FullName, imageUrl, 0);
-
-                    NativeMap.AddSubview(calsatoPinView);
-                    calsatoPinView.Frame = new CGRect(x: (NativeMap.Frame.Width - width) / 2, y: 0, width: width, height: 0);
                 }
             }
             actionLog();
@@ -98,13 +93,14 @@ namespace calsato.iOS.Renderers
                 if (imageUrl is not null)
                 {
                     // The push task is not awaited, so navigation failures are not observed.
-                    App.Current.MainPage.Navigation.PushModalAsync(new CalsatoPopup(imageUrl));
+                    App.Current.MainPage.Navigation.PushModalAsync(new Views.Downloads.DisplayPdf() { BindingContext = new DisplayPdfVM() { Uri = imageUrl } });
                 }
             }
         }
 
         /// <summary>
-        /// Pins get a callout; PDF pins are set up once and then reuse their accessory.
+        /// Pins get a callout; PDF pins are set up once and then reuse their accessory, which
+        /// becomes the current one.
         /// </summary>
         private void NativeMap_DidSelectAnnotationView(object sender, MKAnnotationViewEventArgs e)
         {
@@ -117,15 +113,19 @@ namespace calsato.iOS.Renderers
 
                 if (imageUrl is not null && imageUrl.Contains("pdf/ViewPDF.aspx"))
                 {
-                    if (e.View.DetailCalloutAccessoryView is null)
+                    if (e.View.RightCalloutAccessoryView is null)
                     {
                         this.Log().Debug("{0}.NativeMap_DidSelectAnnotationView . imageUrl= {1}", this.GetType().FullName, imageUrl);
                         ConfigureDetailView(e.View);
                     }
-                    // Adds the shared view to the map on each selection of a PDF pin.
-                    NativeMap.AddSubview(calsatoPinView);
+                    calsatoPinView = e.View.RightCalloutAccessoryView;
                 }
             }
+        }
+
+        private void NativeMap_RegionChanged(object sender, MKMapViewChangeEventArgs e)
+        {
+            this.Log().Trace("(+) {0}.NativeMap_RegionChanged # Center= {1}, {2}", this.GetType().FullName, NativeMap.Region.Center.Latitude, NativeMap.Region.Center.Longitude);
         }
 
         private void NativeMap_DidDeselectAnnotationView(object sender, MKAnnotationViewEventArgs e)
@@ -139,12 +139,6 @@ namespace calsato.iOS.Renderers
                 if (imageUrl is not null && imageUrl.Contains("pdf/ViewPDF.aspx"))
                 {
                     this.Log().Debug("{0}.NativeMap_DidDeselectAnnotationView pdf/ViewPDF: {1}", this.GetType().FullName, imageUrl);
-                    // Zero-sizes the view before detaching it.
-                    var frame = new CGRect(0, 0, 0, 0);
-                    if (calsatoPinView is not null)
-                        calsatoPinView.Frame = frame;
-                    NativeMap.BringSubviewToFront(calsatoPinView);
-                    calsatoPinView?.RemoveFromSuperview();
                 }
             }
         }

@@ -10,7 +10,7 @@ using Xamarin.Forms.Maps;
 using Xamarin.Forms.Maps.iOS;
 using Xamarin.Forms.Platform.iOS;
 
-[assembly: ExportRenderer(typeof(CalsatoShell), typeof(CalsatoShellRenderer))]
+[assembly: ExportRenderer(typeof(calsato.Views.HomeShell), typeof(CalsatoShellRenderer))]
 namespace calsato.iOS.Renderers
 {
     public class CalsatoShellRenderer: ShellRenderer
@@ -28,21 +28,28 @@ namespace calsato.iOS.Renderers
             // -----------------------------------------------------------------
             try
             {
-                // The cast throws when the handler is not an IVisualElementRenderer; the catch
-                // below only logs it.
-                var renderer = (IVisualElementRenderer)Registrar.Registered.GetHandler(typeof(Map));
+                // Null when no renderer is registered for Map.
+                var renderer = Xamarin.Forms.Internals.Registrar.Registered.GetHandler<IVisualElementRenderer>(typeof(Map));
                 if (renderer is null || renderer is not MapRenderer)
                 {
                     // CalsatoPin and Map share the renderer so custom pins go through
                     // CalsatoMapRenderer.
-                    Registrar.RegisterRenderer(typeof(CalsatoPin), typeof(CalsatoMapRenderer));
-                    Registrar.RegisterRenderer(typeof(Map), typeof(CalsatoMapRenderer));
+                    Xamarin.Forms.Internals.Registrar.Registered.Register(typeof(CalsatoPin), typeof(CalsatoMapRenderer));
+                    Xamarin.Forms.Internals.Registrar.Registered.Register(typeof(Map), typeof(CalsatoMapRenderer));
                 }
             }
             catch (Exception ex)
             {
                 this.Log().Error("(!) {0}.Constructor exception= {1}", this.GetType().FullName, ex);
             }
+        }
+
+        /// <summary>
+        /// The tab titles take the app's font through CalsatoTabbarAppearance.
+        /// </summary>
+        protected override IShellTabBarAppearanceTracker CreateTabBarAppearanceTracker()
+        {
+            return new CalsatoTabbarAppearance();
         }
     }
 }

@@ -1,4 +1,5 @@
 using Foundation;
+using System;
 using System.Linq;
 using calsato.iOS.Renderers;
 using UIKit;
@@ -20,11 +21,17 @@ namespace calsato.iOS.Renderers
         private UIColor _defaultUnselectedTint;
 
         /// <summary>
+        /// The appearance last given to SetAppearance; null until the shell sends one.
+        /// </summary>
+        private ShellAppearance _currentAppearance;
+
+        /// <summary>
         /// Without a cached unselected tint, SetAppearance has not run yet, so titles are left
         /// alone.
         /// </summary>
         public override void ResetAppearance(UITabBarController controller)
         {
+            _currentAppearance = null;
             var tabBar = controller.TabBar;
             if (tabBar.Items is null) return;
             // Also uses the cached tint, which is null if SetAppearance never ran.
@@ -38,14 +45,14 @@ namespace calsato.iOS.Renderers
                     Font = UIFont.FromName("Charter-Roman", (nfloat)(((double)calsato.DS.DisplayMetrics.MenuFontSizeNav / 100f * calsato.DS.DisplayMetrics.MenuFontAdjustRatio) * calsato.DS.DisplayMetrics.BlockSize)),
                     TextColor = _defaultUnselectedTint
                 };
-                var attString = new NSAttributedString(view.Title, attributes: textAttributes.Dictionary);
-                view.SetTitleTextAttributes(textAttributes.Dictionary, UIControlState.Normal);
-                view.SetTitleTextAttributes(textAttributes.Dictionary, UIControlState.Selected);
+                view.SetTitleTextAttributes(textAttributes, UIControlState.Normal);
+                view.SetTitleTextAttributes(textAttributes, UIControlState.Selected);
             }
         }
 
         public override void SetAppearance(UITabBarController controller, ShellAppearance appearance)
         {
+            _currentAppearance = appearance;
             UITabBar tabBar = controller.TabBar;
             // Defaults are captured on the first call only, so later appearance changes do not
             // replace them.
@@ -58,7 +65,7 @@ namespace calsato.iOS.Renderers
             // With no shell title colour, the first tab's current foreground colour is taken,
             // falling back to gray.
             if (this._defaultUnselectedTint == null)
-                this._defaultUnselectedTint = appearance.TitleColor == Color.Default ? (tabBar.Items.FirstOrDefault()?.TitleTextAttributes[UIStringAttributeKey.ForegroundColor] as UIColor ?? UIColor.Gray) : appearance.TitleColor.ToUIColor();
+                this._defaultUnselectedTint = appearance.TitleColor == Color.Default ? (tabBar.Items.FirstOrDefault()?.GetTitleTextAttributes(UIControlState.Normal)?.TextColor ?? UIColor.Gray) : appearance.TitleColor.ToUIColor();
             foreach (UITabBarItem view in tabBar.Items)
             {
                 UITextAttributes textAttributes = new UITextAttributes()
@@ -66,20 +73,19 @@ namespace calsato.iOS.Renderers
                     Font = UIFont.FromName("Charter-Roman", (nfloat)(((double)calsato.DS.DisplayMetrics.MenuFontSizeNav / 100f * calsato.DS.DisplayMetrics.MenuFontAdjustRatio) * calsato.DS.DisplayMetrics.BlockSize)),
                     TextColor = _defaultUnselectedTint
                 };
-                var attString = new NSAttributedString(view.Title, attributes: textAttributes.Dictionary);
 
-                view.SetTitleTextAttributes(textAttributes.Dictionary, UIControlState.Normal);
-                view.SetTitleTextAttributes(textAttributes.Dictionary, UIControlState.Selected);
+                view.SetTitleTextAttributes(textAttributes, UIControlState.Normal);
+                view.SetTitleTextAttributes(textAttributes, UIControlState.Selected);
 
             }
         }
 
         /// <summary>
-        /// Uses the shell's current appearance when present, otherwise the cached defaults.
+        /// Uses the shell's last appearance when there is one, otherwise the cached defaults.
         /// </summary>
         public override void UpdateLayout(UITabBarController controller)
         {
-            ShellAppearance shellAppearance = (TrackedShellItem as IShellContext)?.Shell?.CurrentAppearance;
+            ShellAppearance shellAppearance = _currentAppearance;
             if (shellAppearance != null)
                 SetAppearance(controller, shellAppearance);
             else

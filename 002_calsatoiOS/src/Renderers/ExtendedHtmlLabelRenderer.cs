@@ -13,7 +13,7 @@ using System.Runtime.CompilerServices;
 using Device = Xamarin.Forms.Device;
 using Label = Xamarin.Forms.Label;
 
-[assembly: ExportRenderer(typeof(extendedhtml.ExtendedHtmlLabel), typeof(calsato.iOS.Renderers.ExtendedHtmlLabelRenderer))]
+[assembly: ExportRenderer(typeof(ExtendedHtmlLabel), typeof(calsato.iOS.Renderers.ExtendedHtmlLabelRenderer))]
 namespace calsato.iOS.Renderers
 {
     /// <summary>

@@ -27,6 +27,7 @@ namespace calsato.iOS.Renderers
 
             // A new delegate is set on every element change, including when the element is
             // removed.
+            // It wraps the one before it, so Forms still raises Navigating and Navigated.
             NavigationDelegate = new ExtendedWKWebView2Delegate(this);
         }
     }
@@ -34,20 +35,44 @@ namespace calsato.iOS.Renderers
     internal class ExtendedWKWebView2Delegate : WKNavigationDelegate
     {
         private ExtendedWebView2Renderer webViewRenderer;
+        /// <summary>
+        /// The renderer's delegate before this one (Forms' own at first): it raises the element's
+        /// Navigating and Navigated events.
+        /// </summary>
+        private readonly WKNavigationDelegate formsDelegate;
         private string TAG => GetType().FullName;
 
         public ExtendedWKWebView2Delegate(ExtendedWebView2Renderer _webViewRenderer)
         {
             this.Log().Debug("(+) {0}.Constructor", this.GetType().FullName);
             webViewRenderer = _webViewRenderer;
+            formsDelegate = _webViewRenderer.NavigationDelegate as WKNavigationDelegate;
+        }
+
+        public override void DidStartProvisionalNavigation(WKWebView webView, WKNavigation navigation)
+        {
+            formsDelegate?.DidStartProvisionalNavigation(webView, navigation);
+        }
+
+        public override void DidFailNavigation(WKWebView webView, WKNavigation navigation, NSError error)
+        {
+            formsDelegate?.DidFailNavigation(webView, navigation, error);
+        }
+
+        public override void DidFailProvisionalNavigation(WKWebView webView, WKNavigation navigation, NSError error)
+        {
+            formsDelegate?.DidFailProvisionalNavigation(webView, navigation, error);
         }
 
         public async override void DidFinishNavigation(WKWebView webView, WKNavigation navigation)
         {
             this.Log().Debug("(+) {0}.DidFinishNavigation", this.GetType().FullName);
+            formsDelegate?.DidFinishNavigation(webView, navigation);
 
-            // formsWebView is null for other element types, which would throw on the next line.
             var formsWebView = webViewRenderer.Element as calsato.Controls.ExtendedWebView2;
+            // Nothing to run without a script.
+            if (string.IsNullOrEmpty(formsWebView?.EvaluateJavaScriptValue))
+                return;
             var resultEvaluateJavaScript = await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
         }
 
@@ -68,13 +93,25 @@ namespace calsato.iOS.Renderers
                 }
                 else
                 {
-                    decisionHandler(WKNavigationActionPolicy.Allow);
+                    Allow(webView, navigationAction, decisionHandler);
                 }
             }
             else
             {
-                decisionHandler(WKNavigationActionPolicy.Allow);
+                Allow(webView, navigationAction, decisionHandler);
             }
+        }
+
+        /// <summary>
+        /// Lets Forms decide (it raises Navigating, whose handlers may cancel); allows when there
+        /// is no Forms delegate.
+        /// </summary>
+        private void Allow(WKWebView webView, WKNavigationAction navigationAction, Action<WKNavigationActionPolicy> decisionHandler)
+        {
+            if (formsDelegate is null)
+                decisionHandler(WKNavigationActionPolicy.Allow);
+            else
+                formsDelegate.DecidePolicy(webView, navigationAction, decisionHandler);
         }
     }
 }

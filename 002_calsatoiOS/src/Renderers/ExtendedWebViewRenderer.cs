@@ -35,8 +35,8 @@ namespace calsato.iOS.Renderers
             var newView = e.NewElement as calsato.Controls.ExtendedWebView;
             if (newView is not null)
             {
-                // Replaces the default navigation delegate, so link handling and post-load script
-                // run here.
+                // Wraps the default navigation delegate, so link handling and post-load script
+                // run here and Forms still raises Navigating and Navigated.
                 NavigationDelegate = new ExtendedWKWebViewDelegate(this);
                 newView.OnSaveAsPdf += SaveAsPdfAsync;
             }
@@ -46,16 +46,37 @@ namespace calsato.iOS.Renderers
 
     /// <summary>
     /// Sends outside links to the system browser and runs the element's script after each page
-    /// load.
+    /// load; everything else goes on to the Forms delegate it replaces.
     /// </summary>
     internal class ExtendedWKWebViewDelegate : WKNavigationDelegate
     {
         private ExtendedWebViewRenderer webViewRenderer;
+        /// <summary>
+        /// The renderer's delegate before this one (Forms' own): it raises the element's
+        /// Navigating and Navigated events.
+        /// </summary>
+        private readonly WKNavigationDelegate formsDelegate;
         private string TAG => GetType().FullName;
 
         public ExtendedWKWebViewDelegate(ExtendedWebViewRenderer _webViewRenderer)
         {
             webViewRenderer = _webViewRenderer;
+            formsDelegate = _webViewRenderer.NavigationDelegate as WKNavigationDelegate;
+        }
+
+        public override void DidStartProvisionalNavigation(WKWebView webView, WKNavigation navigation)
+        {
+            formsDelegate?.DidStartProvisionalNavigation(webView, navigation);
+        }
+
+        public override void DidFailNavigation(WKWebView webView, WKNavigation navigation, NSError error)
+        {
+            formsDelegate?.DidFailNavigation(webView, navigation, error);
+        }
+
+        public override void DidFailProvisionalNavigation(WKWebView webView, WKNavigation navigation, NSError error)
+        {
+            formsDelegate?.DidFailProvisionalNavigation(webView, navigation, error);
         }
 
         /// <summary>
@@ -64,10 +85,12 @@ namespace calsato.iOS.Renderers
         public async override void DidFinishNavigation(WKWebView webView, WKNavigation navigation)
         {
             this.Log().Debug("(+) {0}.DidFinishNavigation", this.GetType().FullName);
+            formsDelegate?.DidFinishNavigation(webView, navigation);
 
             var formsWebView = webViewRenderer.Element as calsato.Controls.ExtendedWebView;
-            // formsWebView is null if the element is not an ExtendedWebView, which would throw
-            // here.
+            // Nothing to run without a script.
+            if (string.IsNullOrEmpty(formsWebView?.EvaluateJavaScriptValue))
+                return;
             var resultEvaluateJavaScript = await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
             if (resultEvaluateJavaScript is not null)
                 this.Log().Debug("(=) {0}.DidFinishNavigation # EvaluateJavaScriptAsync - [{1}]", this.GetType().FullName, resultEvaluateJavaScript);
@@ -91,13 +114,25 @@ namespace calsato.iOS.Renderers
                 }
                 else
                 {
-                    decisionHandler(WKNavigationActionPolicy.Allow);
+                    Allow(webView, navigationAction, decisionHandler);
                 }
             }
             else
             {
-                decisionHandler(WKNavigationActionPolicy.Allow);
+                Allow(webView, navigationAction, decisionHandler);
             }
+        }
+
+        /// <summary>
+        /// Lets Forms decide (it raises Navigating, whose handlers may cancel); allows when there
+        /// is no Forms delegate.
+        /// </summary>
+        private void Allow(WKWebView webView, WKNavigationAction navigationAction, Action<WKNavigationActionPolicy> decisionHandler)
+        {
+            if (formsDelegate is null)
+                decisionHandler(WKNavigationActionPolicy.Allow);
+            else
+                formsDelegate.DecidePolicy(webView, navigationAction, decisionHandler);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace calsato.iOS.Renderers
 
                 // The page path is built from the app bundle's resource path, so the viewer files
                 // must ship in the bundle.
-                var path = Path.Combine(NSBundle.MainBundle.ResourcePath, WkWebViewRenderer.BaseDirectory, "web/viewer.html");
+                var path = Path.Combine(NSBundle.MainBundle.ResourcePath, "web/viewer.html");
                 var basePath = Path.GetDirectoryName(path);
                 // path is already absolute, so the prefix yields a file URL with an extra slash.
                 var url = new NSUrl("file:///" + path);
