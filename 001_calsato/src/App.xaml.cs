@@ -18,6 +18,7 @@ using Xamarin.Forms.Xaml;
 
 using calsato.DS;
 using calsato.Data;
+using calsato.Data.Common;
 using calsato.Data.AppModels;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
@@ -78,10 +79,10 @@ namespace calsato
         public static bool FirstRunComplete { set { firstRunComplete = value; } }
         public static bool IsSyncingDownloaded { set { isSyncingDownloaded = value; } }
 
-        public static FlyoutPage FlyoutPage { set { flyoutPage = value; } }
+        public static FlyoutPage FlyoutPage { get { return flyoutPage; } set { flyoutPage = value; } }
 
         // set one tab for the home page that displays all of the Menu Items
-        public static List<MenuSection> MenuSections { set { menuSections = value; } }
+        public static List<MenuSection> MenuSections { get { return menuSections; } set { menuSections = value; } }
 
         // set once on app load for global consumption
         public static List<FilterGroupJson> Filters { set { filters = value; } }
@@ -89,6 +90,14 @@ namespace calsato
         // this doesnt have to be a static stack variable, but its more consistent
         public static Stack<string> CurrentItems { set { currentItems = value; } }
         public static UserContext UserContext { get { return currentUserContext; } set { currentUserContext = value; } }
+
+        // signed in while an account is selected; setting it false (sign-out) forgets that account
+        public static bool IsLoggedIn { get { return currentUserContext != null; } set { if (!value) repo.SetUserContext(null); } }
+
+        // the newsletter sign-up: its web API address and the key it is sent with
+        public static string URL_SEND_EMAIL => "AddSubscription/".FromRow();
+        public static readonly string KEY_ADD_SUBSCRIPTION = "calsato-app";
+        public static readonly string KEY_PASSWORD_RESET_SUCCESSFUL = "Your password has been reset. Please sign in with your new password.";
         public static HomeTabbed HomeTabbed { set { homeTabbed = value; } }
         public static MainRepo Repo { get { return repo; } }
         public static GeneralRS GeneralRS { get { return generalRS; } }
@@ -180,6 +189,7 @@ namespace calsato
             _connection.CreateTable<Saved>();
             _connection.CreateTable<SyncDate>();
             _connection.CreateTable<Units>();
+            _connection.CreateTable<Terms>();
 
             // The repositories must come after the tables exist and before the ParksState query
             // and settings lookups that read through them.

@@ -336,6 +336,30 @@ namespace calsato {
             }
         }
         
+        internal static string ResetPassword {
+            get {
+                return ResourceManager.GetString("ResetPassword", resourceCulture);
+            }
+        }
+        
+        internal static string AllowFoundationEmails {
+            get {
+                return ResourceManager.GetString("AllowFoundationEmails", resourceCulture);
+            }
+        }
+        
+        internal static string EmailSignedUp {
+            get {
+                return ResourceManager.GetString("EmailSignedUp", resourceCulture);
+            }
+        }
+        
+        internal static string EmailSignUpFailed {
+            get {
+                return ResourceManager.GetString("EmailSignUpFailed", resourceCulture);
+            }
+        }
+        
         internal static string CheckNewAppContent {
             get {
                 return ResourceManager.GetString("CheckNewAppContent", resourceCulture);

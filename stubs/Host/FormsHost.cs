@@ -58,6 +58,16 @@ namespace calsato.Host
                 DependencyService.Register<IAppSettingsHelper, AppSettingsHelper>();
                 DependencyService.Register<INLogHelper, NLogHelper>();
                 DependencyService.Register<IFirebaseAnalytics, FirebaseAnalyticsHost>();
+                DependencyService.Register<IAppActions, AppActions>();
+                DependencyService.Register<IUserAgent, UserAgent>();
+                DependencyService.RegisterSingleton(TestAccountSignIn.Create());
+
+                // Page.DisplayAlert: printed, and answered as if its first button were tapped.
+                MessagingCenter.Subscribe<Page, AlertArguments>(Gate, "Xamarin.SendAlert", (page, alert) =>
+                {
+                    WriteLine("[alert] " + alert.Title + ": " + alert.Message + " [" + (alert.Accept ?? alert.Cancel) + "]");
+                    alert.SetResult(true);
+                });
 
                 initialized = true;
             }

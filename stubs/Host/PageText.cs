@@ -3,8 +3,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -476,7 +478,15 @@ namespace calsato.Host
             var html = source as HtmlWebViewSource;
             if (html != null)
             {
-                return "html, " + (html.Html ?? string.Empty).Length + " chars";
+                // The page's text as a browser shows it: tags dropped, entities decoded, spaces
+                // collapsed; long pages are cut.
+                var text = Regex.Replace(html.Html ?? string.Empty, "<(script|style)[^>]*>.*?</\\1>|<[^>]+>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+                text = Regex.Replace(WebUtility.HtmlDecode(text), "\\s+", " ").Trim();
+                if (text.Length == 0)
+                {
+                    return "html, " + (html.Html ?? string.Empty).Length + " chars, no text";
+                }
+                return "html: " + (text.Length > 600 ? text.Substring(0, 600) + "..." : text);
             }
             return "(empty)";
         }

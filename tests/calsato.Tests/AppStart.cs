@@ -31,6 +31,7 @@ namespace calsato.Tests
             File.Delete(DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"));
             Preferences.Remove(Constants.SELECTED_ACCOUNT);
             Preferences.Remove(Constants.APP_CRASHED);
+            App.UserContext = null;
         }
 
         public static App Start()

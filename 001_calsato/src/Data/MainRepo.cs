@@ -49,6 +49,33 @@ namespace calsato.Data
             return db.Find<Account>(id);
         }
 
+        /// <summary>
+        /// Keeps a signed-in account as the selected one: an Account row, its id in the
+        /// SELECTED_ACCOUNT preference and App.UserContext. Null (sign-out) forgets the selected
+        /// account. LoginJson gets the username and no hidden categories, as the next start reads.
+        /// </summary>
+        public void SetUserContext(UserContext userContext)
+        {
+            String selected = Preferences.Get(Constants.SELECTED_ACCOUNT, null);
+            if (selected != null) db.Delete<Account>(Convert.ToInt32(selected));
+            Preferences.Remove(Constants.SELECTED_ACCOUNT);
+            Account account = null;
+            if (userContext != null)
+            {
+                account = new Account
+                {
+                    Username = userContext.DisplayableId,
+                    DisplayableId = userContext.DisplayableId,
+                    IdToken = userContext.IdToken,
+                    LoginJson = Newtonsoft.Json.JsonConvert.SerializeObject(new { username = userContext.DisplayableId, todoItems = new { } })
+                };
+                db.Insert(account);
+                Preferences.Set(Constants.SELECTED_ACCOUNT, account.Id.ToString());
+            }
+            App.UserContext = account;
+            SendUserContextChange();
+        }
+
         public void SaveLastUsedTracking(DateTime lastUsed)
         {
             CalsatoRepo.SetSetting(db, KEY_LAST_USED, lastUsed.ToString("o"));

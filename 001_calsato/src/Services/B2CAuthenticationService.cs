@@ -8,6 +8,7 @@ using Xamarin.Forms;
 using Microsoft.Identity.Client;
 using calsato.Data.Models.Generic;
 using calsato.DS;
+using calsato.Utility;
 using System.Security;
 
 namespace calsato.Services
@@ -72,7 +73,7 @@ namespace calsato.Services
             var accs = await _pca.GetAccountsAsync();
             // Uses the first cached account; with no cached account the silent call fails and the
             // caller must fall back to interactive sign-in.
-            var result = await _pca.AcquireTokenSilent(B2CConstants.ApiScopes, accs.FirstOrDefault())
+            var result = await _pca.AcquireTokenSilent(B2CConstants.Scopes, accs.FirstOrDefault())
                        .WithAuthority(_pca.Authority)
                        .ExecuteAsync(new System.Threading.CancellationToken());
             var userContext = new UserContext();
@@ -95,7 +96,7 @@ namespace calsato.Services
             // ID token is copied into the returned context.
             IEnumerable<IAccount> accounts = await _pca.GetAccountsAsync();
             AuthenticationResult result = await _pca
-                .AcquireTokenSilent(B2CConstants.ApiScopes, accounts.FirstOrDefault())
+                .AcquireTokenSilent(B2CConstants.Scopes, accounts.FirstOrDefault())
                 .WithAuthority(_pca.Authority)
                 .ExecuteAsync();
             var userContext = new UserContext();
@@ -119,9 +120,9 @@ namespace calsato.Services
             // library asks for it.
             var parentWindowLocatorService = DependencyService.Get<IParentWindowLocatorService>();
             AuthenticationResult result = null;
-            result = await _pca.AcquireTokenInteractive(B2CConstants.ApiScopes)
-            .WithAuthority(B2CConstants.AuthoritySignIn)
-            .WithLoginHint(B2CUtils.EmailAddress)
+            result = await _pca.AcquireTokenInteractive(B2CConstants.Scopes)
+            .WithAuthority(B2CConstants.AuthoritySignInSignUp)
+            .WithLoginHint(App.UserContext?.DisplayableId)
             .WithParentActivityOrWindow(() => parentWindowLocatorService.GetCurrentParentWindow())
             .WithSystemWebViewOptions(new SystemWebViewOptions()
             {
@@ -228,7 +229,7 @@ namespace calsato.Services
             }
 
             // Every other library error reaches the user through this single alert.
-            AppShell.DisplayAlert("B2C Error", message, "OK");
+            Application.Current.MainPage.DisplayAlert("B2C Error", message, "OK");
         }
 
         #endregion

@@ -1,5 +1,7 @@
 using Plugin.Connectivity;
 using System.Runtime.CompilerServices;
+using Microsoft.Identity.Client;
+using Xamarin.Forms;
 
 namespace calsato.Utility
 {
@@ -20,6 +22,12 @@ namespace calsato.Utility
 
         // Used for keychain access group when using iOS application
         public static readonly string IosKeychainSecurityGroup = "";
+
+        // Where the sign-in page returns to the app
+        public static readonly string RedirectUri = $"msal{ClientID}://auth";
+
+        // B2C's error code of the "forgot your password?" link on the sign-in page
+        public static readonly string ErrorPasswordReset = "AADB2C90118";
 
         private static readonly string[] scopes = { $"User.Read", $"Park.All" }; // e.g. read api
         private static readonly string authorityBase = $"https://login.microsoftonline.com/tfp/{TenantId}/";
@@ -49,6 +57,19 @@ namespace calsato.Utility
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get => scopes; 
+        }
+
+        /// <summary>
+        /// The sign-in client (MSAL) on the sign-in/sign-up policy. A platform without the B2C
+        /// sign-in page registers its own client in the DependencyService, which is used instead.
+        /// </summary>
+        public static IPublicClientApplication BuildAuthClient()
+        {
+            return DependencyService.Get<IPublicClientApplication>() ?? PublicClientApplicationBuilder.Create(ClientID)
+                .WithB2CAuthority(AuthoritySignInSignUp)
+                .WithIosKeychainSecurityGroup(IosKeychainSecurityGroup)
+                .WithRedirectUri(RedirectUri)
+                .Build();
         }
     } // class B2CConstants
 } // namespace calsato.Utility

@@ -66,6 +66,25 @@ namespace calsato.Utility
 
         public static readonly string ADS_ID = "ca-app-pub-XXXXXXXXXXXXXXXX~XXXXXXXXXX";
 
+        /// <summary>
+        /// Analytics events of the side menu, and the parameter that carries an error message.
+        /// </summary>
+        public static readonly string MENU_LOGIN = "menu_login";
+        public static readonly string MENU_SETTINGS = "menu_settings";
+        public static readonly string MENU_LOGOUT = "menu_logout";
+        public static readonly string MENU_LOGOUT_ERROR = "menu_logout_error";
+        public static readonly string MENU_SHARE = "menu_share";
+        public static readonly string MENU_UPDATE = "menu_update";
+        public static readonly string PARAM_MESSAGE = "message";
+
+        /// <summary>
+        /// The app's web site (ends in "/"), the store page prefix the package name is appended to,
+        /// and the user agent the park pass pages are loaded with.
+        /// </summary>
+        public static readonly string CALSATO_URL = "https://app.parkservice.example/";
+        public static readonly string APP_STORE_URL = "https://play.google.com/store/apps/details?id=";
+        public static readonly string USER_AGENT_PARK_PASS = "calsato-parkpass";
+
         // ISO-8601 DateTimeFormat.  Some devices (iPhone 6 plus - D:) don't have the timezone saved as "Z" (UTC) or +-00:00
         // e.g. 2020-05-24T21:00:00.000-05:00
         public const string DATE_FORMAT = "yyyy-MM-dd'T'HH:mm:ssZ";

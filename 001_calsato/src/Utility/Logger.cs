@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using calsato.Data;
 using calsato.Utility.NLog;
@@ -340,5 +341,30 @@ namespace calsato.Utility
             Error(Channel.TAG, "{0}: {1}", message, e);
         }
         #endregion //analytics
+
+        #region Method tracing
+        /// <summary>
+        /// Tag of the method entry and exit lines (the pages call this class MyDebug and M).
+        /// </summary>
+        public static readonly string T0 = "Trace";
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void D(string tag, MethodBase method)
+        {
+            Debug(tag, "(+) {0}.{1}", method.DeclaringType?.Name, method.Name);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void methodEnter([CallerMemberName] string member = null, [CallerFilePath] string file = null)
+        {
+            Debug(T0, "(+) {0}.{1}", System.IO.Path.GetFileNameWithoutExtension(file), member);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void methodExit([CallerMemberName] string member = null, [CallerFilePath] string file = null)
+        {
+            Debug(T0, "(-) {0}.{1}", System.IO.Path.GetFileNameWithoutExtension(file), member);
+        }
+        #endregion
     } // class Logger
 } // namespace calsato.Utility

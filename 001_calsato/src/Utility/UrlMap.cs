@@ -15,5 +15,8 @@ namespace calsato.Utility
         public static readonly string TEXAS_CCC_PARKS = "https://www.parksdept.example/state-parks/find-and-discover/texas-ccc-parks";
         public static readonly string TEXAS_STATE_PARKS_AMBASSADORS = "https://www.parksdept.example/state-parks/get-involved/texas-state-parks-ambassadors";
         public static readonly string DARK_SKIES_PROGRAM = "https://www.parksdept.example/state-parks/things-to-do/stargazing";
+
+        // The parks department's site, that relative links of its pages resolve against
+        public static readonly string LANLEBEX_BASE_URL = "https://www.parksdept.example/";
     }
 }

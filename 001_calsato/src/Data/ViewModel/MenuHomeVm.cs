@@ -13,6 +13,7 @@ using calsato.Views.Menu;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using MenuItemCustom = calsato.Data.Models.Generic.MenuItem;
 
 namespace calsato.Data.ViewModel
 {
@@ -54,10 +55,20 @@ namespace calsato.Data.ViewModel
             set => SetProperty(ref _isLoggedIn, value);
         }
 
+        private string _userName;
+        /// <summary>
+        /// The signed-in account's name, shown above the menu.
+        /// </summary>
+        public string UserName
+        {
+            get => _userName;
+            set => SetProperty(ref _userName, value);
+        }
+
         public ICommand ItemClickedCommand { get; private set; }
 
         #region -------------- Constructor -----------------
-        public MenuHomeVM() { }
+        public MenuHomeVM() { ItemClickedCommand = new Command(OnItemClicked); }
         #endregion
 
         #region -------------- Methods -----------------
@@ -65,12 +76,13 @@ namespace calsato.Data.ViewModel
         {
             // Copies the app-wide login flag so the menu can bind to it.
             IsLoggedIn = App.IsLoggedIn;
+            UserName = App.UserContext?.DisplayableId;
 
         }
 
         /// <summary>
-        /// Builds new collections on each call. Only MenuSections raises a change notice, so
-        /// bindings to MenuItems do not see the new list.
+        /// Builds new collections on each call, the site tools followed by the info sections of
+        /// App.MenuSections; both lists raise a change notice.
         /// </summary>
         public void Refresh()
         {
@@ -83,13 +95,16 @@ namespace calsato.Data.ViewModel
             MenuItems.Add(new Xamarin.Forms.MenuItem { Text = SHARE_APP });
             MenuItems.Add(new Xamarin.Forms.MenuItem { Text = "Update Application" });
             MenuItems.Add(new Xamarin.Forms.MenuItem { Text = "About calsato" });
+            OnPropertyChanged(nameof(MenuItems));
 
             MenuSections = new ObservableCollection<MenuSection>();
-            var section = new MenuSection { Header = "Site Tools" };
-            section.Data.Add(new MenuItemCustom { Text = "Login/Signup" });
-            section.Data.Add(new MenuItemCustom { Text = "Account Settings" });
+            var section = new MenuSection { Section = "Site Tools" };
+            section.Add(new MenuItemCustom { Label = "Login/Signup" });
+            section.Add(new MenuItemCustom { Label = "Account Settings" });
 
             MenuSections.Add(section);
+            foreach (var infoSection in App.MenuSections ?? new List<MenuSection>())
+                MenuSections.Add(infoSection);
         }
 
         /// <summary>
@@ -100,12 +115,11 @@ namespace calsato.Data.ViewModel
             try
             {
                 Xamarin.Forms.MenuItem item = obj as Xamarin.Forms.MenuItem;
-                // One of these two casts is null for any given item. A plain MenuItem makes
-                // menuItem null, and the first Text call then throws into the catch below.
+                // One of these two casts is null for any given item: the site tools and info
+                // sections hold MenuItemCustom items, the item list Xamarin.Forms ones.
                 MenuItemCustom menuItem = obj as MenuItemCustom; 
-                if (menuItem.Text.Equals("Login/Signup"))
+                if (menuItem?.Label == "Login/Signup")
                 {
-                    Analytics.TrackEvent(Constants.MENU_LOGIN);
                     if (App.IsLoggedIn)
                         await Navigation.PushModalAsync(new ProfilePopup(Navigation));
                     else
@@ -114,21 +128,37 @@ namespace calsato.Data.ViewModel
                     // Track the menu event for android and iOS
                     await Analytics.TrackEvent(Constants.MENU_LOGIN);
                 }
-                else if (menuItem.Text.Equals("Account Settings"))
+                else if (menuItem?.Label == "Account Settings")
                 {
                     await Navigation.PushModalAsync(new SettingsPage());
                     await Analytics.TrackEvent(Constants.MENU_SETTINGS);
                 }
+                else if (menuItem != null)
+                {
+                    // An info page opens in the main tab's detail, a link in the browser.
+                    App.FlyoutPage.IsPresented = false;
+                    if (menuItem.PageClass != null)
+                    {
+                        var page = (Page)Activator.CreateInstance(typeof(App).Assembly.GetType(menuItem.PageClass));
+                        // A page that shows a web address (the park passes) is given the item's url.
+                        if (menuItem.Url != null) page.GetType().GetProperty("Url")?.SetValue(page, menuItem.Url);
+                        await the.DetailPane.Navigation.PushAsync(page);
+                    }
+                    else
+                    {
+                        await Browser.OpenAsync(menuItem.Url, BrowserLaunchMode.SystemPreferred);
+                    }
+                }
                 else if (item.Text.Equals("My Profile"))
                 {
-                    bool confirm = await Comm.alertHelper.ConfirmAsync("Logout?");
+                    bool confirm = await UserDialogs.Instance.ConfirmAsync("Logout?");
                     if (confirm)
                     {
 
                         // Login state is cleared only when the logout reports success; a failed
                         // logout is logged with its message.
-                        var res = await UserService.Logout(false, default);
-                        if (res.Status)
+                        var res = await B2CAuthenticationService.Instance.SignOutAsync();
+                        if (res.Error == null)
                         {
                             App.IsLoggedIn = false;
                             IsLoggedIn = App.IsLoggedIn;
@@ -139,15 +169,15 @@ namespace calsato.Data.ViewModel
                         }
                         else
                         {
-                            await Analytics.TrackError(Constants.MENU_LOGOUT_ERROR, new Dictionary<string, string> { { Constants.PARAM_MESSAGE, res.ErrorMessage } });
+                            await Analytics.TrackError(Constants.MENU_LOGOUT_ERROR, new Dictionary<string, string> { { Constants.PARAM_MESSAGE, res.Error.Message } });
                         }
                     }
 
                 }
                 else if (item.Text.Equals(SHARE_APP))
                 {
-                    // Closes the menu modal before the browser opens.
-                    await Navigation.PopModalAsync();
+                    // Closes the menu before the browser opens.
+                    App.FlyoutPage.IsPresented = false;
                     await Browser.OpenAsync($"{Constants.CALSATO_URL}share", BrowserLaunchMode.SystemPreferred);
                     await Analytics.TrackEvent(Constants.MENU_SHARE);
                 }
@@ -160,7 +190,7 @@ namespace calsato.Data.ViewModel
                 else if (item.Text.Equals("About calsato"))
                 {
                     // Closes the menu before the About page is pushed.
-                    await Navigation.PopModalAsync();
+                    App.FlyoutPage.IsPresented = false;
                     AboutPageVM nlvm = new AboutPageVM(App.IsLoggedIn);
                     AboutPage2 nlp = new AboutPage2(nlvm);
                     await Navigation.PushModalAsync(nlp);
@@ -169,7 +199,7 @@ namespace calsato.Data.ViewModel
             catch(Exception ex)
             {
                 // Any exception from a tapped item is logged and goes no further.
-                Log.WriteLine(LoggingEvent.ERROR_MESSAGE, TAG, ex);
+                Logger.Error(TAG, "{0}", ex);
             }
         }
         #endregion

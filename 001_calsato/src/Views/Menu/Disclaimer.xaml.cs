@@ -6,6 +6,7 @@ using Acr.UserDialogs;
 using HtmlAgilityPack;
 using calsato.Data.Models;
 using calsato.Utilities;
+using ApiServices = calsato.Data.RS.GeneralRS;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -20,6 +21,7 @@ namespace calsato.Views.Menu
             var vm = new TermsViewModel();
             InitializeComponent();
             BindingContext = vm;
+            PopulateBrowser();
         }
 
         private void Back()
@@ -33,10 +35,10 @@ namespace calsato.Views.Menu
             // Only no network at all is checked; limited access still tries the fetch.
             if (Connectivity.NetworkAccess != NetworkAccess.None)
             {
-                // Fetches when the terms table is empty or the disclaimer row has the placeholder
-                // text. If the table has rows but no 3381 row, GetRecordAsync may return null.
+                // Fetches when the terms table is empty, holds no 3381 row yet (the EULA may be
+                // cached alone) or the disclaimer row has the placeholder text.
                 if ((await the.TermsDataBase.GetTermsAsync()).Count < 1 ||
-                    (await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381)).terms_text == "NO TERMS RECORD")
+                    (await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381))?.terms_text is null or "NO TERMS RECORD")
                 {
                     AppUtils.ShowProcessingWindow();
 
@@ -76,11 +78,12 @@ namespace calsato.Views.Menu
 
                 HtmlDocument html = new HtmlDocument();
                 html.LoadHtml(AppUtils.ReplaceHtmlInTextWithSymbol(AppUtils.ReplaceCarriageReturns(disclaimer.terms_text)));
+                HtmlViewer.Source = new HtmlWebViewSource { Html = html.DocumentNode.OuterHtml };
             }
             else
             {
-                UserDialogs.Instance.Alert("No network connection.",
-                    "Network appears to be offline. Please check network connected and try again.", "Ok");
+                UserDialogs.Instance.Alert("Network appears to be offline. Please check network connected and try again.",
+                    "No network connection.", "Ok");
             }
             // The progress ring is cleared on every path except the early return above, which
             // clears it itself.

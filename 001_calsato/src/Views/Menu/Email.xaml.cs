@@ -1,5 +1,6 @@
 using Plugin.Messaging;
 using calsato.Data.Models;
+using calsato.Data.ViewModel;
 using calsato.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -11,6 +12,7 @@ namespace calsato.Views.Menu
         public Email()
         {
             InitializeComponent();
+            BindingContext = new EmailVM();
         }
 
         protected override void OnAppearing()
@@ -19,6 +21,7 @@ namespace calsato.Views.Menu
 
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             // The subject is regenerated on every binding context change.
             _subject.Text = AppUtils.AddTheNumbersUp();
         }

@@ -6,6 +6,7 @@ using Xamarin.Essentials;
 using Acr.UserDialogs;
 using HtmlAgilityPack;
 using calsato.Utilities;
+using ApiServices = calsato.Data.RS.GeneralRS;
 using calsato.Data.Models;
 using System.Collections.Generic;
 using Xamarin.CommunityToolkit.Extensions;
@@ -19,6 +20,7 @@ namespace calsato.Views.Menu
             var vm = new TermsViewModel();
             InitializeComponent();
             BindingContext = vm;
+            PopulateBrowser();
         }
 
         private void Back()
@@ -35,7 +37,7 @@ namespace calsato.Views.Menu
             {
                 // Same caching rule as the disclaimer, using record 3380 instead.
                 if ((await the.TermsDataBase.GetTermsAsync()).Count < 1 ||
-                    (await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380)).terms_text == "NO TERMS RECORD")
+                    (await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380))?.terms_text is null or "NO TERMS RECORD")
                 {
                     HttpResponseMessage resp =
                         await ApiServices.GetData("fetchdisclaimer/in/3380");
@@ -73,11 +75,12 @@ namespace calsato.Views.Menu
 
                 HtmlDocument html = new HtmlDocument();
                 html.LoadHtml(AppUtils.ReplaceHtmlInTextWithSymbol(AppUtils.ReplaceCarriageReturns(eula1.terms_text)));
+                HtmlViewer.Source = new HtmlWebViewSource { Html = html.DocumentNode.OuterHtml };
             }
             else
             {
-                UserDialogs.Instance.Alert("No network connection.",
-                    "Network appears to be offline. Please check network connected and try again.", "Ok");
+                UserDialogs.Instance.Alert("Network appears to be offline. Please check network connected and try again.",
+                    "No network connection.", "Ok");
             }
             // Always cleared on the normal path; the early return clears it on its own.
             AppUtils.AppActions.ProgressRing = false;

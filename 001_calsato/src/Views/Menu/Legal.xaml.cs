@@ -3,6 +3,8 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using calsato.DS;
+using static calsato.Views.Menu.MenuPage;
+using MyDebug = calsato.Utility.Logger;
 
 namespace calsato.Views.Menu
 {
@@ -37,7 +39,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            HamburgerMenu.IsPresented = false;
+            App.FlyoutPage.IsPresented = false;
             //-------
             MyDebug.methodExit();
         }

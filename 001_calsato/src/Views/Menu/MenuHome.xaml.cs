@@ -1,11 +1,14 @@
 using System;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 
 
 using calsato;
 using calsato.DS;
-using calsato.Resources;
+using static calsato.Views.Menu.MenuPage;
+using M = calsato.Utility.Logger;
+using MyDebug = calsato.Utility.Logger;
 
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms.Xaml;
@@ -59,7 +62,7 @@ namespace calsato.Views.Menu
         #region UI Event handlers
 
         /// <summary>
-        /// The toggle runs before showMenuItems, so the refresh reads the new sign-in state.
+        /// The toggle starts the sign-in; it shows the menu items again once the sign-in ends.
         /// </summary>
         private void OnLogInButtonClicked(object sender, EventArgs e)
         {
@@ -101,6 +104,14 @@ namespace calsato.Views.Menu
             MyDebug.methodExit();
         }
  
+
+        /// <summary>
+        /// The menu leaves the back button to the platform.
+        /// </summary>
+        public Task<bool> HandleBackButton()
+        {
+            return Task.FromResult(false);
+        }
 
         /// <summary>
         /// Has an empty body, so calling it changes nothing on this page.

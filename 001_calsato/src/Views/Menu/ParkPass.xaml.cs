@@ -4,6 +4,9 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using calsato.DS;
+using calsato.Utility;
+using static calsato.Views.Menu.MenuPage;
+using MyDebug = calsato.Utility.Logger;
 
 namespace calsato.Views.Menu
 {
@@ -31,7 +34,7 @@ namespace calsato.Views.Menu
         {
             MyDebug.methodEnter();
             //-------
-            HamburgerMenu.IsPresented = false;
+            App.FlyoutPage.IsPresented = false;
             //-------
             MyDebug.methodExit();
         }
@@ -42,7 +45,7 @@ namespace calsato.Views.Menu
             {
                 // The user agent is set before Source is assigned, so the first request of the new
                 // page already carries it.
-                DependencyService.Get<IUserAgent>().SetUserAgent(M.UserAgentParkPass);
+                DependencyService.Get<IUserAgent>().SetUserAgent(Constants.USER_AGENT_PARK_PASS);
                 // Write-only; assigning a string navigates the web view to that address.
                 MyWebview.Source = value;
             }
@@ -50,7 +53,7 @@ namespace calsato.Views.Menu
         public string HtmlText
         {
             // Relative links and resources in the given HTML resolve against LanlebexBaseUrl.
-            set => MyWebview.Source = new HtmlWebViewSource() { Html = value, BaseUrl = Endpoints.LanlebexBaseUrl };
+            set => MyWebview.Source = new HtmlWebViewSource() { Html = value, BaseUrl = UrlMap.LANLEBEX_BASE_URL };
         }
 
         /// <summary>

@@ -3,6 +3,9 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using calsato.DS;
+using calsato.Utility;
+using static calsato.Views.Menu.MenuPage;
+using MyDebug = calsato.Utility.Logger;
 
 namespace calsato.Views.Menu
 {
@@ -37,7 +40,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            HamburgerMenu.IsPresented = false;
+            App.FlyoutPage.IsPresented = false;
             //-------
             MyDebug.methodExit();
         }
@@ -67,7 +70,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.TexasOutdoorFamilyUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.TEXAS_OUTDOOR_FAMILY, BrowserLaunchMode.SystemPreferred);
 
             //-------
             MyDebug.methodExit();
@@ -84,7 +87,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.FreeFishingParksUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.FREE_FISHING_PARKS, BrowserLaunchMode.SystemPreferred);
 
             //-------
             MyDebug.methodExit();
@@ -98,7 +101,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.GeocacheUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.GEOCACHE_CHALLENGE, BrowserLaunchMode.SystemPreferred);
 
             //-------
             MyDebug.methodExit();
@@ -112,7 +115,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.JuniorRangerUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.JUNIOR_RANGER_PROGRAM, BrowserLaunchMode.SystemPreferred);
 
             //-------
             MyDebug.methodExit();
@@ -126,7 +129,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.ArtsParksUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.ARTS_IN_PARKS, BrowserLaunchMode.SystemPreferred);
 
             //-------
             MyDebug.methodExit();
@@ -139,7 +142,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.BuffaloSoldiersUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.TEXAS_BUFFALO_SOLDIERS, BrowserLaunchMode.SystemPreferred);
 
             //-------
             MyDebug.methodExit();
@@ -153,7 +156,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.CCCParksUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.TEXAS_CCC_PARKS, BrowserLaunchMode.SystemPreferred);
 
             //-------
             MyDebug.methodExit();
@@ -166,7 +169,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.AmbbassadorsUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.TEXAS_STATE_PARKS_AMBASSADORS, BrowserLaunchMode.SystemPreferred);
 
 
             //-------
@@ -181,7 +184,7 @@ namespace calsato.Views.Menu
             MyDebug.methodEnter();
             //-------
 
-            await Xamarin.Essentials.Browser.OpenAsync(Endpoints.DarkSkiesUrl, BrowserLaunchMode.SystemPreferred);
+            await Xamarin.Essentials.Browser.OpenAsync(UrlMap.DARK_SKIES_PROGRAM, BrowserLaunchMode.SystemPreferred);
 
 
             //-------

@@ -60,7 +60,7 @@ namespace calsato.Views.Menu
             double lat = Double.Parse(split[0]);
             double lon = Double.Parse(split[2].Substring(0, split[2].Length - 1)); // remove ampersand
             Location location = new Location(lat, lon);
-            AppInfo.OpenMap(location);
+            Map.OpenAsync(location);
         }
     }
 }

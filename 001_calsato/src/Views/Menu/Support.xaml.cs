@@ -3,6 +3,8 @@ using Plugin.Messaging;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.VersionTracking;
+using calsato.Data.Common;
+using calsato.Data.RS;
 
 namespace calsato.Views.Menu
 {
@@ -73,6 +75,16 @@ namespace calsato.Views.Menu
         public void OnRefreshClicked(object sender, EventArgs e)
         {
             Refresh();
+        }
+        /// <summary>
+        /// Refreshes the cached park data from the web API, then shows the new last-update date; a
+        /// refresh that failed says why.
+        /// </summary>
+        private async void Refresh()
+        {
+            var result = await App.GeneralSync.SyncAll(CommonRS.cts);
+            if (!result.IsNoError()) result.Message.Toast();
+            PopulateLabels();
         }
         private void OnEmailTapped(object sender, EventArgs e)
         {

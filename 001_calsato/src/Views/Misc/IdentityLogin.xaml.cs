@@ -1,7 +1,6 @@
-using auth;
 using System;
-using calsato.Helpers;
-using calsato.Managers;
+using calsato.Utility;
+using calsato.Views.Menu;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -14,7 +13,7 @@ namespace calsato.Views.Misc
         {
             InitializeComponent();
 
-            AppManager.WriteLog("constructor IdentityLogin");
+            Logger.Info("constructor IdentityLogin");
         }
 
         protected override void OnAppearing()
@@ -25,21 +24,21 @@ namespace calsato.Views.Misc
 
 
         /// <summary>
-        /// Sign-in is started on the main thread with the BtoC environment. The call is not
+        /// The B2C sign-in is started on the main thread. The call is not
         /// awaited, so its errors are not seen here.
         /// </summary>
         void LoginBToC()
         {
-            AppManager.WriteLog("Want to from LoginBToC click to authorize bToc");
+            Logger.Info("Want to from LoginBToC click to authorize bToc");
 
             Device.InvokeOnMainThreadAsync(() =>
             {
 
 
                 // These log lines trace the sign-in flow for debugging.
-                AppManager.WriteLog("\nWanna go to NavigateToIdentityServerAsync from btoc");
+                Logger.Info("\nWanna go to NavigateToIdentityServerAsync from btoc");
 
-                AppManager.NavigateToIdentityServerAsync( Globals.Environment.BtocEnvironment);
+                MenuPage.ToggleLogin();
 
             });
 

@@ -21,6 +21,7 @@ namespace calsato.Data.Models.Generic
 
         public string Section
         {
+            get { return section; }
             set { section = value; }
         }
 

@@ -30,5 +30,26 @@ namespace calsato.Data.ViewModel.Base
             OnPropertyChanged(propertyName);
             return true;
         }
+
+        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            return SetProperty(value, ref field, propertyName);
+        }
+
+        /// <summary>
+        /// The log tag of this view model: its class name.
+        /// </summary>
+        protected string GetTag()
+        {
+            return GetType().Name;
+        }
+
+        /// <summary>
+        /// Leaves the page this view model shows, back to the page under it in the menu's detail.
+        /// </summary>
+        protected void GoBack()
+        {
+            the.DetailPane.Navigation.PopAsync();
+        }
     }
 }

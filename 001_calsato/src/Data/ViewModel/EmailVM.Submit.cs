@@ -1,0 +1,36 @@
+using System.Linq;
+using System.Threading.Tasks;
+using calsato.Data.Common;
+using calsato.Utility;
+using Flurl.Http;
+
+namespace calsato.Data.ViewModel
+{
+    public partial class EmailVM
+    {
+        /// <summary>
+        /// Signs the address up for the email updates: the parks department's topics (Types2), and
+        /// the foundation's (Types1) when allowed. The page closes once the web API took it.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private async Task Submit()
+        {
+            try
+            {
+                await UrlAddSubscription.PostJsonAsync(new
+                {
+                    key = Key,
+                    email = _emailAddress,
+                    topics = _allowFoundationEmails ? Types1.Concat(Types2) : Types2
+                });
+                AppResource.EmailSignedUp.Toast();
+                GoBack();
+            }
+            catch (FlurlHttpException ex)
+            {
+                Logger.Error(nameof(EmailVM), "Sign-up failed: {0}", ex.Message);
+                AppResource.EmailSignUpFailed.Toast();
+            }
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Net;
+using calsato.Data.Common;
+using calsato.DS;
+using Xamarin.Forms;
+
+namespace calsato.Utilities
+{
+    /// <summary>
+    /// Helpers of the pages: the platform's app actions, HTML text clean-up and short messages.
+    /// </summary>
+    public static class AppUtils
+    {
+        private static readonly Random random = new Random();
+
+        public static IAppActions AppActions => DependencyService.Get<IAppActions>();
+
+        /// <summary>
+        /// Shows the progress ring while a page fetches; the page clears it when done.
+        /// </summary>
+        public static void ShowProcessingWindow()
+        {
+            AppActions.ProgressRing = true;
+        }
+
+        /// <summary>
+        /// Turns the HTML entities of a text into their characters, e.g. "&amp;lt;p&amp;gt;" into "&lt;p&gt;".
+        /// </summary>
+        public static string ReplaceHtmlInTextWithSymbol(string text)
+        {
+            return WebUtility.HtmlDecode(text);
+        }
+
+        /// <summary>
+        /// Turns the line breaks of a text into HTML line breaks.
+        /// </summary>
+        public static string ReplaceCarriageReturns(string text)
+        {
+            return text.Replace("\r\n", "<br/>").Replace("\n", "<br/>");
+        }
+
+        /// <summary>
+        /// A small sum for the user to add up, e.g. "3 + 5 = ?".
+        /// </summary>
+        public static string AddTheNumbersUp()
+        {
+            return random.Next(1, 10) + " + " + random.Next(1, 10) + " = ?";
+        }
+
+        /// <summary>
+        /// Shows an error message over the page.
+        /// </summary>
+        public static void ToastError(this Page page, string message)
+        {
+            message.Toast();
+        }
+    }
+}

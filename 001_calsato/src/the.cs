@@ -1,0 +1,21 @@
+using calsato.Data.Repository;
+using Xamarin.Forms;
+
+namespace calsato
+{
+    /// <summary>
+    /// Short names the pages use for the app's shared parts.
+    /// </summary>
+    public static class the
+    {
+        /// <summary>
+        /// The cached terms (disclaimer, EULA) in the app's database.
+        /// </summary>
+        public static TermsRepo TermsDataBase => new TermsRepo(App.Connection);
+
+        /// <summary>
+        /// The main tab's detail: the navigation the menu opens its pages in.
+        /// </summary>
+        public static Page DetailPane => App.FlyoutPage.Detail;
+    }
+}

@@ -1,0 +1,194 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using calsato.Data.AppModels;
+using calsato.Data.Common;
+using calsato.Data.Models;
+using calsato.Data.ViewModel;
+using calsato.Host;
+using calsato.Utility;
+using calsato.Views.Menu;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calsato.Tests
+{
+    public class MenuTests
+    {
+        readonly StringWriter output = new StringWriter();
+        Repl repl;
+
+        /// <summary>
+        /// A fresh install whose web API address has no server behind it; the menu is opened.
+        /// </summary>
+        App StartWithMenu()
+        {
+            AppStart.FreshInstall();
+            Preferences.Set(Config.API_BASE_URL, "http://127.0.0.1:9/");
+            var app = AppStart.Start();
+            repl = new Repl(app, output);
+            repl.Start();
+            Tap("(menu)");
+            return app;
+        }
+
+        /// <summary>
+        /// Taps what the shown page prints as "[n] text".
+        /// </summary>
+        void Tap(string text)
+        {
+            var line = repl.Screen.Split('\n').Select(l => l.Trim()).First(l => Regex.IsMatch(l, @"^\[\d+\] " + Regex.Escape(text) + "$"));
+            repl.Execute("tap " + Regex.Match(line, @"\d+").Value);
+        }
+
+        static void Until(Func<bool> done)
+        {
+            for (var end = DateTime.UtcNow.AddSeconds(10); !done() && DateTime.UtcNow < end;) Thread.Sleep(50);
+        }
+
+        static Page DetailTop => the.DetailPane.Navigation.NavigationStack.Last();
+
+        [Fact]
+        public void TheMenuOpensAnInfoPageInTheMainTabsDetail()
+        {
+            StartWithMenu();
+            Assert.Contains("== Home ==", repl.Screen);
+
+            Tap("Legal");
+
+            Assert.IsType<Legal>(DetailTop);
+            Assert.False(App.FlyoutPage.IsPresented);
+            Assert.Contains("[2] Disclaimer", repl.Screen);
+        }
+
+        [Fact]
+        public void LogInShowsTheTestAccountAndLogOutForgetsIt()
+        {
+            StartWithMenu();
+
+            Tap("Log in");
+            Until(() => App.IsLoggedIn);
+            repl.Execute("");
+
+            Assert.Contains("Signed in as " + TestAccountSignIn.Email, repl.Screen);
+            var account = App.Connection.Find<Account>(int.Parse(Preferences.Get(Constants.SELECTED_ACCOUNT, "0")));
+            Assert.False(string.IsNullOrEmpty(account.IdToken));
+
+            Tap("Log out");
+            Until(() => !App.IsLoggedIn);
+            repl.Execute("");
+
+            Assert.Null(Preferences.Get(Constants.SELECTED_ACCOUNT, null));
+            Assert.Empty(App.Connection.Table<Account>().ToList());
+            Assert.Contains("Log in", repl.Screen);
+        }
+
+        [Fact]
+        public void ShareAppClosesTheMenuAndOpensTheSharePage()
+        {
+            StartWithMenu();
+
+            Tap("Share calsato");
+
+            Assert.Equal("browser " + Constants.CALSATO_URL + "share", DeviceRequests.Log.Last());
+            Assert.False(App.FlyoutPage.IsPresented);
+        }
+
+        [Fact]
+        public void SupportShowsVersionAndBuildAndComposesTheFeedbackEmail()
+        {
+            StartWithMenu();
+            Tap("Get Help");
+
+            Assert.Contains("Current App Version:\n" + AppInfo.VersionString, repl.Screen.Replace("\r", ""));
+            Assert.Contains("Build Number:\n" + AppInfo.BuildString, repl.Screen.Replace("\r", ""));
+            Tap("Email: guestservices@parkservice.example");
+            Assert.Equal("email guestservices@parkservice.example [TX_Parks App Feedback]", DeviceRequests.Log.Last());
+        }
+
+        [Fact]
+        public void AnItemWithOnlyAUrlOpensTheBrowserAndNoPage()
+        {
+            StartWithMenu();
+
+            Tap("Official Guide");
+
+            Assert.Equal("browser https://www.parksdept.example/state-parks/official-guide", DeviceRequests.Log.Last());
+            Assert.Single(the.DetailPane.Navigation.NavigationStack);
+        }
+
+        [Fact]
+        public void TheSignedInAccountIsRestoredOnTheNextStart()
+        {
+            StartWithMenu();
+            App.Connection.Insert(new ParksState { Category = "camping" });
+            Tap("Log in");
+            Until(() => App.IsLoggedIn);
+
+            var app = AppStart.Start();
+            repl = new Repl(app, output);
+            repl.Start();
+            Tap("(menu)");
+
+            Assert.Contains("Signed in as " + TestAccountSignIn.Email, repl.Screen);
+        }
+
+        [Fact]
+        public void LoggingOutFromMyProfileForgetsTheStoredAccount()
+        {
+            StartWithMenu();
+            Tap("Log in");
+            Until(() => App.IsLoggedIn);
+            repl.Execute("");
+
+            Tap("My Profile");
+            Until(() => !App.IsLoggedIn);
+
+            AppStart.Start();
+            Assert.Null(App.UserContext);
+        }
+
+        [Fact]
+        public void CachedTermsAreShownWithoutAskingTheWebApi()
+        {
+            StartWithMenu();
+            App.Connection.Insert(new Terms { terms_id = 3381, terms_text = "&lt;p&gt;Use the parks at your own risk.&lt;/p&gt;" });
+
+            Tap("Disclaimer");
+
+            Assert.Contains("web: html: Use the parks at your own risk.", repl.Screen);
+            Assert.DoesNotContain("[alert]", output.ToString());
+        }
+
+        [Fact]
+        public void ATermsPageAsksTheWebApiWhenOnlyTheOtherTermsAreCached()
+        {
+            StartWithMenu();
+            App.Connection.Insert(new Terms { terms_id = 3380, terms_text = "EULA" });
+
+            Tap("Disclaimer");
+            Until(() => output.ToString().Contains("[alert]"));
+
+            // No server answers here, so the fetch ends in the page's error message.
+            Assert.Contains("[alert] : Unknown", output.ToString());
+            Assert.DoesNotContain("[host]", output.ToString());
+        }
+
+        [Fact]
+        public void TheEmailPageBindsTheAddressAndTheFoundationOptIn()
+        {
+            StartWithMenu();
+            Tap("Email Updates");
+
+            repl.Execute("type 2 ranger@parks.example");
+            repl.Execute("tap 3");
+
+            var vm = (EmailVM)DetailTop.BindingContext;
+            Assert.Equal("ranger@parks.example", vm.EmailAddress);
+            Assert.True(vm.AllowFoundationEmails);
+        }
+    }
+}
