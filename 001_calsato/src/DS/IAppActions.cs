@@ -1,7 +1,7 @@
 namespace calsato.DS
 {
     /// <summary>
-    /// App-level actions that platform code asks the platform head to carry out.
+    /// App-level actions that the app and platform code ask the platform head to carry out.
     /// </summary>
     public interface IAppActions
     {
@@ -14,5 +14,10 @@ namespace calsato.DS
         /// Opens the address outside the app, in the system browser.
         /// </summary>
         void OpenBrowser(string url);
+
+        /// <summary>
+        /// The progress ring shown over the app while it waits on the web API.
+        /// </summary>
+        bool ProgressRing { get; set; }
     }
 }

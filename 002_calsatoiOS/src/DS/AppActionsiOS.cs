@@ -30,5 +30,14 @@ namespace calsato.iOS.DS
             this.Log().Debug("(+) {0}.OpenBrowser # {1}", this.GetType().FullName, url);
             _ = Launcher.OpenAsync(new Uri(url));
         }
+
+        /// <summary>
+        /// Shown as the status bar's network activity indicator.
+        /// </summary>
+        public bool ProgressRing
+        {
+            get { return UIKit.UIApplication.SharedApplication.NetworkActivityIndicatorVisible; }
+            set { UIKit.UIApplication.SharedApplication.NetworkActivityIndicatorVisible = value; }
+        }
     }
 }
