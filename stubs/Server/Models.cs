@@ -337,4 +337,24 @@ namespace calsato.Server
             writer.WriteNumberValue(new DateTimeOffset(utc).ToUnixTimeMilliseconds());
         }
     }
+
+    /// <summary>One terms text (disclaimer or EULA) as the fetchdisclaimer answer lists it.</summary>
+    public sealed class TermsRecord
+    {
+        public int EulaId { get; set; }
+        public string EulaTitle { get; set; }
+        public string EulaText { get; set; }
+        public string EulaType { get; set; }
+        public string EulaVersion { get; set; }
+        public string EulaEffectiveDate { get; set; }
+        public string EulaLastDate { get; set; }
+    }
+
+    /// <summary>A newsletter sign-up: the app's key, the address and the chosen topics.</summary>
+    public sealed class SubscriptionRecord
+    {
+        [JsonPropertyName("key")] public string Key { get; set; }
+        [JsonPropertyName("email")] public string Email { get; set; }
+        [JsonPropertyName("topics")] public List<string> Topics { get; set; }
+    }
 }

@@ -92,6 +92,8 @@ namespace calsato.Server
                 notices = seed.Notices ?? new List<NoticeRecord>();
                 events = seed.Events ?? new List<EventRecord>();
                 messages = seed.Messages ?? new List<MessageRecord>();
+                terms = seed.Terms ?? new List<TermsRecord>();
+                subscriptions.Clear();
                 passports.Clear();
                 favorites.Clear();
                 lastUserRowId = 0;
@@ -351,6 +353,33 @@ namespace calsato.Server
 
         #endregion
 
+        #region Terms and subscriptions
+
+        private List<TermsRecord> terms = new List<TermsRecord>();
+        private readonly List<SubscriptionRecord> subscriptions = new List<SubscriptionRecord>();
+
+        /// <summary>The terms (disclaimer, EULA) with this id.</summary>
+        public List<TermsRecord> Terms(int id)
+        {
+            lock (gate)
+            {
+                return terms.Where(t => t.EulaId == id).Select(Clone).ToList();
+            }
+        }
+
+        /// <summary>Newsletter sign-ups received so far.</summary>
+        public List<SubscriptionRecord> Subscriptions
+        {
+            get { lock (gate) return subscriptions.Select(Clone).ToList(); }
+        }
+
+        public void AddSubscription(SubscriptionRecord subscription)
+        {
+            lock (gate) subscriptions.Add(Clone(subscription));
+        }
+
+        #endregion
+
         #region Messages
 
         /// <summary>All messages, newest first; <paramref name="includeExpired"/> false leaves out those with expires true.</summary>
@@ -524,6 +553,7 @@ namespace calsato.Server
             [JsonPropertyName("notices")] public List<NoticeRecord> Notices { get; set; }
             [JsonPropertyName("events")] public List<EventRecord> Events { get; set; }
             [JsonPropertyName("messages")] public List<MessageRecord> Messages { get; set; }
+            [JsonPropertyName("terms")] public List<TermsRecord> Terms { get; set; }
         }
 
         #endregion

@@ -136,7 +136,11 @@ namespace calsato.Server
                     case "parkevents": return Get(ctx, () => ParkEvents(ctx));
                 }
             }
-            else if (s.Length >= 3 && At(0) == "api" && (At(1) == "passport" || At(1) == "favorites"))
+            if (s.Length == 3 && At(0) == "fetchdisclaimer" && At(1) == "in" && int.TryParse(s[2], out var termsId))
+                return Get(ctx, () => Json(ctx, 200, Data.Terms(termsId)));
+            if (s.Length >= 1 && s.Length <= 2 && At(0) == "addsubscription")
+                return HttpMethods.IsPost(ctx.Request.Method) ? Subscribe(ctx) : NotAllowed(ctx, "POST");
+            if (s.Length >= 3 && At(0) == "api" && (At(1) == "passport" || At(1) == "favorites"))
             {
                 var passport = At(1) == "passport";
                 var rest = s.Skip(2).ToArray();
@@ -151,6 +155,18 @@ namespace calsato.Server
                     return User(ctx, "DELETE", user => DeleteRow(ctx, user, passport, rest.Skip(1).ToArray()));
             }
             return Error(ctx, 404, "no such endpoint: " + ctx.Request.Path);
+        }
+
+        private async Task Subscribe(HttpContext ctx)
+        {
+            var subscription = await JsonSerializer.DeserializeAsync<SubscriptionRecord>(ctx.Request.Body);
+            if (string.IsNullOrWhiteSpace(subscription?.Email) || !subscription.Email.Contains('@'))
+            {
+                await Error(ctx, 400, "a sign-up needs an email address");
+                return;
+            }
+            Data.AddSubscription(subscription);
+            await Json(ctx, 200, new Dictionary<string, object> { ["status"] = "ok" });
         }
 
         private static Task Get(HttpContext ctx, Func<Task> answer) =>
