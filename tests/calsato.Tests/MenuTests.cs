@@ -22,12 +22,11 @@ namespace calsato.Tests
         Repl repl;
 
         /// <summary>
-        /// A fresh install whose web API address has no server behind it; the menu is opened.
+        /// A fresh install; the menu is opened.
         /// </summary>
         App StartWithMenu()
         {
             AppStart.FreshInstall();
-            Preferences.Set(Config.API_BASE_URL, "http://127.0.0.1:9/");
             var app = AppStart.Start();
             repl = new Repl(app, output);
             repl.Start();
@@ -170,25 +169,27 @@ namespace calsato.Tests
             App.Connection.Insert(new Terms { terms_id = 3380, terms_text = "EULA" });
 
             Tap("Disclaimer");
-            Until(() => output.ToString().Contains("[alert]"));
+            Terms Disclaimer() => App.Connection.Table<Terms>().FirstOrDefault(t => t.terms_id == 3381);
+            Until(() => Disclaimer() != null);
 
-            // No server answers here, so the fetch ends in the page's error message.
-            Assert.Contains("[alert] : Unknown", output.ToString());
-            Assert.DoesNotContain("[host]", output.ToString());
+            Assert.Contains("fetchdisclaimer/in/3381", string.Join(" ", AppStart.Server.Requests));
+            Assert.Contains("Park information in this app", Disclaimer().terms_text);
         }
 
         [Fact]
-        public void TheEmailPageBindsTheAddressAndTheFoundationOptIn()
+        public void TheNewsletterSignUpPostsTheAddressToTheWebApi()
         {
             StartWithMenu();
             Tap("Email Updates");
 
             repl.Execute("type 2 ranger@parks.example");
             repl.Execute("tap 3");
+            Tap("Submit");
+            Until(() => AppStart.Server.Data.Subscriptions.Count > 0);
 
-            var vm = (EmailVM)DetailTop.BindingContext;
-            Assert.Equal("ranger@parks.example", vm.EmailAddress);
-            Assert.True(vm.AllowFoundationEmails);
+            var subscription = Assert.Single(AppStart.Server.Data.Subscriptions);
+            Assert.Equal("ranger@parks.example", subscription.Email);
+            Assert.Equal(App.KEY_ADD_SUBSCRIPTION, subscription.Key);
         }
     }
 }
