@@ -887,5 +887,41 @@ namespace calsato {
                 return ResourceManager.GetString("Ok", resourceCulture);
             }
         }
+        
+        internal static string NoEvents {
+            get {
+                return ResourceManager.GetString("NoEvents", resourceCulture);
+            }
+        }
+        
+        internal static string Delete {
+            get {
+                return ResourceManager.GetString("Delete", resourceCulture);
+            }
+        }
+        
+        internal static string No_Internet_Title {
+            get {
+                return ResourceManager.GetString("No_Internet_Title", resourceCulture);
+            }
+        }
+        
+        internal static string No_Internet_Message_Messages {
+            get {
+                return ResourceManager.GetString("No_Internet_Message_Messages", resourceCulture);
+            }
+        }
+        
+        internal static string Error_Label {
+            get {
+                return ResourceManager.GetString("Error_Label", resourceCulture);
+            }
+        }
+        
+        internal static string Error_Message {
+            get {
+                return ResourceManager.GetString("Error_Message", resourceCulture);
+            }
+        }
     }
 }

@@ -11,3 +11,11 @@ namespace Xamarin.CommunityToolkit.Initializer
         }
     }
 }
+
+// Files import this namespace without calling into it.
+namespace Xamarin.CommunityToolkit.Extensions
+{
+    public static class NavigationExtensions
+    {
+    }
+}

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -197,6 +198,9 @@ namespace calsato.Server
     /// </summary>
     public sealed class EventRecord
     {
+        /// <summary>The name of an event's page: the last part of its url.</summary>
+        public static string PageOf(string url) => (url ?? "").TrimEnd('/').Split('/').Last();
+
         [JsonPropertyName("park")] public string Park { get; set; }
         /// <summary>ISO; not nullable in the app, so always sent.</summary>
         [JsonPropertyName("start")] public DateTime Start { get; set; }
@@ -205,6 +209,10 @@ namespace calsato.Server
         [JsonPropertyName("title")] public string Title { get; set; }
         [JsonPropertyName("url")] public string Url { get; set; }
         [JsonPropertyName("location")] public string Location { get; set; }
+        /// <summary>Its contact on the event's page (not sent in the lists); the park's name and phone when missing.</summary>
+        [JsonPropertyName("contact")] public string Contact { get; set; }
+        [JsonPropertyName("phone")] public string Phone { get; set; }
+        [JsonPropertyName("email")] public string Email { get; set; }
     }
 
     /// <summary>

@@ -320,6 +320,20 @@ namespace calsato.Server
             }
         }
 
+        /// <summary>
+        /// The dates of the event whose page is <paramref name="page"/> (the last part of its url):
+        /// one event, or each date of a recurring one (the events sharing that url), by start time,
+        /// with the park they are held at; null when no event has that page.
+        /// </summary>
+        public (List<EventRecord> Dates, ParkRecord Park) EventPage(string page)
+        {
+            lock (gate)
+            {
+                var dates = SortedEvents(events.Where(e => Same(EventRecord.PageOf(e.Url), page))).ToList();
+                return dates.Count == 0 ? (null, null) : (dates, Sent(FindPark(dates[0].Park)));
+            }
+        }
+
         /// <summary>Adds an event; its Park is the id of a park (found as by GetPark).</summary>
         public EventRecord AddEvent(EventRecord ev)
         {

@@ -132,9 +132,13 @@ namespace calsato.Server
                     case "notices": return Get(ctx, () => Notices(ctx));
                     case "messages": return Get(ctx, () => Json(ctx, 200, Data.Messages(includeExpired: false)));
                     case "allmessages": return Get(ctx, () => Json(ctx, 200, Data.Messages(includeExpired: true)));
-                    case "events": return Get(ctx, () => Json(ctx, 200, EventList(Data.Events)));
+                    case "events": return Get(ctx, () => Json(ctx, 200, EventList(ctx, Data.Events)));
                     case "parkevents": return Get(ctx, () => ParkEvents(ctx));
                 }
+            }
+            else if (s.Length == 2 && At(0) == "events")
+            {
+                return Get(ctx, () => EventPage(ctx, s[1]));
             }
             else if (s.Length >= 3 && At(0) == "api" && (At(1) == "passport" || At(1) == "favorites"))
             {
@@ -213,11 +217,28 @@ namespace calsato.Server
             var name = ctx.Request.Query["name"].ToString();
             if (string.IsNullOrWhiteSpace(name)) return Error(ctx, 400, "parkevents/ needs ?name={parkname}");
             var list = Data.EventsOfPark(name);
-            return list == null ? Error(ctx, 404, "no park named " + name) : Json(ctx, 200, EventList(list));
+            return list == null ? Error(ctx, 404, "no park named " + name) : Json(ctx, 200, EventList(ctx, list));
         }
 
-        /// <summary>The app's EventList: _runtime and the events without the server's park key.</summary>
-        private static object EventList(List<EventRecord> list) => new Dictionary<string, object>
+        /// <summary>events/{page}: an event's web page; events/{page}.ics: its calendar file.</summary>
+        private Task EventPage(HttpContext ctx, string page)
+        {
+            var ics = page.EndsWith(".ics", StringComparison.OrdinalIgnoreCase);
+            var (dates, park) = Data.EventPage(ics ? page.Substring(0, page.Length - 4) : page);
+            if (dates == null) return Error(ctx, 404, "no event page " + page);
+            return ics
+                ? Text(ctx, 200, EventPages.Calendar(dates), "text/calendar; charset=utf-8")
+                : Text(ctx, 200, EventPages.Html(RequestBase(ctx), dates, park), "text/html; charset=utf-8");
+        }
+
+        /// <summary>This server's base URL as the request reached it, e.g. "http://127.0.0.1:54321/".</summary>
+        private static string RequestBase(HttpContext ctx) => ctx.Request.Scheme + "://" + ctx.Request.Host + "/";
+
+        /// <summary>
+        /// The app's EventList: _runtime and the events without the server's park key; each url
+        /// is the event's page on this server.
+        /// </summary>
+        private static object EventList(HttpContext ctx, List<EventRecord> list) => new Dictionary<string, object>
         {
             ["_runtime"] = RunTime(),
             ["events"] = list.Select(e => new Dictionary<string, object>
@@ -226,7 +247,7 @@ namespace calsato.Server
                 ["end"] = e.End,
                 ["description"] = e.Description,
                 ["title"] = e.Title,
-                ["url"] = e.Url,
+                ["url"] = EventPages.PageUrl(RequestBase(ctx), e),
                 ["location"] = e.Location,
             }).ToList(),
         };
@@ -326,10 +347,10 @@ namespace calsato.Server
         private static Task Error(HttpContext ctx, int status, string message) =>
             Json(ctx, status, new Dictionary<string, object> { ["error"] = message, ["status"] = status });
 
-        private static async Task Text(HttpContext ctx, int status, string text)
+        private static async Task Text(HttpContext ctx, int status, string text, string contentType = "text/plain; charset=utf-8")
         {
             ctx.Response.StatusCode = status;
-            ctx.Response.ContentType = "text/plain; charset=utf-8";
+            ctx.Response.ContentType = contentType;
             if (HttpMethods.IsHead(ctx.Request.Method)) return;
             await ctx.Response.WriteAsync(text ?? "");
         }

@@ -53,6 +53,7 @@ namespace calsato.Utility
         public static readonly string YESTERDAY = "Yesterday";
         public static readonly string SPECIFIC_DAY = "Specific Day";
         public static readonly string URL_EVENTS = "https://childrenindiscovery.org/activities/program/find-a-cid-program/";
+        public static readonly string SYNC_MESSAGES_TITLE = "Syncing messages";
 
         // track the current active tab for persistence after an orientation change
         public static readonly string CURRENT_LIST = "CURRENT_LIST";

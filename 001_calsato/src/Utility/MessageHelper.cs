@@ -18,6 +18,28 @@ namespace calsato.Utility
         {
         }
 
+        #region Notification Arrived
+        /// <summary>
+        /// The id of the notification that arrived last; null until one arrives.
+        /// </summary>
+        public int? NotificationId { get; set; }
+
+        /// <summary>
+        /// Raised when a push notification arrives, with its text.
+        /// </summary>
+        public event Action<MessageHelper, string> NotificationArrived;
+
+        /// <summary>
+        /// The platform calls this when a push notification arrives: its id is kept and the
+        /// listeners are told.
+        /// </summary>
+        public void OnNotificationArrived(int? notificationId, string info)
+        {
+            NotificationId = notificationId;
+            NotificationArrived?.Invoke(this, info);
+        }
+        #endregion
+
         #region Update Counts
         public void SendMessagesSyncedMessage()
         {

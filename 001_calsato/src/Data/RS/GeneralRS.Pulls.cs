@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using calsato.Data.Models;
@@ -7,6 +8,7 @@ using calsato.Data.Utility;
 using calsato.Data.ViewModel;
 using calsato.Utility;
 using Flurl.Http;
+using HtmlAgilityPack;
 using Newtonsoft.Json;
 using SQLite;
 
@@ -23,7 +25,7 @@ namespace calsato.Data.RS
 		/// <summary>
 		/// The API methods, named in error results.
 		/// </summary>
-		public enum Methods { ParksList, Park, Passes, Notices, Events }
+		public enum Methods { ParksList, Park, Passes, Notices, Events, ParkEvents, Messages }
 
 		private readonly SQLiteConnection db;
 
@@ -68,6 +70,43 @@ namespace calsato.Data.RS
 		public Task<ResultValue> Events(CancellationTokenSource cts)
 		{
 			return JsonPullWithCache(null, new FlurlRequest(UrlEvents), cts, nameof(Methods.Events), JsonConvert.DeserializeObject<EventList>);
+		}
+
+		/// <summary>
+		/// The events of the park with this name (EventList); nothing is stored.
+		/// </summary>
+		public Task<ResultValue> ParkEvents(string parkName, CancellationTokenSource cts)
+		{
+			return JsonPullWithCache(parkName, new FlurlRequest(UrlEventsPark.Replace("{parkname}", System.Uri.EscapeDataString(parkName))), cts, nameof(Methods.ParkEvents), JsonConvert.DeserializeObject<EventList>);
+		}
+
+		/// <summary>
+		/// The current messages, stored in the notification table by id, so a message pulled
+		/// again replaces its row.
+		/// </summary>
+		public async Task<ResultValue> Messages(CancellationTokenSource cts)
+		{
+			var result = await JsonPullWithCache(null, new FlurlRequest(UrlPullMessages), cts, nameof(Methods.Messages), JsonConvert.DeserializeObject<List<Notification>>);
+			if (result.Data is List<Notification> list) Store(DBTable.NOTIFICATION, result, () => list.ForEach(n => NotificationRepo.SaveNotification(db, n)));
+			return result;
+		}
+
+		/// <summary>
+		/// An event's web page, parsed; null when it cannot be fetched.
+		/// </summary>
+		public async Task<HtmlDocument> EventDetailView(string url)
+		{
+			try
+			{
+				var doc = new HtmlDocument();
+				doc.LoadHtml(await new FlurlRequest(url).GetStringAsync());
+				return doc;
+			}
+			catch (System.Exception ex)
+			{
+				Logger.Warn(nameof(GeneralRS), "Event page {0} not read: {1}", url, ex.Message);
+				return null;
+			}
 		}
 
 		private void Store(string table, ResultValue result, System.Action save)

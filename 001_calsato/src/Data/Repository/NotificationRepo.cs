@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using NLog;
 using SQLite;
 using calsato.Data.Models;
@@ -24,6 +26,36 @@ namespace calsato.Data.Repository
             lock (locker)
             {
                 db.InsertOrReplace(note);
+            }
+        }
+
+        /// <summary>
+        /// The stored notifications, newest first.
+        /// </summary>
+        public static List<Notification> GetNotifications(SQLiteConnection db)
+        {
+            lock (locker)
+            {
+                return db.Table<Notification>().OrderByDescending(n => n.DateReceived).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The notification with this id; null when there is none.
+        /// </summary>
+        public static Notification GetNotification(SQLiteConnection db, int? id)
+        {
+            lock (locker)
+            {
+                return db.Find<Notification>(id);
+            }
+        }
+
+        public static void DeleteNotification(SQLiteConnection db, Notification note)
+        {
+            lock (locker)
+            {
+                db.Delete(note);
             }
         }
     }

@@ -6,24 +6,18 @@ using System.Runtime.CompilerServices;
 using Acr.UserDialogs;
 using HtmlAgilityPack;
 using SQLite;
-using calsato.Data.Lib;
-using calsato.Data.Lib.Api;
-using calsato.Data.Lib.Api.Statewide;
-using calsato.Data.Lib.Api.Statewide.Erd;
-using calsato.Data.Lib.Api.Statewide.Erd.EventCalendar;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
 using calsato.Data.ViewModel.Base;
-using calsato.Data.Widget;
-using calsato.Languages;
-using calsato.Resources.View.Dialog;
+using calsato.DS;
+using Newtonsoft.Json;
 using Xamarin.Forms;
 
 namespace calsato.Data.ViewModel
 {
     /// <summary>
-    /// View model for the event detail screen. Only setters are shown, so the bound values live in
-    /// the backing fields and reach the view through property change notifications.
+    /// View model for the event detail screen. The bound values live in the backing fields and
+    /// reach the view through property change notifications.
     /// </summary>
     public class EventDetailVM : ViewModelBase
     {
@@ -54,10 +48,16 @@ namespace calsato.Data.ViewModel
 
         #region Getter
         string TAG { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+
+        /// <summary>
+        /// The event's date and park ids under the events API's names; Init fills it.
+        /// </summary>
+        public EventApiResult ApiResult { get; set; }
         #endregion
 
         #region Setter
         public Event Event {
+            get => _event;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _event, value);
@@ -65,6 +65,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string Title {
+            get => _title;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _title, value);
@@ -72,6 +73,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string WhenDate {
+            get => _whenDate;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _whenDate, value);
@@ -79,6 +81,7 @@ namespace calsato.Data.ViewModel
         }
 
         public bool IsMultipleDates {
+            get => _isMultipleDates;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _isMultipleDates, value);
@@ -86,6 +89,7 @@ namespace calsato.Data.ViewModel
         }
 
         public bool IsLocation {
+            get => _isLocation;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _isLocation, value);
@@ -93,6 +97,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string LocationName {
+            get => _locationName;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _locationName, value);
@@ -100,6 +105,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string UrlLocation {
+            get => _urlLocation;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _urlLocation, value);
@@ -107,6 +113,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string UrlMap {
+            get => _urlMap;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _urlMap, value);
@@ -114,6 +121,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string ContactName {
+            get => _contactName;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _contactName, value);
@@ -121,6 +129,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string ContactPhone {
+            get => _contactPhone;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _contactPhone, value);
@@ -128,6 +137,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string ContactEmail {
+            get => _contactEmail;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _contactEmail, value);
@@ -135,6 +145,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string CalendarDownloadUrl {
+            get => _calendarDownloadUrl;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _calendarDownloadUrl, value);
@@ -142,6 +153,7 @@ namespace calsato.Data.ViewModel
         }
 
         public HtmlWebViewSource BodyHtml {
+            get => _bodyHtml;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _bodyHtml, value);
@@ -149,6 +161,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string HtmlText {
+            get => _htmlText;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _htmlText, value);
@@ -170,10 +183,10 @@ namespace calsato.Data.ViewModel
         {
             this.BackCommand           = new Command(async () => Back());
             this.DateListCommand       = new Command(async () => DateList());
-            this.ViewLocationCommand   = new Command(() => CoordinateWidget.OpenMap(_locationName, _urlMap));
+            this.ViewLocationCommand   = new Command(async () => await Xamarin.Essentials.Browser.OpenAsync(_urlMap));
             this.EmailCommand          = new Command(() => {
                                              if (!String.IsNullOrEmpty(_contactEmail))
-                                                 Email.SendEmail(_contactEmail);
+                                                 Xamarin.Essentials.Email.ComposeAsync("", "", _contactEmail);
                                          });
             this.DownloadCalendarCommand = new Command(() => CalendarDownload());
         }
@@ -183,6 +196,11 @@ namespace calsato.Data.ViewModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Init()
         {
+            // The parks API gives the event one park id, its record id here.
+            this.ApiResult = new EventApiResult {
+                event_date  = _event.Start == DateTime.MinValue ? "" : _event.Start.ToString("yyyy-MM-dd"),
+                unparkrecid = _event.park_unit_id,
+            };
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -190,15 +208,15 @@ namespace calsato.Data.ViewModel
         {
             // Refresh expects _event and ApiResult to be assigned already; either being null
             // throws here.
-            this.Title        = _event.title;
+            this.Title        = _event.Title;
             // An empty or missing event_date gives an empty WhenDate rather than a formatted one.
             // PullDateData may later replace it with the first scraped date.
             this.WhenDate     = (!string.IsNullOrEmpty(this.ApiResult.event_date))
-                                    ? Dater.EventDate(this.ApiResult.event_date, _event.time)
+                                    ? DateTool.EventDate(this.ApiResult.event_date, _event.time)
                                     : "";
             // The literal "DISABLED" is treated as no location, so the view gets an empty name
             // instead of that word.
-            this.LocationName = (_event.location_name == "DISABLED") ? "" : _event.location_name;
+            this.LocationName = (_event.Location == "DISABLED") ? "" : _event.Location;
             // This runs without being awaited, so Refresh returns before the page is read. The
             // Pull* setters fill the fields in later.
             RetrieveEventDetailHtml();
@@ -207,7 +225,7 @@ namespace calsato.Data.ViewModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         private async void Back()
         {
-            await MopupCustomPresenter.PopPage();
+            await App.Current.MainPage.Navigation.PopModalAsync();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -216,31 +234,40 @@ namespace calsato.Data.ViewModel
             try
             {
                 object[] obj = null;
-                // Nothing is pushed when the API result has no recurring dates, so the command
-                // does nothing on an empty or null list.
-                if (ApiResult.recurring_dates != null && ApiResult.recurring_dates.Count > 0)
+                // Nothing is pushed when the event page gave no dates, so the command does nothing
+                // on an empty or null list.
+                if (_recurringDates != null && _recurringDates.Count > 0)
                 {
-                    obj = EventDatesInit(ApiResult);
+                    obj = EventDatesInit(_recurringDates);
                 }
                 else
                     return;
 
                 // The leading 6 is passed as given to the dialog alongside the title and the
                 // prepared dates.
-                await MopupCustomPresenter.PushPage(new EventDateSwitchDialog(
-                                   6, _event.title,
+                await App.Current.MainPage.Navigation.PushModalAsync(new Views.Menu.EventDates(
+                                   6, _event.Title,
                                    obj));
             }
             catch (Exception e)
             {
-                calsato.Utils.Logger.Error(TAG, $"DateList: Exception {e.ToString()}");
+                calsato.Utility.Logger.Error(TAG, $"DateList: Exception {e.ToString()}");
             }
+        }
+
+        /// <summary>
+        /// The dates as the dates page takes them.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private object[] EventDatesInit(List<string> dates)
+        {
+            return dates.Cast<object>().ToArray();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CalendarDownload()
         {
-            DependencyService.Get<IDownloader>().DownloadFile(_calendarDownloadUrl);
+            Xamarin.Essentials.Launcher.OpenAsync(_calendarDownloadUrl);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -257,12 +284,12 @@ namespace calsato.Data.ViewModel
             else {
                 fn = @"" + this.ApiResult.unparkrecid + ".dat";
             }
-            var fParkJson = Path.Combine(App.GetLocalStorage(), fn);
+            var fParkJson = Path.Combine(DependencyService.Get<IFileService>().GetLocaleDirectory("data"), fn);
             // A missing cache file leaves an empty Parks rather than null, so later reads of _park
             // do not throw on null.
             if (File.Exists(fParkJson))
             {
-                _park = App.GetJsonData<Parks>(fParkJson);
+                _park = JsonConvert.DeserializeObject<Parks>(File.ReadAllText(fParkJson));
             } else
                 _park = new Parks();
         }
@@ -271,7 +298,7 @@ namespace calsato.Data.ViewModel
         private async void RetrieveEventDetailHtml() {
             // A null document, meaning nothing could be fetched, leaves every scraped field at its
             // earlier value.
-            HtmlDocument aDoc = await ApiEvents.Instance.GetEventDetailViewUrl(_event.socrata_Dataset_Url);
+            HtmlDocument aDoc = await App.GeneralRS.EventDetailView(_event.Url);
 
             if (aDoc == null)
                 return;
@@ -431,10 +458,9 @@ namespace calsato.Data.ViewModel
                 // HtmlText is left unchanged instead of being cleared.
                 if (otherSection != null && otherSection.Count > 2)
                 {
-                    // If the description div is absent, itemScope is null and the next line
-                    // throws.
+                    // If the description div is absent, the description is left empty.
                     var itemScope = otherSection[2].SelectSingleNode(".//div[@itemprop='description articleBody']");
-                    this.HtmlText = itemScope.InnerHtml;
+                    this.HtmlText = itemScope?.InnerHtml ?? "";
                 }
             } else
             {

@@ -1,17 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using SQLite;
-using calsato.Data.Lib;
-using calsato.Data.Lib.Api.Statewide.Erd;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
 using calsato.Data.ViewModel.Base;
-using calsato.Languages;
-using calsato.Resources.Maui.ViewModel;
-using calsato.Resources.View.Dialog;
+using calsato.Views.Misc;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Essentials;
@@ -21,7 +20,7 @@ namespace calsato.Data.ViewModel
 {
     /// <summary>
     /// View model for the event list of one park. It groups fetched events into EventGroup lists
-    /// keyed by park unit.
+    /// by month.
     /// </summary>
     public class EventListVM : ViewModelBase
     {
@@ -41,16 +40,18 @@ namespace calsato.Data.ViewModel
 
         #region Setter
         public Parks  Park {
+            get => _park;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 // The API load starts only when the park value actually changes. Assigning the
                 // same park again does not reload.
                 if (base.RaisePropertyChanged(ref _park, value))
-                    base.ApiLoader(true);
+                    CheckConnected();
             }
         }
 
         public ObservableCollection<EventGroup> Events {
+            get => _events;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _events, value);
@@ -58,6 +59,7 @@ namespace calsato.Data.ViewModel
         }
 
         public bool IsConnected {
+            get => _isConnected;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _isConnected, value);
@@ -65,6 +67,7 @@ namespace calsato.Data.ViewModel
         }
 
         public bool IsWaiting {
+            get => _isWaiting;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _isWaiting, value);
@@ -72,6 +75,7 @@ namespace calsato.Data.ViewModel
         }
 
         public string Title {
+            get => _title;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _title, value);
@@ -79,6 +83,7 @@ namespace calsato.Data.ViewModel
         }
 
         public bool IsEmpty {
+            get => _isEmpty;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 RaisePropertyChanged(ref _isEmpty, value);
@@ -111,12 +116,22 @@ namespace calsato.Data.ViewModel
         {
         }
 
+        /// <summary>
+        /// Loads the park's events, again only when forced.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void ApiLoader(bool force)
+        {
+            if (force || !_isEventsLoaded)
+                LoadEvents();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         async void CheckConnected()
         {
             // Only full internet access counts as online. Any other network state marks the page
             // offline and shows the notice dialog instead of loading.
-            if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+            if (Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 IsConnected = true;                
                 this.ApiLoader(true);
@@ -126,65 +141,49 @@ namespace calsato.Data.ViewModel
                 IsConnected = false;                
 
                 // _park must already be set, because its name is read for the dialog title.
-                await MopupCustomPresenter.PushPage(new IsNotConnectedDialog(
-                    _park.name, 
-                    Words.Events, 
-                    Words.EventDataNotice));
+                await App.Current.MainPage.Navigation.PushModalAsync(new NoInternetConnection {
+                    Title   = _park.Name,
+                    Message = AppResource.ParkEvents + ": " + AppResource.InternetConnectionReqdViewEvents });
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public async void LoadEvents()
         {
-            var UDialog = UserDialogs.Instance.Progress(Words.QueryingEvents);
+            var UDialog = UserDialogs.Instance.Progress(AppResource.Loading);
             UDialog.Show();
 
-            // LoadEvents requires _park to be set, and the progress dialog stays open if this
-            // await throws.
-            await ApiEvents.Instance.GetEventByUnitId(_park.unparkrecid, _park.unparkname);
+            // LoadEvents requires _park to be set. A failed pull gives no events.
+            var result = await App.GeneralRS.ParkEvents(_park.Name, new CancellationTokenSource());
 
             ObservableCollection<EventGroup> xyz = new ObservableCollection<EventGroup>();
-            foreach (var i in ApiEvents.Instance.EventDataList)
+            foreach (var i in (result.Data as EventList)?.Events ?? new List<Event>())
             {
                 var b = true;
-                // This is a linear search for an existing group with the same unparkrecid. The
+                // The feed's event gets what the list shows with it.
+                var eventdate = i.Start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+                i.park_unit_id = _park.Id;
+                i.tense        = DateTool.CalculatedTense(eventdate);
+                i.time         = i.Start.ToString("t") + " - " + i.End.ToString("t");
+                i.datestr      = DateTool.EventDate(eventdate, i.time);
+                // This is a linear search for an existing group of the event's month. The
                 // first match takes the event, then the loop breaks so it is added only once.
                 foreach (var ii in xyz)
-                    if (ii != null && ii.ParkUnitId.Equals(i.park.unparkrecid))
+                    if (ii != null && ii.Year == i.Start.Year && ii.Month == i.Start.Month)
                     {
-                        ii.Add(new Event
-                        {
-                            park_unit_id              = i.park.unparkid,
-                            tense                     = Dater.calculatedTense(i.eventdate),
-                            title                     = i.content,
-                            datestr                   = Dater.EventDate(i.eventdate, i.time),
-                            date                      = DateTime.TryParseExact(i.eventdate, "yyyy-MM-dd", null, System.Globalization.DateTimeStyles.None, out var t) ? t : DateTime.TryParse(i.eventdate, out t) ? t : Dater.MinDate(),
-                            body                      = i.time,
-                            time = i.time,
-                            location_name = i.location
-                        });
+                        ii.Add(i);
                         b = false;
                         break;
                     }
-                // No matching group was found, so a new one is started for this unit id with the
+                // No matching group was found, so a new one is started for this month with the
                 // screen's own park attached.
                 if (b) {
-                    var ev = new EventGroup {
-                        ParkUnitId = i.park.unparkrecid,
+                    var ev = new EventGroup(i.Start.Year, i.Start.Month, new List<Event>()) {
+                        ParkUnitId = _park.Id,
                         Park  = _park,
                     };
 
-                    ev.Add(new Event
-                    {
-                        park_unit_id              = i.park.unparkid,
-                        tense                     = Dater.calculatedTense(i.eventdate),
-                        title                     = i.content,
-                        datestr                   = Dater.EventDate(i.eventdate, i.time),
-                        date                      = DateTime.TryParseExact(i.eventdate, "yyyy-MM-dd", null, System.Globalization.DateTimeStyles.None, out var t) ? t : DateTime.TryParse(i.eventdate, out t) ? t : Dater.MinDate(),
-                        body                      = i.time,
-                        time = i.time,
-                        location_name = i.location
-                    });
+                    ev.Add(i);
                     xyz.Add(ev);
                 }
             }
@@ -213,7 +212,7 @@ namespace calsato.Data.ViewModel
                 data = new object[]{ 5, obj, _events };
             else
                 data = new object[]{ 4, _park };
-            await App.Current.MainPage.Navigation.PushAsync(new EventDetailPage(data));
+            await App.Current.MainPage.Navigation.PushModalAsync(new Views.Menu.EventDetail(data));
         }
         #endregion
     }

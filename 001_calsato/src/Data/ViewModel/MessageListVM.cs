@@ -4,7 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Xamarin.Forms;
-using calsato.Data.DAL;
+using calsato.Data.Repository;
 using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
 using calsato.Services;
@@ -46,11 +46,19 @@ namespace calsato.Data.ViewModel
         public ICommand SyncCommand { get; }
         public ICommand DeleteCommand { get; private set; }
 
+        public MessageListVM()
+        {
+            DetailCommand = new Command<Notification>(DetailModal);
+            SyncCommand = new Command(SyncMessages);
+            DeleteCommand = new Command<Notification>(DeleteNotification);
+        }
+
         #region -------------- Methods -----------------
         public void Init()
         {
             // Registers this view model with the caching service.
             CachingService.Register(this);
+            App.MessageHelper.NotificationArrived += OnNotification;
         }
 
         public void Refresh()
@@ -62,7 +70,7 @@ namespace calsato.Data.ViewModel
         {
             // Replaces the collection rather than editing it, so the binding shows the whole new
             // list.
-            Notifications = new ObservableCollection<Notification>(Comm.db.GetNotifications());
+            Notifications = new ObservableCollection<Notification>(NotificationRepo.GetNotifications(App.Connection));
         }
 
         // Remove a notification from the stored list
@@ -70,7 +78,7 @@ namespace calsato.Data.ViewModel
         {
             // A null notification is ignored, so nothing is deleted and the list is not refreshed.
             if (notification == null) return;
-            Comm.db.DeleteNotification(notification);
+            NotificationRepo.DeleteNotification(App.Connection, notification);
 
             // Refresh the list
             RefreshList();
@@ -80,7 +88,7 @@ namespace calsato.Data.ViewModel
         #region ------------- Commands -----------------
         private async void DetailModal(Notification notification)
         {
-            Log.WriteLine(LoggingEvent.INFO, TAG, notification.Id);
+            Logger.Info(TAG, "{0}", notification.Id);
             // The page listens for "Details" with this sender type; changing the key or sender
             // stops the detail view.
             MessagingCenter.Send(this, "Details", notification);
@@ -93,7 +101,7 @@ namespace calsato.Data.ViewModel
             // alert.
             if (current != Xamarin.Essentials.NetworkAccess.Internet)
             {
-                await Comm.alertHelper.AlertAsync(AppResources.No_Internet_Title, AppResources.No_Internet_Message_Messages, AppResources.OK);
+                await Application.Current.MainPage.DisplayAlert(AppResources.No_Internet_Title, AppResources.No_Internet_Message_Messages, AppResources.Ok);
                 return;
             }
 
@@ -104,7 +112,7 @@ namespace calsato.Data.ViewModel
             popup.Show();
 
             // Sync notifications
-            bool result = await NotificationService.SyncNotifications();
+            bool result = (await App.GeneralRS.Messages(new System.Threading.CancellationTokenSource())).IsNoError();
 
             // Hide the dialog
             popup.Hide();
@@ -112,10 +120,10 @@ namespace calsato.Data.ViewModel
             // After a failed sync, the images are not fetched and the list keeps its old contents.
             if (!result)
             {
-                Log.WriteLine(LoggingEvent.ERROR_MESSAGE, TAG, "Error syncing notifications");
+                Logger.Error(TAG, "Error syncing notifications");
 
                 // Alert the user to the problem
-                await Comm.alertHelper.AlertAsync(AppResources.Error_Label, AppResources.Error_Message, AppResources.OK);
+                await Application.Current.MainPage.DisplayAlert(AppResources.Error_Label, AppResources.Error_Message, AppResources.Ok);
 
                 return;
             }
@@ -132,10 +140,10 @@ namespace calsato.Data.ViewModel
         {
             // A message with no notification id is ignored and keeps this handler attached.
             if (sender.NotificationId == null) return;
-            // The notification is read before the sync, so one that reaches the database only
-            // during the sync is not shown by this call.
-            Notification notification = Comm.db.GetNotification(sender.NotificationId);
-            await NotificationService.SyncNotifications();
+            // The notification is read after the sync, so one that reaches the database only
+            // during the sync is shown too.
+            await App.GeneralRS.Messages(new System.Threading.CancellationTokenSource());
+            Notification notification = NotificationRepo.GetNotification(App.Connection, sender.NotificationId);
             // Show the notification
             if (notification != null)
             {

@@ -1,5 +1,6 @@
 using System;
 using calsato.Data.Models;
+using calsato.Data.ViewModel;
 using calsato.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -14,11 +15,12 @@ namespace calsato.Views.Menu
         }
 
         /// <summary>
-        /// The park argument is not used.
+        /// The park's events, loaded as the park is set.
         /// </summary>
         public EventList(Parks park)
         {
             InitializeComponent();
+            BindingContext = new EventListVM { Park = park };
         }
 
         protected override void OnAppearing()
@@ -31,13 +33,8 @@ namespace calsato.Views.Menu
             if (e.CurrentSelection.Count > 0)
             {
                 ((CollectionView) sender).SelectedItem = null;
-                // Details open only when a current location is set; otherwise the tap does
-                // nothing.
-                if (the.IsCurrentLocation)
-                {
-                    // Go to Event Details page
-                    await the.DetailPane.Navigation.PushModalAsync(new EventDetail());
-                }
+                // Go to Event Details page
+                ((EventListVM) BindingContext).DetailCommand.Execute(e.CurrentSelection[0]);
             }
         }
     }

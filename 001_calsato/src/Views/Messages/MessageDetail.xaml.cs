@@ -1,3 +1,4 @@
+using calsato.Data.ViewModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -16,11 +17,13 @@ namespace calsato.Views.Messages
 
         protected override void OnBindingContextChanged()
         {
+            // The base passes the context on to the page's bindings.
+            base.OnBindingContextChanged();
             // The message view is hidden, and a new label holds the parsed HTML body.
             ParkMessage.IsVisible = false;
             Label detailMessage = new Label();
             detailMessage.TextColor = Utilities.AppUtils.AppActions.CurrentTheme.Text;
-            var lbl = Utilities.AppUtils.ParseHtml(the.PortableMessage.PortableBody, ref detailMessage);
+            var lbl = Utilities.AppUtils.ParseHtml(((MessageDetailVM) BindingContext).Notification.Message, ref detailMessage);
             // Every binding context change adds another label.
             MessageObject.Children.Add(detailMessage);
         }

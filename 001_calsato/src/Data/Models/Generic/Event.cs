@@ -29,5 +29,18 @@ namespace calsato.Data.Models.Generic
         public string Url { get => _url; set => _url = value; }
         [JsonProperty("location")]
         public string Location { get => _location; set => _location = value; }
+
+        /// <summary>
+        /// Filled by EventListVM for the list, not sent by the feed: the park's id, the tense
+        /// ("past", "today" or "upcoming"), the date text and the time text.
+        /// </summary>
+        [JsonIgnore]
+        public string park_unit_id { get; set; }
+        [JsonIgnore]
+        public string tense { get; set; }
+        [JsonIgnore]
+        public string datestr { get; set; }
+        [JsonIgnore]
+        public string time { get; set; }
     }
 }

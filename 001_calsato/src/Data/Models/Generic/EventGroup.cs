@@ -14,6 +14,12 @@ namespace calsato.Data.Models.Generic
         public int Month { get => _month; set => _month = value; }
 
         /// <summary>
+        /// The park whose events these are, and its id.
+        /// </summary>
+        public string ParkUnitId { get; set; }
+        public Parks Park { get; set; }
+
+        /// <summary>
         /// Events are added in the order given; no sorting happens here.
         /// </summary>
         public EventGroup(int year, int month, List<Event> events)

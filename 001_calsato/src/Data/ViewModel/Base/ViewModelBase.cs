@@ -30,5 +30,29 @@ namespace calsato.Data.ViewModel.Base
             OnPropertyChanged(propertyName);
             return true;
         }
+
+        /// <summary>
+        /// The same with the field first, as most view models call it.
+        /// </summary>
+        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            return SetProperty(value, ref field, propertyName);
+        }
+
+        /// <summary>
+        /// The same again, under the name the event view models use.
+        /// </summary>
+        protected bool RaisePropertyChanged<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            return SetProperty(value, ref field, propertyName);
+        }
+
+        /// <summary>
+        /// The view model's log tag: its class name.
+        /// </summary>
+        public string GetTag()
+        {
+            return GetType().Name;
+        }
     }
 }

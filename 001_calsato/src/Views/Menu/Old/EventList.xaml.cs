@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.IO;
 using Acr.UserDialogs;
 using Plugin.Connectivity;
-using calsato.Partials;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
