@@ -21,6 +21,11 @@ namespace Xamarin.Essentials
             DeviceRequests.Record("email", string.Join(",", message.To ?? new List<string>()) + " [" + message.Subject + "]");
             return Task.CompletedTask;
         }
+
+        public static Task ComposeAsync(string subject, string body, params string[] to)
+        {
+            return ComposeAsync(new EmailMessage { Subject = subject, To = new List<string>(to ?? new string[0]) });
+        }
     }
 
     public class EmailMessage

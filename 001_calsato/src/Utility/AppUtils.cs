@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using calsato.Converters;
 using calsato.Data.Common;
 using calsato.DS;
 using Xamarin.Forms;
@@ -13,7 +14,10 @@ namespace calsato.Utilities
     {
         private static readonly Random random = new Random();
 
-        public static IAppActions AppActions => DependencyService.Get<IAppActions>();
+        /// <summary>
+        /// What the pages read and set of the app's current state.
+        /// </summary>
+        public static AppActions AppActions { get; } = new AppActions();
 
         /// <summary>
         /// Shows the progress ring while a page fetches; the page clears it when done.
@@ -53,6 +57,38 @@ namespace calsato.Utilities
         public static void ToastError(this Page page, string message)
         {
             message.Toast();
+        }
+
+        /// <summary>
+        /// Shows an HTML text in the label as HtmlLabelConverter formats it (text runs, tappable
+        /// links); returns the label.
+        /// </summary>
+        public static Label ParseHtml(string html, ref Label label)
+        {
+            label.FormattedText = (FormattedString)new HtmlLabelConverter().Convert(html, typeof(FormattedString), null, null);
+            return label;
+        }
+    }
+
+    public class AppActions
+    {
+        /// <summary>
+        /// The platform's progress ring.
+        /// </summary>
+        public bool ProgressRing
+        {
+            get { return DependencyService.Get<IAppActions>().ProgressRing; }
+            set { DependencyService.Get<IAppActions>().ProgressRing = value; }
+        }
+
+        /// <summary>
+        /// The colours of the current theme, for views made in code.
+        /// </summary>
+        public Theme CurrentTheme { get; } = new Theme();
+
+        public class Theme
+        {
+            public Color Text { get; set; } = Color.FromHex("#222831");
         }
     }
 }

@@ -31,15 +31,26 @@ namespace calsato.Data.ViewModel.Base
             return true;
         }
 
+        /// <summary>
+        /// The same with the field first, as most view models call it.
+        /// </summary>
         protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
             return SetProperty(value, ref field, propertyName);
         }
 
         /// <summary>
-        /// The log tag of this view model: its class name.
+        /// The same again, under the name the event view models use.
         /// </summary>
-        protected string GetTag()
+        protected bool RaisePropertyChanged<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            return SetProperty(value, ref field, propertyName);
+        }
+
+        /// <summary>
+        /// The view model's log tag: its class name.
+        /// </summary>
+        public string GetTag()
         {
             return GetType().Name;
         }
