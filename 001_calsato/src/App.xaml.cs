@@ -53,6 +53,7 @@ namespace calsato
         private static double tabBarHeight;
 
         private static bool isSyncingDownloaded = false;
+        private static Task syncParksDataTask = Task.CompletedTask;
 
         private static bool syncParksData;
         private static bool firstRunComplete;
@@ -77,6 +78,9 @@ namespace calsato
         public static bool SyncParksData { set { syncParksData = value; } }
         public static bool FirstRunComplete { set { firstRunComplete = value; } }
         public static bool IsSyncingDownloaded { set { isSyncingDownloaded = value; } }
+
+        // the background refresh started with the app, until it is done
+        public static Task SyncParksDataTask { get { return syncParksDataTask; } }
 
         public static FlyoutPage FlyoutPage { set { flyoutPage = value; } }
 
@@ -180,6 +184,8 @@ namespace calsato
             _connection.CreateTable<Saved>();
             _connection.CreateTable<SyncDate>();
             _connection.CreateTable<Units>();
+            _connection.CreateTable<SubFeature>();
+            _connection.CreateTable<NatureImage>();
 
             // The repositories must come after the tables exist and before the ParksState query
             // and settings lookups that read through them.
@@ -260,6 +266,9 @@ namespace calsato
                     App.LoadEventGeneralSyncAsync();
                 }
             }
+
+            // the background refresh of the parks data; start goes on without waiting for it
+            syncParksDataTask = Task.Run(SyncParksDataAsync);
 
             // setup Passport menu if user context is available
             if (currentUserContext != null) App.SetupPassportMenuItems();
@@ -347,6 +356,47 @@ namespace calsato
         {
             var result = await generalRS.Events(new System.Threading.CancellationTokenSource());
             if (!result.IsNoError()) Logger.Warn(nameof(App), "Event sync failed: {0}", result.Message);
+        }
+
+        /// <summary>
+        /// The refresh of the parks data: when the web API is up, the parks (all of them on the
+        /// first start), the passes and the notices, then on the date threshold the parks changed
+        /// since the last refresh with their downloads, and the downloads of the parks kept on the
+        /// device. Otherwise the stored data stays in use.
+        /// </summary>
+        public static async Task SyncParksDataAsync()
+        {
+            syncParksData = true;
+            try
+            {
+                if (!await RestUtil.GetWebServerStatus())
+                {
+                    Logger.Warn(nameof(App), "The parks web API is not available; the app shows the parks data stored on the device.");
+                    return;
+                }
+                ParksUtil.LoadSyncDates();
+                if (_connection.Table<Park>().Count() == 0) await ParksUtil.IsParksSetNeedUpdateAsync();
+                ParkPassUtil.RetrieveAllParkPassAndUpdateSyncDate();
+                await NoticesUtil.IsNoticesSetNeedUpdateAsync();
+                firstRunComplete = true;
+
+                isSyncingDownloaded = true;
+                if (!await SyncUtil.EnqueueInitialization()) Logger.Warn(nameof(App), "The parks refresh did not finish; it runs again at the next start.");
+                foreach (var park in _connection.Query<Park>("SELECT * FROM parks WHERE id IN (SELECT park FROM downloads WHERE on_device = ?)", DownloadsUtil.ON_DEVICE))
+                {
+                    new ParkThreader(park).LoadDownloadsAndPullParkData();
+                }
+                Logger.Info(nameof(App), "Parks data refreshed: {0} parks, {1} passes, {2} notices, {3} downloads on the device.", _connection.Table<Park>().Count(), _connection.Table<ParkPass>().Count(), _connection.Table<Notices>().Count(), _connection.Table<Downloads>().Where(d => d.IsOnDevice == DownloadsUtil.ON_DEVICE).Count());
+            }
+            catch (Exception e)
+            {
+                Logger.Error(nameof(App), "The parks data refresh failed: {0}", e.Message);
+            }
+            finally
+            {
+                isSyncingDownloaded = false;
+                syncParksData = false;
+            }
         }
 
         /// <summary>

@@ -887,5 +887,83 @@ namespace calsato {
                 return ResourceManager.GetString("Ok", resourceCulture);
             }
         }
+        
+        internal static string ModeBuiltin {
+            get {
+                return ResourceManager.GetString("ModeBuiltin", resourceCulture);
+            }
+        }
+        
+        internal static string ModeOnline {
+            get {
+                return ResourceManager.GetString("ModeOnline", resourceCulture);
+            }
+        }
+        
+        internal static string ModeOffline {
+            get {
+                return ResourceManager.GetString("ModeOffline", resourceCulture);
+            }
+        }
+        
+        internal static string MessConnAppUnavailable {
+            get {
+                return ResourceManager.GetString("MessConnAppUnavailable", resourceCulture);
+            }
+        }
+        
+        internal static string Settings_Media_Prompt {
+            get {
+                return ResourceManager.GetString("Settings_Media_Prompt", resourceCulture);
+            }
+        }
+        
+        internal static string New_Update {
+            get {
+                return ResourceManager.GetString("New_Update", resourceCulture);
+            }
+        }
+        
+        internal static string New_Update_Dtl {
+            get {
+                return ResourceManager.GetString("New_Update_Dtl", resourceCulture);
+            }
+        }
+        
+        internal static string New_Update_Dtl_Not_Ready {
+            get {
+                return ResourceManager.GetString("New_Update_Dtl_Not_Ready", resourceCulture);
+            }
+        }
+        
+        internal static string No_Internet {
+            get {
+                return ResourceManager.GetString("No_Internet", resourceCulture);
+            }
+        }
+        
+        internal static string Updating_News {
+            get {
+                return ResourceManager.GetString("Updating_News", resourceCulture);
+            }
+        }
+        
+        internal static string Error_Try_Again {
+            get {
+                return ResourceManager.GetString("Error_Try_Again", resourceCulture);
+            }
+        }
+        
+        internal static string Internet_Available {
+            get {
+                return ResourceManager.GetString("Internet_Available", resourceCulture);
+            }
+        }
+        
+        internal static string New_Size_Boundry {
+            get {
+                return ResourceManager.GetString("New_Size_Boundry", resourceCulture);
+            }
+        }
     }
 }

@@ -121,10 +121,16 @@ namespace calsato.Server
             if (s.Length > 0 && string.Equals(s[^1], "SERVER_STATUS", StringComparison.OrdinalIgnoreCase))
                 return Get(ctx, () => Text(ctx, 200, Data.ServerStatus));
 
+            if (s.Length > 1 && At(0) == "media")
+                return Get(ctx, () => Media(ctx, string.Join("/", s.Skip(1))));
+            if (s.Length == 2 && At(1) == "ids" && (At(0) == "parks" || At(0) == "notices"))
+                return Get(ctx, () => Ids(ctx, At(0) == "parks" ? Data.Parks.Select(p => p.Id) : Data.Notices.Select(n => n.Uuid)));
+
             if (s.Length == 1)
             {
                 switch (At(0))
                 {
+                    case "settings": return Get(ctx, () => Json(ctx, 200, new Dictionary<string, object> { ["InternalIdentifiers"] = Data.Parks.Select(p => p.Id).ToList() }));
                     case "parks": return Get(ctx, () => Parks(ctx));
                     case "park": return Get(ctx, () => Park(ctx));
                     case "passes": return Get(ctx, () => Passes(ctx));
@@ -171,7 +177,7 @@ namespace calsato.Server
         private Task Parks(HttpContext ctx) => Json(ctx, 200, new Dictionary<string, object>
         {
             ["_runtime"] = RunTime(),
-            ["parks"] = Data.Parks,
+            ["parks"] = Data.Parks.Select(WithMediaUrls).ToList(),
         });
 
         private Task Park(HttpContext ctx)
@@ -179,7 +185,7 @@ namespace calsato.Server
             var tag = ctx.Request.Query["n"].ToString();
             if (string.IsNullOrWhiteSpace(tag)) return Error(ctx, 400, "park/ needs ?n={tag}");
             var park = Data.GetParkByTag(tag);
-            return park == null ? Error(ctx, 404, "no park with tag " + tag) : Json(ctx, 200, park);
+            return park == null ? Error(ctx, 404, "no park with tag " + tag) : Json(ctx, 200, WithMediaUrls(park));
         }
 
         private Task Passes(HttpContext ctx) => Json(ctx, 200, new Dictionary<string, object>
@@ -214,6 +220,44 @@ namespace calsato.Server
             if (string.IsNullOrWhiteSpace(name)) return Error(ctx, 400, "parkevents/ needs ?name={parkname}");
             var list = Data.EventsOfPark(name);
             return list == null ? Error(ctx, 404, "no park named " + name) : Json(ctx, 200, EventList(list));
+        }
+
+        /// <summary>The ids of the parks or notices (parks/ids/, notices/ids/) and how many there are.</summary>
+        private static Task Ids(HttpContext ctx, IEnumerable<string> ids)
+        {
+            var list = ids.ToList();
+            return Json(ctx, 200, new Dictionary<string, object> { ["count"] = list.Count, ["ids"] = list });
+        }
+
+        /// <summary>
+        /// A download or gallery image as sent: its address is on this server, media/ followed by
+        /// the host and path of its address in the data, so the app can fetch the file.
+        /// </summary>
+        private ParkRecord WithMediaUrls(ParkRecord park)
+        {
+            foreach (var d in park.Downloads) d.Url = MediaUrl(d.Url);
+            foreach (var m in park.Gallery.Images) m.Url = MediaUrl(m.Url);
+            return park;
+        }
+
+        private string MediaUrl(string url) =>
+            Uri.TryCreate(url, UriKind.Absolute, out var u) ? BaseUrl + "media/" + u.Host + Uri.UnescapeDataString(u.AbsolutePath) : url;
+
+        /// <summary>
+        /// The file of a download or gallery image (media/{host}/{path}): a line that names it and
+        /// its park, standing in for the real file; 404 when nothing in the data has the address.
+        /// </summary>
+        private Task Media(HttpContext ctx, string path)
+        {
+            bool Is(string url) => Uri.TryCreate(url, UriKind.Absolute, out var u) && u.Host + Uri.UnescapeDataString(u.AbsolutePath) == path;
+            foreach (var p in Data.Parks)
+            {
+                var d = p.Downloads.FirstOrDefault(x => Is(x.Url));
+                if (d != null) return Text(ctx, 200, d.Title + " (" + d.Filename + ", " + d.Type + ") of " + p.Name + "\n");
+                var m = p.Gallery.Images.FirstOrDefault(x => Is(x.Url));
+                if (m != null) return Text(ctx, 200, m.Title + " (" + m.Description + ") of " + p.Name + "\n");
+            }
+            return Error(ctx, 404, "no file at " + path);
         }
 
         /// <summary>The app's EventList: _runtime and the events without the server's park key.</summary>

@@ -36,6 +36,8 @@ namespace calsato.Tests
         /// </summary>
         public static void FreshInstall()
         {
+            // The background refresh of the last start ends before its database goes.
+            App.SyncParksDataTask.Wait(TimeSpan.FromMinutes(1));
             App.Connection?.Close();
             File.Delete(DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"));
             Preferences.Remove(Constants.SELECTED_ACCOUNT);

@@ -26,6 +26,7 @@ namespace calsato.Data
         static object locker = new object();
 
         public static readonly string KEY_LAST_USED = "LAST_USED";
+        public static readonly string KEY_LAST_REFRESH = "LAST_REFRESH";
 
         /// <summary>
         /// The environment the app works against (Env.LOCAL, DEV, BETA or PROD).
@@ -52,6 +53,38 @@ namespace calsato.Data
         public void SaveLastUsedTracking(DateTime lastUsed)
         {
             CalsatoRepo.SetSetting(db, KEY_LAST_USED, lastUsed.ToString("o"));
+        }
+
+        /// <summary>
+        /// When the parks data was last refreshed (UTC); DateTime.MinValue before the first time.
+        /// </summary>
+        public Task<DateTime> GetLastRefresh()
+        {
+            var stored = CalsatoRepo.GetSetting(db, KEY_LAST_REFRESH)?.Value;
+            return Task.FromResult(stored == null ? DateTime.MinValue : DateTime.Parse(stored, null, System.Globalization.DateTimeStyles.RoundtripKind));
+        }
+
+        public Task UpdateLastRefresh(DateTime refresh)
+        {
+            CalsatoRepo.SetSetting(db, KEY_LAST_REFRESH, refresh.ToString("o"));
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Visits kept while signed out belong to no account; once one is signed in they become
+        /// its visits, marked changed so that the next passport sync sends them.
+        /// </summary>
+        public Task AddOrphanPassports()
+        {
+            var user = App.UserContext?.DisplayableId ?? App.UserContext?.Username;
+            if (user == null) return Task.CompletedTask;
+            foreach (var orphan in db.Table<Passport>().Where(p => p.UserEmail == null).ToList())
+            {
+                orphan.UserEmail = user;
+                orphan.Modified = true;
+                PassportRepo.SavePassport(orphan);
+            }
+            return Task.CompletedTask;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
-using calsato.Services;
+using calsato.DS;
+using Xamarin.Forms;
 
 namespace calsato.Tests
 {
@@ -59,7 +60,7 @@ namespace calsato.Tests
         {
             // The result is dropped, so these checks give nothing back to the caller. Any outcome
             // shows only through the platform code.
-            FileSystem.Current.FileExists(park, fileName);
+            DependencyService.Get<IFileService>().FileExists(fileName, park);
         }
 
         /// <summary>
@@ -69,7 +70,7 @@ namespace calsato.Tests
         {
             // Create, delete and read all use the same park and file name. Change them together or
             // the sequence in TestFileExists stops lining up.
-            FileSystem.Current.CreateEmptyFile("SevenPointsPark", "test.file");
+            DependencyService.Get<IFileService>().SaveFile("test.file", new byte[0], "SevenPointsPark");
         }
 
         /// <summary>
@@ -79,7 +80,7 @@ namespace calsato.Tests
         {
             // Runs between the two existence checks on test.file, so the second check sees the
             // file after removal.
-            FileSystem.Current.DeleteFile("SevenPointsPark", "test.file");
+            DependencyService.Get<IFileService>().DeleteFile("test.file", "SevenPointsPark");
         }
 
         /// <summary>
@@ -88,7 +89,7 @@ namespace calsato.Tests
         public static void ReadTestFile()
         {
             // The returned contents are discarded; only the act of loading is exercised.
-            FileSystem.Current.LoadFileContents("SevenPointsPark", "test.file");
+            DependencyService.Get<IFileService>().LoadFile("test.file", "SevenPointsPark")?.Dispose();
         }
 
         #endregion

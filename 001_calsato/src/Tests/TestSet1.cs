@@ -1,6 +1,10 @@
 using System;
-using calsato.Services;
-using Xamarin.CommunityToolkit.Helpers;
+using System.Threading;
+using calsato.Data.Models;
+using calsato.Data.Models.Generic;
+using calsato.Data.Repository;
+using calsato.Data.Utility;
+using calsato.Utility;
 using Xamarin.Forms;
 
 namespace calsato.Tests
@@ -39,7 +43,7 @@ namespace calsato.Tests
         /// <param name="id">Identifier.</param>
         public static void PrintParkById(string id)
         {
-            var park = ParksAPIService.Instance.GetPark(id);
+            var park = App.Connection.Find<Parks>(id);
             Console.WriteLine(park.ToString());
         }
 
@@ -48,7 +52,7 @@ namespace calsato.Tests
         /// </summary>
         public static void PrintSyncDates()
         {
-            var dates = PreferenceService.Instance.GetSyncDates();
+            var dates = SyncDateRepo.GetSyncDates(App.Connection);
 
             Console.WriteLine("NOTICES");
             foreach (string key in dates.Keys)
@@ -65,7 +69,7 @@ namespace calsato.Tests
         {
             // Moves the NOTICES sync date back to a fixed past value, then forces a refetch. The
             // key must match the one PrintSyncDates lists.
-            PreferenceService.Instance.SetSyncDate("NOTICES", new System.DateTime(2018, 01, 01));
+            DBHelper.UpdateSyncDate(Constants.SERVICE_SYNCDATE_NEWS, new System.DateTime(2018, 01, 01));
             UpdateNoticesData();
         }
 
@@ -76,18 +80,18 @@ namespace calsato.Tests
         {
             // bypassCache skips any cached notices. Wait blocks until the fetch ends and rethrows
             // a failure wrapped in AggregateException.
-            var task = DataService.Instance.GetNoticesAsync(bypassCache: true);
+            var task = App.GeneralRS.AdapterNotices(new CancellationTokenSource());
             task.Wait();
 
             // Null is how a failed sync shows up here. An empty list still counts as success and
             // prints nothing.
-            if(task.Result == null)
+            if(!task.Result.IsNoError())
             {
                 Console.WriteLine("[TESTSET1] Sync failed!");
                 return;
             }
 
-            foreach (NoticeItem o in task.Result)
+            foreach (Notices o in ((NoticesList)task.Result.Data).Notices)
             {
                 Console.WriteLine($"[TESTSET1] {o}");
             }

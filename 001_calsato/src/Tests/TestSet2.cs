@@ -1,6 +1,11 @@
 using System;
-using calsato.Services;
-using Xamarin.CommunityToolkit.Helpers;
+using System.Collections.Generic;
+using System.Linq;
+using calsato.Data.Models;
+using calsato.Data.Models.Generic;
+using calsato.Data.Repository;
+using calsato.Utility;
+using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -23,7 +28,7 @@ namespace calsato.Tests
         public static void PrintSyncDates()
         {
             // Prints the same key = date pairs as TestSet1.PrintSyncDates.
-            var dates = PreferenceService.Instance.GetSyncDates();
+            var dates = SyncDateRepo.GetSyncDates(App.Connection);
 
             Console.WriteLine("NOTICES");
             foreach(string key in dates.Keys)
@@ -40,12 +45,12 @@ namespace calsato.Tests
         {
             // Reads the park currently held by App, so App.CurrentPark must be set before this
             // runs.
-            var notices = App.CurrentPark.Notices.InSystem;
+            var notices = Settings.AllParks[Settings.CurrentParkId].Parks_Notices;
 
             Console.WriteLine("NOTICES (Park) IN SYSTEM");
-            foreach (NoticeItem o in notices)
+            foreach (Notices o in notices)
             {
-                Console.WriteLine($"{o.Message} : {o.BeginDate}");
+                Console.WriteLine($"{o.Message} : {o.Start}");
             }
             Console.WriteLine("");
         }
@@ -55,7 +60,7 @@ namespace calsato.Tests
         /// </summary>
         public static void PrintNotices()
         {
-            var notices = DataService.Instance.GetNotices();
+            var notices = Settings.CNoticeSet;
 
             Console.WriteLine("NOTICES");
             Console.WriteLine("");
@@ -66,7 +71,7 @@ namespace calsato.Tests
         /// </summary>
         public static async void PrintFiltersToken()
         {
-            var token = await DataService.Instance.GetThingsToDoFiltersToken();
+            var token = Preferences.Get(Constants.FILTERS_TOKEN, "");
             Console.WriteLine($"Things To Do Filters Token: {token}");
         }
 
@@ -75,13 +80,13 @@ namespace calsato.Tests
         /// </summary>
         public static void PrintFilters()
         {
-            var filters = DataService.Instance.GetThingsToDoFilters();
+            var filters = JsonConvert.DeserializeObject<List<FilterGroupJson>>(Preferences.Get(Constants.FILTERS_TOKEN, "[]"));
 
             Console.WriteLine("FILTERS 1");
             // Each filter prints as "type = name - description".
-            foreach(ThingsToDoFilter f in filters.Filters)
+            foreach(FilterGroupJson f in filters)
             {
-                Console.WriteLine($"{f.FilterType} = {f.FilterName} - {f.FilterDescription}");
+                Console.WriteLine($"{f.Type} = {f.Group} - {string.Join(", ", f.Items.Select(i => i.Label))}");
             }
         }
 

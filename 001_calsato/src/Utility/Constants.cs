@@ -100,5 +100,25 @@ namespace calsato.Utility
         public static readonly string APP_CRASHED = "APP_CRASHED";
         public static readonly string TRUE = "True";
         public static readonly string FALSE = "False";
+
+        /// <summary>
+        /// The background refresh: detail logging, the sync-date keys (the local tables' names in
+        /// sync_dates, also named in its messages), the media download option, the messages of a
+        /// failed step, the notices shown on the main menu, whether their media is fetched ahead,
+        /// and the preference key of a pass's sales date.
+        /// </summary>
+        public static readonly bool DEBUG = false;
+        public static readonly string SERVICE_SYNCDATE_NEWS = Data.Utility.DBTable.NOTICES;
+        public static readonly string SERVICE_SYNCDATE_PASS = Data.Utility.DBTable.PARK_PASSES;
+        public static readonly string SERVICE_SYNCDATE_PARKS = Data.Utility.DBTable.PARKS;
+        public static readonly string Settings_Media_OPTION = "Settings_Media_OPTION";
+        public static readonly string FailedSaveStr = "Failed to save ";
+        public static readonly string TimeoutStr = "Timed out syncing ";
+        public static readonly string ConnectionStr = "Lost the connection syncing ";
+        public static readonly string OperationFailedStr = "Could not store ";
+        public static readonly string ErrorLoadingStr = "Error loading the media of ";
+        public static readonly int MAIN_MENU_NOTICE_COUNT = 5;
+        public static readonly bool PRELOAD_MEDIA = false;
+        public static readonly string PASS_DATE_KEY = "PASS_DATE_{0}";
     } // class Constants
 } // namespace calsato.Utility

@@ -40,36 +40,36 @@ namespace calsato.Utility
         {
             // Substring match, so every fee whose name contains the phrase is returned. The result
             // is an empty list when none match.
-            return DbContext.Connection.Table<Fees>()
-                .Where(x => x.Fee.Contains("Urban Indigent Pass"))
+            return App.Connection.Table<Fees>()
+                .Where(x => x.Type.Contains("Urban Indigent Pass"))
                 .ToList<Fees>();
         }
 
         public static List<Fees> RetrieveMilitaryPass()
         {
-            return DbContext.Connection.Table<Fees>()
-                .Where(x => x.Fee.Contains("US Military Pass"))
+            return App.Connection.Table<Fees>()
+                .Where(x => x.Type.Contains("US Military Pass"))
                 .ToList<Fees>();
         }
 
         public static List<Fees> RetrieveDisabledVeteransPass()
         {
-            return DbContext.Connection.Table<Fees>()
-                .Where(x => x.Fee.Contains("Disabled Veteran's Pass"))
+            return App.Connection.Table<Fees>()
+                .Where(x => x.Type.Contains("Disabled Veteran's Pass"))
                 .ToList<Fees>();
         }
 
         public static List<Fees> RetrieveDisabledResidentPass()
         {
-            return DbContext.Connection.Table<Fees>()
-                .Where(x => x.Fee.Contains("Blind and Disabled Residents Pass"))
+            return App.Connection.Table<Fees>()
+                .Where(x => x.Type.Contains("Blind and Disabled Residents Pass"))
                 .ToList<Fees>();
         }
 
         public static List<Fees> RetrieveFourthGradePass()
         {
-            return DbContext.Connection.Table<Fees>()
-                .Where(x => x.Fee.Contains("4th Grade Pass"))
+            return App.Connection.Table<Fees>()
+                .Where(x => x.Type.Contains("4th Grade Pass"))
                 .ToList<Fees>();
         }
 
@@ -78,8 +78,8 @@ namespace calsato.Utility
         /// </summary>
         public static List<Fees> RetrieveTourPass()
         {
-            return DbContext.Connection.Table<Fees>()
-                .Where(x => x.Fee.Contains("Tour & Education Program"))
+            return App.Connection.Table<Fees>()
+                .Where(x => x.Type.Contains("Tour & Education Program"))
                 .ToList<Fees>();
         }
     } // class FeesUtil

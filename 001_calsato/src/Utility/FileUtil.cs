@@ -5,6 +5,8 @@ using calsato.Data;
 using calsato.Data.Models;
 using calsato.Data.ViewModel;
 using System.IO;
+using calsato.DS;
+using Xamarin.Forms;
 
 namespace calsato.Utility
 {
@@ -55,7 +57,7 @@ namespace calsato.Utility
 
                                 // The stored file name is the last path segment of the URL, e.g.
                                 // ".../Trail Image/loop.jpg" gives "loop.jpg".
-                                Preference.WriteFileToPreferences(park, Path.GetFileName(asset), resultStream);
+                                DependencyService.Get<IFileService>().SaveFile(Path.GetFileName(asset), resultStream, park);
                                 Logger.Debug(TAG, "StoreParkAssetImageToFileSystem() - The file was a success.");
                             }
                             else
@@ -100,7 +102,7 @@ namespace calsato.Utility
                             {
                                 var resultStream = new System.IO.MemoryStream(resultBytes);
                                 //Write to file
-                                Preference.WriteFileToPreferences(park, Path.GetFileName(asset), resultStream);
+                                DependencyService.Get<IFileService>().SaveFile(Path.GetFileName(asset), resultStream, park);
                                 Logger.Debug(TAG, "StoreParkAssetDownloadToFileSystem() - The file was a success.");
                             }
                             else
@@ -132,7 +134,7 @@ namespace calsato.Utility
                 return;
             }
 
-            if (!Preferences.IsPreferenceFileCreated)
+            if (!Preference.IsPreferenceFileCreated)
                 Preference.InitializeSharedPreference();
 
             try
@@ -164,8 +166,8 @@ namespace calsato.Utility
                 htmlText = htmlText.Replace("</head>", bootstrapLink + "</head>");
 
                 //Delete temporary file then write html document
-                Preferences.DeletePreferenceFile(filename);
-                Preference.WriteFileToPreferences(filename, htmlText);
+                DependencyService.Get<IFileService>().DeleteFile(filename);
+                DependencyService.Get<IFileService>().SaveFile(filename, System.Text.Encoding.UTF8.GetBytes(htmlText));
                 Logger.Debug(TAG, "StoreHtmlToTemp() - The file was a success.");
             }
             catch (Exception e)

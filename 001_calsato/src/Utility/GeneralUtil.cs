@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using calsato.Data;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
-using calsato.View;
 using Xamarin.Forms;
 
 namespace calsato.Utility
@@ -39,7 +38,7 @@ namespace calsato.Utility
         public static void LoadMenuItems()
         {
             // these are the items that "live" on the shell
-            User user = Preference.LoadUserInfo();
+            UserContext user = App.UserContext;
 
             // With no stored user, the menu labels keep their previous values.
             if (null == user)
@@ -47,15 +46,15 @@ namespace calsato.Utility
                 return;
             }
 
-            userUI.nameLbl = user.FirstName + " " + user.LastName;
-            userUI.emailLbl = user.Email;
+            userUI.nameLbl = user.Username;
+            userUI.emailLbl = user.DisplayableId;
             // it is OK that this doesn't have a time, it is none-sensical to have a timestamp here since
             // this value is obtainable from dashboard.
             userUI.downloadUpdatesLbl = "";
 
             // parks processed
-            var parksProcessed = DbContext.Connection.Table<Parks>().Where(x => x.LastUpdated != null).Count();
-            // Counts parks that have a LastUpdated value, e.g. "12 Parks Updated".
+            var parksProcessed = App.Connection.Table<Parks>().Where(x => x.Modified != null).Count();
+            // Counts parks that have a Modified value, e.g. "12 Parks Updated".
             userUI.parksDataLbl = parksProcessed + " Parks Updated";
 
             // last sync date
@@ -78,4 +77,16 @@ namespace calsato.Utility
         }
         #endregion
     } // class GeneralUtil
+
+    /// <summary>
+    /// The signed-in user's labels of the menu.
+    /// </summary>
+    public static class userUI
+    {
+        public static string nameLbl;
+        public static string emailLbl;
+        public static string downloadUpdatesLbl;
+        public static string parksDataLbl;
+        public static string lastSyncLbl;
+    }
 } // namespace calsato.Utility

@@ -6,7 +6,10 @@ using Acr.UserDialogs;
 using Newtonsoft.Json;
 using calsato.Data.API;
 using calsato.Data.Models;
+using calsato.Data.Utility;
 using calsato.Data.ViewModel;
+using CNotice = calsato.Data.Models.Notices;
+using NewsMenu = calsato.Data.Models.Notices;
 
 namespace calsato.Utility
 {
@@ -34,7 +37,7 @@ namespace calsato.Utility
 
             bool resultSize = true;
             ResultValue result = await GetNoticesSizeAndCheckSyncDateAPI();
-            if (result.Result > -1)
+            if (result.Val > -1)
             {
                 resultSize = result.Success;
             }
@@ -46,14 +49,15 @@ namespace calsato.Utility
             {
 
                 List<CNotice> cNoticeRecentList = await DBHelper.GetCNoticeRecentList(limit);
-                diffLastNotice = CheckIfDifferentLastNotices(cNoticeRecentList);
+                // More notices on the server than in the set also means the set is out of date.
+                diffLastNotice = result.Val > 0 || CheckIfDifferentLastNotices(cNoticeRecentList);
 
                 // if there was a difference between last synch'ed notices, update data
                 if (diffLastNotice)
                 {
                     bool resultnotice = false;
                     ResultValue result2 = await RetrieveNoticesAndUpdateSyncDateAPI();
-                    if (result2.Result > -1)
+                    if (result2.Val > -1)
                     {
                         resultnotice = result2.Success;
                     }
@@ -72,13 +76,13 @@ namespace calsato.Utility
         }
 
         /// <summary>
-        /// Result is the remote id count minus the local count, e.g. 12 remote and 10 local gives
+        /// Val is the remote id count minus the local count, e.g. 12 remote and 10 local gives
         /// 2; it is -1 when offline or when no ids came back.
         /// </summary>
         private static async Task<ResultValue> GetNoticesSizeAndCheckSyncDateAPI()
         {
-            ResultValue result = new ResultValue { Result = -1, ErrorMessage = Lang.Updating_News };
-            bool currentlyConnected = ((App)App.Current).Connection.Connected;
+            ResultValue result = new ResultValue { Val = -1, Message = Lang.Updating_News };
+            bool currentlyConnected = (await RestUtil.GetConnectivityStatus()).IsConnected;
             if (!currentlyConnected)
             {
                 return result;
@@ -100,25 +104,25 @@ namespace calsato.Utility
 
             if (Settings.CNoticeSet.Count == 0)
             {
-                result.Result = APIHelper.NoticeIds.Count;
+                result.Val = APIHelper.NoticeIds.Count;
             }
             else
             {
-                result.Result = APIHelper.NoticeIds.Count - Settings.CNoticeSet.Count;
+                result.Val = APIHelper.NoticeIds.Count - Settings.CNoticeSet.Count;
             }
             result.Success = true;
-            result.ErrorMessage = "";
+            result.Message = "";
             return result;
         }
         /// <summary>
         /// The steps run in order: fetch, recheck the connection, save, adopt the set, build the
-        /// menu queue and media, then stamp the sync date. Each early return leaves Result at -1 or
+        /// menu queue and media, then stamp the sync date. Each early return leaves Val at -1 or
         /// the save count, with Success false.
         /// </summary>
         private static async Task<ResultValue> RetrieveNoticesAndUpdateSyncDateAPI()
         {
-            ResultValue result = new ResultValue { Result = -1, ErrorMessage = Lang.Updating_News };
-            bool currentlyConnected = ((App)App.Current).Connection.Connected;
+            ResultValue result = new ResultValue { Val = -1, Message = Lang.Updating_News };
+            bool currentlyConnected = (await RestUtil.GetConnectivityStatus()).IsConnected;
             if (!currentlyConnected)
             {
                 return result;
@@ -127,38 +131,38 @@ namespace calsato.Utility
 
             // The connection is checked again after the fetch so that a drop during the download
             // is reported as a timeout instead of saving partial data.
-            calsato.Data.ViewModel.Connectivity connectivity1 = await App.CheckConnectivity(false);
-            if (!connectivity1.Connected)
+            calsato.Data.ViewModel.Connectivity connectivity1 = await RestUtil.GetConnectivityStatus();
+            if (!connectivity1.IsConnected)
             {
                 // connection failed
                 // perform no data handler
-                result.Result = -1;
+                result.Val = -1;
                 result.Success = false;
 
                 string exception3 = Constants.TimeoutStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                result.ErrorMessage = exception3 +  Lang.Error_Try_Again;
+                result.Message = exception3 +  Lang.Error_Try_Again;
                 return result; 
             }
 
 
-            result.Result = DBHelper.Save(APIHelper.CNoticeSet);
+            result.Val = DBHelper.Save(APIHelper.CNoticeSet);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
             // Only a negative save count is a failure here; zero saved rows still proceeds.
-            if (0 > result.Result ) 
+            if (0 > result.Val ) 
             {
                 // save failure
                 // perform no data handler
-                calsato.Data.ViewModel.Connectivity connectivity2 = await App.CheckConnectivity(false);
-                if (!connectivity2.Connected)
+                calsato.Data.ViewModel.Connectivity connectivity2 = await RestUtil.GetConnectivityStatus();
+                if (!connectivity2.IsConnected)
                 {
                     string exception2 = Constants.ConnectionStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                    result.ErrorMessage = exception2 + Lang.Internet_Available;
+                    result.Message = exception2 + Lang.Internet_Available;
                 }
                 else
                 {
                     string exception3 = Constants.OperationFailedStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                    result.ErrorMessage = exception3 + Lang.Error_Try_Again;
+                    result.Message = exception3 + Lang.Error_Try_Again;
                 }
                 return result;
             }
@@ -170,23 +174,23 @@ namespace calsato.Utility
             bool isStored = await StoreInitialAssetsToFileSystem();
             if (!isStored)
             {
-                calsato.Data.ViewModel.Connectivity connectivity4 = await App.CheckConnectivity(false);
-                if (!connectivity4.Connected)
+                calsato.Data.ViewModel.Connectivity connectivity4 = await RestUtil.GetConnectivityStatus();
+                if (!connectivity4.IsConnected)
                 {
                     string exception = Constants.ConnectionStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                    result.ErrorMessage = exception + Lang.Internet_Available;
+                    result.Message = exception + Lang.Internet_Available;
                 }
                 else
                 {
                     string exception2 = Constants.ErrorLoadingStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                    result.ErrorMessage = exception2 + Lang.Error_Try_Again;
+                    result.Message = exception2 + Lang.Error_Try_Again;
                 }
 
                 return result;
             }
-            result.Result = 1;
+            result.Val = 1;
             result.Success = true;
-            result.ErrorMessage = "";
+            result.Message = "";
 
  
             // update the cnotice, but not the actually set of notices to match information. 
@@ -203,7 +207,7 @@ namespace calsato.Utility
         {
             if (Constants.DEBUG)
             {
-                Logr.D(TAG + "HandleNoticesInitialAssets()");
+                Logger.Debug(TAG + "HandleNoticesInitialAssets()");
             }
             Queue<NewsMenu> que = new Queue<NewsMenu>();
             List<CNotice> topNCNotices = Settings.CNoticeSet.Take(Constants.MAIN_MENU_NOTICE_COUNT).ToList();
@@ -213,14 +217,14 @@ namespace calsato.Utility
                 var item = new NewsMenu
                 {
                     Id = notice.Id,
-                    Name = notice.Name,
-                    Description = notice.Description,
-                    ParkId = notice.ParkId,
-                    ParkName = notice.ParkName,
-                    StartDate = notice.StartDate,
-                    EndDate = notice.EndDate,
-                    Published = notice.Published,
-                    AssetType = notice.AssetType
+                    Title = notice.Title,
+                    Message = notice.Message,
+                    Tags = notice.Tags,
+                    Uuid = notice.Uuid,
+                    Start = notice.Start,
+                    End = notice.End,
+                    Modified = notice.Modified,
+                    Type = notice.Type
                 };
                 que.Enqueue(item);
             }
@@ -240,7 +244,7 @@ namespace calsato.Utility
                 {
                     int createMediaBlob;
                     // Notices that start after today pass the extra true flag to the media call.
-                    if (news.StartDate > DateTime.Today)
+                    if (news.Start > DateTime.Today)
                     {
                         createMediaBlob = await FileManager.CreateANewsItemMediaBlobFile(news, true);
                     }
@@ -255,14 +259,14 @@ namespace calsato.Utility
                         // the first such notice.
                         if (createMediaBlob == 2)
                         {
-                            dnlds.Add(news.Name);
+                            dnlds.Add(news.Title);
                         }
                     }
                     else
                     {
                         if (Constants.DEBUG)
                         {
-                            Logr.D(TAG + "HandleNewsInitialAssets():queue is empty");
+                            Logger.Debug(TAG + "HandleNewsInitialAssets():queue is empty");
                         }
                     }
                 }
@@ -276,11 +280,11 @@ namespace calsato.Utility
                         // Bytes to whole megabytes, e.g. 2,400,000 gives 2.
                         long mb = (long)Math.Round(total * 0.000001, 0);
                         string filesize = mb.ToString() + Lang.New_Size_Boundry;
-                        contentAlert.ShowAlert(AppResources.New_Update, AppResources.New_Update_Dtl+filesize + "\n\n" +  dnlds.First() + " " + AppResources.New_Update_Dtl_Not_Ready);
+                        UserDialogs.Instance.Alert(AppResources.New_Update_Dtl+filesize + "\n\n" +  dnlds.First() + " " + AppResources.New_Update_Dtl_Not_Ready, AppResources.New_Update);
                     }
                     else
                     {
-                        contentAlert.ShowAlert(AppResources.New_Update, AppResources.New_Update_Dtl+ "\n\n" + dnlds.First() + " " + AppResources.New_Update_Dtl_Not_Ready);
+                        UserDialogs.Instance.Alert(AppResources.New_Update_Dtl+ "\n\n" + dnlds.First() + " " + AppResources.New_Update_Dtl_Not_Ready, AppResources.New_Update);
                     }
                 }
             }
@@ -295,7 +299,7 @@ namespace calsato.Utility
         {
             if (Settings.ParkNoticeError || (Settings.CNoticeSet != null && Settings.CNoticeSet.Count == 0))
             {
-                Logr.D(Settings.ParkNoticeErrorText);
+                Logger.Debug(Settings.ParkNoticeErrorText);
                 return false;
             }
 
@@ -305,17 +309,18 @@ namespace calsato.Utility
                 return true;
             }
 
-            // if there is some mismatch return true
-            if (cNoticeRecentList.Count != 5)
+            // if there is some mismatch return true (a set smaller than the menu has all its notices
+            // in the recent list)
+            if (cNoticeRecentList.Count != Math.Min(Constants.MAIN_MENU_NOTICE_COUNT, Settings.CNoticeSet.Count))
             {
                 return true;
             }
-            if (Settings.CNoticeSet.Count < 5)
+            if (Settings.CNoticeSet.Count < cNoticeRecentList.Count)
             {
                 return true;
             }
             int i;
-            for (i = 0; i < 5; i++)
+            for (i = 0; i < cNoticeRecentList.Count; i++)
             {
                 if (!cNoticeRecentList[i].Equals(Settings.CNoticeSet[i]))
                 {
@@ -337,7 +342,7 @@ namespace calsato.Utility
             {
                 await ParksUtil.IsParksSetNeedUpdateAsync();
             }
-            Settings.LastDateSync_news = dateTime;
+            Settings.LastDateSync_News = dateTime;
             DBHelper.CommitTransaction();
             return true;
         }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using calsato.Data.API;
 using calsato.Data.Models;
+using calsato.Data.Utility;
 using calsato.Data.ViewModel;
+using Preferences = Xamarin.Essentials.Preferences;
 
 namespace calsato.Utility
 {
@@ -12,12 +14,14 @@ namespace calsato.Utility
         public static string TAG = "ParkPassUtil ";
 
         /// <summary>
-        /// Pass sync has no ordering dependency on other syncs.
+        /// Pass sync has no ordering dependency on other syncs. The date is stamped as the sync
+        /// starts, as for the parks.
         /// </summary>
         public static void RetrieveAllParkPassAndUpdateSyncDate()
         {
             // order doesnt matter for parkpasses. Start sync
             ParkPassUtil.RetrieveParkPasses();
+            ParkPassUtil.UpdateParkPassSyncDate();
         }
 
         /// <summary>
@@ -36,27 +40,27 @@ namespace calsato.Utility
             {
                 Settings.PassesSet = new List<ParkPass>();
             }
-            Connectivity connectivity = await App.CheckConnectivity();
-            if (!connectivity.Connected)
+            Connectivity connectivity = await RestUtil.GetConnectivityStatus();
+            if (!connectivity.IsConnected)
             {
                 return;
             }
 
             await APIHelper.GetParkPasses();
 
-            calsato.Data.ViewModel.Connectivity connectivity1 = await App.CheckConnectivity(false);
-            if (!connectivity1.Connected)
+            calsato.Data.ViewModel.Connectivity connectivity1 = await RestUtil.GetConnectivityStatus();
+            if (!connectivity1.IsConnected)
             {
                 // connection failed
                 return;
             }
 
-            ResultValue result = new ResultValue { Result = -1, ErrorMessage = Lang.No_Internet};
-            result.Result = DBHelper.Save(APIHelper.PassesSet);
+            ResultValue result = new ResultValue { Val = -1, Message = Lang.No_Internet};
+            result.Val = DBHelper.Save(APIHelper.PassesSet);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
             // Zero saved rows also counts as a failure here.
-            if (result.Result <= 0)
+            if (result.Val <= 0)
             {
                 // save failure
                 return;
@@ -66,7 +70,7 @@ namespace calsato.Utility
                 // remove if already existed
                 foreach (ParkPass n_pass in Settings.PassesSet)
                 {
-                    if (n_pass.PassLabelId == pass.PassLabelId)
+                    if (n_pass.Id == pass.Id)
                     {
                         // The break is required: removing from the list inside its own foreach
                         // would throw on the next iteration.
@@ -91,25 +95,25 @@ namespace calsato.Utility
             {
                 Settings.PassesSet = new List<ParkPass>();
             }
-            Connectivity connectivity = await App.CheckConnectivity();
-            if (!connectivity.Connected)
+            Connectivity connectivity = await RestUtil.GetConnectivityStatus();
+            if (!connectivity.IsConnected)
             {
                 return;
             }
 
             await APIHelper.GetParkPassDetails();
-            calsato.Data.ViewModel.Connectivity connectivity1 = await App.CheckConnectivity(false);
-            if (!connectivity1.Connected)
+            calsato.Data.ViewModel.Connectivity connectivity1 = await RestUtil.GetConnectivityStatus();
+            if (!connectivity1.IsConnected)
             {
                 // connection failed
-                Logr.D(Settings.ParksErrorText);
+                Logger.Debug(Settings.ParksErrorText);
                 return;
             }
-            ResultValue result = new ResultValue { Result = -1, ErrorMessage = Lang.No_Internet};
-            result.Result = DBHelper.Save(APIHelper.PassesSet);
+            ResultValue result = new ResultValue { Val = -1, Message = Lang.No_Internet};
+            result.Val = DBHelper.Save(APIHelper.PassesSet);
             result.Success = false;
-            result.ErrorMessage = "";
-            if (result.Result <= 0)
+            result.Message = "";
+            if (result.Val <= 0)
             {
                 // save failure
                 return;
@@ -121,7 +125,7 @@ namespace calsato.Utility
                 for (i =0; i < Settings.PassesSet.Count; i++)
                 {
                     ParkPass n_pass = Settings.PassesSet[i];
-                    if (n_pass.PassLabelId == pass.PassLabelId)
+                    if (n_pass.Id == pass.Id)
                     {
                         ParkPass insert = new ParkPass
                         {
@@ -133,18 +137,18 @@ namespace calsato.Utility
                             OnlyRefundReason = pass.OnlyRefundReason,
                             SeeWebsiteToPurchase = pass.SeeWebsiteToPurchase,
                             LabelId = n_pass.LabelId,
-                            CenterTitle = n_pass.CenterTitle,
+                            Title = n_pass.Title,
                             CenterTitleIconUrl = n_pass.CenterTitleIconUrl,
-                            Description = n_pass.Description,
-                            PassLabelId = n_pass.PassLabelId,
+                            Text = n_pass.Text,
+                            Id = n_pass.Id,
                             IMobilePurchaseLimitPerTransaction = n_pass.IMobilePurchaseLimitPerTransaction,
                             Prices = n_pass.Prices
                         };
                         Settings.PassesSet.RemoveAt(i);
                         Settings.PassesSet.Insert(i, insert);
-                        string key = string.Format(Constants.PASS_DATE_KEY, insert.PassLabelId);
+                        string key = string.Format(Constants.PASS_DATE_KEY, insert.Id);
                         // Without a saved date, the current UTC time is used.
-                        DateTime savedDate = Settings.ContainsKey(key) ? Settings.Get<DateTime>(key) : DateTime.UtcNow;
+                        DateTime savedDate = Preferences.ContainsKey(key) ? Preferences.Get(key, DateTime.UtcNow) : DateTime.UtcNow;
 
                         // Entered only when the sales end falls less than one day after the sales
                         // start.
@@ -188,11 +192,11 @@ namespace calsato.Utility
                                 {
                                     if (Constants.DEBUG)
                                     {
-                                        Logr.D($"RetrievePassDetails:- Total days is {DateTimeNow.Date.Day + (pass.CalendarSalesEndDateTime.Day - pass.CalendarSalesStartDateTime.Day)} ");
+                                        Logger.Debug($"RetrievePassDetails:- Total days is {DateTimeNow.Date.Day + (pass.CalendarSalesEndDateTime.Day - pass.CalendarSalesStartDateTime.Day)} ");
                                     }
                                     if (Constants.DEBUG)
                                     {
-                                        Logr.D($"RetrievePassDetails:- Table: ParkPass, LabelID{pass.PassLabelId}, savedDate1 is {DateTimeNow.ToString()}, savedDate2 is {savedDate.ToString()} result1 is {DateTimeNow.Date != savedDate.Date}, result2 is {DateTimeNow.Day + (pass.CalendarSalesEndDateTime.Day - pass.CalendarSalesStartDateTime.Day) < 28}");
+                                        Logger.Debug($"RetrievePassDetails:- Table: ParkPass, LabelID{pass.Id}, savedDate1 is {DateTimeNow.ToString()}, savedDate2 is {savedDate.ToString()} result1 is {DateTimeNow.Date != savedDate.Date}, result2 is {DateTimeNow.Day + (pass.CalendarSalesEndDateTime.Day - pass.CalendarSalesStartDateTime.Day) < 28}");
                                     }
                                     if (DateTimeNow.Date != savedDate.Date)
                                     {
@@ -204,14 +208,14 @@ namespace calsato.Utility
                                             UpdateParkPassSyncDate();
                                             if (Constants.DEBUG)
                                             {
-                                                Logr.D($"RetrievePassDetails: Day/Week/Month/Year was different, cool.");
+                                                Logger.Debug($"RetrievePassDetails: Day/Week/Month/Year was different, cool.");
                                             }
                                         }
                                         else
                                         {
                                             if (Constants.DEBUG)
                                             {
-                                                Logr.D($"RetrievePassDetails: Day was different, but different year");
+                                                Logger.Debug($"RetrievePassDetails: Day was different, but different year");
                                             }
                                         }
                                     }
@@ -219,7 +223,7 @@ namespace calsato.Utility
                                     {
                                         if (Constants.DEBUG)
                                         {
-                                            Logr.D($"RetrievePassDetails: Day/Week/Month/Year was same, so didnt update");
+                                            Logger.Debug($"RetrievePassDetails: Day/Week/Month/Year was same, so didnt update");
                                         }
                                     }
                                 }
@@ -228,11 +232,11 @@ namespace calsato.Utility
 
                                     if (Constants.DEBUG)
                                     {
-                                        Logr.D($"RetrievePassDetails: Total days is {DateTimeNow.Day - pass.CalendarSalesStartDateTime.Day + pass.CalendarSalesEndDateTime.Day}");
+                                        Logger.Debug($"RetrievePassDetails: Total days is {DateTimeNow.Day - pass.CalendarSalesStartDateTime.Day + pass.CalendarSalesEndDateTime.Day}");
                                     }
                                     if (Constants.DEBUG)
                                     {
-                                        Logr.D($"RetrievePassDetails: Table: ParkPass, LabelID{pass.PassLabelId}, savedDate1 is {DateTimeNow.ToString()}, savedDate2 is {savedDate.ToString()} result1 is {DateTimeNow.Date != savedDate.Date}, result2 is {DateTimeNow.Day - pass.CalendarSalesStartDateTime.Day + pass.CalendarSalesEndDateTime.Day < 28}");
+                                        Logger.Debug($"RetrievePassDetails: Table: ParkPass, LabelID{pass.Id}, savedDate1 is {DateTimeNow.ToString()}, savedDate2 is {savedDate.ToString()} result1 is {DateTimeNow.Date != savedDate.Date}, result2 is {DateTimeNow.Day - pass.CalendarSalesStartDateTime.Day + pass.CalendarSalesEndDateTime.Day < 28}");
                                     }
                                     if (DateTimeNow.Date != savedDate.Date)
                                     {
@@ -243,14 +247,14 @@ namespace calsato.Utility
                                             UpdateParkPassSyncDate();
                                             if (Constants.DEBUG)
                                             {
-                                                Logr.D($"RetrievePassdetails(): Day/Week/Month/Year was different, cool.");
+                                                Logger.Debug($"RetrievePassdetails(): Day/Week/Month/Year was different, cool.");
                                             }
                                         }
                                         else
                                         {
                                             if (Constants.DEBUG)
                                             {
-                                                Logr.D($"RetrievePassdetails(): Day was different, but different year");
+                                                Logger.Debug($"RetrievePassdetails(): Day was different, but different year");
                                             }
                                         }
                                     }
@@ -258,7 +262,7 @@ namespace calsato.Utility
                                     {
                                         if (Constants.DEBUG)
                                         {
-                                            Logr.D($"RetrievePassdetails(): Day/Week/Month/Year was same, so didnt update");
+                                            Logger.Debug($"RetrievePassdetails(): Day/Week/Month/Year was same, so didnt update");
                                         }
                                     }
                                 }
@@ -267,7 +271,7 @@ namespace calsato.Utility
                             {
                                 if (Constants.DEBUG)
                                 {
-                                    Logr.D($"RetrievePassDetails(): for parkpass #{pass.PassLabelId} there is an error with the CalendarSalesStartDateTime or CalendarSalesEndDateTime splitting by hyphen didnt have three elements OR there is an error with the CalendarSalesEndDateTime must be the following day of CalendarSalesStartDateTime");
+                                    Logger.Debug($"RetrievePassDetails(): for parkpass #{pass.Id} there is an error with the CalendarSalesStartDateTime or CalendarSalesEndDateTime splitting by hyphen didnt have three elements OR there is an error with the CalendarSalesEndDateTime must be the following day of CalendarSalesStartDateTime");
                                 }
                             }
                         }
@@ -289,7 +293,7 @@ namespace calsato.Utility
             DateTime dateTime = DateTime.Now;
             DBHelper.StartTransaction();
             DBHelper.UpdateSyncDate(Constants.SERVICE_SYNCDATE_PASS, dateTime);
-            Settings.LastDateSync_Park_Pass = dateTime;
+            Settings.LastDateSync_Passes = dateTime;
             DBHelper.CommitTransaction();
             return;
         }

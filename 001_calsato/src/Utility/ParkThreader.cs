@@ -1,6 +1,6 @@
 using System;
 using calsato.Data.Models;
-using calsato.Data.Repositories;
+using DownloadRepository = calsato.Data.Repository.DownloadsRepo;
 using calsato.Data.ViewModel;
 using calsato.Utility.NLog;
 
@@ -27,7 +27,7 @@ namespace calsato.Utility
         public async void LoadDownloadsAndPullParkData()
         {
             //nlog
-            CrossLoggingService.Current.Debug(TAG + " Thread Beginning for " + _park.ParkCode);
+            CrossLoggingService.Current.Debug(TAG + " Thread Beginning for " + _park.Id);
 
             //attempt to pull down park data and services from backend (if necessary)
             try
@@ -35,16 +35,16 @@ namespace calsato.Utility
                 // The old downloads are deleted and then synced again, in that order, only when an
                 // update is reported. Any exception from these steps is logged and swallowed, and
                 // async void means callers cannot await the work.
-                if (await SyncUtil.IsDownloadUpdateAvailable(_park.ParkCode, _park.LastRefresh))
+                if (await SyncUtil.IsDownloadUpdateAvailable(_park.Id, _park.Modified))
                 {
-                    await DownloadRepository.DeleteDownloadAndRelated(_park.ParkCode);
+                    await DownloadRepository.DeleteDownloadAndRelated(_park.Id);
                     await SyncUtil.SyncDownloadsSingleAsync(_park);
                 }
             }
             catch (Exception)
             {
                 //nlog
-                CrossLoggingService.Current.Debug(TAG + " Thread Exception thrown for " + _park.ParkCode);
+                CrossLoggingService.Current.Debug(TAG + " Thread Exception thrown for " + _park.Id);
             }
         }
     }

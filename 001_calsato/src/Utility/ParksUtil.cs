@@ -6,6 +6,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using calsato.Data.API;
 using calsato.Data.Models;
+using calsato.Data.Models.Generic;
+using calsato.Data.Repository;
+using calsato.Data.Utility;
 using calsato.Data.ViewModel;
 using Xamarin.Forms;
 
@@ -29,8 +32,8 @@ namespace calsato.Utility
 
         public static void LoadSyncDates()
         {
-            Settings.LastDateSync_News = Settings.GetDateTimeValue(Constants.SERVICE_SYNCDATE_NEWS);
-            Settings.LastDateSync_Passes = Settings.GetDateTimeValue(Constants.SERVICE_SYNCDATE_PASS);
+            Settings.LastDateSync_News = SyncDateRepo.GetSyncDate(App.Connection, Constants.SERVICE_SYNCDATE_NEWS);
+            Settings.LastDateSync_Passes = SyncDateRepo.GetSyncDate(App.Connection, Constants.SERVICE_SYNCDATE_PASS);
         }
 
         /// <summary>
@@ -41,7 +44,7 @@ namespace calsato.Utility
         {
             if (Constants.DEBUG)
             {
-                Logr.D(TAG + "StoreInitialAssetsToFileSystem()");
+                Logger.Debug(TAG + "StoreInitialAssetsToFileSystem()");
             }
             // Make sure all park images are set in memory. Partial data lists are lost in instatiation
             int i = 10;
@@ -49,7 +52,7 @@ namespace calsato.Utility
             {
                 try
                 {
-                    Settings.AllParks[parkId].Images = await DBHelper.GetParkImages(parkId);
+                    Settings.AllParks[parkId].Gallery.Images = await DBHelper.GetParkImages(parkId);
                     break;
                 }
                 catch (Exception)
@@ -59,19 +62,19 @@ namespace calsato.Utility
             }
 
             // go through images and look for whats already in filesystem and whats not						
-            if (Settings.AllParks[parkId].Images == null)
+            if (Settings.AllParks[parkId].Gallery.Images == null)
             {
                 return;  // if image set doesn't exist just return, can't do nothing about it
             }
 
-            foreach (Gallery image in Settings.AllParks[parkId].Images)
+            foreach (Gallery image in Settings.AllParks[parkId].Gallery.Images)
             {
                 int createMediaBlob = await FileManager.CreateAMediaBlobFile(Settings.AllParks[parkId], image);
                 if (0 >= createMediaBlob)
                 {
                     if (Constants.DEBUG)
                     {
-                        Logr.D(TAG + "RetrieveImages():Key exists");
+                        Logger.Debug(TAG + "RetrieveImages():Key exists");
                     }
                 }
             }
@@ -81,17 +84,17 @@ namespace calsato.Utility
         static void HandleDeserializationError(object sender, ErrorEventArgs errorArgs)
         {
             var currentError = errorArgs.ErrorContext.Error.Message;
-            Logr.D(TAG + "HandleDeserializationError");
-            Logr.E(TAG + currentError);
+            Logger.Debug(TAG + "HandleDeserializationError");
+            Logger.Error(TAG + currentError);
             errorArgs.ErrorContext.Handled = true;
         }
 
         /// <summary>
-        /// Filters in place, so every holder of this list sees only "CommitteeApproved" parks.
+        /// Filters in place, so every holder of this list sees only the active parks.
         /// </summary>
         public static void RemoveInactiveParks(List<Parks> parkList)
         {
-            var activeParks = parkList.Where(park => park.CalsaToAppStates == "CommitteeApproved").ToList();
+            var activeParks = parkList.Where(park => !park.Inactive).ToList();
             parkList.Clear();
             parkList.AddRange(activeParks);
         }
@@ -100,8 +103,8 @@ namespace calsato.Utility
         {
             foreach (var download in park.Downloads)
             {
-                // A null BlobId marks a download that has not yet been loaded from the database.
-                if (download.BlobId == null)
+                // A null on-device mark is a download whose local state was not loaded yet.
+                if (download.IsOnDevice == null)
                 {
                     DBHelper.LoadFiltered(download);
                 }
@@ -136,8 +139,8 @@ namespace calsato.Utility
             {
                 for (int i = 0; i < Settings.NamedParks.Count; i++)
                 {
-                    // Throws if a named park's Id is missing from AllParkUnits.
-                    Settings.NamedParks[i] = Settings.AllParkUnits[Settings.NamedParks[i].Id];
+                    // Throws if a named park's Id is missing from AllParks.
+                    Settings.NamedParks[i] = Settings.AllParks[Settings.NamedParks[i].Id];
                 }
             }
         }
@@ -181,8 +184,8 @@ namespace calsato.Utility
             {
                 if (initialize)
                 {
-                    Connectivity connectivity = await App.CheckConnectivity();
-                    if (!connectivity.Connected)
+                    Connectivity connectivity = await RestUtil.GetConnectivityStatus();
+                    if (!connectivity.IsConnected)
                     {
                         return false;
                     }
@@ -191,18 +194,18 @@ namespace calsato.Utility
                 APIHelper.ClearMaps();
                 await APIHelper.GetMaps(park);
 
-                Connectivity connectivity1 = await App.CheckConnectivity(false);
-                if (!connectivity1.Connected)
+                Connectivity connectivity1 = await RestUtil.GetConnectivityStatus();
+                if (!connectivity1.IsConnected)
                 {
                     return false;
                 }
 
                 if (0 < APIHelper.Maps.Count)
                 {
-                    ResultValue result = new ResultValue { Result = -1, ErrorMessage = "Maps not in database" };
-                    result.Result = DBHelper.Save(APIHelper.Maps);
+                    ResultValue result = new ResultValue { Val = -1, Message = "Maps not in database" };
+                    result.Val = DBHelper.Save(APIHelper.Maps);
                     result.Success = false;
-                    result.ErrorMessage = "";
+                    result.Message = "";
                 }
 
                 // The park takes the fetched list even when it is empty.
@@ -220,34 +223,34 @@ namespace calsato.Utility
         /// </summary>
         async static void RetrieveImage(Parks park)
         {
-            if (0 < park.Images.Count)
+            if (0 < park.Gallery.Images.Count)
             {
-                var action = Settings.GetStringValue(Constants.Settings_Media_OPTION);
+                var action = Xamarin.Essentials.Preferences.Get(Constants.Settings_Media_OPTION, "");
 
                 if (action.Equals(AppResources.Settings_Media_Prompt))
                 {
-                    Connectivity connectivity = await App.CheckConnectivity();
-                    if (!connectivity.Connected)
+                    Connectivity connectivity = await RestUtil.GetConnectivityStatus();
+                    if (!connectivity.IsConnected)
                     {
                         return;
                     }
 
                     ResultValue status = await APIHelper.GetParkImageList(park);
 
-                    Connectivity connectivity1 = await App.CheckConnectivity(false);
-                    if (!connectivity1.Connected)
+                    Connectivity connectivity1 = await RestUtil.GetConnectivityStatus();
+                    if (!connectivity1.IsConnected)
                     {
                         return;
                     }
 
                     if (status.Success)
                     {
-                        ResultValue result = new ResultValue { Result = -1, ErrorMessage = Constants.FailedSaveStr };
-                        result.Result = DBHelper.Update(park.Images);
+                        ResultValue result = new ResultValue { Val = -1, Message = Constants.FailedSaveStr };
+                        result.Val = DBHelper.Update(park.Gallery.Images);
                         result.Success = false;
-                        result.ErrorMessage = "";
+                        result.Message = "";
 
-                        foreach (var image in park.Images)
+                        foreach (var image in park.Gallery.Images)
                         {
                             FileManager.CreateAMediaBlobFile(park, image);
                         }
@@ -265,7 +268,7 @@ namespace calsato.Utility
         {
             bool resultSize = true;
             ResultValue result = await APIHelper.GetParkCountAndCheckSyncDate();
-            if (result.Result > -1)
+            if (result.Val > -1)
             {
                 resultSize = result.Success;
             }
@@ -304,7 +307,7 @@ namespace calsato.Utility
                     // A null server list counts as 0 ids.
                     if (parkIds.Count != (nParkIdsSet == null ? 0 : nParkIdsSet.Count) )
                     {
-                        if (Constants.DEBUG) { Logr.D("parkIds.Count():" + parkIds.Count); Logr.D("nParkIdsSet.Count():" + (nParkIdsSet == null ? 0 : nParkIdsSet.Count)); }
+                        if (Constants.DEBUG) { Logger.Debug("parkIds.Count():" + parkIds.Count); Logger.Debug("nParkIdsSet.Count():" + (nParkIdsSet == null ? 0 : nParkIdsSet.Count)); }
 
                         diffParkIds = true;
                     }
@@ -313,7 +316,7 @@ namespace calsato.Utility
                         // Counts match here, so one missing id is enough to show the sets differ.
                         for (int i = 0; i < nParkIdsSet.Count; i++)
                         {
-                            Logr.D(parkIds.Contains(nParkIdsSet[i]).ToString());
+                            Logger.Debug(parkIds.Contains(nParkIdsSet[i]).ToString());
                             if (!parkIds.Contains(nParkIdsSet[i]))
                             {
                                 diffParkIds = true;
@@ -366,10 +369,10 @@ namespace calsato.Utility
                             }
                             if (0 < APIHelper.Maps.Count)
                             {
-                                result2.Result = DBHelper.Save(APIHelper.Maps);
+                                result2.Val = DBHelper.Save(APIHelper.Maps);
                                 result2.Success = false;
-                                result2.ErrorMessage = "";
-                                if (result2.Result <= 0)
+                                result2.Message = "";
+                                if (result2.Val <= 0)
                                 {
                                     return false;
                                 }
@@ -382,7 +385,7 @@ namespace calsato.Utility
                             {
                                 foreach (var map in Settings.Maps)
                                 {
-                                    if (park.Id == map.ParkId)
+                                    if (park.Id == map.Park)
                                     {
                                         DBHelper.LoadFiltered(park);
                                         await DBAssignMaps(park, true);
@@ -396,7 +399,7 @@ namespace calsato.Utility
                             {
                                 foreach (var map in Settings.Maps)
                                 {
-                                    if (park.Id == map.ParkId)
+                                    if (park.Id == map.Park)
                                     {
                                         ParksUtil.RetrieveImage(park);
                                     }
@@ -427,7 +430,7 @@ namespace calsato.Utility
                             for (i = 0; i < parks.Count; i++)
                             {
                                 if (parks[i].Id == Settings.AllParks[parks[i].Id].Id
-                                    && (!parks[i].equals(Settings.AllParks[parks[i].Id])))
+                                    && (!parks[i].Equals(Settings.AllParks[parks[i].Id])))
                                 {
                                     parks[i] = Settings.AllParks[parks[i].Id];
                                 }
@@ -441,7 +444,7 @@ namespace calsato.Utility
                                     }
                                     else
                                     {
-                                        Logr.D(parks[i].Downloads[k].ToString());
+                                        Logger.Debug(parks[i].Downloads[k].ToString());
                                     }
                                 }
                                 for (l = 0; l < parks[i].SubFeatures.Count; l++)
@@ -452,18 +455,18 @@ namespace calsato.Utility
                                     }
                                     else
                                     {
-                                        Logr.D(parks[i].SubFeatures[l].ToString());
+                                        Logger.Debug(parks[i].SubFeatures[l].ToString());
                                     }
                                 }
-                                for (m=0; m < parks[i].ThingsToDos.Count; m++)
+                                for (m=0; m < parks[i].Amenities.Count; m++)
                                 {
-                                    if (parks[i].ThingsToDos[m].Equals(Settings.AllParks[parks[i].Id].ThingsToDos[m]))
+                                    if (parks[i].Amenities[m].Equals(Settings.AllParks[parks[i].Id].Amenities[m]))
                                     {
-                                        parks[i].ThingsToDos[m] = Settings.AllParks[parks[i].Id].ThingsToDos[m];
+                                        parks[i].Amenities[m] = Settings.AllParks[parks[i].Id].Amenities[m];
                                     }
                                     else
                                     {
-                                        Logr.D(parks[i].ThingsToDos[m].ToString());
+                                        Logger.Debug(parks[i].Amenities[m].ToString());
                                     }
                                 }
                                 for (n = 0; n < parks[i].Events.Count; n++)
@@ -474,7 +477,7 @@ namespace calsato.Utility
                                     }
                                     else
                                     {
-                                        Logr.D(parks[i].Events[n].ToString());
+                                        Logger.Debug(parks[i].Events[n].ToString());
                                     }
                                 }
                                 for (o = 0; o < parks[i].Parks_Notices.Count; o++)
@@ -485,20 +488,20 @@ namespace calsato.Utility
                                     }
                                     else
                                     {
-                                        Logr.D(parks[i].Parks_Notices[o].ToString());
+                                        Logger.Debug(parks[i].Parks_Notices[o].ToString());
                                     }
                                 }
                                 
-                                for (j = 0; j < parks[i].Images.Count; j++)
+                                for (j = 0; j < parks[i].Gallery.Images.Count; j++)
                                 {
-                                    if (parks[i].Images[j].Equals(Settings.AllParks[parks[i].Id].Images[j]))
+                                    if (parks[i].Gallery.Images[j].Equals(Settings.AllParks[parks[i].Id].Gallery.Images[j]))
                                     {
-                                        parks[i].Images[j] = Settings.AllParks[parks[i].Id].Images[j];
+                                        parks[i].Gallery.Images[j] = Settings.AllParks[parks[i].Id].Gallery.Images[j];
                                     }
                                     else
                                     {
-                                        Logr.D(parks[i].Images[j].ToString());
-                                        Logr.D(Settings.AllParks[parks[i].Id].Images[j].ToString());
+                                        Logger.Debug(parks[i].Gallery.Images[j].ToString());
+                                        Logger.Debug(Settings.AllParks[parks[i].Id].Gallery.Images[j].ToString());
                                     }
                                 }
                             }
@@ -527,8 +530,8 @@ namespace calsato.Utility
         {
             if (initialize)
             {
-                Connectivity connectivity = await App.CheckConnectivity();
-                if (!connectivity.Connected)
+                Connectivity connectivity = await RestUtil.GetConnectivityStatus();
+                if (!connectivity.IsConnected)
                 {
                     return false;
                 }
@@ -541,9 +544,9 @@ namespace calsato.Utility
             }
             if (0 < APIHelper.SubFeatures.Count)
             {
-                result2.Result = DBHelper.Save(APIHelper.SubFeatures);
+                result2.Val = DBHelper.Save(APIHelper.SubFeatures);
                 result2.Success = false;
-                result2.ErrorMessage = "";
+                result2.Message = "";
             }
 
             foreach (SubFeature subfeature in APIHelper.SubFeatures)
@@ -565,14 +568,14 @@ namespace calsato.Utility
 
                         if (0 < subfeature.ActivityId)
                         {
-                            var action = Settings.GetStringValue(Constants.Settings_Media_OPTION);
+                            var action = Xamarin.Essentials.Preferences.Get(Constants.Settings_Media_OPTION, "");
                             if (action.Equals(AppResources.Settings_Media_Prompt))
                             {
                                 bool status = await APIHelper.GetSubfeatureImageData(subfeature);
                                 if (status)
                                 {
-                                    result2.Result = DBHelper.Update(subfeature);
-                                    if (0 < result2.Result)
+                                    result2.Val = DBHelper.Update(subfeature);
+                                    if (0 < result2.Val)
                                     {
                                         await FileManager.CreateANatureImageBlobFile(subfeature, initialize);
                                     }
@@ -593,10 +596,10 @@ namespace calsato.Utility
                     continue;
                 }
                 // The whole fetched subfeature list is saved again for each unmatched entry.
-                result2.Result = DBHelper.Save(APIHelper.SubFeatures);
+                result2.Val = DBHelper.Save(APIHelper.SubFeatures);
                 result2.Success = false;
-                result2.ErrorMessage = "";
-                if (0 < result2.Result)
+                result2.Message = "";
+                if (0 < result2.Val)
                 {
                     foreach (NatureImage natureImage in APIHelper.NatureImages)
                     {
@@ -620,15 +623,15 @@ namespace calsato.Utility
         }
 
         /// <summary>
-        /// Saves every fetched table. Only the last save (nature images) gates success: a count of
-        /// 0 or less returns false.
+        /// Saves every fetched table. Only the last save (nature images) gates success: a failed
+        /// save returns false; a park without nature images saves none.
         /// </summary>
         public static async Task<bool> RetrieveParksAndUpdateSyncDate(bool isAppRunning, List<string> parkIds=null)
         {
-            Connectivity connectivity = await App.CheckConnectivity();
-            if (!connectivity.Connected)
+            Connectivity connectivity = await RestUtil.GetConnectivityStatus();
+            if (!connectivity.IsConnected)
             {
-                Logr.D("parks Failed to Sync No Connectivity");
+                Logger.Debug("parks Failed to Sync No Connectivity");
                 return false;
             }
 
@@ -636,85 +639,85 @@ namespace calsato.Utility
             // Get all parks without images 
             await APIHelper.GetParks(isAppRunning, parkIds);
   
-            Connectivity connectivity2 = await App.CheckConnectivity();
-            if (!connectivity2.Connected)
+            Connectivity connectivity2 = await RestUtil.GetConnectivityStatus();
+            if (!connectivity2.IsConnected)
             {
-                Logr.D($"APIRetrieve in RetrieveParksAndUpdateSyncDate Failed! {Settings.CurrentParkId}");
+                Logger.Debug($"APIRetrieve in RetrieveParksAndUpdateSyncDate Failed! {Settings.CurrentParkId}");
                 return false;
             }
 
 
             // Seasons are taken before any save, so they update even when a save fails later.
-            Settings.Seasons = RestAPI.ParkSeasonDTO;
+            Settings.Seasons = APIHelper.Seasons;
 
-            ResultValue result = new ResultValue { Result = -1, ErrorMessage = "Parks not in database"};
-            result.Result = DBHelper.Save(APIHelper.ParkIds);
+            ResultValue result = new ResultValue { Val = -1, Message = "Parks not in database"};
+            result.Val = DBHelper.Save(APIHelper.ParkIds);
 
 
-            result.Result = DBHelper.Save(APIHelper.Parks);
+            result.Val = DBHelper.Save(APIHelper.Parks);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "Subfeatures not in database" };
-            result.Result = DBHelper.Save(APIHelper.SubFeatures);
+            result = new ResultValue { Val = -1, Message = "Subfeatures not in database" };
+            result.Val = DBHelper.Save(APIHelper.SubFeatures);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "names not in database" };
-            result.Result = DBHelper.Save(APIHelper.Parks_Names);
+            result = new ResultValue { Val = -1, Message = "names not in database" };
+            result.Val = DBHelper.Save(APIHelper.Parks);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "maps not in database" };
-            result.Result = DBHelper.Save(APIHelper.Parks_Maps);
+            result = new ResultValue { Val = -1, Message = "maps not in database" };
+            result.Val = DBHelper.Save(APIHelper.Maps);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "locations not in database" };
-            result.Result = DBHelper.Save(APIHelper.Locations);
+            result = new ResultValue { Val = -1, Message = "locations not in database" };
+            result.Val = DBHelper.Save(APIHelper.ParksUnits);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "contacts not in database" };
-            result.Result = DBHelper.Save(APIHelper.Parks_Contacts);
+            result = new ResultValue { Val = -1, Message = "contacts not in database" };
+            result.Val = DBHelper.Save(APIHelper.ParksUnits);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "gallery not in database" };
-            result.Result = DBHelper.Save(APIHelper.Gallery);
+            result = new ResultValue { Val = -1, Message = "gallery not in database" };
+            result.Val = DBHelper.Save(APIHelper.Gallery);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "ParksUnits not in database" };
-            result.Result = DBHelper.Save(APIHelper.ParksUnits);
+            result = new ResultValue { Val = -1, Message = "ParksUnits not in database" };
+            result.Val = DBHelper.Save(APIHelper.ParksUnits);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "things "};
-            result.Result = DBHelper.Save(APIHelper.ThingsToDos);
+            result = new ResultValue { Val = -1, Message = "things "};
+            result.Val = DBHelper.Save(APIHelper.ThingsToDos);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "notices"};
-            result.Result = DBHelper.Save(APIHelper.Parks_Notices);
+            result = new ResultValue { Val = -1, Message = "notices"};
+            result.Val = DBHelper.Save(APIHelper.Parks_Notices);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "events"};
-            result.Result = DBHelper.Save(APIHelper.Events);
+            result = new ResultValue { Val = -1, Message = "events"};
+            result.Val = DBHelper.Save(APIHelper.Events);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "DownLaods" };
-            result.Result = DBHelper.Save(APIHelper.Downloads);
+            result = new ResultValue { Val = -1, Message = "DownLaods" };
+            result.Val = DBHelper.Save(APIHelper.Downloads);
             result.Success = false;
-            result.ErrorMessage = "";
+            result.Message = "";
 
-            result = new ResultValue { Result = -1, ErrorMessage = "nature stuff"};
-            result.Result = DBHelper.Save(APIHelper.NatureImages);
+            result = new ResultValue { Val = -1, Message = "nature stuff"};
+            result.Val = DBHelper.Save(APIHelper.NatureImages);
             result.Success = false;
-            result.ErrorMessage = "";
-            if (result.Result <= 0)
+            result.Message = "";
+            if (result.Val < 0)
             {
                 return false;
             }
@@ -736,8 +739,8 @@ namespace calsato.Utility
 
             Settings.State = new State();
             Settings.State.Name = "Texas";
-            // result.Success is false at this point, so UseParkSyncData is set to false.
-            Settings.UseParkSyncData = result.Success;
+            // The parks were retrieved, so a notices update checks them from now on.
+            Settings.UseParkSyncData = true;
             Settings.ParksErrorText = "";
             return true;
         }
@@ -750,24 +753,24 @@ namespace calsato.Utility
         {
             if (Constants.DEBUG)
             {
-                Logr.D(TAG + "RetrieveImages()");
+                Logger.Debug(TAG + "RetrieveImages()");
             }
-            var action = Settings.GetStringValue(Constants.Settings_Media_OPTION);
+            var action = Xamarin.Essentials.Preferences.Get(Constants.Settings_Media_OPTION, "");
 
             if (action.Equals(AppResources.Settings_Media_Prompt))
             {
-                Connectivity connectivity = await App.CheckConnectivity();
-                if (!connectivity.Connected)
+                Connectivity connectivity = await RestUtil.GetConnectivityStatus();
+                if (!connectivity.IsConnected)
                 {
                     return false;
                 }
 
-                ResultValue result = new ResultValue { Result = -1, ErrorMessage = Constants.FailedSaveStr };
+                ResultValue result = new ResultValue { Val = -1, Message = Constants.FailedSaveStr };
 
-                result = await APIHelper.GetParkImageList(Settings.AllParkParkIds[parkId]);
+                result = await APIHelper.GetParkImageList(Settings.AllParks[parkId]);
                 if (result.Success)
                 {
-                    result.Result = DBHelper.Save(APIHelper.Parks_Images);
+                    result.Val = DBHelper.Save(APIHelper.Gallery);
                 }
             }
             return true;
@@ -782,7 +785,7 @@ namespace calsato.Utility
             DateTime dateTime = DateTime.Now;
             DBHelper.StartTransaction();
             DBHelper.UpdateSyncDate(Constants.SERVICE_SYNCDATE_PARKS, dateTime);
-            Settings.LastDateSync_parks = dateTime;
+            Settings.LastDateSync_Parks = dateTime;
             DBHelper.CommitTransaction();
             return true;
         }

@@ -1,10 +1,8 @@
-using Rg.Plugins.Popup.Extensions;
 using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using calsato.Data.Models;
-using calsato.Data.Repositories;
 using calsato.Utility.NLog;
 using Xamarin.Essentials;
 using Xamarin.Forms;

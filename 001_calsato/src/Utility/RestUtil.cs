@@ -3,6 +3,8 @@ using Plugin.Connectivity;
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
+using calsato.Data.API;
+using calsato.Data.Common;
 using calsato.Data.ViewModel;
 using calsato.Utility.NLog;
 
@@ -19,17 +21,20 @@ namespace calsato.Utility
         //get connectivity
         public static async Task<Connectivity> GetConnectivityStatus()
         {
-            // Result and Status are always set. Message is set only in the no-network case.
+            // IsConnected, IsWSReachable and Status are always set. Message is set only in the
+            // no-network case.
             Connectivity connectivity = new Connectivity();
+            connectivity.IsConnected = CrossConnectivity.Current.IsConnected;
 
-            // There are two stages: first the device network flag, then whether UrlUtil.BASE
-            // answers within TIMEOUT.
+            // There are two stages: first the device network flag, then whether the web API's
+            // host answers within TIMEOUT.
             if (CrossConnectivity.Current.IsConnected)
             {
                 //check for accessibility
                 bool status = false;
-                // Result is true only when the base URL answers within 2000 ms.
-                status = await CrossConnectivity.Current.IsRemoteReachable(UrlUtil.BASE, TIMEOUT);
+                // IsWSReachable is true only when the base URL answers within 2000 ms.
+                Uri server = new Uri(Config.BaseUrl);
+                status = await CrossConnectivity.Current.IsRemoteReachable(server.Host, server.Port, TIMEOUT);
 
                 //if we have success, update to an online architecture
                 if (status)
@@ -38,7 +43,7 @@ namespace calsato.Utility
                     CrossLoggingService.Current.Info("[DBUTIL] Timeout check returns valid, local server is online.");
 
                     connectivity.Status = AppResources.ModeBuiltin;
-                    connectivity.Result = true;
+                    connectivity.IsWSReachable = true;
                     return connectivity;
                 }
                 else
@@ -49,8 +54,8 @@ namespace calsato.Utility
                     //check external to see if we are really off
                     connectivity.Status = AppResources.ModeOnline;
                     // The network is up but the base URL is unreachable or slower than the
-                    // timeout. Result is false while Status is ModeOnline.
-                    connectivity.Result = false;
+                    // timeout. IsWSReachable is false while Status is ModeOnline.
+                    connectivity.IsWSReachable = false;
                     return connectivity;
                 }
             }
@@ -61,7 +66,7 @@ namespace calsato.Utility
                 CrossLoggingService.Current.Info("[DBUTIL] Operate in offline mode.");
 
                 //update the view component
-                connectivity.Result = false;
+                connectivity.IsWSReachable = false;
                 // No network at all gives offline mode plus a message for the user.
                 connectivity.Status = AppResources.ModeOffline;
                 connectivity.Message = AppResources.MessConnAppUnavailable;
@@ -73,13 +78,13 @@ namespace calsato.Utility
         public static async Task<bool> GetWebServerStatus()
         {
             // For example, this builds FIELD_SYSTEM_SETTINGS + "/SERVER_STATUS".
-            string query = LANLEBEXApiService.ApiServices.FIELD_SYSTEM_SETTINGS + '/' + "SERVER_STATUS";
+            string query = APIHelper.FIELD_SYSTEM_SETTINGS + '/' + "SERVER_STATUS";
 
             //operate
             try
             {
                 //attempt to pull server status
-                string remote = await LANLEBEXApiService.ApiClient.HttpClient.Request(query).GetStringAsync();
+                string remote = await APIHelper.ApiClient.Request(query).GetStringAsync();
                 // The body may come back as a quoted JSON string. Trimming turns "\"ONLINE\"" into
                 // ONLINE. Only that exact, case-sensitive text counts as up.
                 string response = remote.Trim('"');
@@ -99,7 +104,7 @@ namespace calsato.Utility
             catch (FlurlHttpTimeoutException)
             {
                 //nlog
-                CrossLoggingService.Current.Info("[DBUTIL] Network connection live, but services are offline.");
+                CrossLoggingService.Current.Info("[DBUTIL] Status Endpoint Timed Out.");
                 // This catch must stay above FlurlHttpException because the timeout exception
                 // derives from it. In the reverse order the timeout catch could never be reached
                 // and would not compile.
@@ -108,7 +113,7 @@ namespace calsato.Utility
             catch (FlurlHttpException)
             {
                 //nlog
-                CrossLoggingService.Current.Info("[DBUTIL] Status Endpoint Timed Out.");
+                CrossLoggingService.Current.Info("[DBUTIL] Network connection live, but services are offline.");
                 // Expected HTTP failures return false without being sent to crash analytics. Only
                 // unexpected exceptions are tracked.
                 return false;
@@ -120,7 +125,7 @@ namespace calsato.Utility
                 CrossLoggingService.Current.Error("[DBUTIL] " + e.Message);
 
                 //analytics
-                CrashAnalyticsUtil.TrackError(e);
+                Logger.LogError(e.Message);
 
                 //return failure
                 return false;

@@ -5,7 +5,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
-using calsato.Data.Repositories;
+using calsato.Data.Repository;
+using calsato.DS;
+using System.IO;
+using ApiService = calsato.Data.API.APIHelper;
+using DownloadRepository = calsato.Data.Repository.DownloadsRepo;
 using calsato.Data.ViewModel;
 using calsato.Utility.NLog;
 using Xamarin.Forms;
@@ -42,14 +46,14 @@ namespace calsato.Utility
                 // the queue always gets a result instead of an exception.
                 try
                 {
-                    await SystemRepository.AddOrphanPassports();
+                    await App.Repo.AddOrphanPassports();
                     return await RefreshDatabaseOnDateThreshold();
                 }
                 catch (Exception e)
                 {
                     CrossLoggingService.Current.Info("[SYNUTIL] Error SYNC. Update services unavailable.");
                     CrossLoggingService.Current.Error("[SYNUTIL] " + e.Message);
-                    CrashAnalyticsUtil.TrackError(e);
+                    Logger.LogError(e.Message);
                     return false;
                 }
             });
@@ -67,7 +71,7 @@ namespace calsato.Utility
                     SystemSettings settings = await ApiService.GetSystemSettings();
                     if (settings.InternalIdentifiers != null)
                     {
-                        await TinyPass.SetInternalIdentifiers(settings.InternalIdentifiers);
+                        CalsatoRepo.SetSetting(App.Connection, nameof(settings.InternalIdentifiers), string.Join(",", settings.InternalIdentifiers));
                     }
                     return true;
                 }
@@ -75,7 +79,7 @@ namespace calsato.Utility
                 {
                     CrossLoggingService.Current.Info("[SYNUTIL] Error SYNC. Unable to refresh Internal Identifiers.");
                     CrossLoggingService.Current.Error("[SYNUTIL] " + e.Message);
-                    CrashAnalyticsUtil.TrackError(e);
+                    Logger.LogError(e.Message);
                     return false;
                 }
             });
@@ -87,13 +91,13 @@ namespace calsato.Utility
             //prepare flags
             Connectivity check = await RestUtil.GetConnectivityStatus();
             // If the server is unreachable, nothing is refreshed and false is returned.
-            if (check.Result == false)
+            if (check.IsWSReachable == false)
             {
                 return false;
             }
 
-            //2 days
-            if (DateTime.UtcNow >= DateTime.UtcNow.AddHours(HOURS_LONG))
+            //2 days after the last refresh
+            if (DateTime.UtcNow >= (await App.Repo.GetLastRefresh()).AddHours(HOURS_LONG))
             {
                 //nlog
                 CrossLoggingService.Current.Info("[SYNCUTIL] Refreshing Park, Parents, Similar data from API.");
@@ -105,7 +109,7 @@ namespace calsato.Utility
                 List<Parks> parks = await ApiService.GetParkList();
 
                 //listen for the status of the update
-                bool updateCompletionStatus = false;
+                bool updateCompletionStatus = parks.Count > 0;
 
                 //close the loading dialog
                 UserDialogs.Instance.HideLoading();
@@ -115,7 +119,7 @@ namespace calsato.Utility
 
                 //pre
                 Task<bool> updateTask = null;
-                Task<DateTime> timeTask = null;
+                Task<DateTime> timeTask = App.Repo.GetLastRefresh();
 
                 // The cancel callback acts only on tasks whose status is Running. It ignores any
                 // exception from disposing them and does not end the loop.
@@ -159,19 +163,17 @@ namespace calsato.Utility
                 {
                     foreach (Parks park in parks)
                     {
-                        // The update is started for every park. Whether its result is awaited
-                        // depends on the date test below.
-                        updateTask = DownloadRepository.UpdateDownloadsAndAllParkChildElements(park);
-
+                        // Only a park changed since the last refresh is updated.
                         DateTime dateTimeZeroMinus24 = await timeTask;
-                        DateTime dateTimeUpdated = park.UpdatedAt.DateTime;
+                        DateTime dateTimeUpdated = park.Modified ?? DateTime.MinValue;
 
                         //test for increment
                         if (dateTimeUpdated > dateTimeZeroMinus24)
                         {
-                            // updateCompletionStatus holds the result of the last park that was
-                            // awaited.
-                            updateCompletionStatus = await updateTask;
+                            // updateCompletionStatus stays true only while every updated park
+                            // succeeded.
+                            updateTask = DownloadRepository.UpdateDownloadsAndAllParkChildElements(park);
+                            updateCompletionStatus = await updateTask && updateCompletionStatus;
                         }
                     }
                 }
@@ -181,7 +183,7 @@ namespace calsato.Utility
                 {
                     // The stamp is the time taken before the park list was pulled, and it is
                     // written only on success.
-                    await SystemRepository.UpdateLastRefresh(refresh);
+                    await App.Repo.UpdateLastRefresh(refresh);
                 }
 
                 //return any success to the background process
@@ -190,6 +192,37 @@ namespace calsato.Utility
 
             //no update is necessary
             return true;
+        }
+
+        /// <summary>
+        /// Whether one park's downloads need storing again: one of them is not on the device, or
+        /// its file was written before the park last changed (lastRefresh).
+        /// </summary>
+        public static Task<bool> IsDownloadUpdateAvailable(string parkId, DateTime? lastRefresh)
+        {
+            IFileService files = DependencyService.Get<IFileService>();
+            foreach (Downloads download in App.Connection.Table<Downloads>().Where(d => d.Park == parkId).ToList())
+            {
+                string path = files.GetLocaleFilePath(Path.GetFileName(download.Url), parkId);
+                if (download.IsOnDevice != DownloadsUtil.ON_DEVICE || !File.Exists(path) || File.GetLastWriteTimeUtc(path) < lastRefresh)
+                {
+                    return Task.FromResult(true);
+                }
+            }
+            return Task.FromResult(false);
+        }
+
+        /// <summary>
+        /// Stores the files of one park's downloads on the device; true when all of them are there.
+        /// </summary>
+        public static async Task<bool> SyncDownloadsSingleAsync(Parks park)
+        {
+            CrossLoggingService.Current.Info(TAG + " Storing the downloads of " + park.Id);
+            foreach (Downloads download in App.Connection.Table<Downloads>().Where(d => d.Park == park.Id).ToList())
+            {
+                await DownloadsUtil.StoreDownloadAsync(park, download);
+            }
+            return App.Connection.Table<Downloads>().Where(d => d.Park == park.Id && (d.IsOnDevice == null || d.IsOnDevice != DownloadsUtil.ON_DEVICE)).Count() == 0;
         }
     }
 }

@@ -81,5 +81,12 @@ namespace calsato.Data.Models
     [JsonIgnore]
     public bool IsLast { get { return isLast; } set { isLast = value; } }
 
+    /// <summary>
+    /// Local-only: DownloadsUtil.ON_DEVICE once the file is stored on the device.
+    /// </summary>
+    [Column("on_device")]
+    [JsonIgnore]
+    public string IsOnDevice { get; set; }
+
   }
 }

@@ -45,4 +45,9 @@ namespace calsato.Data.Models
     {
         public bool Equals(Parks other) => ModelEquality.SameColumns(this, other);
     }
+
+    public partial class Notices
+    {
+        public bool Equals(Notices other) => ModelEquality.SameColumns(this, other);
+    }
 }

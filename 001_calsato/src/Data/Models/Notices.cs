@@ -9,7 +9,7 @@ using calsato.Data.Models.Generic;
 namespace calsato.Data.Models
 {
     [Table("notices")]
-    public class Notices
+    public partial class Notices
     {
         /// <summary>
         /// Values expected in Type. A CLOSURE notice carries its details in Closures.

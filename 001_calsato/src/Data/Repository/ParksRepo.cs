@@ -26,7 +26,8 @@ namespace calsato.Data.Repository
         /// <summary>
         /// Stores parks from the web API with their fees, units, downloads, gallery and amenities.
         /// A park's children are replaced, so a second sync adds no rows; the park's local-only
-        /// flags (downloaded, inactive, closed, saved, stored) are kept.
+        /// flags (downloaded, inactive, closed, saved, stored) are kept, and so is the on-device
+        /// mark of a download whose url and checksum did not change.
         /// </summary>
         public static void SaveParks(SQLiteConnection db, IEnumerable<Parks> parks)
         {
@@ -46,6 +47,7 @@ namespace calsato.Data.Repository
                             park.IsStored = stored.IsStored;
                         }
                         db.InsertOrReplace(park);
+                        var onDevice = db.Table<Downloads>().Where(d => d.Park == park.Id && d.IsOnDevice != null).ToList();
 
                         foreach (var table in new[] { DBTable.FEES, DBTable.UNITS, DBTable.DOWNLOADS, DBTable.GALLERY, DBTable.REL_AMENITIES })
                         {
@@ -64,6 +66,7 @@ namespace calsato.Data.Repository
                         foreach (var download in park.Downloads ?? new List<Downloads>())
                         {
                             download.Park = park.Id;
+                            download.IsOnDevice = onDevice.FirstOrDefault(d => d.Url == download.Url && d.Checksum == download.Checksum)?.IsOnDevice;
                             db.Insert(download);
                         }
                         var gallery = park.Gallery;

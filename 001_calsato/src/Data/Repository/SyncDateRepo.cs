@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using NLog;
 using SQLite;
 using calsato.Data.Models;
@@ -22,6 +24,19 @@ namespace calsato.Data.Repository
                 db.Table<SyncDate>().Delete(s => s.TableName == tableName);
                 db.Insert(new SyncDate { TableName = tableName, LastSyncDate = syncDate, Status = status });
             }
+        }
+
+        /// <summary>
+        /// When the table last synced; DateTime.MinValue when it never did.
+        /// </summary>
+        public static DateTime GetSyncDate(SQLiteConnection db, string tableName)
+        {
+            return db.Find<SyncDate>(tableName)?.LastSyncDate ?? DateTime.MinValue;
+        }
+
+        public static Dictionary<string, DateTime?> GetSyncDates(SQLiteConnection db)
+        {
+            return db.Table<SyncDate>().ToList().ToDictionary(s => s.TableName, s => s.LastSyncDate);
         }
     }
 }
