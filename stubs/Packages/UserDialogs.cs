@@ -57,6 +57,24 @@ namespace Acr.UserDialogs
             }
         }
 
+        /// <summary>
+        /// The innermost page on view: the current page of a tabbed or navigation page, the detail
+        /// of a flyout page.
+        /// </summary>
+        static Page ShownPage
+        {
+            get
+            {
+                var page = CurrentPage;
+                while (true)
+                {
+                    var inner = (page as IPageContainer<Page>)?.CurrentPage ?? (page as FlyoutPage)?.Detail;
+                    if (inner == null || inner == page) return page;
+                    page = inner;
+                }
+            }
+        }
+
         public IDisposable Alert(string message, string title = null, string okText = null)
         {
             CurrentPage?.DisplayAlert(title, message, okText ?? "OK");
@@ -133,7 +151,7 @@ namespace Acr.UserDialogs
                 {
                     return;
                 }
-                page = CurrentPage;
+                page = ShownPage;
                 if (page != null)
                 {
                     page.IsBusy = true;
