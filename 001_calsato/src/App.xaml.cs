@@ -84,7 +84,16 @@ namespace calsato
         public static List<MenuSection> MenuSections { set { menuSections = value; } }
 
         // set once on app load for global consumption
-        public static List<FilterGroupJson> Filters { set { filters = value; } }
+        public static List<FilterGroupJson> Filters { set { filters = value; SortFilters(); } }
+
+        // the filters as the filter page shows them: the switches in two columns, then the
+        // checkboxes; the same collections all along, refilled when the filters are loaded
+        public static System.Collections.ObjectModel.ObservableCollection<FilterGroupJson> SwitchFilters1 { get; } = new System.Collections.ObjectModel.ObservableCollection<FilterGroupJson>();
+        public static System.Collections.ObjectModel.ObservableCollection<FilterGroupJson> SwitchFilters2 { get; } = new System.Collections.ObjectModel.ObservableCollection<FilterGroupJson>();
+        public static System.Collections.ObjectModel.ObservableCollection<FilterGroupJson> CheckboxFilters { get; } = new System.Collections.ObjectModel.ObservableCollection<FilterGroupJson>();
+
+        // the ids of the parks matching the checked filters, kept when the filter page is left
+        public static List<string> MySWAPIndex { get; set; }
 
         // this doesnt have to be a static stack variable, but its more consistent
         public static Stack<string> CurrentItems { set { currentItems = value; } }
@@ -180,6 +189,8 @@ namespace calsato
             _connection.CreateTable<Saved>();
             _connection.CreateTable<SyncDate>();
             _connection.CreateTable<Units>();
+            _connection.CreateTable<ParkParams>();
+            _connection.CreateTable<Media>();
 
             // The repositories must come after the tables exist and before the ParksState query
             // and settings lookups that read through them.
@@ -239,8 +250,8 @@ namespace calsato
             // load default first step of application
             MainPage = new HomeTabbed(new Page[] {
                 new Views.MainPage() { Title = AppResources.MainPageTitle },
-                new NearMeTabbed() { Title = AppResources.NearMeTab },
-                new SearchTabbed() { Title = AppResources.SearchTab },
+                new NavigationPage(new NearMeTabbed()) { Title = AppResources.NearMeTab },
+                new NavigationPage(new SearchTabbed()) { Title = AppResources.SearchTab },
                 new Views.Passport.MainPage() { Title = AppResources.PassportPageTitle },
                 new Views.Saved.MyParksMainPage() { Title = AppResources.SavedPageTitle }
             });
@@ -338,6 +349,21 @@ namespace calsato
 
         private void RunTests()
         {
+        }
+
+        /// <summary>
+        /// Puts the loaded filters into the filter page's collections by type.
+        /// </summary>
+        private static void SortFilters()
+        {
+            var switches = filters.Where(f => f.Type == FilterGroupJson.SWITCH).ToList();
+            var lists = new[] { SwitchFilters1, SwitchFilters2, CheckboxFilters };
+            var sorted = new[] { switches.Take((switches.Count + 1) / 2), switches.Skip((switches.Count + 1) / 2), filters.Where(f => f.Type == FilterGroupJson.CHECKBOX) };
+            for (int i = 0; i < lists.Length; i++)
+            {
+                lists[i].Clear();
+                foreach (var filter in sorted[i]) lists[i].Add(filter);
+            }
         }
 
         /// <summary>

@@ -887,5 +887,77 @@ namespace calsato {
                 return ResourceManager.GetString("Ok", resourceCulture);
             }
         }
+        
+        internal static string Filter_Appling_Title {
+            get {
+                return ResourceManager.GetString("Filter_Appling_Title", resourceCulture);
+            }
+        }
+        
+        internal static string Filter_Applying_Message {
+            get {
+                return ResourceManager.GetString("Filter_Applying_Message", resourceCulture);
+            }
+        }
+        
+        internal static string FilterNoMatchingParks {
+            get {
+                return ResourceManager.GetString("FilterNoMatchingParks", resourceCulture);
+            }
+        }
+        
+        internal static string Location_Unable_Determine {
+            get {
+                return ResourceManager.GetString("Location_Unable_Determine", resourceCulture);
+            }
+        }
+        
+        internal static string Location_Not_Available {
+            get {
+                return ResourceManager.GetString("Location_Not_Available", resourceCulture);
+            }
+        }
+        
+        internal static string Location_Permission_Not_Authorized {
+            get {
+                return ResourceManager.GetString("Location_Permission_Not_Authorized", resourceCulture);
+            }
+        }
+        
+        internal static string LocationAlertMessage {
+            get {
+                return ResourceManager.GetString("LocationAlertMessage", resourceCulture);
+            }
+        }
+        
+        internal static string OpenSettings {
+            get {
+                return ResourceManager.GetString("OpenSettings", resourceCulture);
+            }
+        }
+        
+        internal static string Back {
+            get {
+                return ResourceManager.GetString("Back", resourceCulture);
+            }
+        }
+        
+        internal static string CloseNearMe {
+            get {
+                return ResourceManager.GetString("CloseNearMe", resourceCulture);
+            }
+        }
+        
+        internal static string SearchParks {
+            get {
+                return ResourceManager.GetString("SearchParks", resourceCulture);
+            }
+        }
+        
+        internal static string ParkNotSupported {
+            get {
+                return ResourceManager.GetString("ParkNotSupported", resourceCulture);
+            }
+        }
     }
 }

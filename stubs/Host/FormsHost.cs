@@ -59,6 +59,13 @@ namespace calsato.Host
                 DependencyService.Register<INLogHelper, NLogHelper>();
                 DependencyService.Register<IFirebaseAnalytics, FirebaseAnalyticsHost>();
 
+                // Page.DisplayAlert: printed, and answered as if its first button were tapped.
+                MessagingCenter.Subscribe<Page, AlertArguments>(Gate, "Xamarin.SendAlert", (page, alert) =>
+                {
+                    WriteLine("[alert] " + alert.Title + ": " + alert.Message + " [" + (alert.Accept ?? alert.Cancel) + "]");
+                    alert.SetResult(true);
+                });
+
                 initialized = true;
             }
         }

@@ -361,6 +361,18 @@ namespace calsato.Host
                 w.Line("web: " + WebText(web.Source));
                 return;
             }
+            var map = element as Xamarin.Forms.Maps.Map;
+            if (map != null)
+            {
+                w.Line("map: " + map.Pins.Count + " pins");
+                foreach (var pin in map.Pins)
+                {
+                    var parkPin = pin as calsato.Controls.CalsatoPin;
+                    var state = parkPin == null ? string.Empty : parkPin.IsClosed ? " | closed" : " | open";
+                    w.Target(pin, "pin: " + pin.Label + " | " + pin.Address + state, "  ");
+                }
+                return;
+            }
             var listView = element as ListView;
             if (listView != null)
             {

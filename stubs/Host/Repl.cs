@@ -226,6 +226,12 @@ namespace calsato.Host
             for (var round = 0; round < 5; round++)
             {
                 var now = PageText.VisibleChain(app);
+                // A renderer marks its page as shown on the platform; only then does the page send
+                // its alerts (DisplayAlert) instead of keeping them for later.
+                foreach (var page in now)
+                {
+                    page.IsPlatformEnabled = true;
+                }
                 if (now.SequenceEqual(shown))
                 {
                     break;
@@ -384,6 +390,13 @@ namespace calsato.Host
             if (menuItem != null)
             {
                 ((IMenuItemController)menuItem).Activate();
+                return;
+            }
+            var pin = target as Xamarin.Forms.Maps.Pin;
+            if (pin != null)
+            {
+                // A tap on the pin's callout, as MapKit reports it: the pin's info window.
+                pin.SendInfoWindowClick();
                 return;
             }
             var row = target as ListItemTarget;

@@ -11,3 +11,11 @@ namespace Xamarin.CommunityToolkit.Initializer
         }
     }
 }
+
+// The namespace calsato imports; members are added as the app's code calls them.
+namespace Xamarin.CommunityToolkit.Extensions
+{
+    public static class NavigationExtensions
+    {
+    }
+}

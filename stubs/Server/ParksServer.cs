@@ -134,6 +134,7 @@ namespace calsato.Server
                     case "allmessages": return Get(ctx, () => Json(ctx, 200, Data.Messages(includeExpired: true)));
                     case "events": return Get(ctx, () => Json(ctx, 200, EventList(Data.Events)));
                     case "parkevents": return Get(ctx, () => ParkEvents(ctx));
+                    case "filters": return Get(ctx, () => Json(ctx, 200, Filters()));
                 }
             }
             else if (s.Length >= 3 && At(0) == "api" && (At(1) == "passport" || At(1) == "favorites"))
@@ -207,6 +208,26 @@ namespace calsato.Server
         {
             ["notices"] = Data.Notices,
         });
+
+        /// <summary>
+        /// The filters the app offers, from the parks: a switch per amenity, one for the parks of
+        /// the user's passport, and a checkbox per park unit (facility).
+        /// </summary>
+        private List<Dictionary<string, object>> Filters()
+        {
+            Dictionary<string, object> Filter(string id, string type) => new Dictionary<string, object>
+            {
+                ["id"] = id,
+                ["group"] = id == "my-passport" ? "My passport parks" : id,
+                ["type"] = type,
+                ["items"] = new List<object>(),
+            };
+            var parks = Data.Parks;
+            return parks.SelectMany(p => p.Amenities).Distinct().OrderBy(a => a).Select(a => Filter(a, "switch"))
+                .Append(Filter("my-passport", "switch"))
+                .Concat(parks.SelectMany(p => p.Units).Select(u => u.Name).Distinct().OrderBy(n => n).Select(n => Filter(n, "checkbox")))
+                .ToList();
+        }
 
         private Task ParkEvents(HttpContext ctx)
         {

@@ -5,8 +5,8 @@ using Xamarin.Forms.Maps;
 namespace calsato.Controls
 {
     /// <summary>
-    /// Map pin with park name, closed flag and a numeric state, all write-only. InvokeInfoWindow
-    /// passes null and does nothing without subscribers.
+    /// Map pin with park name, closed flag and a numeric state. InvokeInfoWindow passes null and
+    /// does nothing without subscribers.
     /// </summary>
     public class CalsatoPin : Pin
     {
@@ -19,16 +19,19 @@ namespace calsato.Controls
 
         public string ParkName
         {
+            get { return parkName; }
             set { parkName = value; }
         }
 
         public bool IsClosed
         {
+            get { return isClosed; }
             set { isClosed = value; }
         }
 
         public int State
         {
+            get { return state; }
             set { state = value; }
         }
 

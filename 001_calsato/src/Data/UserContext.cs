@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
 using Microsoft.Identity.Client;
 using SQLite;
 
@@ -23,5 +25,17 @@ namespace calsato.Data
 
         [Ignore]
         public Exception Error { get; set; }
+
+        /// <summary>
+        /// The filters the user had checked last (filter ids), kept as JSON in LastFiltersJson.
+        /// </summary>
+        [Ignore]
+        public List<string> lastFilters
+        {
+            get { return LastFiltersJson == null ? null : JsonConvert.DeserializeObject<List<string>>(LastFiltersJson); }
+            set { LastFiltersJson = value == null ? null : JsonConvert.SerializeObject(value); }
+        }
+
+        public string LastFiltersJson { get; set; }
     }
 }

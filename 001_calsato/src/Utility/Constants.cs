@@ -100,5 +100,40 @@ namespace calsato.Utility
         public static readonly string APP_CRASHED = "APP_CRASHED";
         public static readonly string TRUE = "True";
         public static readonly string FALSE = "False";
+
+        /// <summary>
+        /// Messages of the park list and map: no internet for near me, the remote parks added, and
+        /// the loading text.
+        /// </summary>
+        public static readonly string InternetErr = "No Internet Connection";
+        public static readonly string NetErr4 = "Finding the parks near you needs an internet connection. Please try again when you are online.";
+        public static readonly string Ok = "OK";
+        public static readonly string RemLocationAdd = "Parks Updated";
+        public static readonly string RemPartList = "The latest parks from the parks department are now in the list.";
+        public static readonly string ProcessingRequest = "Processing request...";
+
+        /// <summary>
+        /// Map marker ids: the range of unit ids the app has no page for (first and last), the
+        /// park id of each low marker id, and the park id of each marker id past those.
+        /// </summary>
+        public static readonly int[] sampleunits = { 900, 999 };
+        public static readonly int[] Parkids = { };
+        public static readonly int[] parkmapbug = { };
+
+        /// <summary>
+        /// Analytics event of the filter page's Back.
+        /// </summary>
+        public static readonly string MENU_FILTER = "menu_filter";
+
+        /// <summary>
+        /// Near me: a fixed test spot instead of the device's location (LocationTestValue 1 to 3,
+        /// see NearMeUtil), whether a park's near-me id must be in the settings' list, that id,
+        /// and the value of the show-parks-near-me setting that turns it off.
+        /// </summary>
+        public static readonly bool LocationTesting = false;
+        public static readonly int LocationTestValue = 1;
+        public static readonly bool MAP_DoesParkBeingNearByCheckNecessary = false;
+        public static readonly double NEAR_MY_PARK_ID = 1;
+        public static readonly string SHOW_PARKS_NEAR_ME_FASLE = "false";
     } // class Constants
 } // namespace calsato.Utility

@@ -7,7 +7,10 @@ using System.Runtime.CompilerServices;
 using calsato.Data;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
+using Newtonsoft.Json;
+using Xamarin.Essentials;
 using Xamarin.Forms;
+using FilterItemToken = calsato.Data.Models.Generic.FilterItem;
 
 namespace calsato.Utility
 {
@@ -38,8 +41,9 @@ namespace calsato.Utility
             Parks.ParkFilters.AnnualPassWithUIP.Clear();
             Parks.ParkFilters.PassRecreationalOptions.Clear();
             Parks.ParkFilters.AssetTypes.Clear();
+            App.Filters = new List<FilterGroupJson>();
 
-            if (!Preferences.IsPreferenceFileCreated)
+            if (!Preference.IsPreferenceFileCreated)
                 Preference.InitializeSharedPreference();
 
             // get the json string - if empty string, then force tab index on the filter listview to 1, this is only for UI
@@ -51,22 +55,21 @@ namespace calsato.Utility
             {
                 Logger.Debug(TAG, "LoadFilters() - DELETE ME parkFiltersJson:{0},", parkFiltersJson);
                 //meaning the preference has data, then parse the Json
-                Parser<List<FilterGroupJson>> filterParser = new Parser<List<FilterGroupJson>>(parkFiltersJson);
-
-                List<FilterGroupJson> filterGroupsJson = filterParser.GetJsonItem();
+                List<FilterGroupJson> filterGroupsJson = JsonConvert.DeserializeObject<List<FilterGroupJson>>(parkFiltersJson);
 
                 if(filterGroupsJson != null) {
+                    App.Filters = filterGroupsJson;
                     // just build datasource based on the groups passed in. principle - 1 group = 1 list
                     foreach (FilterGroupJson filterGroup in filterGroupsJson)
                     {
-                        if (filterGroup != null && filterGroup.FilterItemTokens != null)
+                        if (filterGroup != null && filterGroup.Items != null)
                         {
-                            if(string.IsNullOrEmpty(filterGroup.FilterType)) { // really dont want this to happen
+                            if(string.IsNullOrEmpty(filterGroup.Type)) { // really dont want this to happen
                                 Logger.Error(TAG, "LoadFilters() - No filter type on item {0}.", filterGroup.ToString());
                                 continue;
                             }
                             // get all the items
-                            List<FilterItemToken> items = filterGroup.FilterItemTokens; // subset of everything
+                            List<FilterItemToken> items = filterGroup.Items; // subset of everything
 
                             // Each group replaces AssetTypes, so only the items of the last valid
                             // group remain. AnnualPass and the other cleared lists are not
@@ -97,16 +100,16 @@ namespace calsato.Utility
         {
             // Declared async void, so callers cannot await it and its exceptions are not returned
             // to them. Blank filters are still stored, and then ClearFilters removes the key and
-            // reloads empty lists.
-            var networkConnection = DependencyService.Get<INetworkConnection>();
-            networkConnection.CheckNetworkConnection();
+            // reloads empty lists; other filters are loaded.
+            var networkConnection = Xamarin.Essentials.Connectivity.NetworkAccess;
 
             var filters = await ExecFilterApiCallAsync();
             Preferences.Set(Constants.FILTERS_TOKEN, filters);
 
             if (!string.IsNullOrWhiteSpace(filters))
             {
-                Logger.Debug(TAG, "RetrieveFilters() - Logging the filters coming back: " + filters);
+                Logger.Debug(TAG, "RetrieveFilters() - Logging the filters coming back: {0}", filters);
+                LoadFilters();
             } else {
                 FiltersUtil.ClearFilters();
             }

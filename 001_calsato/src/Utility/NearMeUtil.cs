@@ -4,10 +4,11 @@ using System.Threading.Tasks;
 using Xamarin.Forms.Maps;
 using System;
 using Xamarin.Essentials;
-using calsaTo;
+using calsato.Data.Common;
 using calsato.Data.Models;
 using calsato.Data.ViewModel;
-using calsato.Data.API;
+using calsato.Data.Utility;
+using Lang = calsato.AppResource;
 
 namespace calsato.Utility
 {
@@ -25,8 +26,7 @@ namespace calsato.Utility
         static readonly double[] testLocation3 = new double[] { 26.0, -98.0 }; // Redstart / Rio Grande State Park (starting point)
         public static readonly double[] nullLocation = null;
         /// <summary>
-        /// DistanceTo always measures from this fixed spot (test location 1), never from the device
-        /// position.
+        /// Test location 1 as a position; DistanceTo measures from the device's position.
         /// </summary>
         private static readonly Position basePosition = new Position(testLocation1[0], testLocation1[1]);  // sets starting position for calculating distance
 
@@ -46,7 +46,7 @@ namespace calsato.Utility
 
         // settings for location
         private static bool _locationEnabled; // change the settings to not display near park, switch to false for show near me
-        private static double NearMeDistance; // in miles
+        private static double NearMeDistance => ConfigurationManager.CurrentConfig.max_kms / 1.609344; // in miles
 
         /// <summary>
         /// Returns {latitude, longitude}, or null when no fix is obtained. Every failure path shows
@@ -71,34 +71,34 @@ namespace calsato.Utility
                 else
                 {
                     // in the event that location is blank tell user
-                    Logr.D(TAG+ "GetUserLocation2_0 location: null - ");
-                    MyToast.Show(Lang.Location_Unable_Determine);
+                    Logger.Debug(TAG+ "GetUserLocation2_0 location: null - ");
+                    Lang.Location_Unable_Determine.Toast();
                 }
             }
             catch (FeatureNotSupportedException)
             {
                 // the event that device is not support for location 
-                Logr.E(TAG + "GetUserLocation2_0: Location Unavailable");
-                MyToast.Show(Lang.Location_Not_Available);
+                Logger.Error(TAG + "GetUserLocation2_0: Location Unavailable");
+                Lang.Location_Not_Available.Toast();
             }
             catch (FeatureNotEnabledException)
             {
                 // in the event that location service is not enabled on device
-                Logr.E(TAG + "GetUserLocation2_0: Location Unavailable");
-                MyToast.Show(Lang.Location_Not_Available);
+                Logger.Error(TAG + "GetUserLocation2_0: Location Unavailable");
+                Lang.Location_Not_Available.Toast();
             }
             catch (PermissionException)
             {
                 // the event that app is not authorized to use location service
-                Logr.E(TAG + "GetUserLocation2_0: Permission Exception");
-                MyToast.Show(Lang.Location_Permission_Not_Authorized);
+                Logger.Error(TAG + "GetUserLocation2_0: Permission Exception");
+                Lang.Location_Permission_Not_Authorized.Toast();
             }
             catch (Exception)
             {
                 // general catch all error
                 // at the end of the day. Just tell user most of the time its user permission issue
-                Logr.E(TAG + "GetUserLocation2_0: general catch all");
-                MyToast.Show(Lang.Location_Unable_Determine);
+                Logger.Error(TAG + "GetUserLocation2_0: general catch all");
+                Lang.Location_Unable_Determine.Toast();
             }
             // Null is the only failure signal; callers test for it rather than catching
             // exceptions.
@@ -172,17 +172,22 @@ namespace calsato.Utility
             // if location is not able to be obtained disable the settings
             if (dLocation == null || (dLocation[0] == 0 && dLocation[1] == 0))
             {
-                Logr.D(TAG + "GetLocationEnabled: null location");
+                Logger.Debug(TAG + "GetLocationEnabled: null location");
                 _locationEnabled = false;
+            }
+            else
+            {
+                // the fix is where the parks near me are measured from
+                Settings.MyPosition = new Position(dLocation[0], dLocation[1]);
             }
             return _locationEnabled;
         }
 
         // get users distance away from park
-        private static double DistanceTo(Parks park)
+        public static double DistanceTo(Parks park)
         {
-            Position yourLocation = basePosition;
-            Position parkPosition = new Position(park.Latitude, park.Longitude);
+            Position yourLocation = Settings.MyPosition;
+            Position parkPosition = new Position(park.Latitude.Value, park.Longitude.Value);
             return Xamarin.Essentials.Location.CalculateDistance(yourLocation.Latitude, yourLocation.Longitude, parkPosition.Latitude, parkPosition.Longitude, DistanceUnits.Miles);
         }
         // used for calculating the distance from park to user
@@ -252,18 +257,18 @@ namespace calsato.Utility
         }
 
         /// <summary>
-        /// Returns an empty list when near-me is unavailable. Park ids are deduplicated in
-        /// first-seen order, and ids not present in AllParks are dropped.
+        /// Returns an empty list when near-me is unavailable. Park ids are deduplicated, nearest
+        /// first, and ids not present in AllParks are dropped.
         /// </summary>
         public static async Task<List<Parks>> GetParksNearMe()
         {
-            Logr.D(TAG + "GetParksNearMe: BEGIN");
+            Logger.Debug(TAG + "GetParksNearMe: BEGIN");
             List<Parks> parks = new List<Parks>();
 
             // If we don't have the user's current position, then return i.e. nearMe methodology cannot proceed
             if (!await GetPositionFromLocationEnabled())
             {
-                Logr.D(TAG + "GetParkssNearMe: No Position");
+                Logger.Debug(TAG + "GetParkssNearMe: No Position");
                 return parks;
             }
 
@@ -271,13 +276,13 @@ namespace calsato.Utility
             List<string> parkIds = new List<string>();
 
             var parkLocations = await DBHelper.GetParkLocationsList();
-            // Distances use the stored Settings.MyPosition, not the fix fetched during the enabled
-            // check.
+            // Settings.MyPosition is the fix fetched during the enabled check.
             var userCoordinates = new double[] { Settings.MyPosition.Latitude,  Settings.MyPosition.Longitude };
 
-            foreach (var parkLocation in parkLocations)
+            // nearest first, so the park ids come out nearest first
+            foreach (var parkLocation in parkLocations.OrderBy(l => Xamarin.Essentials.Location.CalculateDistance(l.Latitude, l.Longitude, userCoordinates[0], userCoordinates[1], DistanceUnits.Miles)))
             {
-                var coordinateDistance = HaversineDistance.CalculateDistance(parkLocation.Latitude, parkLocation.Longitude, userCoordinates);
+                var coordinateDistance = Xamarin.Essentials.Location.CalculateDistance(parkLocation.Latitude, parkLocation.Longitude, userCoordinates[0], userCoordinates[1], DistanceUnits.Miles);
                 if (coordinateDistance < NearMeDistance)
                 {
                     if (!parkIds.Contains(parkLocation.ParkId))
@@ -298,7 +303,7 @@ namespace calsato.Utility
                 }
             }
 
-            Logr.D(TAG + "GetParksNearMe: END");
+            Logger.Debug(TAG + "GetParksNearMe: END");
             return parks;
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using calsato.Data.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -12,6 +13,21 @@ namespace calsato.Views
         public FiltersPage()
         {
             InitializeComponent();
+            BindingContext = ViewModel;
+        }
+
+        /// <summary>
+        /// The page's view model; each page has its own.
+        /// </summary>
+        public FiltersPageVM ViewModel { get; } = new FiltersPageVM();
+
+        /// <summary>
+        /// The page's content made anew from its XAML.
+        /// </summary>
+        public View Build()
+        {
+            InitializeComponent();
+            return Content;
         }
 
 
@@ -42,6 +58,8 @@ namespace calsato.Views
             WrapInSelfCheckin.CheckedChanged += OnFilterChanged;
             WrapInNationalBroadband.CheckedChanged += OnFilterChanged;
             WrapInCCCamping.CheckedChanged += OnFilterChanged;
+
+            ViewModel.Refresh();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,25 +69,20 @@ namespace calsato.Views
         }
 
         /// <summary>
-        /// Runs for every checkbox; it ignores which checkbox changed and its new state.
+        /// Runs for every checkbox; the view model counts the checked filters again.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFilterChanged(object sender, CheckedChangedEventArgs e)
         {
-            // Null entries in the selectable list are skipped.
-            foreach (var t in StateParkSettingsDO.StateParkFilterSettings.SelectableFilters)
-            {
-                if (t == null)
-                {
-                    continue;
-                }
-                // Removes each selectable filter that is currently active; this clears those
-                // filters rather than adding the one just checked.
-                if (StateParkSettingsDO.StateParkFilterSettings.Contains(t))
-                {
-                    StateParkSettingsDO.StateParkFilterSettings.StateParkFilters.Remove(t);
-                }
-            }
+            ViewModel.ChangeCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// The same for every switch.
+        /// </summary>
+        private void OnFilterToggled(object sender, ToggledEventArgs e)
+        {
+            ViewModel.ChangeCommand.Execute(null);
         }
     }
 }

@@ -1,3 +1,4 @@
+using calsato.Views.Tabbed;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -7,9 +8,9 @@ namespace calsato.Views
     /// The home tab: the parks map with the menu.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class MainPage : ContentPage
+    public partial class MainPage : NavigationPage
     {
-        public MainPage()
+        public MainPage() : base(new TabMap())
         {
             InitializeComponent();
         }

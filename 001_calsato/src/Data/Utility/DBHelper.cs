@@ -5,7 +5,7 @@ namespace calsato.Data.Utility
 	/// <summary>
 	/// Static entry points for local database upkeep, grouped under migrations.
 	/// </summary>
-	public static class DBHelper
+	public static partial class DBHelper
 	{
 		/// <summary>
 		/// TAG for debugging

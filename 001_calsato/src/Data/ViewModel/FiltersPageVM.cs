@@ -3,15 +3,16 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using Microsoft.AppCenter.Analytics;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using calsato.Data.Models.Generic;
+using calsato.Data.Utility;
 using calsato.Data.ViewModel.Base;
-using calsato.Services;
 using calsato.Utility;
-using calsato.Utility.Extension;
 using calsato.Views;
+using calsato.Views.Tabbed;
 
 namespace calsato.Data.ViewModel
 {
@@ -162,8 +163,8 @@ namespace calsato.Data.ViewModel
         }
 
         /// <summary>
-        /// SaveFilters is not awaited, so the alert and navigation can start before the user
-        /// context is stored.
+        /// SaveFilters is not awaited; it has nothing to wait for, so the filters are stored before
+        /// the alert and navigation.
         /// </summary>
         private async void Back()
         {
@@ -173,10 +174,10 @@ namespace calsato.Data.ViewModel
             Analytics.TrackEvent(Constants.MENU_FILTER);
 
             // Display dialog
-            await Comm.alertHelper.AlertAsync(AppResources.Filter_Appling_Title, AppResources.Filter_Applying_Message, AppResources.OK);
+            await Application.Current.MainPage.DisplayAlert(AppResources.Filter_Appling_Title, AppResources.Filter_Applying_Message, AppResources.Ok);
 
-            // Navigate back
-            await Shell.Current.GoToAsync($"//{nameof(MapPage)}");
+            // Navigate back to the map
+            await TabMap.ShowAsync();
         }
 
         /// <summary>
@@ -195,15 +196,14 @@ namespace calsato.Data.ViewModel
             FilterCount = filters.Count;
 
             filters.ForEach(f => {
-                // Each id is looked up only in App.SwitchFilters1; ids found only in the other two
-                // lists add no parks.
-                var switchFilter = App.SwitchFilters1.Where(s => s.Id.Equals(f)).FirstOrDefault();
+                // Each id is looked up in the three lists.
+                var switchFilter = App.SwitchFilters1.Concat(App.SwitchFilters2).Concat(App.CheckboxFilters).Where(s => s.Id.Equals(f)).FirstOrDefault();
                 if (switchFilter != null)
                 {
                     // A filter with child filters is matched by the id of its first child only.
-                    if (switchFilter.Filters.Count > 0)
+                    if (switchFilter.Items.Count > 0)
                     {
-                        var parks = Comm.db.GetParksByPassportFilter(switchFilter.Filters[0].Id).Select(p => p.ParkId).ToList();
+                        var parks = DBHelper.GetParksByAttributes(switchFilter.Items[0].Id).Select(p => p.ParkId).ToList();
                         foreach (var parkId in parks)
                         {
                             if (!filterIds.Contains(parkId))
@@ -214,7 +214,7 @@ namespace calsato.Data.ViewModel
                         // Takes the part after the first '-'; an id with no '-' throws
                         // IndexOutOfRangeException.
                         var local = f.Split('-')[1];
-                        var parks = Comm.db.GetParksByLocation(local).Select(p => p.ParkId).ToList();
+                        var parks = DBHelper.GetParksByLocation(local).Select(p => p.ParkId).ToList();
                         foreach (var parkId in parks)
                         {
                             if (!filterIds.Contains(parkId))
@@ -222,7 +222,7 @@ namespace calsato.Data.ViewModel
                         }
                     } else if (switchFilter.Id.Equals(FilterIDs.MY_LORDALIA.GetCode()))
                     {
-                        var parks = Comm.db.GetPassportParks().Select(p => p.ParkId).ToList();
+                        var parks = DBHelper.GetPassportParks().Select(p => p.ParkId).ToList();
                         foreach (var parkId in parks)
                         {
                             if (!filterIds.Contains(parkId))
@@ -234,8 +234,8 @@ namespace calsato.Data.ViewModel
                         // attribute and facility lookups repeat once per outer match.
                         filters.ForEach(filterId =>
                         {
-                            var parksByAttr = Comm.db.GetParksByAttributes(filterId);
-                            var parksByFac = Comm.db.GetParksByFacilities(filterId);
+                            var parksByAttr = DBHelper.GetParksByAttributes(filterId);
+                            var parksByFac = DBHelper.GetParksByFacilities(filterId);
 
                             // Union already drops repeats by element equality; the list check
                             // below drops repeated park ids.
@@ -272,6 +272,7 @@ namespace calsato.Data.ViewModel
 
         /// <summary>
         /// async void: the caller cannot await this, and an exception here never reaches Back.
+        /// The checked filters are kept with the signed-in account; signed out, only for the list.
         /// </summary>
         private async void SaveFilters()
         {
@@ -279,10 +280,9 @@ namespace calsato.Data.ViewModel
             MessagingCenter.Send(new SaveFiltersMessage(), "DisableBackOnFilters");
 
             // Get the user context object
-            var context = await UserService.GetCurrentUserContext();
+            var context = App.UserContext;
 
-            // Assigned after the context await, so it holds whatever _filterIds was when the await
-            // finished.
+            // The matching park ids narrow the list and the map.
             App.MySWAPIndex = _filterIds;
 
             var filters = new List<string>();
@@ -291,10 +291,11 @@ namespace calsato.Data.ViewModel
             filters.AddRange(App.CheckboxFilters.Where(f => f.IsChecked).Select(f => f.Id).ToList());
 
             // Stores the checked filter ids so they can be written to the user context.
+            if (context == null) return;
             context.lastFilters = filters;
 
             // Save to the DB
-            var result = await UserService.UpdateUserContext(context);
+            var result = App.Connection.Update(context);
         }
         #endregion
     }

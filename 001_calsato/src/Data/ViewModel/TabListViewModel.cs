@@ -8,9 +8,9 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using Microsoft.AppCenter.Analytics;
 using Newtonsoft.Json;
-using SQLiteNetExtensions.Extensions;
 using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
+using calsato.Utility;
 using calsato.Views;
 using calsato.Views.Misc;
 using Xamarin.Forms;
@@ -18,6 +18,9 @@ using Xamarin.Forms.Internals;
 using Xamarin.Essentials;
 using static System.String;
 using Xamarin.CommunityToolkit.Extensions;
+using calsato.Views.Tabbed;
+using FilterMain = calsato.Views.FiltersPage;
+using Property = Xamarin.Essentials.Preferences;
 
 namespace calsato.Data.ViewModel
 {
@@ -39,7 +42,7 @@ namespace calsato.Data.ViewModel
                 await DataService.GetParkDetails((Parks) obj);
 
                 // navigate to the detail page anyway
-                await ((Parks) obj).GotoDetail();
+                await TabMap.GotoDetail((Parks) obj);
 
                 // The image lookup runs after navigation, so the detail page opens without waiting
                 // for it. StartNew with an async lambda returns a Task of Task, so the outer await
@@ -50,15 +53,15 @@ namespace calsato.Data.ViewModel
 
                     // was the search done? Params cached?
                     var search = await DataService.DbConn.QueryAsync<ParkParams>("SELECT * FROM ParkParams WHERE ParkId=?",
-                        ((Parks)obj)._id);
+                        ((Parks)obj).Id);
 
                     // No cached ParkParams row for this park means the media location has never
                     // been looked up, so it is fetched and this pass stops there.
                     if (search.Count == 0)
                     {
-                        Log.p("MediaLocationSearch from service");
+                        Logger.Debug("MediaLocationSearch from service");
 
-                        await Repository.GetMediaLocation((Parks)obj);
+                        await DataService.GetMediaLocation((Parks)obj);
                         return;
                     }
 
@@ -68,20 +71,20 @@ namespace calsato.Data.ViewModel
                     // there is no photo to attach.
                     if (IsNullOrEmpty(problSearch.Link))
                     {
-                        Log.p("MediaLocationSearch - from service - results is empty");
+                        Logger.Debug("MediaLocationSearch - from service - results is empty");
                         return;
                     }
 
 
                     // all checks passed use them for image download
-                    Log.p("MediaLocationSearch cached: " + problSearch);
+                    Logger.Debug("MediaLocationSearch cached: " + problSearch);
 
-                    Log.p("MediaLocationSearch - from service");
+                    Logger.Debug("MediaLocationSearch - from service");
                     var anotherResult = await DataService.DbConn.QueryAsync<Media>("SELECT Link,Template FROM Media WHERE ParkId=?",
                         problSearch.ParkId);
                     
                     // modify the model
-                    ((Parks)obj).Photo_Url=anotherResult.FirstOrDefault()?.Link;
+                    ((Parks)obj).ImageUrl=anotherResult.FirstOrDefault()?.Link;
 
                     // This raises the change for the list property name, not for the single park,
                     // so bindings on Parks get refreshed.
@@ -129,6 +132,7 @@ namespace calsato.Data.ViewModel
 
         public string FilterCounter
         {
+            get => _filterCounter;
             set
             {
                 _filterCounter = value;
@@ -144,22 +148,29 @@ namespace calsato.Data.ViewModel
 
         public string ParkCounter
         {
-            set => _parkCounter = value;
+            get => _parkCounter;
+            set
+            {
+                _parkCounter = value;
+                OnPropertyChanged(nameof(ParkCounter));
+            }
         }
 
         public string SearchText
         {
+            get => _searchText;
             set
             {
                 _searchText = value;
                 SearchTextChanged();
+                OnPropertyChanged(nameof(Parks));
                 OnPropertyChanged(nameof(SearchText));
             }
         }
 
         public ObservableCollection<Parks> Parks
         {
-            
+            get => _parks;
             set
             {
                 _parks = value;
@@ -169,6 +180,7 @@ namespace calsato.Data.ViewModel
 
         public Parks Park
         {
+            get => _park;
             set
             {
                 _park = value;
@@ -178,6 +190,7 @@ namespace calsato.Data.ViewModel
 
         public bool IsNearMeMode
         {
+            get => _isNearMeMode;
             set
             {
                 _isNearMeMode = value;
@@ -188,6 +201,7 @@ namespace calsato.Data.ViewModel
 
         public bool IsActIndVisible
         {
+            get => _isActIndVisible;
             set
             {
                 _isActIndVisible = value;
@@ -197,6 +211,7 @@ namespace calsato.Data.ViewModel
 
         public bool IsFilters
         {
+            get => _isFilters;
             set
             {
                 _isFilters = value;
@@ -206,6 +221,7 @@ namespace calsato.Data.ViewModel
 
         public bool IsAndroid
         {
+            get => _isAndroid;
             set
             {
                 _isAndroid = value;
@@ -232,7 +248,7 @@ namespace calsato.Data.ViewModel
             var _thisVM = (TabListViewModel) obj;
             _thisVM.IsActIndVisible = true;
 
-            var icc = Connectivity.NetworkAccess == NetworkAccess.Internet;
+            var icc = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
 
             if (icc)
             {
@@ -240,13 +256,7 @@ namespace calsato.Data.ViewModel
 
                 // Reset all filters first for user before exec nearme filter
 
-                var clearFilter = new ParkFilter
-                {
-                    Activities = new List<Filter>(),
-                    Amenities = new List<Filter>(),
-                    Counties = new List<Filter>(),
-                    Regions = new List<Filter>()
-                };
+                FiltersUtil.ClearFilters();
 
                 // close filter page if open
                 if ((Application.Current.MainPage.Navigation.NavigationStack.LastOrDefault() as
@@ -269,16 +279,10 @@ namespace calsato.Data.ViewModel
 
                 if (Property.Get("have_history_activity", false))
                 {
-                    clearFilter.Activities = new List<Filter>();
                     Property.Set("have_history_activity", false);
                 }
-                
-                // Filter row 2 stores the active park filter as JSON; writing empty lists clears
-                // every filter before near-me is applied.
-                await DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
-                    JsonConvert.SerializeObject(clearFilter));
 
-                await BackendService.GetRemoteParks();
+                await App.GeneralSync.SyncAll(new System.Threading.CancellationTokenSource());
                 // This is not awaited, so the analytics event below is sent before the near-me
                 // results arrive.
                 _thisVM.ContinueNearMeWithFilters();
@@ -290,7 +294,7 @@ namespace calsato.Data.ViewModel
             }
             else
             {
-                await Repository.ShowMessageAsync(
+                await Application.Current.MainPage.DisplayAlert(
                     Constants.InternetErr,
                     Constants.NetErr4,
                     Constants.Ok);
@@ -335,7 +339,7 @@ namespace calsato.Data.ViewModel
             _parksDb = DataService.Parks;
 
             // Parks are sorted by name so the list order stays stable across refreshes.
-            var q = _parksDb.OrderBy(park => park.Park_Name);
+            var q = _parksDb.OrderBy(park => park.Name);
 
             _parks = new ObservableCollection<Parks>(q);
             
@@ -352,15 +356,13 @@ namespace calsato.Data.ViewModel
 
             // update the Park Count
             if (_parks != null)
-                _parkCount = _parks.Count == 0
+                _parkCounter = _parks.Count == 0
                     ? null
                     : _parks.Count + " park" + (_parks.Count == 1 ? "" : "s");
 
             // because this has been just refresh
             IsActIndVisible = false;
 
-            // The count is written to _parkCount, but _parkCounter is the field behind
-            // ParkCounter, so this notification does not carry the new count.
             OnPropertyChanged(nameof(ParkCounter));
         }
 
@@ -381,18 +383,19 @@ namespace calsato.Data.ViewModel
             // turn OFF the near me mode -- 'x' click
             IsNearMeMode = false;
 
-            ClearFiltersShowNearMe();
+            // back to all parks
+            Refresh();
         }
 
         async void Display100Years()
         {
             // modal remote parks
-            if ((Connectivity.NetworkAccess == NetworkAccess.Internet) == false)
+            if ((Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet) == false)
                 return;
             IsActIndVisible = true;
-            await BackendService.GetRemoteParks();
+            await App.GeneralSync.SyncAll(new System.Threading.CancellationTokenSource());
             IsActIndVisible = false;
-            await Repository.ShowMessageAsync(
+            await Application.Current.MainPage.DisplayAlert(
                 Constants.RemLocationAdd,
                 Constants.RemPartList,
                 Constants.Ok);
@@ -403,18 +406,21 @@ namespace calsato.Data.ViewModel
         }
 
         /// <summary>
-        /// Search matches on park name, sub-activity name or county name, ignoring case. A null
-        /// search text throws here.
+        /// Search matches on park name, sub-activity (amenity) name or county (the park's city),
+        /// ignoring case. A null search text throws here.
         /// </summary>
         void SearchTextChanged()
         {
             // search the park database for the pattern
-            var q = _parksDb.Where(s => s.Park_Name.ToLower().Contains(_searchText.ToLower()) ||
-                                        s.SubActivities.Any(i => i.Name.ToLower().Contains(_searchText.ToLower())) ||
-                                        s.Counties.Any(i => i.CountyName.ToLower().Contains(_searchText.ToLower())))
-                .OrderBy(v => v.Park_Name).ToList();
+            var q = _parksDb.Where(s => s.Name.ToLower().Contains(_searchText.ToLower()) ||
+                                        s.Amenities.Any(i => i.ToLower().Contains(_searchText.ToLower())) ||
+                                        (s.City ?? "").ToLower().Contains(_searchText.ToLower()))
+                .OrderBy(v => v.Name).ToList();
 
             _parks = new ObservableCollection<Parks>(q);
+
+            // the count of the matches; none when nothing matches
+            ParkCounter = q.Count == 0 ? null : q.Count + " park" + (q.Count == 1 ? "" : "s");
 
             // When there are matches they are shown as they are; otherwise a single placeholder
             // row is added.
@@ -426,32 +432,22 @@ namespace calsato.Data.ViewModel
             _parks.Clear();
 
             // add the "hack" text
-            (_parks.GetType().GetField("_items", System.Reflection.BindingFlags.Instance
+            (typeof(Collection<Parks>).GetField("items", System.Reflection.BindingFlags.Instance
                                                                 | System.Reflection.BindingFlags.Public
                                                                 | System.Reflection.BindingFlags.NonPublic)
-                ?.GetValue(_parks) as IList)?.Add(new Parks {Park_Name = "No parks listed."});
+                ?.GetValue(_parks) as IList)?.Add(new Parks {Name = "No parks listed."});
         }
 
         void ClearFiltersShowNearMe()
         {
-            // Neither this pop nor the filter update below is awaited, so both can still be
-            // running when the near-me search starts.
+            // This pop is not awaited, so it can still be running when the near-me search starts.
             _navigation.PopAsync();
 
             IsNearMeMode = true;
 
             // also reset all filters ===
 
-            var clearFilter = new ParkFilter
-            {
-                Activities = new List<Filter>(),
-                Amenities = new List<Filter>(),
-                Counties = new List<Filter>(),
-                Regions = new List<Filter>()
-            };
-
-            DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
-                JsonConvert.SerializeObject(clearFilter));
+            FiltersUtil.ClearFilters();
 
             // end reset all filters ===
 
@@ -464,36 +460,43 @@ namespace calsato.Data.ViewModel
         /// </summary>
         async void ContinueNearMeWithFilters()
         {
-            var icc = Connectivity.NetworkAccess == NetworkAccess.Internet;
+            var icc = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
 
             if (icc)
             {
-                var thecoords = await JsonService.GetCurrentCoords();
+                var thecoords = await NearMeUtil.GetUserLocation2_0();
 
-                _nearMeIds = await Json.GetXamarinNearestParkIds(
-                    ConfigurationManager.CurrentConfig.max_kms,
-                    thecoords);
+                // no location: the alert asks for the location permission
+                if (thecoords == null)
+                {
+                    IsActIndVisible = false;
+                    await _navigation.PushAsync(new LocationAlert());
+                    return;
+                }
+
+                _nearMeIds = (await NearMeUtil.GetParksNearMe()).Select(p => p.Id).ToList();
 
                 // Assigning through the Parks setter raises the change, so the view gets the
-                // near-me subset.
-                Parks = new ObservableCollection<Parks>(_parks.Where(q => _nearMeIds.Contains(q._id)).ToList());
+                // near-me subset, nearest first.
+                Parks = new ObservableCollection<Parks>(_parks.Where(q => _nearMeIds.Contains(q.Id)).OrderBy(q => _nearMeIds.IndexOf(q.Id)).ToList());
 
                 // if no results...
                 if (_parks.Count == 0)
                 {
                     // ...display 'no parks' message
-                    _parks.Add(new Parks {Park_Name = "No parks available for near me."});
+                    _parks.Add(new Parks {Name = "No parks available for near me."});
                 }
-                // For example 1 gives "1 park" and 3 gives "3 parks". The placeholder row counts
-                // too, so an empty result shows "1 park".
-                _parkCount = _parks.Count + " park" + (_parks.Count == 1 ? "" : "s");
+                // For example 1 gives "1 park" and 3 gives "3 parks"; the placeholder row is not
+                // counted.
+                var found = _parks.Count(p => p.Id != null);
+                _parkCount = found + " park" + (found == 1 ? "" : "s");
                 ParkCounter = _parkCount;
                 
                 DataService.FilteredData.Parks = _parks.ToList();
                 // near me faded icon fix
-                Account.CurrentAccount.isNearMe = _isNearMeMode;
-                // This compares MainPage with itself, so hasfilter is always set to true.
-                Account.CurrentAccount.hasfilter = Application.Current.MainPage == Application.Current.MainPage;
+                App.IsNearMeMode = _isNearMeMode;
+                // This compares MainPage with itself, so filtered_list is always set to true.
+                ConfigurationManager.CurrentConfig.filtered_list = Application.Current.MainPage == Application.Current.MainPage;
                 
                 
                 IsActIndVisible = false;
@@ -506,7 +509,7 @@ namespace calsato.Data.ViewModel
             }
             else
             {
-                await Repository.ShowMessageAsync(
+                await Application.Current.MainPage.DisplayAlert(
                     Constants.InternetErr,
                     Constants.NetErr4,
                     Constants.Ok);

@@ -7,18 +7,19 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using Microsoft.AppCenter.Analytics;
 using Newtonsoft.Json;
-using SQLiteNetExtensions.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Maps;
 using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
-using calsato.Helper;
-using calsato.Services.Interfaces;
+using calsato.Utility;
 using calsato.Views;
 using calsato.Views.Misc;
 using calsato.Views.Tabbed;
 using static System.String;
 using Xamarin.CommunityToolkit.Extensions;
+using FilterMain = calsato.Views.FiltersPage;
+using Property = Xamarin.Essentials.Preferences;
 
 namespace calsato.Data.ViewModel
 {
@@ -78,20 +79,26 @@ namespace calsato.Data.ViewModel
 
         public string ParkCounter
         {
+            get => _parkCounter;
             set => _parkCounter = value;
         }
 
+        /// <summary>
+        /// Setting the parks puts their pins on the map.
+        /// </summary>
         public ObservableCollection<Parks> Parks
         {
             set
             {
                 _parks = value;
-                Log.p("TabMapViewModel: Count: " + _parks.Count + ": ");
+                Logger.Debug("TabMapViewModel: Count: " + _parks.Count + ": ");
+                ReloadMap();
             }
         }
 
         public ObservableCollection<Location> Locations
         {
+            get => _locations;
             set
             {
                 _locations = value;
@@ -101,6 +108,7 @@ namespace calsato.Data.ViewModel
 
         public bool IsNearMeMode
         {
+            get => _isNearMeMode;
             set
             {
                 _isNearMeMode = value;
@@ -130,14 +138,14 @@ namespace calsato.Data.ViewModel
         
 
         /// <summary>
-        /// The command parameter must be this TabMapViewModel. The loading dialog shown here is not
-        /// hidden anywhere in this class.
+        /// The command parameter must be this TabMapViewModel. The loading dialog shown here is
+        /// hidden once the near-me parks are shown.
         /// </summary>
         public ICommand NearMeCommand { get; } = new Command<object>(async obj =>
         {
             var _thisVM = (TabMapViewModel) obj;
 
-            var icc = Connectivity.NetworkAccess == NetworkAccess.Internet;
+            var icc = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
 
             if (icc)
             {
@@ -149,22 +157,12 @@ namespace calsato.Data.ViewModel
 
                 //  Reset all filters first for user before exec nearme filter
 
-                var clearFilter = new ParkFilter
-                {
-                    Activities = new List<Filter>(),
-                    Amenities = new List<Filter>(),
-                    Counties = new List<Filter>(),
-                    Regions = new List<Filter>()
-                };
+                FiltersUtil.ClearFilters();
 
                 if (Property.Get("have_history_activity", false))
                 {
-                    clearFilter.Activities = new List<Filter>();
                     Property.Set("have_history_activity", false);
                 }
-                
-                await DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
-                    JsonConvert.SerializeObject(clearFilter));
 
                 _thisVM.ContinueNearMeWithFilters();
 
@@ -175,7 +173,7 @@ namespace calsato.Data.ViewModel
             }
             else
             {
-                await Repository.ShowMessageAsync(
+                await Application.Current.MainPage.DisplayAlert(
                     Constants.InternetErr,
                     Constants.NetErr4,
                     Constants.Ok);
@@ -205,7 +203,7 @@ namespace calsato.Data.ViewModel
             // event receiver TabMap MapActivate
             MessagingCenter.Subscribe<FilterAlertPopup, string>("AppContext", "MapActivateMarker", (sender, msg) =>
             {
-                Log.p("MapActivate: ", msg);
+                Logger.Debug("MapActivate: {0}", msg);
                 try
                 {
                     // "{}" is an empty marker payload and is ignored.
@@ -238,12 +236,11 @@ namespace calsato.Data.ViewModel
 
                         await DataService.GetParkDetails(parkRelId.ToString());
 
-                        // .Result blocks this worker thread until the database read completes.
-                        var lp = Repository.GetAllDbParks().Result.FirstOrDefault(p => p.OrcsId.Equals(parkId));
+                        var lp = DataService.Parks.FirstOrDefault(p => p.Id.Equals(parkId));
 
-                        if (lp?.Park_Name != null)
+                        if (lp?.Name != null)
                         {
-                            Log.p("BACKEND_SRVC_PTNAME: ", lp.Park_Name.Trim());
+                            Logger.Debug("BACKEND_SRVC_PTNAME: {0}", lp.Name.Trim());
                         }
 
                         await TabMap.GotoDetail(lp);
@@ -265,7 +262,7 @@ namespace calsato.Data.ViewModel
                 }
             });
 
-            var q = _parksDb.OrderBy(park => park.Park_Name);
+            var q = _parksDb.OrderBy(park => park.Name);
             _parks = new ObservableCollection<Parks>(q);
 
             Device.BeginInvokeOnMainThread(async () => { await _navigation.PushAsync(new FilterMain()); });
@@ -277,7 +274,7 @@ namespace calsato.Data.ViewModel
 
             _parksDb = DataService.Parks;
 
-            var q = _parksDb.OrderBy(park => park.Park_Name);
+            var q = _parksDb.OrderBy(park => park.Name);
 
 
             _parks = new ObservableCollection<Parks>(q);
@@ -316,11 +313,20 @@ namespace calsato.Data.ViewModel
             // turn OFF the near me mode -- 'x' click
             IsNearMeMode = false;
 
-            ClearFiltersShowNearMe();
+            // back to all parks
+            Refresh();
+            ReloadMap();
         }
 
+        /// <summary>
+        /// A location per shown park with coordinates: its address, name, position and whether it
+        /// is closed (state 3) or open (state 0).
+        /// </summary>
         public void ReloadMap()
         {
+            Locations = new ObservableCollection<Location>(_parks
+                .Where(p => p.Latitude != null && p.Longitude != null)
+                .Select(p => new Location($"{p.Street}, {p.City}", p.Name, new Position(p.Latitude.Value, p.Longitude.Value), p.IsClosed ? 3 : 0)));
         }
 
         void ClearFiltersShowNearMe()
@@ -335,16 +341,7 @@ namespace calsato.Data.ViewModel
 
             // also reset all filters ===
 
-            var clearFilter = new ParkFilter
-            {
-                Activities = new List<Filter>(),
-                Amenities = new List<Filter>(),
-                Counties = new List<Filter>(),
-                Regions = new List<Filter>()
-            };
-
-            DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
-                JsonConvert.SerializeObject(clearFilter));
+            FiltersUtil.ClearFilters();
 
             // end reset all filters ===
 
@@ -353,25 +350,30 @@ namespace calsato.Data.ViewModel
 
         async void ContinueNearMeWithFilters()
         {
-            var icc = Connectivity.NetworkAccess == NetworkAccess.Internet;
+            var icc = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
 
             if (icc)
             {
-                var thecoords = await JsonService.GetCurrentCoords();
+                var thecoords = await NearMeUtil.GetUserLocation2_0();
 
-                _nearMeIds = await Json.GetXamarinNearestParkIds(
-                    ConfigurationManager.CurrentConfig.max_kms,
-                    thecoords);
+                // no location: the alert asks for the location permission
+                if (thecoords == null)
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await _navigation.PushAsync(new LocationAlert());
+                    return;
+                }
 
-                // The setter here only logs the count and raises no property change, so map
-                // bindings are not notified.
-                Parks = new ObservableCollection<Parks>(_parks.Where(q => _nearMeIds.Contains(q._id)).ToList());
+                _nearMeIds = (await NearMeUtil.GetParksNearMe()).Select(p => p.Id).ToList();
+
+                // The setter puts the near-me parks' pins on the map.
+                Parks = new ObservableCollection<Parks>(_parks.Where(q => _nearMeIds.Contains(q.Id)).ToList());
 
 
                 // if no results...
                 if (_parks.Count == 0)
                 {
-                    _parks.Add(new Parks {Park_Name = "No parks available for near me."});
+                    _parks.Add(new Parks {Name = "No parks available for near me."});
                 }
 
                 DataService.FilteredData.Parks = _parks.ToList();
@@ -381,10 +383,12 @@ namespace calsato.Data.ViewModel
                 // Uses Xamarin.Essentials Preferences directly, while the list tab writes the same
                 // key through Property.
                 Device.BeginInvokeOnMainThread(() => Preferences.Set("have_near_me_filter", _isNearMeMode));
+
+                UserDialogs.Instance.HideLoading();
             }
             else
             {
-                await Repository.ShowMessageAsync(
+                await Application.Current.MainPage.DisplayAlert(
                     Constants.InternetErr,
                     Constants.NetErr4,
                     Constants.Ok);

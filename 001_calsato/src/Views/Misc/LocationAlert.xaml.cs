@@ -14,7 +14,7 @@ namespace calsato.Views.Misc
             InitializeComponent();
         }
 
-        async void OpenSettings()
+        async void OpenSettings(object sender, EventArgs e)
         {
             var status = await Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>();
             // When a rationale is due, the user is sent to app settings. Otherwise the system
@@ -22,7 +22,7 @@ namespace calsato.Views.Misc
             bool shouldShowRationale = Permissions.ShouldShowRationale<Permissions.LocationWhenInUse>();
             if (shouldShowRationale)
             {
-                await Settings.OpenAppSettingsAsync();
+                DependencyService.Get<DS.IAppSettingsHelper>().OpenAppSettings();
                 Analytics.TrackEvent("LOCATION ALERT: openSettings");
             }
             else
@@ -32,7 +32,7 @@ namespace calsato.Views.Misc
             }
         }
 
-        void Back()
+        void Back(object sender, EventArgs e)
         {
             Device.BeginInvokeOnMainThread(() =>
             {

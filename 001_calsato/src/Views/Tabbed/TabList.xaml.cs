@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 
-using calsato.Data.POCOS;
-using calsato.Data.SQLite;
 using calsato.Data.ViewModel;
 
 using Flurl;
@@ -25,6 +23,20 @@ namespace calsato.Views.Tabbed
         public TabList()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Set by whoever opens the page from a passport card: the loading overlay then only
+        /// finishes its progress and the park data check starts at once.
+        /// </summary>
+        public bool NavigatingFromPassportCard { get; set; }
+
+        /// <summary>
+        /// The page leaves the back button to the platform.
+        /// </summary>
+        public Task<bool> HandleBackButton()
+        {
+            return Task.FromResult(false);
         }
 
         protected override void OnAppearing()
@@ -110,13 +122,14 @@ namespace calsato.Views.Tabbed
 					return;
 				}
 
-				if (StateOfficeUpdateManager.CheckOnLoad)
+				// The parks come from the web API when none are stored yet.
+				if (App.Connection.Table<Data.Models.Parks>().Count() == 0)
 				{
 					try
 					{
 						await this.LoadingProgress.ProgressTo(1.0, 20, Easing.CubicOut);
 						// Any failure leaves the locally stored park data in use.
-						await StateOfficeUpdateManager.RebuildParksAsync();
+						await App.GeneralSync.SyncAll(new System.Threading.CancellationTokenSource());
 					}
 					catch (Exception)
 					{
@@ -133,12 +146,12 @@ namespace calsato.Views.Tabbed
                 // Android links under "State", iOS leaves the current link unchanged, and other
                 // platforms link under "Park".
                 case Device.Android:
-                    PassportParkDetailVM.Instance.SourceOfTruth = $"www.outdoors.example/Home/State/{PassportParkDetailVM.Instance.CurrentPark.UnitCode}";
+                    PassportParkDetailVM.Instance.SourceOfTruth = $"www.outdoors.example/Home/State/{PassportParkDetailVM.Instance.CurrentPark.Tag}";
                     break;
                 case Device.iOS:
                     break;
                 default:
-                    PassportParkDetailVM.Instance.SourceOfTruth = $"www.outdoors.example/Home/Park/{PassportParkDetailVM.Instance.CurrentPark.UnitCode}";
+                    PassportParkDetailVM.Instance.SourceOfTruth = $"www.outdoors.example/Home/Park/{PassportParkDetailVM.Instance.CurrentPark.Tag}";
                     break;
             }
 

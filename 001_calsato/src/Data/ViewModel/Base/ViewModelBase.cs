@@ -30,5 +30,18 @@ namespace calsato.Data.ViewModel.Base
             OnPropertyChanged(propertyName);
             return true;
         }
+
+        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            return SetProperty(value, ref field, propertyName);
+        }
+
+        /// <summary>
+        /// The log tag of this view model: its class name.
+        /// </summary>
+        protected string GetTag()
+        {
+            return GetType().Name;
+        }
     }
 }
