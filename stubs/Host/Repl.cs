@@ -392,6 +392,13 @@ namespace calsato.Host
                 ((IMenuItemController)menuItem).Activate();
                 return;
             }
+            var pin = target as Xamarin.Forms.Maps.Pin;
+            if (pin != null)
+            {
+                // A tap on the pin's callout, as MapKit reports it: the pin's info window.
+                pin.SendInfoWindowClick();
+                return;
+            }
             var row = target as ListItemTarget;
             if (row != null)
             {

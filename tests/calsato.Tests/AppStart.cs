@@ -6,6 +6,7 @@ using calsato.Data.Common;
 using calsato.Host;
 using calsato.Server;
 using calsato.Utility;
+using calsato.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -48,6 +49,17 @@ namespace calsato.Tests
         public static App Start()
         {
             return new App();
+        }
+
+        /// <summary>
+        /// The map tab's navigation (the main tab's flyout detail) once the parks are in and the
+        /// filter page opened over the map, as it does at every start.
+        /// </summary>
+        public static NavigationPage MapTabAtTheFilterPage(App app)
+        {
+            var mapTab = (NavigationPage)((FlyoutPage)((TabbedPage)app.MainPage).Children[0]).Detail;
+            for (var end = DateTime.UtcNow.AddSeconds(10); !(mapTab.CurrentPage is FiltersPage) && DateTime.UtcNow < end;) System.Threading.Thread.Sleep(50);
+            return mapTab;
         }
     }
 }

@@ -30,6 +30,8 @@ namespace calsato.Tests
             var app = AppStart.Start();
             repl = new Repl(app, output);
             repl.Start();
+            AppStart.MapTabAtTheFilterPage(app).PopAsync();
+            repl.Execute("tab 1");
             Tap("(menu)");
             return app;
         }
@@ -130,6 +132,8 @@ namespace calsato.Tests
             var app = AppStart.Start();
             repl = new Repl(app, output);
             repl.Start();
+            AppStart.MapTabAtTheFilterPage(app).PopAsync();
+            repl.Execute("tab 1");
             Tap("(menu)");
 
             Assert.Contains("Signed in as " + TestAccountSignIn.Email, repl.Screen);

@@ -4,6 +4,9 @@ using System.Linq;
 using calsato.Data.Models;
 using calsato.Data.Utility;
 using SQLite;
+using System.Globalization;
+using Xamarin.Essentials;
+using Xamarin.Forms.Maps;
 
 namespace calsato.Utility
 {
@@ -100,6 +103,24 @@ namespace calsato.Utility
         public static DateTime LastDateSync_News { get; set; }
         public static DateTime LastDateSync_Passes { get; set; }
         public static DateTime LastDateSync_Parks { get; set; }
+        #endregion
+
+        #region Near me
+        /// <summary>
+        /// The device's location of the last near-me search.
+        /// </summary>
+        public static Position MyPosition { get; set; }
+
+        /// <summary>
+        /// The near-me ids switched on, in ascending order; none by default.
+        /// </summary>
+        public static double[] ParkNearMetersList => Preferences.Get(nameof(ParkNearMetersList), "")
+            .Split(',').Where(s => s.Length > 0).Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+
+        /// <summary>
+        /// "true" or Constants.SHOW_PARKS_NEAR_ME_FASLE.
+        /// </summary>
+        public static object ShowParksNearMeKey => Preferences.Get(nameof(ShowParksNearMeKey), "true");
         #endregion
     }
 

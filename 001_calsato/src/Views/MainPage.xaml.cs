@@ -6,7 +6,7 @@ namespace calsato.Views
 {
     /// <summary>
     /// The home tab: the hamburger menu (MenuHome, with the info pages of the menu data file) over
-    /// the detail the menu opens its pages in.
+    /// the parks map, the detail the menu opens its pages in.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainPage : FlyoutPage
