@@ -130,6 +130,9 @@ namespace calsato
 
         public static MarcTron.Plugin.Controls.MTAdView Ads { set { ads = value; } }
 
+        // ads are shown once the platform has set up its ad view
+        public static bool IsAdSupported() { return ads != null; }
+
         public App()
         {
             Xamarin.CommunityToolkit.Initializer.XCT.Init();

@@ -24,5 +24,13 @@ namespace calsato
         {
 
         }
+    
+        /// <summary>
+        /// The image file named by Source, from the app's bundle.
+        /// </summary>
+        public object ProvideValue(System.IServiceProvider serviceProvider)
+        {
+            return ImageSource.FromFile(source);
+        }
     }
 }

@@ -17,5 +17,13 @@ namespace calsato
                 source = value;
             }
         }
+    
+        /// <summary>
+        /// The image embedded in this assembly under the resource id Source.
+        /// </summary>
+        public object ProvideValue(System.IServiceProvider serviceProvider)
+        {
+            return ImageSource.FromResource(source, typeof(ImageResourceExtension).Assembly);
+        }
     }
 }

@@ -19,5 +19,14 @@ namespace calsato
                 text = value;
             }
         }
+    
+        /// <summary>
+        /// The app's string under the key Text, in AppResource's culture; the key itself when
+        /// there is none.
+        /// </summary>
+        public object ProvideValue(System.IServiceProvider serviceProvider)
+        {
+            return AppResource.ResourceManager.GetString(text, AppResource.Culture) ?? text;
+        }
     }
 }

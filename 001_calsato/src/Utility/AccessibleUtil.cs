@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.AppCenter.Crashes;
 using Plugin.Connectivity;
-using calsato.Cache;
-using calsato.Controller;
 using calsato.Data.Models;
-using calsato.Database;
 
 namespace calsato.Utility
 {

@@ -173,5 +173,10 @@ namespace calsato.Utility
         public static readonly bool MAP_DoesParkBeingNearByCheckNecessary = false;
         public static readonly double NEAR_MY_PARK_ID = 1;
         public static readonly string SHOW_PARKS_NEAR_ME_FASLE = "false";
+
+        /// <summary>
+        /// Height of the ad banner.
+        /// </summary>
+        public static readonly double ADHEIGHT = 50;
     } // class Constants
 } // namespace calsato.Utility

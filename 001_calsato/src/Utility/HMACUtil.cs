@@ -11,7 +11,6 @@ using System.Runtime.CompilerServices;
 using calsato.Data;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
-using calsato.Data.Services;
 using calsato.Data.ViewModel;
 using Xamarin.Forms.Maps;
 using calsato.Utility.NLog;

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Plugin.Connectivity;
 using calsato.Data;
 using calsato.Data.Models;
-using calsato.Data.Services;
 using calsato.Data.ViewModel;
 using Connectivity = calsato.Data.ViewModel.Connectivity;
 

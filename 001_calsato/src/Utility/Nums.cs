@@ -1,4 +1,3 @@
-using calsaTo;
 using Xamarin.Forms;
 
 namespace calsato.Utility
