@@ -112,6 +112,23 @@ namespace calsato
         public static readonly string KEY_ADD_SUBSCRIPTION = "calsato-app";
         public static readonly string KEY_PASSWORD_RESET_SUCCESSFUL = "Your password has been reset. Please sign in with your new password.";
         public static HomeTabbed HomeTabbed { set { homeTabbed = value; } }
+
+        // the page the user sees: the top modal page, else the innermost shown tab, navigation or
+        // flyout detail page
+        public static Page CurrentPage
+        {
+            get
+            {
+                var modals = Current.MainPage.Navigation.ModalStack;
+                var page = modals.Count > 0 ? modals[modals.Count - 1] : Current.MainPage;
+                while (true)
+                {
+                    var inner = (page as IPageContainer<Page>)?.CurrentPage ?? (page as FlyoutPage)?.Detail;
+                    if (inner == null || inner == page) return page;
+                    page = inner;
+                }
+            }
+        }
         public static MainRepo Repo { get { return repo; } }
         public static GeneralRS GeneralRS { get { return generalRS; } }
         public static GeneralSync GeneralSync { get { return generalSync; } }
@@ -269,7 +286,7 @@ namespace calsato
                 new NavigationPage(new NearMeTabbed()) { Title = AppResources.NearMeTab },
                 new NavigationPage(new SearchTabbed()) { Title = AppResources.SearchTab },
                 new Views.Passport.MainPage() { Title = AppResources.PassportPageTitle },
-                new Views.Saved.MyParksMainPage() { Title = AppResources.SavedPageTitle }
+                new NavigationPage(new Views.Saved.MyParksMainPage()) { Title = AppResources.SavedPageTitle }
             });
         }
 

@@ -1097,5 +1097,29 @@ namespace calsato {
                 return ResourceManager.GetString("New_Size_Boundry", resourceCulture);
             }
         }
+        
+        internal static string Remove {
+            get {
+                return ResourceManager.GetString("Remove", resourceCulture);
+            }
+        }
+        
+        internal static string ContinueAsVisitor {
+            get {
+                return ResourceManager.GetString("ContinueAsVisitor", resourceCulture);
+            }
+        }
+        
+        internal static string ReserveConfirm {
+            get {
+                return ResourceManager.GetString("ReserveConfirm", resourceCulture);
+            }
+        }
+        
+        internal static string ReservationProfile {
+            get {
+                return ResourceManager.GetString("ReservationProfile", resourceCulture);
+            }
+        }
     }
 }

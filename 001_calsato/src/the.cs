@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using calsato.Data.Models;
 using calsato.Data.Repository;
 using Xamarin.Forms;
 
@@ -12,6 +14,11 @@ namespace calsato
         /// The cached terms (disclaimer, EULA) in the app's database.
         /// </summary>
         public static TermsRepo TermsDataBase => new TermsRepo(App.Connection);
+
+        /// <summary>
+        /// The saved parks of whoever uses the app, as the saved table holds them.
+        /// </summary>
+        public static List<Parks> SavedParks => new SavedRepo().GetSavedParks();
 
         /// <summary>
         /// The main tab's detail: the navigation the menu opens its pages in.

@@ -178,6 +178,9 @@ namespace calsato.Host
         /// </summary>
         class HostTimer
         {
+            // The timers not done yet, kept referenced: a Timer nothing refers to may be collected
+            // before it fires.
+            static readonly HashSet<HostTimer> Running = new HashSet<HostTimer>();
             readonly TimeSpan interval;
             readonly Func<bool> callback;
             Timer timer;
@@ -190,6 +193,7 @@ namespace calsato.Host
 
             public void Start()
             {
+                lock (Running) Running.Add(this);
                 timer = new Timer(Tick, null, interval, Timeout.InfiniteTimeSpan);
             }
 
@@ -219,6 +223,7 @@ namespace calsato.Host
                 else
                 {
                     timer.Dispose();
+                    lock (Running) Running.Remove(this);
                 }
             }
         }

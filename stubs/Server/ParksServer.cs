@@ -335,7 +335,7 @@ namespace calsato.Server
 
         #region User data
 
-        /// <summary>Runs <paramref name="answer"/> for the bearer token's user; 401 without one.</summary>
+        /// <summary>Runs <paramref name="answer"/> for the bearer token's user (UserOf); 401 without one.</summary>
         private static Task User(HttpContext ctx, string method, Func<string, Task> answer)
         {
             if (!string.Equals(ctx.Request.Method, method, StringComparison.OrdinalIgnoreCase)
@@ -348,7 +348,27 @@ namespace calsato.Server
                 ctx.Response.Headers["WWW-Authenticate"] = "Bearer";
                 return Error(ctx, 401, "a bearer token is needed");
             }
-            return answer(token);
+            return answer(UserOf(token));
+        }
+
+        /// <summary>
+        /// The user a bearer token stands for: a JWT's subject ("sub"), else the token itself, so
+        /// that each sign-in of one account (a new token each time) reaches the same data.
+        /// </summary>
+        private static string UserOf(string token)
+        {
+            var parts = token.Split('.');
+            if (parts.Length != 3) return token;
+            try
+            {
+                var payload = parts[1].Replace('-', '+').Replace('_', '/');
+                using var claims = JsonDocument.Parse(Convert.FromBase64String(payload.PadRight((payload.Length + 3) / 4 * 4, '=')));
+                return claims.RootElement.TryGetProperty("sub", out var sub) && !string.IsNullOrEmpty(sub.GetString()) ? sub.GetString() : token;
+            }
+            catch (Exception e) when (e is FormatException || e is JsonException || e is InvalidOperationException)
+            {
+                return token;
+            }
         }
 
         private Task ListSince(HttpContext ctx, string user, bool passport, string text)

@@ -122,6 +122,13 @@ namespace calsato.Utility
         /// </summary>
         public static object ShowParksNearMeKey => Preferences.Get(nameof(ShowParksNearMeKey), "true");
         #endregion
+
+        #region Account
+        /// <summary>
+        /// Set once the user chose to go on as a visitor rather than sign in (CreateAccountPopup).
+        /// </summary>
+        public static bool AsVisitor { get; set; }
+        #endregion
     }
 
     /// <summary>

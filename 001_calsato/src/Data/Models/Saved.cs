@@ -20,10 +20,10 @@ namespace calsato.Data.Models
         private DateTime? _createDate, _updateDate;
 
         /// <summary>
-        /// Id defaults to 0 when the parameterless or name-only constructors are used, so rows
-        /// built that way share key 0 until an id is assigned.
+        /// Id is 0 when the parameterless or name-only constructors are used, until the row is
+        /// first inserted and gets the next free id.
         /// </summary>
-        [PrimaryKey]
+        [PrimaryKey, AutoIncrement]
         [Column("id"), JsonProperty("id")]
         public long Id { get => _id; set => _id = value; }
 

@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Flurl;
 using Flurl.Http;
+using Newtonsoft.Json;
 using NLog;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
 using calsato.Data.Repository;
+using calsato.Data.Utility;
 using calsato.Data.ViewModel;
 using calsato.Globals;
 using calsato.Utility;
@@ -234,6 +237,25 @@ namespace calsato.Data.RS
             {
                 cts.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Brings the signed-in user's saved parks in line with the web API: the rows not yet
+        /// synced are sent, the rows changed since the last sync are stored (deleted ones removed)
+        /// and the sync date moves on. Signed out, the local table is the list and nothing is done.
+        /// False when the list could not be read.
+        /// </summary>
+        public async Task<bool> SyncSavedList(UserContext userContext)
+        {
+            if (string.IsNullOrWhiteSpace(userContext?.IdToken)) return true;
+            var started = DateTime.UtcNow;
+            var unsynced = db.Table<Saved>().Where(s => s.UserEmail == userContext.DisplayableId).ToList().Where(s => s.SyncStatus != "synced").ToList();
+            await SaveSavedListAsync(unsynced, userContext);
+            var rv = await GetSaved(SyncDateRepo.GetSyncDate(db, DBTable.SAVED), userContext);
+            if (!rv.Success) return false;
+            SavedRepo.StoreSaved(JsonConvert.DeserializeObject<List<Saved>>(rv.value));
+            DBHelper.UpdateSyncDate(DBTable.SAVED, started);
+            return true;
         }
     }
 }

@@ -4,6 +4,8 @@ using calsato.Data.Models;
 using calsato.Data.ViewModel;
 using Newtonsoft.Json;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -51,6 +53,80 @@ namespace calsato.Data.Repository
         {
             SaveSaved(item);
             return Task.FromResult(new ResultValue("200", JsonConvert.SerializeObject(item), "OK"));
+        }
+
+        /// <summary>
+        /// The account whose saved parks are shown: the signed-in one's email, null while signed
+        /// out (the rows kept without an account).
+        /// </summary>
+        private static string User => App.UserContext?.DisplayableId;
+
+        /// <summary>
+        /// The park saved once for whoever uses the app: a park already saved keeps its row. True
+        /// when a row was added.
+        /// </summary>
+        public Task<bool> SaveParkAsync(Parks park)
+        {
+            lock (locker)
+            {
+                if (GetSavedBy(park.Name) != null) return Task.FromResult(false);
+                App.Connection.Insert(new Saved(User, park.Name));
+            }
+            return Task.FromResult(true);
+        }
+
+        /// <summary>
+        /// Removes the rows of this park name for whoever uses the app; the number removed.
+        /// </summary>
+        public Task<int> DeleteSavedByAsync(string parkName)
+        {
+            var user = User;
+            lock (locker)
+            {
+                return Task.FromResult(App.Connection.Table<Saved>().Delete(s => s.ParkName == parkName && s.UserEmail == user));
+            }
+        }
+
+        /// <summary>
+        /// The row of this park name for whoever uses the app, or null.
+        /// </summary>
+        public Saved GetSavedBy(string parkName)
+        {
+            var user = User;
+            return App.Connection.Table<Saved>().Where(s => s.ParkName == parkName && s.UserEmail == user).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The saved parks of whoever uses the app, as the parks table holds them, in the order
+        /// they were saved.
+        /// </summary>
+        public List<Parks> GetSavedParks()
+        {
+            var user = User;
+            var parks = App.Connection.Table<Parks>().ToList();
+            return App.Connection.Table<Saved>().Where(s => s.UserEmail == user).OrderBy(s => s.Id).ToList()
+                .Select(s => parks.FirstOrDefault(p => p.Name == s.ParkName)).Where(p => p != null).ToList();
+        }
+
+        /// <summary>
+        /// Stores the rows the web API listed: a deleted one is removed, the others are kept as
+        /// synced under their server id.
+        /// </summary>
+        public static void StoreSaved(IEnumerable<Saved> items)
+        {
+            lock (locker)
+            {
+                foreach (var item in items)
+                {
+                    if (item.Deleted == true)
+                    {
+                        App.Connection.Delete<Saved>(item.Id);
+                        continue;
+                    }
+                    item.SyncStatus = "synced";
+                    App.Connection.InsertOrReplace(item);
+                }
+            }
         }
     }
 }

@@ -1,16 +1,15 @@
 using NLog;
 using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
-using calsato.Data.DataStore.Base;
-using calsato.Data.Services;
+using Acr.UserDialogs;
+using calsato.Data.Repository;
 using calsato.Data.ViewModel.Base;
 using calsato.Data.ViewModel.Misc;
 using calsato.Data.Models;
 using Xamarin.Forms;
-using calsato.Services.Log;
-using calsato.Services.NavigationService;
-using calsato.Utils;
-using calsato.Views.Pages;
+using calsato.Utility;
 
 namespace calsato.Data.ViewModel
 {
@@ -25,15 +24,17 @@ namespace calsato.Data.ViewModel
         public ObservableCollection<ParkSelectItem> ParkItems
         {
             get { return _parkItems; }
-            set { ChangeAndNotify(ref _parkItems, value); }
+            set { SetProperty(ref _parkItems, value); }
         }
 
         ObservableCollection<Parks> _parks;
         public ObservableCollection<Parks> Parks
         {
             get { return _parks; }
-            set { ChangeAndNotify(ref _parks, value); }
+            set { SetProperty(ref _parks, value); }
         }
+
+        SavedRepo saved = new SavedRepo();
 
         public ICommand BackCommand { get; }
         public ICommand SaveSelectedCommand { get; }
@@ -48,9 +49,21 @@ namespace calsato.Data.ViewModel
 
         }
 
+        /// <summary>
+        /// The parks not yet saved, by name, to choose from; the parks are fetched first when none
+        /// are stored yet.
+        /// </summary>
+        async Task InitSetup()
+        {
+            await DataService.LoadParksAsync();
+            var savedNames = saved.GetSavedParks().Select(p => p.Name).ToList();
+            foreach (var park in App.Connection.Table<Parks>().OrderBy(p => p.Name).ToList().Where(p => !savedNames.Contains(p.Name)))
+                ParkItems.Add(new ParkSelectItem(park));
+        }
+
         async void Back()
         {
-            await CurrentPage.Navigation.PopAsync();
+            await App.CurrentPage.Navigation.PopAsync();
         }
 
         /// <summary>
@@ -60,92 +73,68 @@ namespace calsato.Data.ViewModel
         {
             foreach (var e in ParkItems)
             {
-                if (e.IsSelected)
+                if (e.IsChecked)
                 {
                     var park = new Parks
                     {
-                        active = e.active,
-                        address = e.address,
-                        agencyId = e.agencyId,
-                        exitsCount = e.exitsCount,
-                        feesCount = e.feesCount,
-                        latitude = e.latitude,
-                        latlng = e.latlng,
-                        longitude = e.longitude,
-                        kmlUrl = e.kmlUrl,
-                        logo = e.logo,
-                        overnightAccommodation = e.overnightAccommodation,
-                        parkId = e.parkId,
-                        name = e.name,
-                        agency = e.agency,
-                        events = e.events,
-                        photos = e.photos,
-                        parkActivities = e.parkActivities,
-                        rulesAndRegulations = e.rulesAndRegulations,
+                        Inactive = e.Park.Inactive,
+                        Street = e.Park.Street,
+                        Latitude = e.Park.Latitude,
+                        Longitude = e.Park.Longitude,
+                        Id = e.Park.Id,
+                        Name = e.Park.Name,
                     };
                     // Each selected item is copied into a new Parks and saved one at a time, in
                     // list order.
                     await saved.SaveParkAsync(park);
                 }
             }
-            await CurrentPage.Navigation.PopAsync();
-            ToastHelper.ShortMessage("Save selected park(s)");
-            // Assumes the root page is a ControlPage whose current page is HomePage; any other
+            await App.CurrentPage.Navigation.PopAsync();
+            UserDialogs.Instance.Toast("Save selected park(s)");
+            // Assumes the shown tab is a navigation page whose current page is My Parks; any other
             // page makes the cast throw.
-            var root = (ControlPage)Current.RootPage;
-            var currentHome = (HomePage)root.CurrentPage;
-            currentHome.viewModel.UpdateSavedPark();
+            var root = (NavigationPage)((TabbedPage)Application.Current.MainPage).CurrentPage;
+            var currentHome = (Views.Saved.MyParksMainPage)root.CurrentPage;
+            currentHome.viewModel.Refresh();
 
             // The server upload happens after navigating away, so its result only shows as a
             // toast.
-            if (Settings.LoggedIn)
+            if (App.IsLoggedIn)
             {
-                var user = await GetUserContext();
+                var user = App.UserContext;
                 var selectedParks = new ObservableCollection<Parks>();
 
                 // Builds the same copies again as one batch for a single server call.
                 foreach (var e in ParkItems)
                 {
-                    if (e.IsSelected)
+                    if (e.IsChecked)
                     {
                         var park = new Parks
                         {
-                            active = e.active,
-                            address = e.address,
-                            agencyId = e.agencyId,
-                            exitsCount = e.exitsCount,
-                            feesCount = e.feesCount,
-                            latitude = e.latitude,
-                            latlng = e.latlng,
-                            longitude = e.longitude,
-                            kmlUrl = e.kmlUrl,
-                            logo = e.logo,
-                            overnightAccommodation = e.overnightAccommodation,
-                            parkId = e.parkId,
-                            name = e.name,
-                            agency = e.agency,
-                            events = e.events,
-                            photos = e.photos,
-                            parkActivities = e.parkActivities,
-                            rulesAndRegulations = e.rulesAndRegulations,
+                            Inactive = e.Park.Inactive,
+                            Street = e.Park.Street,
+                            Latitude = e.Park.Latitude,
+                            Longitude = e.Park.Longitude,
+                            Id = e.Park.Id,
+                            Name = e.Park.Name,
                         };
                         selectedParks.Add(park);
                     }
                 }
 
                 var invoke = (Device.RuntimePlatform == Device.iOS)
-                    ? DialogHelper?.ShowLoading()
+                    ? UserDialogs.Instance.Loading()
                     : null;
 
-                var r = await Proxy.AddParksByUser(user, selectedParks);
-                DialogHelper?.HideLoading(invoke);
+                var r = await App.SavedRS.SaveSavedListAsync(selectedParks.Select(p => saved.GetSavedBy(p.Name)).ToList(), user);
+                invoke?.Hide();
 
-                // On a null or invalid result nothing is shown and the list is not resynced; the
-                // local saves above remain.
-                if (r != null && r.IsValid)
+                // When the upload fails nothing is shown and the list is not resynced; the local
+                // saves above remain.
+                if (r)
                 {
-                    ToastHelper.ShortMessage(r.Message);
-                    SyncSavedList();
+                    UserDialogs.Instance.Toast("Saved park(s) kept with your account");
+                    await App.SavedRS.SyncSavedList(user);
                 }
             }
         }

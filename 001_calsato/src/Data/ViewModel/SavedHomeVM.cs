@@ -2,25 +2,22 @@ using NLog;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using calsato.Data.DataStore;
 using calsato.Data.Models;
-using calsato.Data.Services;
-using calsato.Services.NavigationService;
+using calsato.Data.Repository;
 using Xamarin.Forms;
 using calsato.Data.ViewModel.Base;
-using calsato.Resources;
 using calsato.Views.Pages;
 using Acr.UserDialogs;
-using Plugin.MtAdmob;
 using calsato.Data.ViewModel.Misc;
 using Flurl.Http;
 using Xamarin.Essentials;
-using calsato.Data.Models.Display;
 using Rg.Plugins.Popup.Extensions;
-using calsato.Utils;
+using calsato.Utility;
 using calsato.Views.Misc;
+using calsato.Views.Tabbed;
 
 namespace calsato.Data.ViewModel
 {
@@ -34,25 +31,27 @@ namespace calsato.Data.ViewModel
 
         IEnumerable<Parks> _parksDb;
 
+        SavedRepo saved = new SavedRepo();
+
         ObservableCollection<Parks> _parks;
         public ObservableCollection<Parks> Parks
         {
             get { return _parks; }
-            set { ChangeAndNotify(ref _parks, value); }
+            set { SetProperty(ref _parks, value); }
         }
 
         Parks _park;
         public Parks Park
         {
             get { return _park; }
-            set { ChangeAndNotify(ref _park, value); }
+            set { SetProperty(ref _park, value); }
         }
 
         bool _isEmpty;
         public bool IsEmpty
         {
             get { return _isEmpty; }
-            set { ChangeAndNotify(ref _isEmpty, value); }
+            set { SetProperty(ref _isEmpty, value); }
         }
 
         public ICommand DetailCommand {get; }
@@ -68,7 +67,18 @@ namespace calsato.Data.ViewModel
 
         public void Refresh()
         {
+            _ = InitSetup();
+        }
 
+        /// <summary>
+        /// Shows the saved parks as the saved table holds them; signed in, the table is synced with
+        /// the web API first.
+        /// </summary>
+        async Task InitSetup()
+        {
+            await App.SavedRS.SyncSavedList(App.UserContext);
+            Parks = new ObservableCollection<Parks>(saved.GetSavedParks());
+            IsEmpty = Parks.Count == 0;
         }
 
         /// <summary>
@@ -78,8 +88,8 @@ namespace calsato.Data.ViewModel
         async void RemoveParkFromSaved(object obj)
         {
             var park = obj as Parks;
-            await saved.DeleteSavedByAsync(park.name);
-            DialogHelper?.ShowSnackbarMessage(string.Concat("'", park.name, "' removed from saved parks"));
+            await saved.DeleteSavedByAsync(park.Name);
+            UserDialogs.Instance.Toast(string.Concat("'", park.Name, "' removed from saved parks"));
         }
 
         /// <summary>
@@ -88,22 +98,22 @@ namespace calsato.Data.ViewModel
         /// </summary>
         async void RemovePark()
         {
-            if (Settings.LoggedIn)
+            if (App.IsLoggedIn)
             {
-                var user = await GetUserContext();
+                var user = App.UserContext;
 
-                // The loading handle is only created on iOS; elsewhere HideLoading gets null.
+                // The loading handle is only created on iOS; elsewhere there is none to hide.
                 var invoke = (Device.RuntimePlatform == Device.iOS) ?
-                    DialogHelper?.ShowLoading() : null;
+                    UserDialogs.Instance.Loading() : null;
 
-                var r = await Proxy.RemoveParkByUser(user, Park);
+                var r = await App.SavedRS.DeleteSavedAsync(saved.GetSavedBy(Park.Name), user);
                 // The server's message is shown whether or not the removal succeeded; the list is
                 // resynced only on a valid result.
-                ToastHelper.LongMessage(r.Message);
-                DialogHelper?.HideLoading(invoke);
+                UserDialogs.Instance.Toast(r.Message);
+                invoke?.Hide();
 
-                if (r.IsValid)
-                    SyncSavedList();
+                if (r.Success)
+                    await InitSetup();
             }
             else
                 RemoveParkFromSaved(Park);
@@ -124,21 +134,22 @@ namespace calsato.Data.ViewModel
 
         async void OnSelectPark(object obj)
         {
-            await CurrentPage.Navigation.PushAsync(new SaveSelectPage());
+            await App.CurrentPage.Navigation.PushAsync(new SaveSelectPage());
         }
 
-        async void OnReserve()
+        async void OnReserve(object obj)
         {
+            Park = (Parks)obj;
             // Reservations need the network; with no connection nothing is shown from here.
-            if (!await connect.IsConnected())
+            if (!(await RestUtil.GetConnectivityStatus()).IsConnected)
                 return;
 
             // Neither signed in nor continuing as a visitor: offer account creation instead of a
             // permit lookup.
-            if (!Settings.LoggedIn && !Settings.AsVisitor)
+            if (!App.IsLoggedIn && !Settings.AsVisitor)
             {
                 var popup = new CreateAccountPopup();
-                await CurrentPage.Navigation.PushPopupAsync(popup);
+                await App.CurrentPage.Navigation.PushPopupAsync(popup);
                 return;
             }
 
@@ -148,30 +159,30 @@ namespace calsato.Data.ViewModel
                 { 
                     Title = "Redirecting...",
                 };
-                DialogHelper?.ShowLoading(config);
+                UserDialogs.Instance.Progress(config);
             }
 
             // Runs on every platform, so on iOS a second loading dialog follows the titled one
             // above.
-            DialogHelper?.ShowLoading("Redirecting...");
+            UserDialogs.Instance.ShowLoading("Redirecting...");
 
-            var user = await GetUserContext();
+            var user = App.UserContext;
             await Task.Delay(1000);
-            // Park is whatever the last remove or detail action set it to, so it can be null if
-            // neither has run.
-            var r = await Proxy.GetPermitByParkId(user, Park.parkId);
+            // Park is the park the command was given; its permit is the reservation address the
+            // web API has for it.
+            var r = await App.GeneralRS.AdapterPark(Park.Tag, new CancellationTokenSource());
 
             // Both an invalid result and a null value end with a hidden loader and a generic
             // process-failure message.
-            if (!r.IsValid || r.Value == null)
+            if (!r.Success || !(r.Data is Parks))
             {
-                DialogHelper?.HideLoading();
-                DialogHelper?.ShowSnackbarMessage(StringResource.ExceptionProcess);
+                UserDialogs.Instance.HideLoading();
+                UserDialogs.Instance.Toast(AppResource.Error_Message);
                 return;
             }
 
-            DialogHelper?.HideLoading();
-            var selectedPermitId = r.Value;
+            UserDialogs.Instance.HideLoading();
+            var selectedPermitId = ((Parks)r.Data).ReserveUrl;
 
             // An empty permit id means the park has no permit to reserve, which gets its own
             // alert.
@@ -179,21 +190,21 @@ namespace calsato.Data.ViewModel
             {
                 // First callback opens the reservation page for this park and permit; the second
                 // closes this popup and opens the profile popup.
-                var popup = new AlrizoConfirmPopup(CurrentPage.Navigation, () =>
+                var popup = new AlrizoConfirmPopup(App.CurrentPage.Navigation, () =>
                 {
                     var reservation = new ReservationVM(Park, selectedPermitId);
-                    CurrentPage.Navigation.PushAsync(new ReservationPage(reservation));
+                    App.CurrentPage.Navigation.PushAsync(new ReservationPage(reservation));
                 }, () =>
                 {
-                    CurrentPage.Navigation.PopPopupAsync();
-                    CurrentPage.Navigation.PushPopupAsync(new AlrizoProfilePopup());
+                    App.CurrentPage.Navigation.PopPopupAsync();
+                    App.CurrentPage.Navigation.PushPopupAsync(new AlrizoProfilePopup());
                 });
-                await CurrentPage.Navigation.PushPopupAsync(popup);
+                await App.CurrentPage.Navigation.PushPopupAsync(popup);
             }
             else
             {
-                DialogHelper?.HideLoading();
-                DialogHelper?.AlertMessage($"No permit for {Park.name}", "Sorry");
+                UserDialogs.Instance.HideLoading();
+                UserDialogs.Instance.Alert($"No permit for {Park.Name}", "Sorry");
             }
         }
 
@@ -204,10 +215,11 @@ namespace calsato.Data.ViewModel
         {
             Park = (Parks)obj;
             var popup = new RemoveSavedPopup();
+            popup.ParkName = Park.Name;
             // A handler is attached to each new popup instance, so one confirmation triggers one
             // removal.
             popup.SendBackResult += RemoveSavedPopup_SendBackResult;
-            await CurrentPage.Navigation.PushPopupAsync(popup);
+            await App.CurrentPage.Navigation.PushPopupAsync(popup);
         }
 
         private async void OnMap(object obj)
@@ -219,28 +231,12 @@ namespace calsato.Data.ViewModel
 
         async void OnDetail(object obj)
         {
-            if (!await connect.IsConnected())
+            if (!(await RestUtil.GetConnectivityStatus()).IsConnected)
                 return;
 
             var park = (Parks)obj;
-            DialogHelper?.ShowLoading();
-
-            // The loader is hidden right after construction, so it only covers synchronous work
-            // done in the constructor.
-            var detail = new ParkDetailViewModel(park);
-
-            DialogHelper?.HideLoading();
-
-            if (!detail.ValidPark)
-            {
-                ToastHelper.ShortMessage(detail.ValidParkMsg);
-                return;
-            }
-            // Carries the detail model's chosen permit id forward, null when no permit is
-            // selected.
-            detail.SelectedPermitId = detail.SelectedPermit?.permitId;
-
-            await CurrentPage.Navigation.PushAsync(new ParkDetailPage(detail));
+            // The park's detail opens the way the map and the park lists open it.
+            await TabMap.GotoDetail(park);
         }
 
         /// <summary>

@@ -1,5 +1,8 @@
-using Rg.Plugins.Popup.Services;
+using Rg.Plugins.Popup.Extensions;
 using calsato.Utilities;
+using calsato.Data.Common;
+using calsato.Utility;
+using Newtonsoft.Json;
 using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -11,6 +14,11 @@ namespace calsato.Views.Misc
     // Pops up the "Removing Parks" popup panel
     public partial class RemoveSavedPopup
     {
+        /// <summary>
+        /// Raised once the removal is confirmed, with the park (as JSON) for the opener to remove.
+        /// </summary>
+        public event Action<RemoveSavedPopup, string> SendBackResult;
+
         public string ParkName
         {
             set
@@ -40,7 +48,7 @@ namespace calsato.Views.Misc
         // Closes the popup and returns to the previous page
         private void OnClose(object sender, EventArgs args)
         {
-            IsVisible = false;
+            Navigation.PopPopupAsync();
         }
 
         // To make it look like the popup is really deleting the Park,
@@ -60,41 +68,40 @@ namespace calsato.Views.Misc
                       try
                       {
                           // The park is looked up by its displayed name, not by an id.
-                          Parks parksvisited = await the.ParkDataBase.GetRecordAsync(A => A.park_name == ContentLabel.Text);
+                          Parks parksvisited = App.Connection.Table<Parks>().Where(A => A.Name == ContentLabel.Text).FirstOrDefault();
                           var pkName = ContentLabel.Text;
 
                           if (parksvisited == null)
                           {
-                              // When no record matches, a new record with only visited set to
+                              // When no record matches, a new record with only IsSaved set to
                               // false is written.
                               parksvisited = new Parks
                               {
-                                  visited = false
+                                  IsSaved = false
                               };
                           }
                           else
                           {
-                              parksvisited.visited = false;
+                              parksvisited.IsSaved = false;
                           }
 
-                          int saveItemCount = await the.ParkDataBase.UpdateRecordAsync(parksvisited);
+                          int saveItemCount = App.Connection.Update(parksvisited);
 
-                          // remove the park from the global list of saved parks
-                          Parks savedPark = the.SavedParks.Find(A => A.park_id == parksvisited.park_id);
+                          // the opener removes the park from the saved parks
+                          Parks savedPark = the.SavedParks.Find(A => A.Id == parksvisited.Id);
 
                           if (savedPark != null)
                           {
-                              the.SavedParks.Remove(savedPark);
+                              SendBackResult?.Invoke(this, JsonConvert.SerializeObject(savedPark));
                           }
 
-                          IsVisible = false;
-                          AppUtils.ShowPopToast(string.Format("{0} Park Removed", pkName));
+                          await Navigation.PopPopupAsync();
+                          string.Format("{0} Park Removed", pkName).Toast();
                       }
                       catch (Exception ex)
                       {
-                          AppUtils.CreateNLogger(this.GetType(), "Remove", ex.Message, "Error");
-                          if (the.IsDebugEnabled)
-                              the.Logger.Debug(ex.Message);
+                          Logger.Error(this.GetType().Name, "Remove: {0}", ex.Message);
+                          Logger.Debug(ex.Message);
                       }
                   });
 

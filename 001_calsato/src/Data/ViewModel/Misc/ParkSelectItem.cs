@@ -27,6 +27,7 @@ namespace calsato.Data.ViewModel.Misc
 
         public bool IsChecked
         {
+            get { return _isChecked; }
             set
             {
                 _isChecked = value;
@@ -36,6 +37,7 @@ namespace calsato.Data.ViewModel.Misc
 
         public Parks Park
         {
+            get { return _park; }
             set
             {
                 _park = value;
@@ -47,6 +49,7 @@ namespace calsato.Data.ViewModel.Misc
 
         void Check()
         {
+            IsChecked = !IsChecked;
         }
     }
 }
