@@ -36,7 +36,7 @@ namespace calsato {
             }
         }
         
-        internal static string Cancel {
+internal static string Cancel {
             get {
                 return ResourceManager.GetString("Cancel", resourceCulture);
             }
@@ -1095,6 +1095,30 @@ namespace calsato {
         internal static string New_Size_Boundry {
             get {
                 return ResourceManager.GetString("New_Size_Boundry", resourceCulture);
+            }
+        }
+        
+        internal static string Remove {
+            get {
+                return ResourceManager.GetString("Remove", resourceCulture);
+            }
+        }
+        
+        internal static string ContinueAsVisitor {
+            get {
+                return ResourceManager.GetString("ContinueAsVisitor", resourceCulture);
+            }
+        }
+        
+        internal static string ReserveConfirm {
+            get {
+                return ResourceManager.GetString("ReserveConfirm", resourceCulture);
+            }
+        }
+        
+        internal static string ReservationProfile {
+            get {
+                return ResourceManager.GetString("ReservationProfile", resourceCulture);
             }
         }
     }

@@ -69,13 +69,6 @@ namespace calsato.Host
                     alert.SetResult(true);
                 });
 
-                // Page.DisplayAlert: printed, and answered as if its first button were tapped.
-                MessagingCenter.Subscribe<Page, AlertArguments>(Gate, "Xamarin.SendAlert", (page, alert) =>
-                {
-                    WriteLine("[alert] " + alert.Title + ": " + alert.Message + " [" + (alert.Accept ?? alert.Cancel) + "]");
-                    alert.SetResult(true);
-                });
-
                 initialized = true;
             }
         }
