@@ -1097,5 +1097,191 @@ namespace calsato {
                 return ResourceManager.GetString("New_Size_Boundry", resourceCulture);
             }
         }
+        
+        internal static string AlertErrorTitle {
+            get {
+                return ResourceManager.GetString("AlertErrorTitle", resourceCulture);
+            }
+        }
+        
+        internal static string AlertRemovedVisitError {
+            get {
+                return ResourceManager.GetString("AlertRemovedVisitError", resourceCulture);
+            }
+        }
+        
+        internal static string LoadImages {
+            get {
+                return ResourceManager.GetString("LoadImages", resourceCulture);
+            }
+        }
+        
+        internal static string NavBar_Passport {
+            get {
+                return ResourceManager.GetString("NavBar_Passport", resourceCulture);
+            }
+        }
+        
+        internal static string No_Internet_Message_Passport {
+            get {
+                return ResourceManager.GetString("No_Internet_Message_Passport", resourceCulture);
+            }
+        }
+        
+        internal static string Notes_Alert_Title {
+            get {
+                return ResourceManager.GetString("Notes_Alert_Title", resourceCulture);
+            }
+        }
+        
+        internal static string Notes_Save_Error {
+            get {
+                return ResourceManager.GetString("Notes_Save_Error", resourceCulture);
+            }
+        }
+        
+        internal static string Notes_Save_Success {
+            get {
+                return ResourceManager.GetString("Notes_Save_Success", resourceCulture);
+            }
+        }
+        
+        internal static string Offline_Save {
+            get {
+                return ResourceManager.GetString("Offline_Save", resourceCulture);
+            }
+        }
+        
+        internal static string Online_Save {
+            get {
+                return ResourceManager.GetString("Online_Save", resourceCulture);
+            }
+        }
+        
+        internal static string OkButtonText {
+            get {
+                return ResourceManager.GetString("OkButtonText", resourceCulture);
+            }
+        }
+        
+        internal static string ParkJsonError {
+            get {
+                return ResourceManager.GetString("ParkJsonError", resourceCulture);
+            }
+        }
+        
+        internal static string ParkNotSelectedMessage {
+            get {
+                return ResourceManager.GetString("ParkNotSelectedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string PassportEditError {
+            get {
+                return ResourceManager.GetString("PassportEditError", resourceCulture);
+            }
+        }
+        
+        internal static string PassportRemoveError {
+            get {
+                return ResourceManager.GetString("PassportRemoveError", resourceCulture);
+            }
+        }
+        
+        internal static string RemovedParkMessage {
+            get {
+                return ResourceManager.GetString("RemovedParkMessage", resourceCulture);
+            }
+        }
+        
+        internal static string RemovedVisitMessage {
+            get {
+                return ResourceManager.GetString("RemovedVisitMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ResponseParkDetailError {
+            get {
+                return ResourceManager.GetString("ResponseParkDetailError", resourceCulture);
+            }
+        }
+        
+        internal static string PassportSignedIn {
+            get {
+                return ResourceManager.GetString("PassportSignedIn", resourceCulture);
+            }
+        }
+        
+        internal static string PassportEmpty {
+            get {
+                return ResourceManager.GetString("PassportEmpty", resourceCulture);
+            }
+        }
+        
+        internal static string CheckIn {
+            get {
+                return ResourceManager.GetString("CheckIn", resourceCulture);
+            }
+        }
+        
+        internal static string ChooseDay {
+            get {
+                return ResourceManager.GetString("ChooseDay", resourceCulture);
+            }
+        }
+        
+        internal static string Save {
+            get {
+                return ResourceManager.GetString("Save", resourceCulture);
+            }
+        }
+        
+        internal static string Close {
+            get {
+                return ResourceManager.GetString("Close", resourceCulture);
+            }
+        }
+        
+        internal static string CheckedIn {
+            get {
+                return ResourceManager.GetString("CheckedIn", resourceCulture);
+            }
+        }
+        
+        internal static string ShowPark {
+            get {
+                return ResourceManager.GetString("ShowPark", resourceCulture);
+            }
+        }
+        
+        internal static string RemoveVisitQuestion {
+            get {
+                return ResourceManager.GetString("RemoveVisitQuestion", resourceCulture);
+            }
+        }
+        
+        internal static string RemovingVisit {
+            get {
+                return ResourceManager.GetString("RemovingVisit", resourceCulture);
+            }
+        }
+        
+        internal static string Remove {
+            get {
+                return ResourceManager.GetString("Remove", resourceCulture);
+            }
+        }
+        
+        internal static string NoNetworkCheckin {
+            get {
+                return ResourceManager.GetString("NoNetworkCheckin", resourceCulture);
+            }
+        }
+        
+        internal static string ParksList {
+            get {
+                return ResourceManager.GetString("ParksList", resourceCulture);
+            }
+        }
     }
 }

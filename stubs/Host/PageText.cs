@@ -327,7 +327,7 @@ namespace calsato.Host
             var date = element as DatePicker;
             if (date != null)
             {
-                w.Line("date: " + date.Date.ToString(string.IsNullOrEmpty(date.Format) ? "d" : date.Format));
+                w.Target(date, "date: " + date.Date.ToString(string.IsNullOrEmpty(date.Format) ? "d" : date.Format) + disabled);
                 return;
             }
             var time = element as TimePicker;

@@ -412,6 +412,11 @@ namespace calsato.Host
                 Write(output, "[host] picker items: " + string.Join(" | ", items) + "; use: type " + number + " ITEM");
                 return;
             }
+            if (target is DatePicker)
+            {
+                Write(output, "[host] use: type " + number + " yyyy-MM-dd");
+                return;
+            }
             if (target is InputView || target is SearchBar)
             {
                 Write(output, "[host] use: type " + number + " TEXT");
@@ -557,6 +562,18 @@ namespace calsato.Host
             if (editor != null)
             {
                 editor.Text = text;
+                return;
+            }
+            var date = target as DatePicker;
+            if (date != null)
+            {
+                DateTime day;
+                if (!DateTime.TryParse(text, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out day))
+                {
+                    Write(output, "[host] not a date: " + text);
+                    return;
+                }
+                date.Date = day;
                 return;
             }
             var picker = target as Picker;

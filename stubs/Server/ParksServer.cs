@@ -335,7 +335,7 @@ namespace calsato.Server
 
         #region User data
 
-        /// <summary>Runs <paramref name="answer"/> for the bearer token's user; 401 without one.</summary>
+        /// <summary>Runs <paramref name="answer"/> for the bearer token's user (TokenUser); 401 without one.</summary>
         private static Task User(HttpContext ctx, string method, Func<string, Task> answer)
         {
             if (!string.Equals(ctx.Request.Method, method, StringComparison.OrdinalIgnoreCase)
@@ -348,7 +348,35 @@ namespace calsato.Server
                 ctx.Response.Headers["WWW-Authenticate"] = "Bearer";
                 return Error(ctx, 401, "a bearer token is needed");
             }
-            return answer(token);
+            return answer(TokenUser(token));
+        }
+
+        /// <summary>
+        /// The user a bearer token stands for: the subject ("sub") of an id token (a JWT, signed or
+        /// not), so each sign-in of an account finds its rows; any other token is its own user.
+        /// </summary>
+        private static string TokenUser(string token)
+        {
+            var parts = token.Split('.');
+            if (parts.Length >= 2)
+            {
+                try
+                {
+                    var payload = parts[1].Replace('-', '+').Replace('_', '/');
+                    payload = payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '=');
+                    using var claims = JsonDocument.Parse(Convert.FromBase64String(payload));
+                    if (claims.RootElement.ValueKind == JsonValueKind.Object
+                        && claims.RootElement.TryGetProperty("sub", out var sub) && sub.ValueKind == JsonValueKind.String)
+                        return sub.GetString();
+                }
+                catch (FormatException)
+                {
+                }
+                catch (JsonException)
+                {
+                }
+            }
+            return token;
         }
 
         private Task ListSince(HttpContext ctx, string user, bool passport, string text)

@@ -37,5 +37,31 @@ namespace calsato.Data
         }
 
         public string LastFiltersJson { get; set; }
+
+        /// <summary>
+        /// The passport's names for the account: its address (DisplayableId) and the key its
+        /// requests carry (IdToken).
+        /// </summary>
+        public string email => DisplayableId;
+
+        public string apikey => IdToken;
+
+        /// <summary>
+        /// A check-in's context (PassportDaySelectVM): the account (none when signed out), the
+        /// device, the park checked in to, the park chosen now and the day's number.
+        /// </summary>
+        public string userID => Username;
+
+        [Ignore]
+        public string deviceID { get; set; }
+
+        [Ignore]
+        public Models.Parks WhereYouCheckedIn { get; set; }
+
+        [Ignore]
+        public Models.Parks WhereYouAreNow { get; set; }
+
+        [Ignore]
+        public string WhatDayYouCheckedIn { get; set; }
     }
 }

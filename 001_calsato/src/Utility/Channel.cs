@@ -16,6 +16,7 @@ namespace calsato.Utility
         public static readonly string TabMapViewModel = "TabMapViewModel";
         public static readonly string PassportHomeVM = "PassportHomeVM";
         public static readonly string PassportComboSelectVM = "PassportComboSelectVM";
+        public static readonly string PassportDaySelectVM = "PassportDaySelectVM";
         public static readonly string PassportParkDetailVM = "PassportParkDetailVM";
         public static readonly string PassportParkSelectVM = "PassportParkSelectVM";
         public static readonly string ParkDetailViewModel = "ParkDetailViewModel";

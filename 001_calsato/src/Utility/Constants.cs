@@ -173,5 +173,14 @@ namespace calsato.Utility
         public static readonly bool MAP_DoesParkBeingNearByCheckNecessary = false;
         public static readonly double NEAR_MY_PARK_ID = 1;
         public static readonly string SHOW_PARKS_NEAR_ME_FASLE = "false";
+
+        /// <summary>
+        /// Passport check-in: no park or day chosen, the position that is no fix, and the titles
+        /// of the note's save and close dialogs.
+        /// </summary>
+        public static readonly string EMPTY = "";
+        public static readonly double[] LocationInvalid = { 0, 0 };
+        public static readonly string SAVE_NOTE_TITLE = "Saving note...";
+        public static readonly string CLOSE_NOTE_TITLE = "Closing...";
     } // class Constants
 } // namespace calsato.Utility

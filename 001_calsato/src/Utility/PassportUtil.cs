@@ -4,8 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
+using calsato.Data;
 using calsato.Data.Models;
-using calsato.Data.Repositories;
+using calsato.Data.Repository;
+using calsato.Data.Utility;
+using SavedRepository = calsato.Data.Repository.SavedRepo;
 using calsato.Data.ViewModel;
 using calsato.Utility.NLog;
 using Xamarin.Essentials;
@@ -74,7 +78,7 @@ namespace calsato.Utility
                 {
                     //nlog
                     CrossLoggingService.Current.Error(TAG + " Failed to display saved asset.", e);
-                    CrashAnalyticsUtil.TrackError(e);
+                    Logger.LogError(e.Message);
                     // A failing asset is logged and skipped, and the remaining assets still load.
                     continue;
                 }
@@ -104,7 +108,7 @@ namespace calsato.Utility
                 CrossLoggingService.Current.Debug(totalDownloaded);
 
                 //analytics
-                CrashAnalyticsUtil.TrackTrail(totalDownloaded);
+                Logger.LogEvent(totalDownloaded);
             }
             catch (Exception e)
             {
@@ -112,11 +116,74 @@ namespace calsato.Utility
                 CrossLoggingService.Current.Error(TAG + " Failed to display icons.", e);
 
                 //analytics
-                CrashAnalyticsUtil.TrackError(e);
+                Logger.LogError(e.Message);
             }
 
             //return
             return scanPassed;
         }
+
+        /// <summary>
+        /// Records a visit to the park on the day (a check-in): the passport table and the park's
+        /// visit file hold it at once, then PassportRS takes it, to the web API when signed in and
+        /// to the local repository when signed out.
+        /// </summary>
+        public static async Task<Passport> SaveVisitAsync(Parks park, DateTime visitDate)
+        {
+            var user = App.UserContext;
+            var visit = new Passport(user?.DisplayableId ?? user?.Username, park.Name, visitDate) { CreateDate = DateTime.Now, UpdateDate = DateTime.Now };
+            PassportRepo.SavePassport(visit);
+            await App.PassportRS.SavePassportListAsync(new List<Passport> { visit }, user);
+            return visit;
+        }
+
+        /// <summary>
+        /// Signed in, brings the passport table up to date with the web API: the visits not sent
+        /// yet go up first, then the server's come down, all of them the first time and after that
+        /// the ones changed since the last sync, a deleted one removed here too. Signed out the
+        /// table is the passport and nothing is exchanged. False when the list could not be had.
+        /// </summary>
+        public static async Task<bool> SyncPassportAsync(UserContext user)
+        {
+            if (string.IsNullOrWhiteSpace(user?.IdToken)) return true;
+            var start = DateTime.Now;
+            var unsent = App.Connection.Table<Passport>().Where(p => p.Modified == true || p.SyncStatus == null || p.SyncStatus != SYNCED).ToList();
+            unsent.ForEach(p => p.Modified = false);
+            await App.PassportRS.SavePassportListAsync(unsent, user);
+
+            var lastSync = SyncDateRepo.GetSyncDate(App.Connection, DBTable.PASSPORT);
+            string body;
+            if (lastSync == DateTime.MinValue)
+            {
+                body = await App.PassportRS.GetPassport(user);
+            }
+            else
+            {
+                var result = await App.PassportRS.GetPassport(lastSync, user);
+                body = result.Success ? result.value : null;
+            }
+            if (string.IsNullOrEmpty(body)) return false;
+
+            foreach (var visit in JsonConvert.DeserializeObject<List<Passport>>(body))
+            {
+                if (visit.Deleted == true)
+                {
+                    await PassportRepo.Delete(visit);
+                    PassportRepo.WriteVisitFile(visit.ParkName);
+                }
+                else
+                {
+                    visit.SyncStatus = SYNCED;
+                    PassportRepo.SavePassport(visit);
+                }
+            }
+            App.Repo.UpdateSyncDate(DBTable.PASSPORT, start, SYNCED);
+            return true;
+        }
+
+        /// <summary>
+        /// A visit the web API has taken (Passport.SyncStatus).
+        /// </summary>
+        public static readonly string SYNCED = "synced";
     }
 }

@@ -9,9 +9,11 @@ namespace calsato.Data.Models
     public class Passport
     {
         /// <summary>
-        /// Numeric primary key, unlike the string keys of parks and park passes.
+        /// Numeric primary key, unlike the string keys of parks and park passes. A new local row
+        /// (Id 0) gets the next free number when it is inserted.
         /// </summary>
         [SQLite.PrimaryKey()]
+        [SQLite.AutoIncrement()]
         [SQLite.Column("id")]
         [JsonProperty("id")]
         public long Id { get; set; }
@@ -91,17 +93,30 @@ namespace calsato.Data.Models
         }
 
         /// <summary>
-        /// Arguments are ignored; every property keeps its default.
+        /// A visit to the park on the day.
         /// </summary>
         public Passport(string parkName, DateTime visitDate)
         {
+            ParkName = parkName;
+            VisitDate = visitDate;
         }
 
         /// <summary>
-        /// Arguments are ignored; every property keeps its default.
+        /// A visit of the user to the park on the day.
         /// </summary>
-        public Passport(string userEmail, string parkName, DateTime visitDate)
+        public Passport(string userEmail, string parkName, DateTime visitDate) : this(parkName, visitDate)
         {
+            UserEmail = userEmail;
         }
+
+        /// <summary>
+        /// The view models' names for the id, and the name of the park's visit file
+        /// ({park name}.txt, see PassportRepo.VisitFile).
+        /// </summary>
+        [JsonIgnore()]
+        public long ID => Id;
+
+        [JsonIgnore()]
+        public string FILEPATH => ParkName + ".txt";
     }
 }

@@ -74,6 +74,19 @@ namespace calsato.Data.Models
         [Column("sync_status"), JsonIgnore]
         public string SyncStatus { get; set; }
 
+        /// <summary>
+        /// Local only: where the saved park's image is (full size and thumbnail) and the image
+        /// shown (PassportUtil.LoadAllSavedLocationDisplay).
+        /// </summary>
+        [Ignore, JsonIgnore]
+        public string FullLocation { get; set; }
+
+        [Ignore, JsonIgnore]
+        public string ThumbLocation { get; set; }
+
+        [Ignore, JsonIgnore]
+        public Xamarin.Forms.ImageSource Image { get; set; }
+
         public Saved()
         {
         }

@@ -60,7 +60,7 @@ namespace calsato.Data.RS
                 PassportDAO passport = new PassportDAO();
                 // The null test is already covered by IsNullOrWhiteSpace. A blank or whitespace
                 // token counts as signed out and takes the local path.
-                if (userContext.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
+                if (userContext?.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
                     return await passport.GetPassport(userContext);
                 }
@@ -95,7 +95,7 @@ namespace calsato.Data.RS
             try
             {
                 PassportDAO passport = new PassportDAO();
-                if (userContext.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
+                if (userContext?.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
                     return await passport.GetPassport(lastSync, userContext, cts);
                 }
@@ -139,7 +139,7 @@ namespace calsato.Data.RS
             try
             {
                 PassportDAO passportDAO = new PassportDAO();
-                if (userContext.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
+                if (userContext?.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
                     return await passportDAO.SavePassport(passport, userContext, cts);
                 }
@@ -220,8 +220,7 @@ namespace calsato.Data.RS
         }
 
         /// <summary>
-        /// Without a token nothing is deleted, locally or remotely, and an all-empty ResultValue is
-        /// returned.
+        /// Without a token the local repository deletes it, as the other calls do without one.
         /// </summary>
         public async Task<ResultValue> DeletePassportAsync(Passport saved, UserContext userContext)
         {
@@ -230,9 +229,9 @@ namespace calsato.Data.RS
 
             try
             {
-                if (userContext.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
+                if (userContext?.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
-                    return new ResultValue("", "", "");
+                    return await new PassportDAO().DeletePassport(saved, userContext, cts);
                 }
                 else
                 {

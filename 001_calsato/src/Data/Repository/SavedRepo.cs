@@ -4,6 +4,8 @@ using calsato.Data.Models;
 using calsato.Data.ViewModel;
 using Newtonsoft.Json;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -51,6 +53,19 @@ namespace calsato.Data.Repository
         {
             SaveSaved(item);
             return Task.FromResult(new ResultValue("200", JsonConvert.SerializeObject(item), "OK"));
+        }
+
+        /// <summary>
+        /// The saved parks with where their image is (the park's image as the full one).
+        /// </summary>
+        public static Task<List<Saved>> GetAllSavedAssetLocations()
+        {
+            var saved = App.Connection.Table<Saved>().Where(s => s.Deleted != true).ToList();
+            foreach (var item in saved)
+            {
+                item.FullLocation = App.Connection.Table<Parks>().FirstOrDefault(p => p.Name == item.ParkName)?.ImageUrl;
+            }
+            return Task.FromResult(saved);
         }
     }
 }

@@ -2,13 +2,14 @@ using System;
 using System.Linq;
 using System.Windows.Input;
 using calsato.Data;
-using calsato.Data.Helpers;
 using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using System.Diagnostics;
+using calsato.Views.Passport;
+using calsato.Views.Tabbed;
 
 namespace calsato.Data.ViewModel
 {
@@ -29,6 +30,7 @@ namespace calsato.Data.ViewModel
         public Parks Park { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set { _park = value; } }
         public string Name { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return _name; }
         set { _name = value; } }
         public bool? FromPark { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set { _fromPark = value; } }
@@ -65,7 +67,7 @@ namespace calsato.Data.ViewModel
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private async void Close()
         {
-            GoBack();
+            await Application.Current.MainPage.Navigation.PopModalAsync();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -76,8 +78,7 @@ namespace calsato.Data.ViewModel
             // again, marked as coming from the park.
             if (_park != null && _fromPark != true) // return back to park activities
             {
-                await Shell.Current.GoToAsync($"{AppResource.RouteCheckedInVM}?{AppResource.LabelShowTitle}={_park.pa_name}&" +
-                    $"{AppResource.LabelHideCustomerLabel}=true&{AppResource.LabelFromPark}={true}");
+                await Application.Current.MainPage.Navigation.PushModalAsync(new CheckedIn(new CheckedInVM { Park = _park, Name = _park.Name, FromPark = true }));
             }
             else if (_park != null && _fromPark == true)
 			{
@@ -87,20 +88,10 @@ namespace calsato.Data.ViewModel
 			}
             else if (_name != null)
             {
-                // The tab position is reset only for a selected park whose code is not "test" in
-                // any letter case.
-                if (App.Now.SelectedPark != null && App.Now.SelectedPark.pa_parkCode.ToLower() != "test")
-                {
-                    App.Now.TabsPreviousPosition = 2;
-                    App.Now.PreviousPage = null;
-                }
-                var taps = await App.ResourceDatabase.GetTapsFromParkNameAsync(_name);
-                // A campground entry is preferred; otherwise the first match is used. With no
-                // matches tap is null and the next line throws.
-                var tap = taps.Where(x => x.pa_type == "Campground").FirstOrDefault() ?? taps.FirstOrDefault();
-
-                await Shell.Current.GoToAsync($"{AppResource.RouteParkActivityVM}?{AppResource.LabelShowTitle}=true&{AppResource.LabelTapcode}={tap.pa_taps_code}" +
-                    $"&{AppResource.LabelHideCustomerLabel}=true&{AppResource.LabelFromCheckedIn}=true");
+                // The named park's activities are its detail page. With no park of that name
+                // the park is null and the call throws.
+                var park = App.Connection.Table<Parks>().FirstOrDefault(x => x.Name == _name);
+                await TabMap.GotoDetail(park);
             }
         }
         #endregion

@@ -91,6 +91,14 @@ namespace calsato.Data.ViewModel
             return Task.FromResult(db.Query<T>(query, args));
         }
 
+        /// <summary>
+        /// The stored park with the code (its id); null when there is none.
+        /// </summary>
+        public static Parks GetParkByCode(this SQLiteConnection db, string code)
+        {
+            return db.Find<Parks>(code);
+        }
+
         public class ParkSet
         {
             public List<Parks> Parks { get; set; }

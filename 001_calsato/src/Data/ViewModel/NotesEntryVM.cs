@@ -5,11 +5,11 @@ using Acr.UserDialogs;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using calsato.Data.Models;
+using calsato.Data.Repository;
 using calsato.Data.ViewModel.Base;
 using calsato.Services;
 using calsato.Utility;
 using calsato.Views;
-using calsato.Utility.Extension;
 
 namespace calsato.Data.ViewModel
 {
@@ -45,6 +45,12 @@ namespace calsato.Data.ViewModel
         public ICommand CloseCommand { get; }
         public ICommand SaveCommand { get; }
 
+        public NotesEntryVM()
+        {
+            SaveCommand = new Command(Save);
+            CloseCommand = new Command(Close);
+        }
+
         #region ----------- Methods --------------
         public void Init()
         {
@@ -73,7 +79,7 @@ namespace calsato.Data.ViewModel
             if (current != Xamarin.Essentials.NetworkAccess.Internet)
             {
                 // Alert the user to the lack of internet connection
-                await Comm.alertHelper.AlertAsync(AppResources.No_Internet_Title, AppResources.No_Internet_Message_Passport, AppResources.OK);
+                await Application.Current.MainPage.DisplayAlert(AppResources.No_Internet_Title, AppResources.No_Internet_Message_Passport, AppResources.Ok);
 
                 // Set the notes data
                 result = AppResources.Offline_Save;
@@ -83,10 +89,11 @@ namespace calsato.Data.ViewModel
                 // Show the Progress Dialog
                 var popup = UserDialogs.Instance.Loading(Constants.SAVE_NOTE_TITLE, null, null, true, MaskType.Black);
 
-                var context = await UserService.GetCurrentUserContext();
+                var context = App.UserContext;
 
-                // Call the API
-                var calsatoResult = await calsato.API.UserProfile.UpdatePassportNotes((ulong)Passport.UserPassportId, Notes, context.calsatoUser.lanlebexId);
+                // Call the API (PassportRS, signed out the local repository) with the new notes
+                Passport.Notes = Notes;
+                var calsatoResult = await App.PassportRS.SavePassportAsync(Passport, context);
 
                 // Close the Popup
                 popup.Hide();
@@ -94,7 +101,7 @@ namespace calsato.Data.ViewModel
                 if (!calsatoResult.Success)
                 {
                     // Alert the user to the problem
-                    await Comm.alertHelper.AlertAsync(AppResources.Error_Label, AppResources.Notes_Save_Error, AppResources.OK);
+                    await Application.Current.MainPage.DisplayAlert(AppResources.Error_Label, AppResources.Notes_Save_Error, AppResources.Ok);
 
                     // Set the notes data
                     result = AppResources.Offline_Save;
@@ -102,13 +109,13 @@ namespace calsato.Data.ViewModel
                 else
                 {
                     // Save the notes locally
-                    Comm.db.UpdatePassport(new Passport { UserPassportId = Passport.UserPassportId, Notes = Notes });
+                    PassportRepo.SavePassport(Passport);
                     // Also updates the bound instance so the open page shows the saved notes.
                     Passport.Notes = Notes;
                     result = AppResources.Online_Save;
 
                     // Alert the user of successful save
-                    await Comm.alertHelper.AlertAsync(AppResources.Notes_Alert_Title, AppResources.Notes_Save_Success, AppResources.OK);
+                    await Application.Current.MainPage.DisplayAlert(AppResources.Notes_Alert_Title, AppResources.Notes_Save_Success, AppResources.Ok);
                 }
             }
 

@@ -7,10 +7,10 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using calsato.Data.Models;
-using calsato.Data.Models.ViewModelEvent;
 using calsato.Data.ViewModel.Base;
 using calsato.Data.ViewModel.Misc;
-using calsato.View;
+using calsato.Utility;
+using Log = calsato.Utility.Logger;
 using Acr.UserDialogs;
 
 //PassportComboSelectVM view model for daily life stamp selection window

@@ -1,14 +1,11 @@
 using System;
 using Xamarin.Forms;
 using System.Windows.Input;
-using CrossNetworkConnection;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
-using calsato.Data.Models.ViewModelEvent;
 using calsato.Data.ViewModel.Base;
+using Log = calsato.Utility.Logger;
 using calsato.Views;
-using calsato.View.Contents;
-using calsato.View;
 
 //PassportDaySelectVM view model for day select window
 //This class manages the view model for everything when an selecting a day in
@@ -56,6 +53,7 @@ namespace calsato.Data.ViewModel
         /// </>
         public DateTime SelectedDay
         {
+            get => _selectedDay;
             set => SetProperty(ref _selectedDay, value);
         }
 
@@ -72,6 +70,7 @@ namespace calsato.Data.ViewModel
         /// </>
         public string ButtonName
         {
+            get => _buttonName;
             set => SetProperty(ref _buttonName, value);
         }
 
@@ -338,6 +337,12 @@ namespace calsato.Data.ViewModel
                         this.ButtonName = HelperManager.GetResourceString("daily_back_today");
                         formatted = HelperManager.GetResourceString("daily_back_yesterday");
                         IsSelected = true;
+                    }
+                    else if (_selectedDay.Date < DateTime.Today)
+                    {
+                        // An earlier day is named by its date.
+                        formatted = _selectedDay.ToString("MM/dd/yyyy");
+                        IsSelected = false;
                     }
                     else
                     {

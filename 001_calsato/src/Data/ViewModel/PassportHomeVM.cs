@@ -5,11 +5,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Extensions;
 using SQLite;
-using calsato.Data.Core;
-using calsato.Data.Data.Local;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
-using calsato.Resources.Localization;
 using calsato.Services;
 using calsato.Views.Misc;
 using System;
@@ -19,10 +16,13 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using calsato.Data.ViewModel.Base;
+using calsato.Utility;
+using calsato.Views.Tabbed;
+using DbService = calsato.Data.Repository.PassportRepo;
+using PassportParkSelectPage = calsato.Views.Passport.PassportParkSelect;
 
 namespace calsato.Data.ViewModel
 {
@@ -74,7 +74,7 @@ namespace calsato.Data.ViewModel
         {
             Logger.Info(TAG, "start");
             PageTitle = AppResources.NavBar_Passport;
-            UserContext user = await AppSettings.GetUserContext();
+            UserContext user = App.UserContext;
             // A user counts as signed in only when the context exists and both email and apikey
             // are non-empty. A context missing either one counts as signed out.
             if (user != null && !string.IsNullOrEmpty(user.email) && !string.IsNullOrEmpty(user.apikey))
@@ -133,11 +133,9 @@ namespace calsato.Data.ViewModel
                     OnMessageLabelChanged?.Invoke(id, AppResources.ResponseParkDetailError);
                     return;
                 }
-                ParkDetailViewModel parkDetailViewModel = new ParkDetailViewModel
-                {
-                    ParkId = id,
-                    PassportMode = true,
-                };
+                // The park's visits, on the one PassportParkDetailVM their page (TabList) binds.
+                PassportParkDetailVM parkDetailViewModel = PassportParkDetailVM.Instance;
+                parkDetailViewModel.ParkId = id;
                 var dialog = UserDialogs.Instance.Loading();
                 dialog.Show();
                 // With no OnParkDetailRequest subscriber, nothing is pushed and the loading dialog
@@ -151,7 +149,7 @@ namespace calsato.Data.ViewModel
                     {
                         // The dialog is hidden only after the push completes, so it covers the
                         // page transition.
-                        await AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                        await AppShell.Current.Navigation.PushModalAsync(new TabList { NavigatingFromPassportCard = true });
                         dialog.Hide();
                         dialog.Dispose();
                     }
@@ -181,6 +179,15 @@ namespace calsato.Data.ViewModel
             IsBusy = true;
             try
             {
+                // Checking in needs the network and the location; without either the alert shows
+                // the way on (its combo picker).
+                await GetLocationPermission();
+                if (Xamarin.Essentials.Connectivity.NetworkAccess != Xamarin.Essentials.NetworkAccess.Internet || !_locationEnabled)
+                {
+                    var alert = new NoNetworkCheckinAlert { BindingContext = new PassportComboSelectVM { FromNetworkErr = true } };
+                    await AppShell.Current.Navigation.PushModalAsync(new NavigationPage(alert));
+                    return;
+                }
                 PassportParkSelectPage passportParkSelectPage = new PassportParkSelectPage();
                 await AppShell.Current.Navigation.PushModalAsync(passportParkSelectPage);
             }
@@ -200,7 +207,7 @@ namespace calsato.Data.ViewModel
         /// Raised by the remove popup. msg is the park serialised as JSON, and the park's display
         /// name selects the local file to delete.
         /// </summary>
-        async void OnRemovePassportClicked(calsato.Views.Misc.RemoveSavedPopup sender, string msg)
+        async void OnRemovePassportClicked(object sender, string msg)
         {
             Logger.Info(TAG, "start");
             if (IsBusy) return;
@@ -213,13 +220,13 @@ namespace calsato.Data.ViewModel
                 {
                     // The local file path is built from DisplayName, so parks sharing a display
                     // name share one file.
-                    var parkdir = $"{AppSettings.AppDirectory}/{park.DisplayName}.txt";
-                    // Stored visits are cleared only when the file delete reports success.
-                    // Otherwise the database rows remain, but the park is still removed from the
-                    // list below.
-                    if (await App.PortableService.DeleteFile(parkdir))
+                    var parkdir = $"{Xamarin.Essentials.FileSystem.AppDataDirectory}/{park.DisplayName}.txt";
+                    // The visits are read from the file before it is deleted; the database rows
+                    // of those visits go too.
+                    var passportVisits = DbService.GetPassport(parkdir);
+                    App.PortableService.DeleteFile(parkdir);
+                    if (passportVisits.Count > 0)
                     {
-                        var passportVisits = DbService.GetPassport(parkdir);
                         // Walks the visits in reverse order. Each delete is started without being
                         // awaited.
                         foreach (Passport passportVisit in passportVisits.AsEnumerable().Reverse())
@@ -232,7 +239,7 @@ namespace calsato.Data.ViewModel
                     // Acts on Park, not on the deserialised park, so the list entry removed is
                     // whichever park is currently selected.
                     RemovePark();
-                    await App.CurrentPage.Navigation.PopPopupAsync(true);
+                    await AppShell.Current.Navigation.PopPopupAsync(true);
                     UserDialogs.Instance.Toast(AppResources.RemovedParkMessage);
                 }
                 else

@@ -2,12 +2,9 @@ using Acr.UserDialogs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Extensions;
-using calsato.Data.Core;
-using calsato.Data.Data.Local;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
 using calsato.Data.ViewModel.Base;
-using calsato.Resources.Localization;
 using calsato.Services;
 using calsato.Views.Misc;
 using System;
@@ -21,7 +18,11 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using calsato.Views;
-using calsato.Data.Builder;
+using calsato.Utility;
+using calsato.Views.Passport;
+using calsato.Views.Tabbed;
+using DbService = calsato.Data.Repository.PassportRepo;
+using PassportParkSelectPage = calsato.Views.Passport.PassportParkSelect;
 
 namespace calsato.Data.ViewModel
 {
@@ -29,6 +30,26 @@ namespace calsato.Data.ViewModel
     {
         #region "VARIABLES"
         private string TAG => this.GetType().Name;
+        /// <summary>
+        /// The one instance the park pages bind (TabList, ParkDetail).
+        /// </summary>
+        public static PassportParkDetailVM Instance { get; } = new PassportParkDetailVM();
+        /// <summary>
+        /// The park's page on the parks department's web site.
+        /// </summary>
+        public string SourceOfTruth { get; set; }
+        /// <summary>
+        /// The park whose detail is open: the park of these visits (Park).
+        /// </summary>
+        public Parks CurrentPark
+        {
+            get { return Park; }
+            set { Park = value; }
+        }
+        /// <summary>
+        /// The id of the park asked for; OnParkDetailRequest loads it into Park.
+        /// </summary>
+        public string ParkId { get; set; }
         Parks _park;
         public Parks Park
         {
@@ -65,6 +86,20 @@ namespace calsato.Data.ViewModel
         #endregion
         #region "METHODS"
         public void Refresh() { }
+        /// <summary>
+        /// The park's visits from the passport table, newest first, refilled in place so the bound
+        /// list follows.
+        /// </summary>
+        public void GetPassportVisits()
+        {
+            if (PassportParks == null) PassportParks = new ObservableCollection<Passport>();
+            PassportParks.Clear();
+            string parkName = Park?.Name;
+            foreach (Passport visit in App.Connection.Table<Passport>().Where(p => p.ParkName == parkName).OrderByDescending(p => p.VisitDate).ToList())
+            {
+                PassportParks.Add(visit);
+            }
+        }
         #endregion
         #region "COMMANDS"
         public ICommand CloseCommand { get { return new Command(() => { Close(); }); } }
@@ -110,6 +145,12 @@ namespace calsato.Data.ViewModel
                 if (passport != null)
                 {
                     QuickNotePopup popupPage = new QuickNotePopup(passport);
+                    // The visits are read again once the note is saved or the popup closed.
+                    MessagingCenter.Subscribe<NotesEntryVM, string>(this, "Save/Close", (sender, result) =>
+                    {
+                        MessagingCenter.Unsubscribe<NotesEntryVM, string>(this, "Save/Close");
+                        GetPassportVisits();
+                    });
                     // The push returns as soon as the popup is shown, not when editing ends.
                     await AppShell.Current.Navigation.PushModalAsync(popupPage);
                 }
@@ -178,19 +219,18 @@ namespace calsato.Data.ViewModel
             {
                 var dialog = UserDialogs.Instance.Loading();
                 dialog.Show();
-                UserContext user = await AppSettings.GetUserContext();
-                // Needs a stored user context and a pending _passport. A null for either throws
-                // here and ends in the catch.
-                UpdatePassportVisit visit = new UpdatePassportVisit { apikey = user.apikey, passportvisitid = _passport.ID.ToString() };
-                ResultValue resultValue = await App.PassportService.DeletePassportVisit(visit);
+                UserContext user = App.UserContext;
+                // Needs a pending _passport; a null throws here and ends in the catch. Signed out
+                // (no user context) the local repository deletes it.
+                ResultValue resultValue = await App.PassportRS.DeletePassportAsync(_passport, user);
                 // The local file is rewritten only after the server confirms the delete.
                 if (resultValue.Success)
                 {
                     // Rebuilds the path from the visit's file name with a .txt extension in the
                     // app directory, whatever folder or extension FILEPATH had.
-                    var filedir = $"{AppSettings.AppDirectory}/{Path.GetFileNameWithoutExtension(_passport.FILEPATH)}.txt";
+                    var filedir = $"{Xamarin.Essentials.FileSystem.AppDataDirectory}/{Path.GetFileNameWithoutExtension(_passport.FILEPATH)}.txt";
                     bool removed = false;
-                    if (await App.PortableService.FileExists(filedir))
+                    if (App.PortableService.FileExists(filedir))
                     {
                         List<Passport> passports = DbService.GetPassport(filedir);
                         StringBuilder sb = new StringBuilder();
@@ -214,10 +254,11 @@ namespace calsato.Data.ViewModel
                                 count++;
                             }
                         }
-                        // The write is not awaited, so the page may close before the file is
-                        // updated.
-                        _ = App.PortableService.WriteText(filedir, sb.ToString());
+                        App.PortableService.SaveFile(filedir, Encoding.UTF8.GetBytes(sb.ToString()));
                     }
+                    // The visit's row goes too (signed in the web API's delete reaches the table
+                    // only with the next sync otherwise).
+                    await DbService.Delete(_passport);
                     dialog.Hide();
                     dialog.Dispose();
                     // "removed" is true only if the file existed and held the ID. A server delete
@@ -226,6 +267,7 @@ namespace calsato.Data.ViewModel
                     {
                         await AppShell.Current.Navigation.PopModalAsync(true);
                         UserDialogs.Instance.Toast(AppResources.RemovedVisitMessage);
+                        GetPassportVisits();
                     }
                     else
                     {
@@ -247,7 +289,8 @@ namespace calsato.Data.ViewModel
             }
         }
         /// <summary>
-        /// Same flow as on the home page, but PassportMode is not set on the detail view model.
+        /// Same flow as on the home page, to the park's detail (TabMap.GotoDetail until the park
+        /// detail takes a ParkDetailViewModel).
         /// </summary>
         async Task GetParkDetail(object obj)
         {
@@ -263,10 +306,8 @@ namespace calsato.Data.ViewModel
                     OnMessageLabelChanged?.Invoke(id, resourceManager.GetString("ResponseParkDetailError", AppResources.Culture));
                     return;
                 }
-                ParkDetailViewModel parkDetailViewModel = new ParkDetailViewModel
-                {
-                    ParkId = id,
-                };
+                PassportParkDetailVM parkDetailViewModel = this;
+                parkDetailViewModel.ParkId = id;
                 var dialog = UserDialogs.Instance.Loading();
                 dialog.Show();
                 if (OnParkDetailRequest != null)
@@ -274,7 +315,7 @@ namespace calsato.Data.ViewModel
                     bool loaded = await OnParkDetailRequest(parkDetailViewModel);
                     if (loaded)
                     {
-                        await AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                        await TabMap.GotoDetail(parkDetailViewModel.Park);
                         dialog.Hide();
                         dialog.Dispose();
                     }

@@ -3,14 +3,10 @@ using Flurl;
 using Flurl.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using calsato.Data.Builder;
-using calsato.Data.Core;
-using calsato.Data.Data.Local;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
 using calsato.Data.ViewModel.Base;
 using calsato.Data.ViewModel.Misc;
-using calsato.Resources.Localization;
 using calsato.Services;
 using calsato.Views.Misc;
 using System;
@@ -19,7 +15,11 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Xamarin.Forms;
-using XamForms.Controls;
+using System.Threading.Tasks;
+using calsato.Utility;
+using calsato.Views.Passport;
+using calsato.Views.Tabbed;
+using Days = System.DayOfWeek;
 
 namespace calsato.Data.ViewModel
 {
@@ -136,16 +136,9 @@ namespace calsato.Data.ViewModel
                         var item = Parks.FirstOrDefault((s) => s.DisplayName == SelectedPark);
                         if (item != null)
                         {
-                            ParkDetailViewModel parkDetailViewModel = new ParkDetailViewModel
-                            {
-                                Park = item,
-                                SelectedDate = dateTime,
-                                PassportMode = true,
-                                SavedParkVisit = false
-                            };
-                            // The push is not awaited, so IsBusy is cleared before navigation
+                            // The check-in is not awaited, so IsBusy is cleared before navigation
                             // finishes.
-                            AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                            _ = CheckIn(item, dateTime);
                         }
                         else
                         {
@@ -159,14 +152,7 @@ namespace calsato.Data.ViewModel
                         var item = Parks.FirstOrDefault((s) => s.DisplayName == SelectedPark);
                         if (item != null)
                         {
-                            ParkDetailViewModel parkDetailViewModel = new ParkDetailViewModel
-                            {
-                                Park = item,
-                                SelectedDate = dateTime,
-                                PassportMode = true,
-                                SavedParkVisit = false
-                            };
-                            AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                            _ = CheckIn(item, dateTime);
                         }
                         else
                         {
@@ -188,6 +174,37 @@ namespace calsato.Data.ViewModel
             finally
             {
                 IsBusy = false;
+            }
+        }
+        /// <summary>
+        /// The park checked on the check-in page (PassportParkSelect): the park of the check-in,
+        /// whose day is chosen next (ShowDaySelect).
+        /// </summary>
+        public Task AddUniquePassportPark(int parkCode)
+        {
+            Parks = new ObservableCollection<Parks>(App.Connection.Table<Parks>().ToList());
+            SelectedPark = Parks.First((s) => s.Id == parkCode.ToString()).DisplayName;
+            ShowDaySelect();
+            return Task.CompletedTask;
+        }
+        /// <summary>
+        /// The check-in: the visit is recorded (PassportUtil.SaveVisitAsync), the park opens in
+        /// passport mode (its detail, TabMap.GotoDetail until the park detail takes a
+        /// ParkDetailViewModel) and the result shows over it (CheckedIn).
+        /// </summary>
+        async Task CheckIn(Parks park, DateTime dateTime)
+        {
+            try
+            {
+                await PassportUtil.SaveVisitAsync(park, dateTime);
+                await TabMap.GotoDetail(park);
+                CheckedInVM checkedIn = new CheckedInVM { Park = park, Name = park.DisplayName, FromPark = true };
+                await AppShell.Current.Navigation.PushModalAsync(new CheckedIn(checkedIn));
+            }
+            catch (Exception e)
+            {
+                Logger.Error(TAG, "Error checking in");
+                Logger.Error(TAG, e.Message);
             }
         }
         async void ShowDaySelect()
@@ -241,12 +258,12 @@ namespace calsato.Data.ViewModel
 
             ParkItems = new ObservableCollection<ParkSelectItem>();
             // Count() runs a database query on every loop pass.
-            for (int i = 0; i < App.DbService.Db.Table<Parks>().Count(); i++)
+            for (int i = 0; i < App.Connection.Table<Parks>().Count(); i++)
             {
                 ParkSelectItem parkSelectItem = new ParkSelectItem();
-                var park = App.DbService.GetParkByDisplayName(Parks[i].DisplayName);
-                parkSelectItem.Title = park.Value.DisplayName;
-                parkSelectItem.Item = park.Value;
+                var park = App.Connection.Table<Parks>().ToList().First(p => p.DisplayName == Parks[i].DisplayName);
+                parkSelectItem.Title = park.DisplayName;
+                parkSelectItem.Item = park;
                 parkSelectItem.SelectedDate = null;
                 ParkItems.Add(parkSelectItem);
             }

@@ -2,10 +2,6 @@ using System;
 using Microsoft.AppCenter.Analytics;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Extensions;
-using calsato.Managers;
-using calsato.Models;
-using calsato.ViewModels;
-using calsato.Views.Tabs;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -18,6 +14,9 @@ namespace calsato.Views.Misc
         public NoNetworkCheckinAlert()
         {
             InitializeComponent();
+            SettingsButton.Clicked += (sender, e) => OpenSettings();
+            ParksListButton.Clicked += (sender, e) => ShowParksList();
+            BackButton.Clicked += (sender, e) => Back();
         }
 
         async void OpenSettings()
@@ -29,7 +28,7 @@ namespace calsato.Views.Misc
 
             if (shouldShowRationale)
             {
-                await Settings.OpenAppSettingsAsync();
+                DependencyService.Get<DS.IAppSettingsHelper>().OpenAppSettings();
                 Analytics.TrackEvent("NO NETWORK CHECKIN ALERT: openSettings");
             }
             else
@@ -45,7 +44,7 @@ namespace calsato.Views.Misc
             {
                 Analytics.TrackEvent("NO NETWORK CHECKIN ALERT: back");
 
-                Navigation.PopAsync();
+                Navigation.PopModalAsync();
             });
         }
 
@@ -53,19 +52,17 @@ namespace calsato.Views.Misc
         {
             Device.InvokeOnMainThreadAsync(() =>
             {
-                // With no network, a popup shows the connection text and nothing else happens.
+                // With no network, an alert says so and nothing else happens.
                 if (Connectivity.NetworkAccess == NetworkAccess.None)
                 {
-                    var messageVM = new ReachabilityPopup();
-                    messageVM.Message = LocalSettings.ConnectionText;
-                    Navigation.PushPopupAsync(messageVM);
+                    DisplayAlert(AppResource.No_Internet_Title, AppResource.No_Internet, AppResource.Ok);
                     return;
                 }
 
-                // A result of 0 from CheckLocationPermission is treated as no permission. The
+                // A location permission not granted is treated as no permission. The
                 // stack is reset to root before LocationAlert is pushed, so Back from it returns
                 // to root.
-                if (ViewHelp.CheckLocationPermission() == 0)
+                if (Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>().Result != PermissionStatus.Granted)
                 {
                     Analytics.TrackEvent("NO NETWORK CHECKIN ALERT: show location popup");
 
@@ -75,10 +72,10 @@ namespace calsato.Views.Misc
                 }
 
                 // Only with network and location permission does the parks list open through the
-                // ViewModelBase command; the binding context must derive from ViewModelBase.
+                // combo picker; the binding context must be its PassportComboSelectVM.
                 Analytics.TrackEvent("NO NETWORK CHECKIN ALERT: show parks list");
 
-                ((ViewModelBase)BindingContext).OnCommand<CheckIn>("ParksList");
+                ((Data.ViewModel.PassportComboSelectVM)BindingContext).ShowParksList();
             });
         }
     }

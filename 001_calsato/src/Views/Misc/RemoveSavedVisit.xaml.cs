@@ -1,16 +1,30 @@
 using System;
-using Rg.Plugins.Popup.Services;
 using calsato.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using calsato.Data.Models;
 using System.Threading.Tasks;
+using calsato.Data.Models.Generic;
+using calsato.Utility;
 
 namespace calsato.Views.Misc
 {
     // Pops up the "Removing Visit" popup panel
-    public partial class RemoveSavedVisit
+    public partial class RemoveSavedVisit : ContentPage
     {
+        /// <summary>
+        /// Raised once the removal is confirmed; the visits' view model removes the visit.
+        /// </summary>
+        public event Action<RemoveSavedVisit, ParkMessage> OnRemovePassportClicked;
+
+        /// <summary>
+        /// Asks to remove the visit, which it shows.
+        /// </summary>
+        public RemoveSavedVisit(Data.Models.Passport passport) : this()
+        {
+            BindingContext = passport;
+        }
+
         public RemoveSavedVisit()
         {
             InitializeComponent();
@@ -29,7 +43,7 @@ namespace calsato.Views.Misc
         // to the previous page
         private void OnClose(object sender, EventArgs args)
         {
-            IsVisible = false;
+            Navigation.PopModalAsync();
         }
 
         // To make it look like "Visit" is really being deleted, show the
@@ -47,20 +61,15 @@ namespace calsato.Views.Misc
                     {
                         try
                         {
-                            // The database row is deleted before the global list entry, so a
-                            // failed delete leaves the list unchanged.
-                            await the.VisitsDataBase.DeleteRecordAsync(the.SelectedSavedVisit);
-                            the.ParksVisits.Remove(the.SelectedSavedVisit);
-                            // Keeps the visit list newest first.
-                            the.ParksVisits.Sort((a, b) => DateTime.Compare(b.Date, a.Date));
+                            // The visits' view model deletes the visit and reads the list
+                            // again (newest first).
+                            OnRemovePassportClicked?.Invoke(this, new ParkMessage(null, ((Data.Models.Passport)BindingContext).ParkName));
 
                             IsVisible = false;
                         }
                         catch (Exception ex)
                         {
-                            AppUtils.CreateNLogger(this.GetType(), "Remove", ex.Message, "Error");
-                            if (the.IsDebugEnabled)
-                                the.Logger.Debug(ex.Message);
+                            Logger.Error(GetType().Name, ex.Message);
                         }
                     });
 

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using calsato.ViewModels;
-using calsato.Managers;
-using auth;
+using PassportPark = calsato.Data.ViewModel.PassportParkSelectVM;
 
 namespace calsato.Views.Passport
 {
@@ -15,6 +13,7 @@ namespace calsato.Views.Passport
         public PassportParkSelect()
         {
             InitializeComponent();
+            BindingContext = new PassportPark();
         }
 
         protected override void OnAppearing()
@@ -33,22 +32,22 @@ namespace calsato.Views.Passport
 
         private void GenerateParkRadioButtons()
         {
-            var parks = FileSystemManager.ReadJsonDataParksEscapeChars();
+            var parks = App.Connection.Table<Data.Models.Parks>().ToList();
             // The saved list may be null, and then every park is offered.
-            var passportParks = ViewHelp.LoadFromFile<PassportPark>(Auth0Constants.PASSPORT_APP_UNIQUE_PARKS_FILE);
+            var passportParks = App.Connection.Table<Data.Models.Passport>().ToList();
 
             foreach (var park in parks.OrderBy(p => p.Name))
             {
                 // int.Parse throws on a park code that is not numeric, which aborts the whole
                 // list.
-                int parkCode = int.Parse(park.ParkCode);
+                int parkCode = int.Parse(park.Id);
                 bool added = false;
 
                 if (passportParks != null)
                 {
                     foreach (var p in passportParks)
                     {
-                        if (p.ParkCode == parkCode)
+                        if (p.ParkName == park.Name)
                         {
                             added = true;
 
@@ -73,7 +72,7 @@ namespace calsato.Views.Passport
                     {
                         Device.InvokeOnMainThreadAsync(() =>
                         {
-                            Navigation.PopAsync();
+                            Navigation.PopModalAsync();
 
                             var ctx = (PassportPark)BindingContext;
 

@@ -13,12 +13,29 @@ namespace calsato.Data.ViewModel.Base
 
         public bool IsBusy
         {
+            get { return _isBusy; }
             set
             {
                 _isBusy = value;
                 OnPropertyChanged(nameof(IsBusy));
             }
         }
+
+        /// <summary>
+        /// The app's strings (AppResource) for view models that look them up by key.
+        /// </summary>
+        protected static System.Resources.ResourceManager resourceManager => AppResource.ResourceManager;
+
+        /// <summary>
+        /// Set by the page: shows a message the view model has for the user (its source, its text).
+        /// </summary>
+        public System.Action<string, string> OnMessageLabelChanged { get; set; }
+
+        /// <summary>
+        /// Set by the page: fills the visits view model for the park it asks for and tells whether
+        /// that park could be loaded.
+        /// </summary>
+        public System.Func<PassportParkDetailVM, System.Threading.Tasks.Task<bool>> OnParkDetailRequest { get; set; }
 
         /// <summary>
         /// Stores the value and raises its change when it differs from the stored one.

@@ -28,6 +28,7 @@ namespace calsato.Data.ViewModel.Misc
 
         public string Id
         {
+            get { return _id; }
             set
             {
                 _id = value;
@@ -37,6 +38,7 @@ namespace calsato.Data.ViewModel.Misc
 
         public string Name
         {
+            get { return _name; }
             set
             {
                 _name = value;
@@ -46,11 +48,20 @@ namespace calsato.Data.ViewModel.Misc
 
         public bool IsChecked
         {
+            get { return _isChecked; }
             set
             {
                 _isChecked = value;
                 OnPropertyChanged(nameof(IsChecked));
             }
         }
+
+        /// <summary>
+        /// A day button of the check-in's day picker (PassportComboSelectVM): its text, and the
+        /// text it shows as the header and as the chosen header when it is the day picked.
+        /// </summary>
+        public string Button { get; set; }
+        public string HeaderButton { get; set; }
+        public string SelectedHeaderButton { get; set; }
     }
 }

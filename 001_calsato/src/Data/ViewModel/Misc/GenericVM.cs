@@ -13,6 +13,7 @@ namespace calsato.Data.ViewModel.Misc
 
         public int Val
         {
+            get { return val; }
             set
             {
                 val = value;
@@ -23,6 +24,7 @@ namespace calsato.Data.ViewModel.Misc
 
         public string StrVal
         {
+            get { return strVal; }
             set
             {
                 strVal = value;

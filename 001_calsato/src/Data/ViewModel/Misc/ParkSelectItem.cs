@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Input;
 using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
@@ -27,6 +28,7 @@ namespace calsato.Data.ViewModel.Misc
 
         public bool IsChecked
         {
+            get { return _isChecked; }
             set
             {
                 _isChecked = value;
@@ -36,6 +38,7 @@ namespace calsato.Data.ViewModel.Misc
 
         public Parks Park
         {
+            get { return _park; }
             set
             {
                 _park = value;
@@ -45,8 +48,24 @@ namespace calsato.Data.ViewModel.Misc
 
         public ICommand CheckCommand { get; }
 
+        /// <summary>
+        /// A park of the check-in's pickers: its name, the park and the day chosen for it (none
+        /// yet: today), and the texts and icon of its box (PassportComboSelectVM).
+        /// </summary>
+        public string Title { get; set; }
+        public Parks Item { get; set; }
+        public DateTime? SelectedDate { get; set; }
+        public string Id { get; set; }
+        public string Header1 { get; set; }
+        public string Header2 { get; set; }
+        public string Text1 { get; set; }
+        public string Text2 { get; set; }
+        public string Button { get; set; }
+        public ImageSource Icon { get; set; }
+
         void Check()
         {
+            IsChecked = !_isChecked;
         }
     }
 }

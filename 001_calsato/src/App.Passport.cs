@@ -1,0 +1,13 @@
+using calsato.DS;
+using Xamarin.Forms;
+
+namespace calsato
+{
+    public partial class App
+    {
+        /// <summary>
+        /// The device's files (the passport's visit files), as the view models name them.
+        /// </summary>
+        public static IFileService PortableService => DependencyService.Get<IFileService>();
+    }
+}
