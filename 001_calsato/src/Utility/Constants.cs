@@ -178,5 +178,14 @@ namespace calsato.Utility
         /// Height of the ad banner.
         /// </summary>
         public static readonly double ADHEIGHT = 50;
+
+        /// <summary>
+        /// Passport check-in: no park or day chosen, the position that is no fix, and the titles
+        /// of the note's save and close dialogs.
+        /// </summary>
+        public static readonly string EMPTY = "";
+        public static readonly double[] LocationInvalid = { 0, 0 };
+        public static readonly string SAVE_NOTE_TITLE = "Saving note...";
+        public static readonly string CLOSE_NOTE_TITLE = "Closing...";
     } // class Constants
 } // namespace calsato.Utility

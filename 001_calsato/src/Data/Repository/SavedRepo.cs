@@ -128,5 +128,18 @@ namespace calsato.Data.Repository
                 }
             }
         }
+
+        /// <summary>
+        /// The saved parks with where their image is (the park's image as the full one).
+        /// </summary>
+        public static Task<List<Saved>> GetAllSavedAssetLocations()
+        {
+            var saved = App.Connection.Table<Saved>().Where(s => s.Deleted != true).ToList();
+            foreach (var item in saved)
+            {
+                item.FullLocation = App.Connection.Table<Parks>().FirstOrDefault(p => p.Name == item.ParkName)?.ImageUrl;
+            }
+            return Task.FromResult(saved);
+        }
     }
 }
