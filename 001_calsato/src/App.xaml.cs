@@ -128,6 +128,11 @@ namespace calsato
         // dictionaries of Parks State for consumption all over the app
         public static Dictionary<string, int> ParksState { get { return parksState; } set { parksState = value; } }
 
+        // the park opened from its web page, and whether the detail shows it; its text is then the
+        // main part of that page
+        public static bool IsFromWeb { get; set; }
+        public static Park ParkWeb { get; set; }
+
         public static MarcTron.Plugin.Controls.MTAdView Ads { set { ads = value; } }
 
         public App()

@@ -1097,5 +1097,53 @@ namespace calsato {
                 return ResourceManager.GetString("New_Size_Boundry", resourceCulture);
             }
         }
+        
+        internal static string RemoveFromSaved {
+            get {
+                return ResourceManager.GetString("RemoveFromSaved", resourceCulture);
+            }
+        }
+        
+        internal static string Visited {
+            get {
+                return ResourceManager.GetString("Visited", resourceCulture);
+            }
+        }
+        
+        internal static string CheckIn {
+            get {
+                return ResourceManager.GetString("CheckIn", resourceCulture);
+            }
+        }
+        
+        internal static string CallPark {
+            get {
+                return ResourceManager.GetString("CallPark", resourceCulture);
+            }
+        }
+        
+        internal static string ParkImages {
+            get {
+                return ResourceManager.GetString("ParkImages", resourceCulture);
+            }
+        }
+        
+        internal static string ParkDetailNotFound {
+            get {
+                return ResourceManager.GetString("ParkDetailNotFound", resourceCulture);
+            }
+        }
+        
+        internal static string NoNetworkAlertMessage {
+            get {
+                return ResourceManager.GetString("NoNetworkAlertMessage", resourceCulture);
+            }
+        }
+        
+        internal static string BrowsingOffline {
+            get {
+                return ResourceManager.GetString("BrowsingOffline", resourceCulture);
+            }
+        }
     }
 }

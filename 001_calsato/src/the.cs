@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using calsato.Data.Models;
 using calsato.Data.Repository;
+using calsato.Data.ViewModel.Base;
 using Xamarin.Forms;
 
 namespace calsato
@@ -17,5 +20,11 @@ namespace calsato
         /// The main tab's detail: the navigation the menu opens its pages in.
         /// </summary>
         public static Page DetailPane => App.FlyoutPage.Detail;
+
+        /// <summary>
+        /// The images of the park gallery opened last (ParkImagesVM.ParkImages); the gallery and
+        /// the image viewer show them.
+        /// </summary>
+        public static IList<Gallery> ParkImages => ViewModelLocator.Main.Images?.ParkImages;
     }
 }

@@ -394,6 +394,13 @@ namespace calsato.Host
                 return;
             }
 
+            var gestures = element as IGestureRecognizers;
+            if (gestures != null && gestures.GestureRecognizers.OfType<SwipeGestureRecognizer>().Any())
+            {
+                // what a finger swipes across, e.g. an image viewer
+                w.Target(element, "(swipe left or right)");
+            }
+
             var label = element as Label;
             var tap = disabled.Length == 0 ? TapOf(element) : null;
             if (label != null)

@@ -15,7 +15,7 @@ namespace calsato.Host
     /// </summary>
     public class Repl
     {
-        public const string Usage = "commands: tab N | tap N | type N text | back | quit";
+        public const string Usage = "commands: tab N | tap N | type N text | swipe N left|right | back | quit";
 
         /// <summary>
         /// How long to let async work run after each command before printing the page again.
@@ -187,6 +187,15 @@ namespace calsato.Host
                         return true;
                     }
                     Guard("tap", () => Tap(number));
+                    break;
+                case "swipe":
+                    SwipeDirection direction;
+                    if (parts.Length != 3 || !int.TryParse(parts[1], out number) || !Enum.TryParse(parts[2], true, out direction))
+                    {
+                        Write(output, Usage);
+                        return true;
+                    }
+                    Guard("swipe", () => Swipe(number, direction));
                     break;
                 case "type":
                     if (parts.Length < 2 || !int.TryParse(parts[1], out number))
@@ -523,6 +532,25 @@ namespace calsato.Host
             {
                 Write(output, "[host] this list does not take taps (SelectionMode None, no tap gesture)");
             }
+        }
+
+        /// <summary>
+        /// A swipe across the element, as the platform's swipe handler reports it.
+        /// </summary>
+        void Swipe(int number, SwipeDirection direction)
+        {
+            var view = Target(number) as View;
+            if (view == null)
+            {
+                return;
+            }
+            var swipes = view.GestureRecognizers.OfType<SwipeGestureRecognizer>().Where(s => s.Direction.HasFlag(direction)).ToList();
+            if (swipes.Count == 0)
+            {
+                Write(output, "[host] " + number + " takes no " + direction.ToString().ToLowerInvariant() + " swipe");
+                return;
+            }
+            swipes.ForEach(s => s.SendSwiped(view, direction));
         }
 
         void Type(int number, string text)

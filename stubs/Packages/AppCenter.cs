@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace Microsoft.AppCenter
 {
@@ -14,6 +15,12 @@ namespace Microsoft.AppCenter
         {
             Configured = true;
             Console.WriteLine("[appcenter] start " + string.Join(", ", services.Select(s => s.Name)));
+        }
+
+        public static Task SetEnabledAsync(bool enabled)
+        {
+            Console.WriteLine("[appcenter] enabled " + enabled);
+            return Task.CompletedTask;
         }
     }
 }
@@ -27,6 +34,12 @@ namespace Microsoft.AppCenter.Analytics
             var text = properties == null ? "" : " {" + string.Join(", ", properties.Select(p => p.Key + "=" + p.Value)) + "}";
             Console.WriteLine("[appcenter] event " + name + text);
         }
+
+        public static Task SetEnabledAsync(bool enabled)
+        {
+            Console.WriteLine("[appcenter] analytics enabled " + enabled);
+            return Task.CompletedTask;
+        }
     }
 }
 
@@ -34,5 +47,9 @@ namespace Microsoft.AppCenter.Crashes
 {
     public class Crashes
     {
+        public static void TrackError(Exception exception, IDictionary<string, string> properties = null)
+        {
+            Console.WriteLine("[appcenter] error " + exception.GetType().Name + ": " + exception.Message);
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Plugin.Messaging (not served here): only the members calsato calls. An email is
-// handed to the device's composer (Xamarin.Essentials Email.ComposeAsync).
+// handed to the device's composer (Xamarin.Essentials Email.ComposeAsync), a phone call to its
+// dialer (Xamarin.Essentials PhoneDialer.Open).
 using System.Collections.Generic;
 using Xamarin.Essentials;
 
@@ -66,5 +67,10 @@ namespace Plugin.Messaging
     public class PhoneCallTask
     {
         public bool CanMakePhoneCall => true;
+
+        public void MakePhoneCall(string number, string name = null)
+        {
+            PhoneDialer.Open(number);
+        }
     }
 }

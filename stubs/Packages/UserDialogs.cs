@@ -81,6 +81,11 @@ namespace Acr.UserDialogs
             return new Closed();
         }
 
+        public Task AlertAsync(string message, string title = null, string okText = null, CancellationToken? cancelToken = null)
+        {
+            return CurrentPage?.DisplayAlert(title, message, okText ?? "OK") ?? Task.CompletedTask;
+        }
+
         public Task<bool> ConfirmAsync(string message, string title = null, string okText = null, string cancelText = null, CancellationToken? cancelToken = null)
         {
             return CurrentPage.DisplayAlert(title, message, okText ?? "OK", cancelText ?? "Cancel");

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace Xamarin.Essentials
 {
     /// <summary>
-    /// Record of the requests the app made to open a browser, launcher, share sheet or map. Each
+    /// Record of the requests the app made to open a browser, launcher, share sheet, map or phone. Each
     /// entry is "kind detail", for example "browser https://example.org/".
     /// </summary>
     public static class DeviceRequests

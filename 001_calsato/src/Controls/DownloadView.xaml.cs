@@ -1,5 +1,4 @@
 using Rg.Plugins.Popup.Extensions;
-using calsato.Downloads;
 using calsato.Views.Downloads;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using HtmlAgilityPack;
-using LinkLabel;
 using calsato.Partials;
 using Xamarin.Essentials;
 using Xamarin.Forms;

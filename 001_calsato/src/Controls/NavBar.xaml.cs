@@ -43,7 +43,7 @@ namespace calsato.Controls
         }
         public ImageSource Button1Image
         {
-            set => Button1.Source = value;
+            set => Button1.ImageSource = value;
         }
         public double Button1Width
         {
@@ -78,7 +78,7 @@ namespace calsato.Controls
         }
         public ImageSource Button2Image
         {
-            set => Button2.Source = value;
+            set => Button2.ImageSource = value;
         }
         public double Button2Width
         {

@@ -283,6 +283,19 @@ namespace calsato.Data
         }
 
         #endregion
+
+        #region Gallery
+
+        /// <summary>
+        /// The images the Discover pages show of the parks. The app keeps none (no Discover data
+        /// comes from the web API), so the park galleries show the web API's images.
+        /// </summary>
+        public System.Collections.Generic.List<Discover.Gallery> GetDiscoverGalleryList()
+        {
+            return new System.Collections.Generic.List<Discover.Gallery>();
+        }
+
+        #endregion
     }
 
 }

@@ -28,6 +28,15 @@ namespace calsato.Utilities
         }
 
         /// <summary>
+        /// The media download option the user chose (Settings_Media_OPTION); the image pages read
+        /// it as they open.
+        /// </summary>
+        public static string GetDataUsage()
+        {
+            return Xamarin.Essentials.Preferences.Get(calsato.Utility.Constants.Settings_Media_OPTION, "");
+        }
+
+        /// <summary>
         /// Turns the HTML entities of a text into their characters, e.g. "&amp;lt;p&amp;gt;" into "&lt;p&gt;".
         /// </summary>
         public static string ReplaceHtmlInTextWithSymbol(string text)

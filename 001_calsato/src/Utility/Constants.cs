@@ -173,5 +173,16 @@ namespace calsato.Utility
         public static readonly bool MAP_DoesParkBeingNearByCheckNecessary = false;
         public static readonly double NEAR_MY_PARK_ID = 1;
         public static readonly string SHOW_PARKS_NEAR_ME_FASLE = "false";
+
+        /// <summary>
+        /// Why a ParkMessage is sent to the open park detail (its Message), on the channel
+        /// Channel.ParkDetailViewModel: a park's schedule or downloads were refreshed, a visit was
+        /// recorded, the park was saved or unsaved, a visit asks to show its park. Constant, as the
+        /// detail switches on them.
+        /// </summary>
+        public const string UPDATE_SCHEDULE = "update_schedule";
+        public const string CHECK_FOR_VISIT = "check_for_visit";
+        public const string IS_SAVED = "is_saved";
+        public const string VIEW_PARK = "view_park";
     } // class Constants
 } // namespace calsato.Utility

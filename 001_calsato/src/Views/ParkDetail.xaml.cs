@@ -14,9 +14,29 @@ namespace calsato.Views {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ParkDetail : ContentPage, DS.IBackButtonHandler {
 
+		/// <summary>
+		/// The image carousel's auto-slide interval in milliseconds when none is stored.
+		/// </summary>
+		private const int DefaultCarouselInterval = 5000;
+
 		public ParkDetail() {
 			InitializeComponent();
 			NavigationPage.SetHasNavigationBar(this, false);
+		}
+
+		/// <summary>
+		/// The detail of the view model's park (ParkDetailPage), filled from the park as it opens.
+		/// </summary>
+		public ParkDetail(ParkDetailViewModel viewModel) : this() {
+			viewModel.Load();
+			BindingContext = viewModel;
+		}
+
+		/// <summary>
+		/// The page leaves the back button to the platform.
+		/// </summary>
+		public Task<bool> HandleBackButton() {
+			return Task.FromResult(false);
 		}
 
 		protected override void OnAppearing() {
@@ -33,7 +53,7 @@ namespace calsato.Views {
 		protected override void OnBindingContextChanged() {
 			base.OnBindingContextChanged();
 			// Text wrapping runs only when the context is the park detail view model.
-			if (!(BindingContext is PassportParkDetailVM _)) { return; }
+			if (!(BindingContext is ParkDetailViewModel _)) { return; }
 
 			Description.Text = VisitorOverview.WrapText(Description.Text);
 		}
@@ -42,9 +62,9 @@ namespace calsato.Views {
 			// State parks, natural areas and recreation areas link under "state-parks"; all other
 			// units link under "parks".
 			if (PassportParkDetailVM.Instance.CurrentPark.IsStateOrNaturalOrRecreationArea) {
-				PassportParkDetailVM.Instance.SourceOfTruth = $"www.outdoors.example/state-parks/{PassportParkDetailVM.Instance.CurrentPark.UnitCode}";
+				PassportParkDetailVM.Instance.SourceOfTruth = $"www.outdoors.example/state-parks/{PassportParkDetailVM.Instance.CurrentPark.Tag}";
 			} else {
-				PassportParkDetailVM.Instance.SourceOfTruth = $"www.outdoors.example/parks/{PassportParkDetailVM.Instance.CurrentPark.UnitCode}";
+				PassportParkDetailVM.Instance.SourceOfTruth = $"www.outdoors.example/parks/{PassportParkDetailVM.Instance.CurrentPark.Tag}";
 			}
 		}
 
@@ -63,9 +83,9 @@ namespace calsato.Views {
 
 		private void OnScrollViewPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) {
 			// Reacts only to vertical scroll changes; other property changes are ignored.
-			if (e.PropertyName != nameof(ParkDetailView.ScrollY)) { return; }
+			if (e.PropertyName != nameof(ParkDetailScroll.ScrollY)) { return; }
 
-			var yPos = ParkDetailView.ScrollY;
+			var yPos = ParkDetailScroll.ScrollY;
 			UpdateSubNavTitles(yPosition: yPos);
 
 			// The token is cancelled when the height update runs; otherwise it cancels itself
@@ -147,12 +167,12 @@ namespace calsato.Views {
 			if (yPosition >= (StateParkActionBar.Y - ACTION_BAR_DEPTH)) {
 				// The location title stays transparent when the park has no location item, so it
 				// never appears without a target.
-				SubNavLocation.TextColor = (BindingContext as PassportParkDetailVM).CurrentPark.HasLocationItem ? Color.White : Color.Transparent;
+				SubNavLocation.TextColor = PassportParkDetailVM.Instance.CurrentPark.HasLocationItem ? Color.White : Color.Transparent;
 				SubNavDetails.TextColor = Color.White;
 				SubNavSocial.TextColor = Color.White;
 				SubNavOverview.TextColor = Color.White;
 			} else {
-				SubNavLocation.TextColor = (BindingContext as PassportParkDetailVM).CurrentPark.HasLocationItem ? Color.FromHex("#222831") : Color.Transparent;
+				SubNavLocation.TextColor = PassportParkDetailVM.Instance.CurrentPark.HasLocationItem ? Color.FromHex("#222831") : Color.Transparent;
 				SubNavDetails.TextColor = Color.FromHex("#222831");
 				SubNavSocial.TextColor = Color.FromHex("#222831");
 				SubNavOverview.TextColor = Color.FromHex("#222831");
@@ -166,7 +186,7 @@ namespace calsato.Views {
 		private async void OnLocationClicked(object sender, EventArgs args) {
 
 			// The button does nothing when the park has no location item.
-			if ((BindingContext as PassportParkDetailVM).CurrentPark.HasLocationItem) {
+			if (PassportParkDetailVM.Instance.CurrentPark.HasLocationItem) {
 
 				await ParkDetailScroll.ScrollToAsync(VisitorLocation, ScrollToPosition.Start, true);
 				// Pulls back 50 units after the first scroll so the section is not hidden under

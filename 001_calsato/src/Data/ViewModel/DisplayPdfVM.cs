@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using calsato.Data;
-using calsato.Data.Helpers;
 using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
 using Xamarin.Essentials;
@@ -30,7 +29,7 @@ namespace calsato.Data.ViewModel
         /// Assigning these writes only the backing field and raises no change notification.
         /// </summary>
         public string Uri { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        set { _uri = value; } }
+        get { return _uri; } set { _uri = value; } }
         public string Park { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set { _park = value; } }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using calsato.Data.Models;
-using calsato.Data.Service;
 using calsato.Data.ViewModel.Base;
 using Xamarin.Forms;
 
@@ -22,7 +21,7 @@ namespace calsato.Data.ViewModel
         /// <summary>
         /// Accessor and mutator for Park
         /// </summary>
-        public Parks Park { set => _park = value; }
+        public Parks Park { get => _park; set => _park = value; }
 
         private string _title;
         /// <summary>
@@ -73,7 +72,7 @@ namespace calsato.Data.ViewModel
         /// </summary>
         private async void Back()
         {
-            await NavigationService.PopAsync();
+            await ViewModelLocator.Main.NavigateBack();
         }
 
         private void GenerateHtml()
@@ -83,8 +82,8 @@ namespace calsato.Data.ViewModel
             System.Diagnostics.Debug.WriteLine(TAG + " Logging... GenerateHtml _park.Id: " + _park.Id);
             string html_string;
             // The alert text is concatenated as-is, so any markup it contains is rendered; a null
-            // AlertDescription yields "<p></p>".
-            html_string = "<p>" + _park.AlertDescription + "</p>";
+            // Alert yields "<p></p>".
+            html_string = "<p>" + _park.Alert + "</p>";
 
             // Generates a raw html string
             HtmlText = html_string;

@@ -89,21 +89,21 @@ namespace calsato.Data.ViewModel {
         public  ICommand            BackCommand                 => new Command(Back);
         public  ICommand            ViewParkImagesCommand       => new Command(GenerateImages);
         public  ICommand            ShowVideoCommand            => new Command(GenerateVideo);
-        public  ICommand            ViewAlertsCommand           => new Command(async () => await ParkAlerts.Show());
+        public  ICommand            ViewAlertsCommand           => new Command(async () => await ViewAlerts());
         public  ICommand            ProcessDownloadCommand      => new Command((download) => ViewDownload((Downloads)download));
         public  ICommand            ViewEventsCommand           => new Command(ViewEvents);
-        public  ICommand            ViewRulesCommand            => new Command(async () => await ParkRules.Show());
+        public  ICommand            ViewRulesCommand            => new Command(async () => await ViewRulesPage());
         public  ICommand            ViewParkWebPageCommand      => new Command(ViewParkWebPage);
         public  ICommand            ViewTwitterCommand          => new Command(ViewTwitter);
         public  ICommand            ViewFacebookCommand         => new Command(ViewFacebook);
         public  ICommand            ViewInstagramCommand        => new Command(ViewInstagram);
-        public  ICommand            CheckinParkCommand          => new Command(async () => await Checkin.Show());
-        public  ICommand            ShareCommand                => new Command(async () => await Xamarin.Essentials.Share.RequestAsync(new ShareTextRequest(Park.URL, Park.ParkName)));
+        public  ICommand            CheckinParkCommand          => new Command(async () => await ViewCheckinPage());
+        public  ICommand            ShareCommand                => new Command(async () => await Xamarin.Essentials.Share.RequestAsync(new ShareTextRequest(Park.Url, Park.Name)));
         public  ICommand            ReserveCommand              => new Command(async () => await ReserveNow());
         public  ICommand            DirectionsCommand           => new Command(async () => await GoDirections());
-        public  ICommand            HoursCommand                => new Command(async () => await ParkHours.Show());
+        public  ICommand            HoursCommand                => new Command(async () => await ViewHoursPage());
         public  ICommand            DialParkCommand             => new Command(DialPark);
-        public  ICommand            ViewCheckinCommand          => new Command(async () => await Checkin.Show());
+        public  ICommand            ViewCheckinCommand          => new Command(async () => await ViewCheckinPage());
         public  ICommand            ViewAccessiblePageCommand   => new Command(ViewAccessibility);
         #endregion
 
@@ -112,15 +112,15 @@ namespace calsato.Data.ViewModel {
         public void Refresh() {
             GenerateBodyHtml();
             CheckIfBodyHasLinks();
-            FromNotList = GetSetting("fromNotList").Equals("Yes") ? true : false;
+            FromNotList = "Yes".Equals(App.PassportRS.GetSettings("fromNotList")?.Value) ? true : false;
             CheckIfVisited();
             CheckIfSaved();
-            IsAccessibleWithPage = Park.IsAccessible && Park.AccessibilityPageID > 0;
-            IsAccessibleNoPage = Park.IsAccessible && Park.AccessibilityPageID == 0;
+            IsAccessibleWithPage = Park.Accessible && !string.IsNullOrEmpty(Park.AccessibilityPage);
+            IsAccessibleNoPage = Park.Accessible && string.IsNullOrEmpty(Park.AccessibilityPage);
         }
 
         public async void Back() {
-            if (ViewModelLocator.Main.Parks.Count == 1) {
+            if (ViewModelLocator.Main.Parks.Count == 1 && Device.RuntimePlatform == Device.Android) {
 #if __ANDROID__
                 Platform.CurrentActivity.OnBackPressed();
 #endif
@@ -132,40 +132,40 @@ namespace calsato.Data.ViewModel {
             await ViewModelLocator.Main.NavigateMainViewModel.NavigateForwardToMainListView(Parks_Main.Events, Park);
         }
         private void ViewParkWebPage() {
-            OpenWebPage(Park.URL, "Unable to launch park webpage.");
+            OpenWebPage(Park.Url, "Unable to launch park webpage.");
         }
         private void ViewTwitter() {
             OpenWebPage(Park.TwitterURL, "Unable to launch Twitter webpage.");
         }
         private void ViewFacebook() {
-            OpenWebPage(Park.FacebookURL, "Unable to launch Facebook webpage.");
+            OpenWebPage(Park.Facebook, "Unable to launch Facebook webpage.");
         }
         private void ViewInstagram() {
-            OpenWebPage(Park.InstagramURL, "Unable to launch Instagram webpage.");
+            OpenWebPage(Park.Instagram, "Unable to launch Instagram webpage.");
         }
         private async void AddToSavedParks() {
             var progress = UserDialogs.Instance.Loading($"{(!Park.IsSaved ? "Saving to" : "Removing From")} Saved Parks...");
             Device.BeginInvokeOnMainThread(() => progress.Show());
-            var success = await database.SaveParkAsync(CurrentPark, Park.IsSaved);
+            var success = await ViewModelLocator.Main.SaveParkAsync(Park, Park.IsSaved);
             Device.BeginInvokeOnMainThread(() => progress.Hide());
             if (success) {
                 Park.IsSaved = !Park.IsSaved;
                 this.IsSaved = Park.IsSaved;
                 MainThread.BeginInvokeOnMainThread(() => {
-                    App.ShowToast($"{Park.ParkName} {(Park.IsSaved ? "added to" : "removed from")} Saved Parks.");
+                    UserDialogs.Instance.Toast($"{Park.Name} {(Park.IsSaved ? "added to" : "removed from")} Saved Parks.");
                     NotifyMe(nameof(Park));
                 });
 
                 return;
             }
-            Device.BeginInvokeOnMainThread(() => UserDialogs.Instance.AlertAsync($"Could not {(!Park.IsSaved ? "save" : "remove")} {Park.ParkName} {(!Park.IsSaved ? "to" : "from")} Saved Parks."));
+            Device.BeginInvokeOnMainThread(() => UserDialogs.Instance.AlertAsync($"Could not {(!Park.IsSaved ? "save" : "remove")} {Park.Name} {(!Park.IsSaved ? "to" : "from")} Saved Parks."));
         }
         private void DialPark() {
-            CrossMessaging.Current.PhoneDialer.DialNumber(Park.Phone);
+            CrossMessaging.Current.PhoneDialer.MakePhoneCall(Park.Phone);
         }
         private async void ViewDownload(Downloads download) {
             try {
-                if(download.URL is not null && (download.URL.ToLower().Contains(".pdf") || download.URL.ToLower().Contains(".doc"))) {
+                if(download.Url is not null && (download.Url.ToLower().Contains(".pdf") || download.Url.ToLower().Contains(".doc"))) {
                     var progress = UserDialogs.Instance.Loading("Loading File...");
                     Device.BeginInvokeOnMainThread(() => progress.Show());
                     System.Diagnostics.Debug.WriteLine($"DOWNLOAD FILENAME: {download.Filename}");
@@ -173,10 +173,13 @@ namespace calsato.Data.ViewModel {
                     var ext = fileNameParts.FirstOrDefault(p => p.Equals("pdf") || p.Equals("doc"));
                     string url;
                     if (ext is not null) {
-                        url = $"https://docs.google.com/gview?embedded=true&url={download.URL}";
+                        // in DisplayPdf, whose PDF view shows it through the docs viewer
+                        Device.BeginInvokeOnMainThread(() => progress.Hide());
+                        await ViewModelLocator.Main.NavigateForwardToDownload(Park, download);
+                        return;
                     }
                     else {
-                        url = download.URL;
+                        url = download.Url;
                     }
                     Device.BeginInvokeOnMainThread(() => progress.Hide());
                     await Browser.OpenAsync(new System.Uri(url), new BrowserLaunchOptions() {
@@ -185,7 +188,7 @@ namespace calsato.Data.ViewModel {
                     }); ;
                 }
                 else {
-                    await Browser.OpenAsync(new System.Uri(download.URL), new BrowserLaunchOptions() {
+                    await Browser.OpenAsync(new System.Uri(download.Url), new BrowserLaunchOptions() {
                         LaunchMode = BrowserLaunchMode.SystemPreferred,
                         TitleMode = BrowserTitleMode.Default
                     });
@@ -193,15 +196,15 @@ namespace calsato.Data.ViewModel {
             }
             catch (Exception ex) {
                 Device.BeginInvokeOnMainThread(() => {
-                    UserDialogs.Instance.Alert($"Unable to open {download.Filename}.  Check to make sure you have a pdf or doc reader installed.", "NOTICE", EventMessages.Ok);
+                    UserDialogs.Instance.Alert($"Unable to open {download.Filename}.  Check to make sure you have a pdf or doc reader installed.", "NOTICE", AppResource.Ok);
                 });
-                txLogger.Log(ex.Source, ex.Message, TAG, ex.StackTrace);
+                Logger.Error(TAG, "{0}: {1}\n{2}", ex.Source, ex.Message, ex.StackTrace);
                 System.Diagnostics.Debug.WriteLine(ex.StackTrace);
             }
         }
         private void GenerateImages() {
             if (ParkImages.Count is 1) {
-                OpenWebPage(Park.URL, "Unable to view images");
+                OpenWebPage(Park.Url, "Unable to view images");
             }
             else {
                 ViewModelLocator.Main.NavigateMainViewModel.NavigateForwardToParkImages(Park);
@@ -212,16 +215,16 @@ namespace calsato.Data.ViewModel {
         }
         private void CheckIfBodyHasLinks() {
             MainThread.BeginInvokeOnMainThread(() => {
-                BodyHasLinks = (Park.ContentBody + Park.FloodInfo).Contains("<a href");
+                BodyHasLinks = (Park.Body + Park.FloodInfo).Contains("<a href");
             });
         }
         public void GenerateBodyHtml() {
-            HtmlText = !App.IsFromWeb ? $"{Park.ContentBody}{(!string.IsNullOrEmpty(Park.FloodInfo) ? Park.FloodInfo : "")}" :
-                     FindBetween(App.ParkWeb.ContentBody.ToString(), "<main", "</main>");
+            HtmlText = !App.IsFromWeb ? $"{Park.Body}{(!string.IsNullOrEmpty(Park.FloodInfo) ? Park.FloodInfo : "")}" :
+                     FindBetween(App.ParkWeb.Body.ToString(), "<main", "</main>");
         }
         public void RefreshDownloads() {
             Device.BeginInvokeOnMainThread(() => {
-                var downloads = Park.DownloadsList.ToList();
+                var downloads = Park.Downloads.ToList();
                 while (Downloads.Count > 0) {
                     Downloads.RemoveAt(0);
                 }
@@ -236,19 +239,19 @@ namespace calsato.Data.ViewModel {
         #region Async Tasks
         private async Task ReserveNow() {
             try {
-                await Browser.OpenAsync(new Uri(Park.ReservationUrl), new BrowserLaunchOptions() {
+                await Browser.OpenAsync(new Uri(Park.ReserveUrl), new BrowserLaunchOptions() {
                     TitleMode = BrowserTitleMode.Default,
                     LaunchMode = BrowserLaunchMode.SystemPreferred
                 });
             } catch (Exception ex) {
-                txLogger.Log(ex.Source, ex.Message, TAG, ex.StackTrace);
+                Logger.Error(TAG, "{0}: {1}\n{2}", ex.Source, ex.Message, ex.StackTrace);
                 System.Diagnostics.Debug.WriteLine(ex.StackTrace);
             }
         }
         private async void CheckIfVisited() {
-            var success = await ((MainViewModel)App.Locator.Main).CheckForVisitedPark(
-                Park.ID, 
-                Park.ParkName, 
+            var success = await ((MainViewModel)ViewModelLocator.Main).CheckForVisitedPark(
+                Park.Id, 
+                Park.Name, 
                 Park.Latitude, 
                 Park.Longitude,
                 Park.DistanceInMiles, 
@@ -259,9 +262,9 @@ namespace calsato.Data.ViewModel {
         }
         private async void CheckIfSaved() {
             await Task.Delay(50);
-            var parks = await ((MainViewModel)App.Locator.Main).GetSavedParksAsync();
-            if (parks is not null && parks.Count > 0 && parks.Exists(p => p.ID.Equals(Park.ID))) {
-                var park = parks.FirstOrDefault(p => p.ID.Equals(Park.ID));
+            var parks = await ((MainViewModel)ViewModelLocator.Main).GetSavedParksAsync();
+            if (parks is not null && parks.Count > 0 && parks.Exists(p => p.Id.Equals(Park.Id))) {
+                var park = parks.FirstOrDefault(p => p.Id.Equals(Park.Id));
                 Park.IsSaved = park.IsSaved;
                 IsSaved = park.IsSaved;
             }
@@ -314,22 +317,22 @@ namespace calsato.Data.ViewModel {
             ShareExperience();
         }
         private void OnViewParkUrl() {
-            MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.URL, "Park URL Error"));
+            MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.Url, "Park URL Error"));
         }
         private void OnViewTwitterUrl() {
             MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.TwitterURL, "Twitter URL Error"));
         }
         private void OnViewFacebookUrl() {
-            MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.FacebookURL, "Facebook URL Error"));
+            MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.Facebook, "Facebook URL Error"));
         }
         private void OnViewInstagramUrl() {
-            MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.InstagramURL, "Instagram URL Error"));
+            MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.Instagram, "Instagram URL Error"));
         }
         #endregion
 
         private void OnParkMessageReceived(ParkThreader sender, ParkMessage parkMsg) {
-            var unused = parkMsg.Reason switch {
-                UPDATE_SCHEDULE => Park.ParkName == parkMsg.Park.ParkName,
+            var unused = parkMsg.Message switch {
+                UPDATE_SCHEDULE => Park.Name == parkMsg.Park.Name,
                 CHECK_FOR_VISIT => UpdateParkIsVisited(Park, parkMsg.Park),
                 IS_SAVED => UpdateCurrentParkIsSaved(parkMsg.Park),
                 VIEW_PARK => HandleViewParkFromVisit(parkMsg.Park),

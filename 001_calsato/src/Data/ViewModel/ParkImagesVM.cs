@@ -8,6 +8,7 @@ using Acr.UserDialogs;
 using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
 using Xamarin.Forms;
+using Log = calsato.Utility.Logger;
 
 //ParkImagesVM view model for park imageswindow.
 //This class manages the view model for park images.
@@ -61,6 +62,7 @@ namespace calsato.Data.ViewModel
         /// </>
         public ObservableCollection<Gallery> ParkImages
         {
+            get => _parkImages;
             set => SetProperty(ref _parkImages, value);
         }
 
@@ -106,6 +108,7 @@ namespace calsato.Data.ViewModel
             {
                 _parkImages = new ObservableCollection<Gallery>();
                 BackCommand = new Command(() => Back());
+                DetailCommand = new Command<Gallery>(image => ViewModelLocator.Main.NavigateForwardToParkImage(image));
             }
             catch(Exception e)
             {
@@ -229,11 +232,11 @@ namespace calsato.Data.ViewModel
                                         // Setting the property replaces _parkImage with a fresh
                                         // object, so each Add below stores a separate Gallery.
                                         ParkImage = new Gallery();
-                                        _parkImage.ParkCode = gallery.ParkCode;
-                                        _parkImage.ParkDescrip = images.Description;
-                                        _parkImage.Image = images.URLImage;
+                                        _parkImage.Park = gallery.ParkCode;
+                                        _parkImage.Description = images.Description;
+                                        _parkImage.Url = images.URLImage;
                                         _parkImage.Thumbnail = images.Thumbnails_Large;
-                                        _parkImage.Count = imageCount.ToString();
+                                        _parkImage.ImageCount = imageCount.ToString();
                                         // TotalCount counts every API item, including ones skipped
                                         // for missing fields, so it can exceed the number shown.
                                         _parkImage.TotalCount = gallery.Data.Count.ToString();
@@ -275,13 +278,13 @@ namespace calsato.Data.ViewModel
                                     if (discoverImage.ImgEmbed != null && discoverImage.Caption != null)
                                     {                                                                                                    
                                         ParkImage = new Gallery();
-                                        _parkImage.ParkCode = gallery.ParkCode;
-                                        _parkImage.ParkDescrip = discoverImage.Caption;
-                                        _parkImage.Image = discoverImage.ImgEmbed;
+                                        _parkImage.Park = gallery.ParkCode;
+                                        _parkImage.Description = discoverImage.Caption;
+                                        _parkImage.Url = discoverImage.ImgEmbed;
                                         // The thumbnail name is the embed name with "thumbnail_"
                                         // in front, e.g. "a.jpg" becomes "thumbnail_a.jpg".
                                         _parkImage.Thumbnail = "thumbnail_" + discoverImage.ImgEmbed;
-                                        _parkImage.Count = discoverCount.ToString();
+                                        _parkImage.ImageCount = discoverCount.ToString();
                                         // Counts every Discover entry for the park, so with
                                         // fifteen entries the labels read 1 to 10 of 15.
                                         _parkImage.TotalCount = discoverList.FindAll(image => image.ParkCode == gallery.ParkCode).Count.ToString();
@@ -322,7 +325,7 @@ namespace calsato.Data.ViewModel
 
                     // After the loop this is the number of the last image added, e.g. "10" when
                     // ten are shown.
-                    ImageCount = _parkImage.Count;                 
+                    ImageCount = _parkImage.ImageCount;                 
                 }
             }
             catch(Exception e)

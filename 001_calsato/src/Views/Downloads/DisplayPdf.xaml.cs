@@ -1,3 +1,4 @@
+using calsato.Data.ViewModel;
 using calsato.Partials;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -27,6 +28,8 @@ namespace calsato.Views.Downloads
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
+            // the document of the view model (a plain property, so set here)
+            if (BindingContext is DisplayPdfVM vm) Pdf.Uri = vm.Uri;
         }
     }
 }

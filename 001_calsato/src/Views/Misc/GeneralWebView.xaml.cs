@@ -4,7 +4,6 @@ using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using auth;
 
 namespace calsato.Views.Misc
 {
@@ -41,7 +40,7 @@ namespace calsato.Views.Misc
                 string header = "<HTML><HEAD><meta name='viewport' content='width=device-width, initial-scale=1.0'><style>body{font-family:sans-serif;} a{font-family:sans-serif; text-decoration:none;color:rgb(36,96,70);}</style><script src='https://codeorg.github.io/voltron/master/js/dist/embed.build.js'></script></HEAD><BODY style ='padding:20px'>";
                 Uri url = new Uri("https://content.example/passport/passport_new_app.html");
 
-                HttpClient client = Singleton<HttpClient>.Instance;
+                HttpClient client = new HttpClient();
                 await client.GetStringAsync(url).ContinueWith((responseText) =>
                 {
                     str = responseText.Result;
@@ -66,7 +65,7 @@ namespace calsato.Views.Misc
             webView.Source = new HtmlWebViewSource { Html = str };
         }
 
-        void Back()
+        void Back(object sender, EventArgs e)
         {
             Device.BeginInvokeOnMainThread(() =>
             {

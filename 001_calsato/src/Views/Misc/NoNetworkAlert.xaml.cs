@@ -13,7 +13,7 @@ namespace calsato.Views.Misc
 			InitializeComponent();
 		}
 
-        void Back()
+        void Back(object sender, System.EventArgs e)
         {
             Device.BeginInvokeOnMainThread(() =>
             {

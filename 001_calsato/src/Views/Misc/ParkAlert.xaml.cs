@@ -1,8 +1,6 @@
 using Microsoft.AppCenter.Analytics;
 using System;
-using calsato.Managers;
-using calsato.Models;
-using calsato.ViewModels;
+using ParkAlertViewModel = calsato.Data.ViewModel.ParkAlertVM;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,6 +5,7 @@ using calsato.Data.Models;
 using calsato.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using ImageViewModel = calsato.Data.ViewModel.ParkImagesVM;
 
 namespace calsato.Views.Misc
 {
@@ -49,16 +50,15 @@ namespace calsato.Views.Misc
             {
                 var item = new List<Gallery>();
                 item.Add(value);
-                imageLabel.Text = value.SubjectName;
-                // The counter always starts at 1 here, whatever position the given image holds in
-                // the gallery.
-                LabelNumber.Text = "1 of " + the.ParkImages.Count;
-                image.Source = AppUtils.GetImageURI(item.First().FullFilename);
+                imageLabel.Text = value.Description;
+                // The counter starts at the given image's position in the gallery.
+                LabelNumber.Text = value.ImageCount + " of " + the.ParkImages.Count;
+                image.Source = ImageSource.FromUri(new Uri(item.First().Url));
                 image.LoadingPlaceholder = the.ParkImages.First().LoadingPlaceholderSource;
                 // The swipe handler reads the current image from this binding context, so it must
                 // hold the shown image.
                 cache.BindingContext = item;
-                AppUtils.ShowActivityIndicator(false);
+                AppUtils.AppActions.ProgressRing = false;
             }
         }
 
@@ -84,7 +84,7 @@ namespace calsato.Views.Misc
                 {
                     foreach (Gallery img in parkImages)
                     {
-                        img.ParkId = value;
+                        img.Park = value;
                     }
                 }
             }
@@ -126,7 +126,7 @@ namespace calsato.Views.Misc
             // exact multiple. Example: 45 images give a remainder of 15 and a total of 60; 40
             // images give 60; 19 images give 19.
             int remainder = 0, imgPerPage = 20;
-            galleries = await GalleryImagesServices.LoadGallery(paramList);
+            galleries = the.ParkImages;
 
             int numImages = galleries.Count;
             if (numImages < imgPerPage)
@@ -162,17 +162,22 @@ namespace calsato.Views.Misc
 
         private async void OnSwiped(object sender, SwipedEventArgs e)
         {
-            imagesContainer.Children.Add(LabelNumber);
-            AppUtils.ShowActivityIndicator(true);
+            if (!imagesContainer.Children.Contains(LabelNumber)) imagesContainer.Children.Add(LabelNumber);
+            AppUtils.AppActions.ProgressRing = true;
 
             var currentImage = e.Parameter as Gallery;
             var currentImageCount = currentImage.ImageCount;
 
             // ImageCount is compared as a string, so a match needs the plain decimal form with no
             // padding. SingleOrDefault throws if two images share a count and gives null at either
-            // end of the gallery.
+            // end of the gallery, where the shown image stays.
             var prevImage = the.ParkImages.SingleOrDefault(p => p.ImageCount == (Convert.ToInt32(currentImage.ImageCount) - 1).ToString());
             var nextImage = the.ParkImages.SingleOrDefault(p => p.ImageCount == (Convert.ToInt32(currentImage.ImageCount) + 1).ToString());
+            if ((e.Direction == SwipeDirection.Left ? nextImage : prevImage) == null)
+            {
+                AppUtils.AppActions.ProgressRing = false;
+                return;
+            }
 
             switch (e.Direction)
             {
@@ -205,9 +210,9 @@ namespace calsato.Views.Misc
                     }
                     break;
             }
-            // Indexing the list by the 1-based ImageCount reads the image after the current one,
-            // whichever way the swipe went.
-            await cache.Write(the.ParkImages[Convert.ToInt32(currentImage.ImageCount)].FullFilename);
+            // The image swiped to, which the switch above made the cache's binding context.
+            imageLabel.Text = ((List<Gallery>)cache.BindingContext)[0].Description;
+            await cache.Write(((List<Gallery>)cache.BindingContext)[0].Url);
             image.Source = ImageSource.FromStream(() => cache.Read());
         }
     }

@@ -19,15 +19,17 @@ namespace calsato.Views.Misc
             // Only the user is warned; the page still opens without a connection.
             if (Connectivity.NetworkAccess != NetworkAccess.Internet)
             {
-                UserDialogs.Instance.Alert("There is no Internet connection.",
-                    "Please try again when you have internet connectivity.", "Ok");
+                UserDialogs.Instance.Alert("Please try again when you have internet connectivity.",
+                    "There is no Internet connection.", "Ok");
             }
         }
 
         protected override void OnBindingContextChanged()
         {
-            // Any binding context set from outside is replaced by the global park image list.
+            // Any binding context set from outside is replaced by the global park image list,
+            // which the page's content then gets.
             BindingContext = the.ParkImages;
+            base.OnBindingContextChanged();
         }
     }
 }

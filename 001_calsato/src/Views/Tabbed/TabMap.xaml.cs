@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using calsato.Controls;
 using calsato.Data.Models;
 using calsato.Data.ViewModel;
+using calsato.Data.ViewModel.Base;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
@@ -86,19 +87,11 @@ namespace calsato.Views.Tabbed
         }
 
         /// <summary>
-        /// Opens the park's detail over the shown page. The detail page (ParkDetail) reads the park
-        /// from PassportParkDetailVM.Instance.CurrentPark; until it is in the build, the park's
-        /// name, place and text are shown on a plain page.
+        /// Opens the park's detail (ParkDetail) in the shown tab.
         /// </summary>
         public static Task GotoDetail(Parks park)
         {
-            PassportParkDetailVM.Instance.CurrentPark = park;
-            var detail = new ContentPage
-            {
-                Title = park.Name,
-                Content = new Label { Text = $"{park.Name}\n{park.Street}, {park.City}\n{park.Body}" }
-            };
-            return Application.Current.MainPage.Navigation.PushModalAsync(detail);
+            return ViewModelLocator.Main.Navigation.PushAsync(new ParkDetail(new ParkDetailViewModel(park)));
         }
 
         /// <summary>

@@ -13,11 +13,13 @@ namespace calsato.Data.Models.Generic
 
         public Parks Park
         {
+            get { return park; }
             set { park = value; }
         }
 
         public string Message
         {
+            get { return message; }
             set { message = value; }
         }
 

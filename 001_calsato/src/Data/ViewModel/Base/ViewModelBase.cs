@@ -48,6 +48,22 @@ namespace calsato.Data.ViewModel.Base
         }
 
         /// <summary>
+        /// The same again, under the name the park detail uses.
+        /// </summary>
+        protected bool NotifyMe<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            return SetProperty(value, ref field, propertyName);
+        }
+
+        /// <summary>
+        /// Raises the change of a property whose value changed inside it (e.g. a park's flag).
+        /// </summary>
+        protected void NotifyMe(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        /// <summary>
         /// The view model's log tag: its class name.
         /// </summary>
         public string GetTag()
@@ -56,11 +72,12 @@ namespace calsato.Data.ViewModel.Base
         }
 
         /// <summary>
-        /// Leaves the page this view model shows, back to the page under it in the menu's detail.
+        /// Leaves the page this view model shows, back to the page under it (ViewModelLocator.Main:
+        /// in the menu's detail, the shown tab or the modal page it was opened in).
         /// </summary>
         protected void GoBack()
         {
-            the.DetailPane.Navigation.PopAsync();
+            ViewModelLocator.Main.NavigateBack();
         }
     }
 }

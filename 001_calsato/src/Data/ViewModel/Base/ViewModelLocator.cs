@@ -2,7 +2,7 @@ using calsato.TinyIoC;
 
 namespace calsato.Data.ViewModel.Base
 {
-    public static class ViewModelLocator
+    public static partial class ViewModelLocator
     {
         /// <summary>
         /// Registration goes through this container; it must be assigned before RegisterSingleton
