@@ -10,9 +10,12 @@ namespace calsato.Data.Models
     /// </summary>
     public partial class Parks
     {
+        /// <summary>
+        /// The park's Instagram page.
+        /// </summary>
         [SQLite.Column("instagram")]
         [JsonProperty("instagram")]
-        public string Instagram { get; set; }
+        public string InstagramURL { get; set; }
 
         /// <summary>
         /// The park's Twitter page; Twitter holds its handle, e.g. "RedwoodCoveSP".

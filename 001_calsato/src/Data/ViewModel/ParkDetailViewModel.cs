@@ -141,7 +141,7 @@ namespace calsato.Data.ViewModel {
             OpenWebPage(Park.Facebook, "Unable to launch Facebook webpage.");
         }
         private void ViewInstagram() {
-            OpenWebPage(Park.Instagram, "Unable to launch Instagram webpage.");
+            OpenWebPage(Park.InstagramURL, "Unable to launch Instagram webpage.");
         }
         private async void AddToSavedParks() {
             var progress = UserDialogs.Instance.Loading($"{(!Park.IsSaved ? "Saving to" : "Removing From")} Saved Parks...");
@@ -326,7 +326,7 @@ namespace calsato.Data.ViewModel {
             MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.Facebook, "Facebook URL Error"));
         }
         private void OnViewInstagramUrl() {
-            MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.Instagram, "Instagram URL Error"));
+            MainThread.BeginInvokeOnMainThread(() => OpenWebPage(Park.InstagramURL, "Instagram URL Error"));
         }
         #endregion
 
