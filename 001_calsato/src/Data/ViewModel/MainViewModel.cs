@@ -86,7 +86,7 @@ namespace calsato.Data.ViewModel
         public async Task GoToShowPark()
         {
             var modals = Application.Current.MainPage.Navigation;
-            while (modals.ModalStack.Count > 0 && !(modals.ModalStack.Last() is ParkDetail))
+            while (modals.ModalStack.Count > 0 && !ShowsPark(modals.ModalStack.Last()))
             {
                 await modals.PopModalAsync();
             }
@@ -95,6 +95,14 @@ namespace calsato.Data.ViewModel
             {
                 await navigation.PopAsync();
             }
+        }
+
+        /// <summary>
+        /// A park's detail, or a navigation page it is in.
+        /// </summary>
+        private static bool ShowsPark(Page page)
+        {
+            return page is ParkDetail || (page is NavigationPage navigation && navigation.Navigation.NavigationStack.OfType<ParkDetail>().Any());
         }
 
         /// <summary>
