@@ -145,6 +145,11 @@ namespace calsato
         // dictionaries of Parks State for consumption all over the app
         public static Dictionary<string, int> ParksState { get { return parksState; } set { parksState = value; } }
 
+        // the park opened from its web page, and whether the detail shows it; its text is then the
+        // main part of that page
+        public static bool IsFromWeb { get; set; }
+        public static Park ParkWeb { get; set; }
+
         public static MarcTron.Plugin.Controls.MTAdView Ads { set { ads = value; } }
 
         // ads are shown once the platform has set up its ad view
@@ -288,7 +293,7 @@ namespace calsato
                 new Views.MainPage() { Title = AppResources.MainPageTitle },
                 new NavigationPage(new NearMeTabbed()) { Title = AppResources.NearMeTab },
                 new NavigationPage(new SearchTabbed()) { Title = AppResources.SearchTab },
-                new Views.Passport.MainPage() { Title = AppResources.PassportPageTitle },
+                new NavigationPage(new Views.Passport.MainPage()) { Title = AppResources.PassportPageTitle },
                 new NavigationPage(new Views.Saved.MyParksMainPage()) { Title = AppResources.SavedPageTitle }
             });
         }

@@ -1212,9 +1212,15 @@ namespace calsato {
             }
         }
         
-        internal static string PassportEmpty {
+        internal static string RemoveFromSaved {
             get {
-                return ResourceManager.GetString("PassportEmpty", resourceCulture);
+                return ResourceManager.GetString("RemoveFromSaved", resourceCulture);
+            }
+        }
+        
+        internal static string Visited {
+            get {
+                return ResourceManager.GetString("Visited", resourceCulture);
             }
         }
         
@@ -1296,9 +1302,45 @@ namespace calsato {
             }
         }
         
+        internal static string CallPark {
+            get {
+                return ResourceManager.GetString("CallPark", resourceCulture);
+            }
+        }
+        
+        internal static string ParkImages {
+            get {
+                return ResourceManager.GetString("ParkImages", resourceCulture);
+            }
+        }
+        
+        internal static string ParkDetailNotFound {
+            get {
+                return ResourceManager.GetString("ParkDetailNotFound", resourceCulture);
+            }
+        }
+        
+        internal static string NoNetworkAlertMessage {
+            get {
+                return ResourceManager.GetString("NoNetworkAlertMessage", resourceCulture);
+            }
+        }
+        
+        internal static string BrowsingOffline {
+            get {
+                return ResourceManager.GetString("BrowsingOffline", resourceCulture);
+            }
+        }
+        
         internal static string ReservationProfile {
             get {
                 return ResourceManager.GetString("ReservationProfile", resourceCulture);
+            }
+        }
+        
+        internal static string PassportEmpty {
+            get {
+                return ResourceManager.GetString("PassportEmpty", resourceCulture);
             }
         }
     }

@@ -52,7 +52,7 @@ namespace calsato.Tests
         void Show(string text, bool gone = false)
         {
             for (var end = DateTime.UtcNow.AddSeconds(10); repl.Screen.Contains(text) == gone && DateTime.UtcNow < end;) repl.Execute("");
-            Assert.NotEqual(gone, repl.Screen.Contains(text));
+            Assert.True(gone != repl.Screen.Contains(text), repl.Screen);
         }
 
         /// <summary>

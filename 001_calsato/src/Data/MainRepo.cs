@@ -5,6 +5,7 @@ using SQLite;
 using calsato.Data;
 using System.Diagnostics;
 using calsato.Data.Models;
+using calsato.Data.ViewModel;
 using Xamarin.Essentials;
 using calsato.Data.AppModels;
 using calsato.Data.Repository;
@@ -280,6 +281,27 @@ namespace calsato.Data
         public void DeleteUnitsAll()
         {
             UnitsRepo.DeleteUnitsAll(db);
+        }
+
+        #endregion
+
+        #region Gallery
+
+        /// <summary>
+        /// The images the Discover pages show of the parks. The app keeps none (no Discover data
+        /// comes from the web API), so the park galleries show the web API's images.
+        /// </summary>
+        /// <summary>
+        /// The stored park with this id or tag.
+        /// </summary>
+        public Parks GetParkByCode(string code)
+        {
+            return db.GetParkByCode(code);
+        }
+
+        public System.Collections.Generic.List<Discover.Gallery> GetDiscoverGalleryList()
+        {
+            return new System.Collections.Generic.List<Discover.Gallery>();
         }
 
         #endregion

@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Acr.UserDialogs;
 using SQLite;
 using calsato.Data.Models;
+using calsato.Data.RS;
+using calsato.Data.ViewModel.Base;
 using calsato.Data.ViewModel.Misc;
 using calsato.Utility;
 using calsato.Views.Passport;
@@ -36,8 +38,12 @@ namespace calsato.Data.ViewModel
 
         public static DateTime DateTimeNow => DateTime.Now;
 
-        public CheckinPages ViewModelObj { get; } = new CheckinPages();
-        public SQLiteConnection Database => App.Connection;
+        /// <summary>
+        /// The navigation hub (ViewModelLocator.Main), the parks web API and the local database.
+        /// </summary>
+        public MainViewModel ViewModelObj => ViewModelLocator.Main;
+        public GeneralRS ApiRestClient => App.GeneralRS;
+        public MainRepo Database => App.Repo;
         public UserDialogs Dialogs => UserDialogs.Instance;
 
         /// <summary>
@@ -130,78 +136,6 @@ namespace calsato.Data.ViewModel
 
         #endregion
 
-        /// <summary>
-        /// Where the check-in's pickers go, over the page shown (AppShell.Current).
-        /// </summary>
-        public class CheckinPages
-        {
-            static INavigation Navigation => AppShell.Current.Navigation;
-
-            /// <summary>
-            /// The check-in page (PassportParkSelect), in place of the picker shown.
-            /// </summary>
-            public async void GoToCheckin(string parkId)
-            {
-                await Navigation.PopModalAsync();
-                await Navigation.PushModalAsync(new PassportParkSelect());
-            }
-
-            /// <summary>
-            /// The checked-in park's detail.
-            /// </summary>
-            public async void GoToShowPark()
-            {
-                await TabMap.GotoDetail(CheckedinPark);
-            }
-
-            /// <summary>
-            /// The day select's Continue: the day select closes and the check-in of the park goes
-            /// on with the day chosen (PassportParkSelectVM's Continue).
-            /// </summary>
-            public async void GoToCheckinDetails(string parkId)
-            {
-                await Navigation.PopModalAsync();
-                var park = Current.Database.GetParkByCode(parkId);
-                var select = new PassportParkSelectVM { Parks = new ObservableCollection<Parks> { park } };
-                select.SelectedPark = park.DisplayName;
-                select.SelectedDay = CheckinDate;
-                select.ContinueCommand.Execute(null);
-            }
-
-            /// <summary>
-            /// Back from the combo picker (NoNetworkCheckinAlert).
-            /// </summary>
-            public async void GoToCombo()
-            {
-                await Navigation.PopModalAsync();
-            }
-
-            /// <summary>
-            /// All the parks to check in to: the check-in page.
-            /// </summary>
-            public void GoToParkList()
-            {
-                Device.BeginInvokeOnMainThread(async () => await Navigation.PushModalAsync(new PassportParkSelect()));
-            }
-
-            /// <summary>
-            /// The day select for the checked-in park, on the day (MM/dd/yyyy).
-            /// </summary>
-            public void GoToDaySelect(string day)
-            {
-                var item = new ParkSelectItem { Title = CheckedinPark.DisplayName, Item = CheckedinPark, SelectedDate = DateTime.ParseExact(day, "MM/dd/yyyy", null) };
-                Device.BeginInvokeOnMainThread(async () => await Navigation.PushModalAsync(new FromSelectParkPopup(item)));
-            }
-
-            /// <summary>
-            /// A park's detail in passport mode (TabMap.GotoDetail until the park detail takes a
-            /// ParkDetailViewModel).
-            /// </summary>
-            public async void ShowParkDetails(Parks park, string day, bool passportMode)
-            {
-                await TabMap.GotoDetail(park);
-            }
-        }
     }
 
     /// <summary>
