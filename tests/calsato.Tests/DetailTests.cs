@@ -197,6 +197,8 @@ namespace calsato.Tests
         {
             var vm = new ParkDetailViewModel { ParkId = id };
             vm.Load();
+            // the detail looks up whether the park is saved 50 ms after it loads
+            Thread.Sleep(200);
             return vm;
         }
 
