@@ -4,6 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using calsato.Data.Models;
+using calsato.Utility;
+using calsato.Data.Repository;
 using calsato.Data.ViewModel.Base;
 using calsato.Views;
 using calsato.Views.Downloads;
@@ -204,16 +206,12 @@ namespace calsato.Data.ViewModel
                 }
                 return true;
             }
-            var now = DateTime.Now;
-            var item = new Saved(user.DisplayableId, park.Name)
-            {
-                Id = App.Connection.ExecuteScalar<long>("SELECT IFNULL(MAX(id), 0) + 1 FROM saved"),
-                CreateDate = now,
-                UpdateDate = now
-            };
-            // signed out it is stored in the saved table; signed in, once the web API took it
-            await App.SavedRS.SaveSavedListAsync(new List<Saved> { item }, user);
-            return App.Connection.Find<Saved>(item.Id) != null;
+            // stored once in the saved table (SavedRepo, as My Parks saves); signed in, sent to the
+            // web API too
+            var repo = new SavedRepo();
+            await repo.SaveParkAsync(park);
+            await App.SavedRS.SaveSavedListAsync(new List<Saved> { repo.GetSavedBy(park.Name) }, user);
+            return repo.GetSavedBy(park.Name) != null;
         }
 
         /// <summary>
@@ -248,18 +246,8 @@ namespace calsato.Data.ViewModel
         /// </summary>
         public async Task<bool> RecordVisitAsync(Parks park, DateTime date)
         {
-            var user = App.UserContext ?? new UserContext();
-            var now = DateTime.Now;
-            var visit = new Passport
-            {
-                Id = App.Connection.ExecuteScalar<long>("SELECT IFNULL(MAX(id), 0) + 1 FROM passport"),
-                UserEmail = user.DisplayableId,
-                ParkName = park.Name,
-                VisitDate = date,
-                CreateDate = now,
-                UpdateDate = now
-            };
-            await App.PassportRS.SavePassportListAsync(new List<Passport> { visit }, user);
+            // recorded as the passport records a check-in
+            var visit = await PassportUtil.SaveVisitAsync(park, date);
             return App.Connection.Find<Passport>(visit.Id) != null;
         }
         #endregion
