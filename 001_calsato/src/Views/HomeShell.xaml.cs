@@ -43,7 +43,7 @@ namespace calsato.Views
                 switch (value)
                 {
                     case "MapTab":
-                        Naked.Navigation.ReplaceAsync("root|tabs/tablist");
+                        GoToAsync("//root/parkdetail");
                         break;
                     case "ParkDetailTabPage":
                         SetShell("ParkDetailTabPage");
@@ -64,18 +64,18 @@ namespace calsato.Views
             switch (tabItem)
             {
                 case "ParkDetailTabPage":
-                    // Tab indexes: dashboard 0, park detail 1, trip planning 2, more info 3. They
-                    // must follow the tab order in the shell.
-                    Naked.Navigation.ReplaceAsync("root?tabIndex=1");
+                    // Tab routes under root, in the shell's tab order: dashboard, park detail,
+                    // trip planning, more info.
+                    GoToAsync("//root/parkdetail");
                     break;
                 case "DashboardTabPage":
-                    Naked.Navigation.ReplaceAsync("root?tabIndex=0");
+                    GoToAsync("//root/dashboard");
                     break;
                 case "MoreInfoTabPage":
-                    Naked.Navigation.ReplaceAsync("root?tabIndex=3");
+                    GoToAsync("//root/moreinfo");
                     break;
                 case "TripPlanningTabPage":
-                    Naked.Navigation.ReplaceAsync("root?tabIndex=2");
+                    GoToAsync("//root/tripplanning");
                     break;
             }
         }

@@ -5,10 +5,9 @@ namespace calsato.Data.ViewModel.Base
     public static partial class ViewModelLocator
     {
         /// <summary>
-        /// Registration goes through this container; it must be assigned before RegisterSingleton
-        /// is called.
+        /// Registration goes through this container.
         /// </summary>
-        static TinyIoCContainer _container;
+        static TinyIoCContainer _container = new TinyIoCContainer();
 
         /// <summary>
         /// Every resolve of TInterface gives the same T instance.

@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace calsato.Resources
+{
+    /// <summary>
+    /// One of the dictionaries App.xaml merges.
+    /// </summary>
+    public partial class ResourceDictionaryGeneral : ResourceDictionary
+    {
+        public ResourceDictionaryGeneral()
+        {
+            InitializeComponent();
+        }
+    }
+}
