@@ -355,17 +355,26 @@ namespace calsato.Host
             return targets[number - 1];
         }
 
-        void Tap(int number)
+        /// <summary>
+        /// The target to tap or type into: none when it is disabled.
+        /// </summary>
+        object EnabledTarget(int number)
         {
             var target = Target(number);
-            if (target == null)
-            {
-                return;
-            }
             var visual = target as VisualElement;
             if (visual != null && !visual.IsEnabled)
             {
                 Write(output, "[host] " + number + " is disabled");
+                return null;
+            }
+            return target;
+        }
+
+        void Tap(int number)
+        {
+            var target = EnabledTarget(number);
+            if (target == null)
+            {
                 return;
             }
 
@@ -560,15 +569,9 @@ namespace calsato.Host
 
         void Type(int number, string text)
         {
-            var target = Target(number);
+            var target = EnabledTarget(number);
             if (target == null)
             {
-                return;
-            }
-            var visual = target as VisualElement;
-            if (visual != null && !visual.IsEnabled)
-            {
-                Write(output, "[host] " + number + " is disabled");
                 return;
             }
             var entry = target as Entry;
