@@ -119,6 +119,8 @@ namespace calsato.Tests
         {
             OpenPark("Sandstone Bluffs State Beach");
 
+            // the alerts button shows once the park's notices are looked up
+            Show("] Alerts");
             Tap("Alerts");
             Show("Sandstone Bluffs is closed while the bluff trail and stairs are repaired.");
             Assert.Contains("Park closed after storm damage", repl.Screen);
