@@ -232,6 +232,7 @@ namespace calsato
             _connection.CreateTable<NatureImage>();
             _connection.CreateTable<ParkParams>();
             _connection.CreateTable<Media>();
+            _connection.CreateTable<Filters>();
 
             // The repositories must come after the tables exist and before the ParksState query
             // and settings lookups that read through them.

@@ -92,6 +92,14 @@ namespace calsato.Data.ViewModel
         }
 
         /// <summary>
+        /// Execute on the app's connection, for callers that await it.
+        /// </summary>
+        public static Task<int> ExecuteAsync(this SQLiteConnection db, string query, params object[] args)
+        {
+            return Task.FromResult(db.Execute(query, args));
+        }
+
+        /// <summary>
         /// The stored park with the code (its id); null when there is none.
         /// </summary>
         public static Parks GetParkByCode(this SQLiteConnection db, string code)

@@ -20,6 +20,7 @@ using static System.String;
 using Xamarin.CommunityToolkit.Extensions;
 using calsato.Views.Tabbed;
 using FilterMain = calsato.Views.FiltersPage;
+using Filter = calsato.Data.Models.Generic.FilterItem;
 using Property = Xamarin.Essentials.Preferences;
 
 namespace calsato.Data.ViewModel
@@ -256,6 +257,13 @@ namespace calsato.Data.ViewModel
 
                 // Reset all filters first for user before exec nearme filter
 
+                var clearFilter = new ParkFilter
+                {
+                    Activities = new List<Filter>(),
+                    Amenities = new List<Filter>(),
+                    Counties = new List<Filter>(),
+                    Regions = new List<Filter>()
+                };
                 FiltersUtil.ClearFilters();
 
                 // close filter page if open
@@ -279,8 +287,14 @@ namespace calsato.Data.ViewModel
 
                 if (Property.Get("have_history_activity", false))
                 {
+                    clearFilter.Activities = new List<Filter>();
                     Property.Set("have_history_activity", false);
                 }
+                
+                // Filter row 2 stores the active park filter as JSON; writing empty lists clears
+                // every filter before near-me is applied.
+                await DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
+                    JsonConvert.SerializeObject(clearFilter));
 
                 await App.GeneralSync.SyncAll(new System.Threading.CancellationTokenSource());
                 // This is not awaited, so the analytics event below is sent before the near-me
@@ -447,6 +461,16 @@ namespace calsato.Data.ViewModel
 
             // also reset all filters ===
 
+            var clearFilter = new ParkFilter
+            {
+                Activities = new List<Filter>(),
+                Amenities = new List<Filter>(),
+                Counties = new List<Filter>(),
+                Regions = new List<Filter>()
+            };
+
+            DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
+                JsonConvert.SerializeObject(clearFilter));
             FiltersUtil.ClearFilters();
 
             // end reset all filters ===

@@ -19,6 +19,7 @@ using calsato.Views.Tabbed;
 using static System.String;
 using Xamarin.CommunityToolkit.Extensions;
 using FilterMain = calsato.Views.FiltersPage;
+using Filter = calsato.Data.Models.Generic.FilterItem;
 using Property = Xamarin.Essentials.Preferences;
 
 namespace calsato.Data.ViewModel
@@ -157,12 +158,23 @@ namespace calsato.Data.ViewModel
 
                 //  Reset all filters first for user before exec nearme filter
 
+                var clearFilter = new ParkFilter
+                {
+                    Activities = new List<Filter>(),
+                    Amenities = new List<Filter>(),
+                    Counties = new List<Filter>(),
+                    Regions = new List<Filter>()
+                };
                 FiltersUtil.ClearFilters();
 
                 if (Property.Get("have_history_activity", false))
                 {
+                    clearFilter.Activities = new List<Filter>();
                     Property.Set("have_history_activity", false);
                 }
+                
+                await DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
+                    JsonConvert.SerializeObject(clearFilter));
 
                 _thisVM.ContinueNearMeWithFilters();
 
@@ -341,6 +353,16 @@ namespace calsato.Data.ViewModel
 
             // also reset all filters ===
 
+            var clearFilter = new ParkFilter
+            {
+                Activities = new List<Filter>(),
+                Amenities = new List<Filter>(),
+                Counties = new List<Filter>(),
+                Regions = new List<Filter>()
+            };
+
+            DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
+                JsonConvert.SerializeObject(clearFilter));
             FiltersUtil.ClearFilters();
 
             // end reset all filters ===
