@@ -197,7 +197,7 @@ namespace calsato.Tests
 
         static ParkDetailViewModel Open(string id)
         {
-            var vm = new ParkDetailViewModel { ParkId = id };
+            var vm = new ParkDetailViewModel(App.Connection.GetParkByCode(id));
             vm.Load();
             // the detail looks up whether the park is saved 50 ms after it loads
             Thread.Sleep(200);

@@ -81,11 +81,16 @@ namespace calsato.Tests
             repl.Execute("type " + Target("date:") + " " + day.ToString("yyyy-MM-dd"));
         }
 
+        /// <summary>
+        /// Continue opens the park's detail for the day; its Check in records the visit.
+        /// </summary>
         void CheckIn(string park, DateTime day)
         {
             ChooseParkAndDay(park, day);
             Tap("Continue");
-            Show("== Checked in ==");
+            Show("== " + park + " ==");
+            Tap("Check in");
+            Show("Visited");
         }
 
         static Passport[] Visits() => App.Connection.Table<Passport>().ToList().ToArray();
@@ -109,6 +114,9 @@ namespace calsato.Tests
             Show("07/04/2026");
             Assert.Contains("== TabList ==", repl.Screen);
             Assert.Equal(park.Id, PassportParkDetailVM.Instance.Park.Id);
+
+            Tap("Show park");
+            Show("== " + Redwood + " ==");
         }
 
         [Fact]
@@ -120,18 +128,19 @@ namespace calsato.Tests
             ChooseParkAndDay(Redwood, day);
             Assert.Contains("] Back to " + day.ToString("MM/dd/yyyy"), repl.Screen);
             Tap("Continue");
-            Show("== Checked in ==");
+            Show("== " + Redwood + " ==");
+            Tap("Check in");
+            Show("Visited");
 
-            Assert.Contains(Redwood, repl.Screen);
             var visit = Assert.Single(Visits());
             Assert.Equal(Redwood, visit.ParkName);
             Assert.Equal(day, visit.VisitDate);
             Assert.Contains("\"visitDate\":\"" + day.ToString("MM/dd/yyyy") + " 12:00 AM\"", File.ReadAllText(VisitFile(Redwood)));
 
-            Tap("Close");
-            Show("Redwood Cove protects");
-            repl.Execute("back");
+            Tap("Back");
             Show("] " + Redwood);
+            Tap(Redwood);
+            Show(day.ToString("MM/dd/yyyy"));
         }
 
         [Fact]

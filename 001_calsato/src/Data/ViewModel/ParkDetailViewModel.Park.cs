@@ -31,9 +31,9 @@ namespace calsato.Data.ViewModel {
 
         #region Properties
         /// <summary>
-        /// The park by its id (the passport); setting it looks the park up in the stored parks.
+        /// The id of the park asked for (the passport); OnParkDetailRequest loads it into Park.
         /// </summary>
-        public string ParkId { get => Park?.Id; set => Park = DataService.DbConn.Find<Parks>(value); }
+        public string ParkId { get; set; }
 
         /// <summary>
         /// Whether there is a park to show, and what to tell the user when there is not.
@@ -45,6 +45,18 @@ namespace calsato.Data.ViewModel {
         /// The day a check-in records the visit for; today unless the passport chose another.
         /// </summary>
         public DateTime SelectedDate { get; set; } = DateTime.Today;
+
+        /// <summary>
+        /// Opened from the passport's check-in, and whether from a saved park's visit.
+        /// </summary>
+        public bool PassportMode { get; set; }
+        public bool SavedParkVisit { get; set; }
+
+        /// <summary>
+        /// The park's reservation permit when one is chosen, and its id (the saved parks).
+        /// </summary>
+        public Permit SelectedPermit { get; set; }
+        public string SelectedPermitId { get; set; }
         #endregion
 
         #region Load

@@ -20,9 +20,9 @@ using Xamarin.Forms;
 using calsato.Views;
 using calsato.Utility;
 using calsato.Views.Passport;
-using calsato.Views.Tabbed;
 using DbService = calsato.Data.Repository.PassportRepo;
 using PassportParkSelectPage = calsato.Views.Passport.PassportParkSelect;
+using ParkDetailPage = calsato.Views.ParkDetail;
 
 namespace calsato.Data.ViewModel
 {
@@ -289,8 +289,7 @@ namespace calsato.Data.ViewModel
             }
         }
         /// <summary>
-        /// Same flow as on the home page, to the park's detail (TabMap.GotoDetail until the park
-        /// detail takes a ParkDetailViewModel).
+        /// Same flow as on the home page, but PassportMode is not set on the detail view model.
         /// </summary>
         async Task GetParkDetail(object obj)
         {
@@ -306,8 +305,10 @@ namespace calsato.Data.ViewModel
                     OnMessageLabelChanged?.Invoke(id, resourceManager.GetString("ResponseParkDetailError", AppResources.Culture));
                     return;
                 }
-                PassportParkDetailVM parkDetailViewModel = this;
-                parkDetailViewModel.ParkId = id;
+                ParkDetailViewModel parkDetailViewModel = new ParkDetailViewModel
+                {
+                    ParkId = id,
+                };
                 var dialog = UserDialogs.Instance.Loading();
                 dialog.Show();
                 if (OnParkDetailRequest != null)
@@ -315,7 +316,7 @@ namespace calsato.Data.ViewModel
                     bool loaded = await OnParkDetailRequest(parkDetailViewModel);
                     if (loaded)
                     {
-                        await TabMap.GotoDetail(parkDetailViewModel.Park);
+                        await AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
                         dialog.Hide();
                         dialog.Dispose();
                     }

@@ -18,8 +18,8 @@ using Xamarin.Forms;
 using System.Threading.Tasks;
 using calsato.Utility;
 using calsato.Views.Passport;
-using calsato.Views.Tabbed;
 using Days = System.DayOfWeek;
+using ParkDetailPage = calsato.Views.ParkDetail;
 
 namespace calsato.Data.ViewModel
 {
@@ -136,9 +136,16 @@ namespace calsato.Data.ViewModel
                         var item = Parks.FirstOrDefault((s) => s.DisplayName == SelectedPark);
                         if (item != null)
                         {
-                            // The check-in is not awaited, so IsBusy is cleared before navigation
+                            ParkDetailViewModel parkDetailViewModel = new ParkDetailViewModel
+                            {
+                                Park = item,
+                                SelectedDate = dateTime,
+                                PassportMode = true,
+                                SavedParkVisit = false
+                            };
+                            // The push is not awaited, so IsBusy is cleared before navigation
                             // finishes.
-                            _ = CheckIn(item, dateTime);
+                            AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
                         }
                         else
                         {
@@ -152,7 +159,14 @@ namespace calsato.Data.ViewModel
                         var item = Parks.FirstOrDefault((s) => s.DisplayName == SelectedPark);
                         if (item != null)
                         {
-                            _ = CheckIn(item, dateTime);
+                            ParkDetailViewModel parkDetailViewModel = new ParkDetailViewModel
+                            {
+                                Park = item,
+                                SelectedDate = dateTime,
+                                PassportMode = true,
+                                SavedParkVisit = false
+                            };
+                            AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
                         }
                         else
                         {
@@ -186,26 +200,6 @@ namespace calsato.Data.ViewModel
             SelectedPark = Parks.First((s) => s.Id == parkCode.ToString()).DisplayName;
             ShowDaySelect();
             return Task.CompletedTask;
-        }
-        /// <summary>
-        /// The check-in: the visit is recorded (PassportUtil.SaveVisitAsync), the park opens in
-        /// passport mode (its detail, TabMap.GotoDetail until the park detail takes a
-        /// ParkDetailViewModel) and the result shows over it (CheckedIn).
-        /// </summary>
-        async Task CheckIn(Parks park, DateTime dateTime)
-        {
-            try
-            {
-                await PassportUtil.SaveVisitAsync(park, dateTime);
-                await TabMap.GotoDetail(park);
-                CheckedInVM checkedIn = new CheckedInVM { Park = park, Name = park.DisplayName, FromPark = true };
-                await AppShell.Current.Navigation.PushModalAsync(new CheckedIn(checkedIn));
-            }
-            catch (Exception e)
-            {
-                Logger.Error(TAG, "Error checking in");
-                Logger.Error(TAG, e.Message);
-            }
         }
         async void ShowDaySelect()
         {

@@ -17,7 +17,7 @@ using Xamarin.Essentials;
 using Rg.Plugins.Popup.Extensions;
 using calsato.Utility;
 using calsato.Views.Misc;
-using calsato.Views.Tabbed;
+using ParkDetailPage = calsato.Views.ParkDetail;
 
 namespace calsato.Data.ViewModel
 {
@@ -235,8 +235,24 @@ namespace calsato.Data.ViewModel
                 return;
 
             var park = (Parks)obj;
-            // The park's detail opens the way the map and the park lists open it.
-            await TabMap.GotoDetail(park);
+            UserDialogs.Instance.ShowLoading();
+
+            // The loader is hidden right after construction, so it only covers synchronous work
+            // done in the constructor.
+            var detail = new ParkDetailViewModel(park);
+
+            UserDialogs.Instance.HideLoading();
+
+            if (!detail.ValidPark)
+            {
+                UserDialogs.Instance.Toast(detail.ValidParkMsg);
+                return;
+            }
+            // Carries the detail model's chosen permit id forward, null when no permit is
+            // selected.
+            detail.SelectedPermitId = detail.SelectedPermit?.permitId;
+
+            await App.CurrentPage.Navigation.PushAsync(new ParkDetailPage(detail));
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using calsato.Data.ViewModel;
+using calsato.Data.ViewModel.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -32,11 +33,17 @@ namespace calsato.Views.Passport
         }
 
         /// <summary>
-        /// The park asked for (ParkId), with its visits, into the visits view model; false when
-        /// the park is not stored.
+        /// The park asked for (ParkId) into the park's detail, or with its visits into the visits
+        /// view model; false when the park is not stored.
         /// </summary>
-        private Task<bool> OnParkDetailRequest(PassportParkDetailVM visits)
+        private Task<bool> OnParkDetailRequest(ViewModelBase request)
         {
+            if (request is ParkDetailViewModel detail)
+            {
+                detail.Park = App.Connection.GetParkByCode(detail.ParkId);
+                return Task.FromResult(detail.ValidPark);
+            }
+            var visits = (PassportParkDetailVM)request;
             visits.Park = App.Connection.GetParkByCode(visits.ParkId);
             if (visits.Park == null)
             {

@@ -32,10 +32,10 @@ namespace calsato.Data.ViewModel.Base
         public System.Action<string, string> OnMessageLabelChanged { get; set; }
 
         /// <summary>
-        /// Set by the page: fills the visits view model for the park it asks for and tells whether
-        /// that park could be loaded.
+        /// Set by the page: loads the park a view model asks for (the visits, or the park's detail)
+        /// and tells whether that park could be loaded.
         /// </summary>
-        public System.Func<PassportParkDetailVM, System.Threading.Tasks.Task<bool>> OnParkDetailRequest { get; set; }
+        public System.Func<ViewModelBase, System.Threading.Tasks.Task<bool>> OnParkDetailRequest { get; set; }
 
         /// <summary>
         /// Stores the value and raises its change when it differs from the stored one.
