@@ -60,6 +60,7 @@ namespace calsato.Host
                 DependencyService.Register<IFirebaseAnalytics, FirebaseAnalyticsHost>();
                 DependencyService.Register<IAppActions, AppActions>();
                 DependencyService.Register<IUserAgent, UserAgent>();
+                DependencyService.Register<IDownloader, Downloader>();
                 DependencyService.RegisterSingleton(TestAccountSignIn.Create());
 
                 // Page.DisplayAlert: printed, and answered as if its first button were tapped.

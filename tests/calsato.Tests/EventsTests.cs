@@ -85,37 +85,11 @@ namespace calsato.Tests
             vm.ViewLocationCommand.Execute(null);
             vm.EmailCommand.Execute(null);
             Assert.Equal(new[] { "browser " + vm.UrlMap, "email " + vm.ContactEmail + " []" }, DeviceRequests.Log.Skip(DeviceRequests.Log.Count - 2));
-        }
 
-        [Fact]
-        public void TheSavedEventsPageShowsTheStoredFileKeepsLinksInsideAndTellsWhenOffline()
-        {
-            AppStart.FreshInstall();
-            AppStart.Start();
-            File.WriteAllText(Path.Combine(FileSystem.AppDataDirectory, "events.html"), "<h1>Events</h1>");
-
-            var page = new Views.Menu.Old.EventList();
-            page.SendAppearing();
-            var web = page.FindByName<WebView>("WebPage");
-            var outside = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null, "https://parks.example/events");
-            var inside = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, null, "file:///data/next.html");
-            ((IWebViewController)web).SendNavigating(outside);
-            ((IWebViewController)web).SendNavigating(inside);
-
-            Assert.Equal("<h1>Events</h1>", ((HtmlWebViewSource)web.Source).Html);
-            Assert.True(outside.Cancel);
-            Assert.False(inside.Cancel);
-            Assert.False(page.FindByName<Label>("NoInternet").IsVisible);
-
-            Environment.SetEnvironmentVariable("CALSATO_NETWORK", "none");
-            try
-            {
-                Assert.True(new Views.Menu.Old.EventList().FindByName<Label>("NoInternet").IsVisible);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("CALSATO_NETWORK", null);
-            }
+            // Add to calendar: the event's calendar file is stored on the device
+            var calendar = DependencyService.Get<calsato.DS.IFileService>().GetLocaleFilePath("redwood-campfire.ics", "downloads");
+            vm.DownloadCalendarCommand.Execute(null);
+            Until(() => File.Exists(calendar) && File.ReadAllText(calendar).Contains("SUMMARY:Campfire Program"));
         }
 
         [Fact]

@@ -267,7 +267,7 @@ namespace calsato.Data.ViewModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CalendarDownload()
         {
-            Xamarin.Essentials.Launcher.OpenAsync(_calendarDownloadUrl);
+            DependencyService.Get<IDownloader>().DownloadFile(_calendarDownloadUrl);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
