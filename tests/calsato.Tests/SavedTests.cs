@@ -238,5 +238,31 @@ namespace calsato.Tests
                 AppStart.Server.Data.Reset();
             }
         }
+
+        [Fact]
+        public async Task AParkSavedSignedOutIsKeptWhenTheAccountsRowsComeUnderItsId()
+        {
+            try
+            {
+                StartAtMyParks();
+                var saved = new SavedRepo();
+                await saved.SaveParkAsync(Park(Redwood));
+                AppStart.Server.Data.SaveFavorite(TestAccountSignIn.ObjectId, new SavedRow { Id = saved.GetSavedBy(Redwood).Id, ParkName = Granite, UserEmail = TestAccountSignIn.Email });
+
+                await MenuPage.ToggleLogin();
+                repl.Execute("tab 1");
+                Show(Granite);
+                Assert.Equal(new[] { Granite, Redwood }, SavedNames());
+
+                await MenuPage.ToggleLogout();
+                repl.Execute("tab 1");
+                Show(Redwood);
+                Assert.DoesNotContain(Granite, repl.Screen);
+            }
+            finally
+            {
+                AppStart.Server.Data.Reset();
+            }
+        }
     }
 }

@@ -201,6 +201,23 @@ namespace calsato.Data.RS
         }
 
         /// <summary>
+        /// Uploads the saved rows of these parks, one call each; the web API's answer to the last,
+        /// or to the first that failed (null for no parks). A row taken is marked synced.
+        /// </summary>
+        public async Task<ResultValue> AddParksByUser(UserContext userContext, IEnumerable<Parks> parks)
+        {
+            ResultValue rv = null;
+            foreach (var saved in parks.Select(p => new SavedDAO().GetSavedBy(p.Name)))
+            {
+                rv = await SaveSavedAsync(saved, userContext);
+                if (!rv.Success) break;
+                saved.SyncStatus = "synced";
+                SavedRepo.SaveSaved(saved);
+            }
+            return rv;
+        }
+
+        /// <summary>
         /// With no token this is a no-op that returns an all-empty ResultValue.
         /// </summary>
         public async Task<ResultValue> DeleteSavedAsync(Saved saved, UserContext userContext)

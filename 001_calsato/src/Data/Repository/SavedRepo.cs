@@ -110,7 +110,8 @@ namespace calsato.Data.Repository
 
         /// <summary>
         /// Stores the rows the web API listed: a deleted one is removed, the others are kept as
-        /// synced under their server id.
+        /// synced under their server id. A local row of another park or account under that id
+        /// (e.g. saved signed out) moves to a free id first.
         /// </summary>
         public static void StoreSaved(IEnumerable<Saved> items)
         {
@@ -118,6 +119,12 @@ namespace calsato.Data.Repository
             {
                 foreach (var item in items)
                 {
+                    var local = App.Connection.Find<Saved>(item.Id);
+                    if (local != null && (local.ParkName != item.ParkName || local.UserEmail != item.UserEmail))
+                    {
+                        local.Id = 0;
+                        App.Connection.Insert(local);
+                    }
                     if (item.Deleted == true)
                     {
                         App.Connection.Delete<Saved>(item.Id);

@@ -126,14 +126,14 @@ namespace calsato.Data.ViewModel
                     ? UserDialogs.Instance.Loading()
                     : null;
 
-                var r = await App.SavedRS.SaveSavedListAsync(selectedParks.Select(p => saved.GetSavedBy(p.Name)).ToList(), user);
+                var r = await App.SavedRS.AddParksByUser(user, selectedParks);
                 invoke?.Hide();
 
-                // When the upload fails nothing is shown and the list is not resynced; the local
-                // saves above remain.
-                if (r)
+                // On a null or invalid result nothing is shown and the list is not resynced; the
+                // local saves above remain.
+                if (r != null && r.Success)
                 {
-                    UserDialogs.Instance.Toast("Saved park(s) kept with your account");
+                    UserDialogs.Instance.Toast(r.Message);
                     await App.SavedRS.SyncSavedList(user);
                 }
             }
