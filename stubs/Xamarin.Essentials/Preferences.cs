@@ -38,6 +38,12 @@ namespace Xamarin.Essentials
             }
         }
 
+        public static bool ContainsKey(string key)
+        {
+            string value;
+            return TryGet(key, out value);
+        }
+
         public static string Get(string key, string defaultValue)
         {
             string value;
