@@ -33,7 +33,7 @@ namespace calsato.Data.Repository
         /// </summary>
         public static void SaveNotices(SQLiteConnection db, IEnumerable<Notices> notices)
         {
-            lock (locker)
+            lock (db) // one save at a time on the shared connection: savepoints must not interleave
             {
                 db.RunInTransaction(() =>
                 {

@@ -25,7 +25,7 @@ namespace calsato.Data.Repository
         /// </summary>
         public static void SaveParkPasses(SQLiteConnection db, IEnumerable<ParkPass> passes)
         {
-            lock (locker)
+            lock (db) // one save at a time on the shared connection: savepoints must not interleave
             {
                 db.RunInTransaction(() =>
                 {

@@ -31,7 +31,7 @@ namespace calsato.Data.Repository
         /// </summary>
         public static void SaveParks(SQLiteConnection db, IEnumerable<Parks> parks)
         {
-            lock (locker)
+            lock (db) // one save at a time on the shared connection: savepoints must not interleave
             {
                 db.RunInTransaction(() =>
                 {
