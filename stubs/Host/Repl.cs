@@ -157,7 +157,8 @@ namespace calsato.Host
             var words = (line ?? string.Empty).Trim();
             if (words.Length == 0)
             {
-                Print();
+                Wait();
+                Settle();
                 return true;
             }
             var parts = words.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
