@@ -10,15 +10,28 @@ namespace calsato.Host
         {
             FormsHost.Init();
             // The parks web API stand-in, in-process on this machine; the app's API setting points at it.
-            // CALSATO_SERVER_URL gives its address (any free port when unset), CALSATO_SERVER_DATA a
-            // seed file of its data, and CALSATO_SERVER=off leaves it stopped (the app keeps the
-            // address it had).
+            // CALSATO_SERVER_URL gives its address; when it is unset, the address the app already
+            // holds (API_BASE_URL, where its downloads are) if that port is free, else any free port.
+            // CALSATO_SERVER_DATA gives a seed file of its data, and CALSATO_SERVER=off leaves it
+            // stopped (the app keeps the address it had).
             calsato.Server.ParksServer server = null;
             if (!string.Equals(Environment.GetEnvironmentVariable("CALSATO_SERVER"), "off", StringComparison.OrdinalIgnoreCase))
             {
                 var data = Environment.GetEnvironmentVariable("CALSATO_SERVER_DATA");
-                server = calsato.Server.ParksServer.Start(Environment.GetEnvironmentVariable("CALSATO_SERVER_URL") ?? "http://127.0.0.1:0",
-                    string.IsNullOrEmpty(data) ? null : calsato.Server.ParksData.FromFile(data));
+                var seed = string.IsNullOrEmpty(data) ? null : calsato.Server.ParksData.FromFile(data);
+                var url = Environment.GetEnvironmentVariable("CALSATO_SERVER_URL");
+                if (url == null)
+                {
+                    try
+                    {
+                        server = calsato.Server.ParksServer.Start(Xamarin.Essentials.Preferences.Get(calsato.Data.Common.Config.API_BASE_URL, null), seed);
+                    }
+                    catch (Exception)
+                    {
+                        // not a 127.0.0.1 address, or its port is taken
+                    }
+                }
+                server = server ?? calsato.Server.ParksServer.Start(url ?? "http://127.0.0.1:0", seed);
                 Xamarin.Essentials.Preferences.Set(calsato.Data.Common.Config.API_BASE_URL, server.BaseUrl);
             }
             Application app;
