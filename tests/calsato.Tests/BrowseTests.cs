@@ -47,10 +47,12 @@ namespace calsato.Tests
         }
 
         /// <summary>
-        /// Taps what the shown page prints as "[n] text", or the control printed just above text.
+        /// Taps what the shown page prints as "[n] text", or the control printed just above text,
+        /// once the page shows it.
         /// </summary>
         void Tap(string text, bool above = false)
         {
+            Show(above ? text : "] " + text);
             var lines = repl.Screen.Replace("\r", "").Split('\n').Select(l => l.Trim()).ToList();
             var at = lines.FindIndex(l => above ? l == text : Regex.IsMatch(l, @"^\[\d+\] " + Regex.Escape(text)));
             repl.Execute("tap " + Regex.Match(lines[above ? at - 1 : at], @"\d+").Value);
@@ -67,7 +69,7 @@ namespace calsato.Tests
             Assert.Contains("pin: Redwood Cove State Park | 1200 Coast Highway, Fogport | open", repl.Screen);
 
             Tap("pin: Redwood Cove State Park");
-            Assert.Contains("== Redwood Cove State Park ==", repl.Screen);
+            Show("== Redwood Cove State Park ==");
             Assert.Equal("101", PassportParkDetailVM.Instance.CurrentPark.Id);
         }
 
@@ -80,11 +82,11 @@ namespace calsato.Tests
             Show("6 parks");
 
             repl.Execute("type 1 LAKE");
-            Assert.Contains("1 park", repl.Screen);
+            Show("1 park");
             Assert.DoesNotContain("Redwood Cove", repl.Screen);
 
             Tap("Granite Lake State Recreation Area");
-            Assert.Contains("== Granite Lake State Recreation Area ==", repl.Screen);
+            Show("== Granite Lake State Recreation Area ==");
         }
 
         [Fact]
@@ -103,7 +105,7 @@ namespace calsato.Tests
                 Assert.Contains("Granite Lake State Recreation Area", rows[1]);
 
                 Tap("All parks");
-                Assert.Contains("6 parks", repl.Screen);
+                Show("6 parks");
 
                 Environment.SetEnvironmentVariable("CALSATO_LOCATION", null);
                 Tap("Near me");
@@ -120,12 +122,12 @@ namespace calsato.Tests
         {
             StartAtTheFilterPage();
             Tap("Camping", above: true);
-            Assert.Contains("1 filters checked", repl.Screen);
+            Show("1 filters checked");
             Tap("Apply");
             Show("map: 4 pins");
 
             repl.Execute("tab 3");
-            Assert.Contains("== Filters ==", repl.Screen);
+            Show("== Filters ==");
             Tap("Clear Filters");
             Tap("Apply");
             Show("map: 6 pins");

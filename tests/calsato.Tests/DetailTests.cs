@@ -51,10 +51,11 @@ namespace calsato.Tests
         }
 
         /// <summary>
-        /// Runs the command on what the page prints as "[n] text".
+        /// Runs the command on what the page prints as "[n] text", once the page shows it.
         /// </summary>
         void Tap(string text, string command = "tap {0}")
         {
+            Show("] " + text);
             var line = repl.Screen.Replace("\r", "").Split('\n').Select(l => l.Trim()).First(l => Regex.IsMatch(l, @"^\[\d+\] " + Regex.Escape(text)));
             repl.Execute(string.Format(command, Regex.Match(line, @"\d+").Value));
         }
@@ -169,7 +170,7 @@ namespace calsato.Tests
             Assert.Contains("1 of 2", repl.Screen);
             Tap("(swipe", "swipe {0} left");
             Tap("(swipe", "swipe {0} left");
-            Assert.Contains("2 of 2", repl.Screen);
+            Show("2 of 2");
             Assert.DoesNotContain("[host]", output.ToString());
         }
     }

@@ -37,10 +37,11 @@ namespace calsato.Tests
         }
 
         /// <summary>
-        /// Taps what the shown page prints as "[n] text".
+        /// Taps what the shown page prints as "[n] text", once the page shows it.
         /// </summary>
         void Tap(string text)
         {
+            for (var end = DateTime.UtcNow.AddSeconds(10); !repl.Screen.Contains("] " + text) && DateTime.UtcNow < end;) repl.Execute("");
             var line = repl.Screen.Split('\n').Select(l => l.Trim()).First(l => Regex.IsMatch(l, @"^\[\d+\] " + Regex.Escape(text) + "$"));
             repl.Execute("tap " + Regex.Match(line, @"\d+").Value);
         }

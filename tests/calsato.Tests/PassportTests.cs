@@ -56,10 +56,11 @@ namespace calsato.Tests
         }
 
         /// <summary>
-        /// The number printed before the last line starting with text.
+        /// The number printed before the last line starting with text, once the page shows it.
         /// </summary>
         string Target(string text)
         {
+            Show("] " + text);
             var line = repl.Screen.Replace("\r", "").Split('\n').Select(l => l.Trim()).Last(l => Regex.IsMatch(l, @"^\[\d+\] " + Regex.Escape(text)));
             return Regex.Match(line, @"\d+").Value;
         }
@@ -118,7 +119,7 @@ namespace calsato.Tests
             var day = DateTime.Today.AddDays(-3);
 
             ChooseParkAndDay(Redwood, day);
-            Assert.Contains("] Back to " + day.ToString("MM/dd/yyyy"), repl.Screen);
+            Show("] Back to " + day.ToString("MM/dd/yyyy"));
             Tap("Continue");
             Show("== Checked in ==");
 

@@ -49,10 +49,11 @@ namespace calsato.Tests
 
         /// <summary>
         /// Taps what the shown page prints as "[n] text" (the first of them), or the control
-        /// printed just above the text.
+        /// printed just above the text, once the page shows it.
         /// </summary>
         void Tap(string text, bool above = false)
         {
+            Show(above ? text : "] " + text);
             var lines = repl.Screen.Replace("\r", "").Split('\n').Select(l => l.Trim()).ToList();
             var at = lines.FindIndex(l => above ? l == text : Regex.IsMatch(l, @"^\[\d+\] " + Regex.Escape(text) + "$"));
             repl.Execute("tap " + Regex.Match(lines[above ? at - 1 : at], @"\d+").Value);
@@ -83,7 +84,7 @@ namespace calsato.Tests
         public async Task MyParksListsTheSavedParksWithDirectionsAndAParkOpensItsDetail()
         {
             StartAtMyParks();
-            Assert.Contains(AppResource.ThisWhereSavedParks, repl.Screen);
+            Show(AppResource.ThisWhereSavedParks);
 
             // saved elsewhere (a park's detail): listed when the tab shows again
             await new SavedRepo().SaveParkAsync(Park(Redwood));
@@ -94,7 +95,7 @@ namespace calsato.Tests
             Tap(AppResource.Directions);
             Assert.Equal("launcher http://maps.apple.com/?daddr=" + Park(Redwood).Latitude + "," + Park(Redwood).Longitude, DeviceRequests.Log.Last());
             Tap(Redwood);
-            Assert.Contains("== " + Redwood + " ==", repl.Screen);
+            Show("== " + Redwood + " ==");
         }
 
         [Fact]
@@ -117,7 +118,7 @@ namespace calsato.Tests
             Show(Redwood);
 
             Tap(AppResource.Remove);
-            Assert.Contains("== RemoveSavedPopup ==", repl.Screen);
+            Show("== RemoveSavedPopup ==");
             Assert.Contains(Granite, repl.Screen);
             Tap(AppResource.Remove);
             Assert.Contains("Removing...", repl.Screen);
@@ -136,13 +137,13 @@ namespace calsato.Tests
             Show(Redwood);
 
             Tap(AppResource.Reserve);
-            Assert.Contains("== CreateAccountPopup ==", repl.Screen);
+            Show("== CreateAccountPopup ==");
             Tap(AppResource.ContinueAsVisitor);
             Tap(AppResource.Reserve);
             Show(AppResource.ReserveConfirm);
             Tap(AppResource.Continue);
 
-            Assert.Contains("Nav: My Parks > " + Redwood, repl.Screen);
+            Show("Nav: My Parks > " + Redwood);
             Assert.Contains("web: " + Park(Redwood).ReserveUrl, repl.Screen);
         }
 
@@ -199,8 +200,9 @@ namespace calsato.Tests
                 await MenuPage.ToggleLogin();
                 repl.Execute("tab 1");
                 Show(Redwood);
-                Assert.Single(AppStart.Server.Data.Favorites(TestAccountSignIn.ObjectId));
+                Until(() => AppStart.Server.Data.Favorites(TestAccountSignIn.ObjectId).Count == 1);
                 Tap(AppResource.Remove);
+                Show("== RemoveSavedPopup ==");
                 Tap(AppResource.Remove);
 
                 Until(() => App.Connection.Table<Saved>().Count() == 0);
