@@ -288,17 +288,17 @@ namespace calsato.Data
         #region Gallery
 
         /// <summary>
-        /// The images the Discover pages show of the parks. The app keeps none (no Discover data
-        /// comes from the web API), so the park galleries show the web API's images.
-        /// </summary>
-        /// <summary>
-        /// The stored park with this id or tag.
+        /// The stored park with this code (its id).
         /// </summary>
         public Parks GetParkByCode(string code)
         {
             return db.GetParkByCode(code);
         }
 
+        /// <summary>
+        /// The images the Discover pages show of the parks. The app keeps none (no Discover data
+        /// comes from the web API), so the park galleries show the web API's images.
+        /// </summary>
         public System.Collections.Generic.List<Discover.Gallery> GetDiscoverGalleryList()
         {
             return new System.Collections.Generic.List<Discover.Gallery>();

@@ -62,8 +62,9 @@ namespace calsato.Data.ViewModel
         }
 
         /// <summary>
-        /// A park's detail in passport mode (TabMap.GotoDetail until the park detail takes a
-        /// ParkDetailViewModel).
+        /// A park's detail (TabMap.GotoDetail), without the day and passport mode: the day is the
+        /// combo picker's text (e.g. today's name), not a date. Nothing sends a park on
+        /// Channel.PassportParkSelectVM, so no check-in reaches this.
         /// </summary>
         public async void ShowParkDetails(Parks park, string day, bool passportMode)
         {

@@ -49,23 +49,9 @@ namespace calsato.Data.ViewModel
         public ParkImagesVM Images { get; private set; }
 
         /// <summary>
-        /// The navigation of the page shown: the innermost page (current tab, flyout detail,
-        /// navigation page) of the top modal page, else of the main page.
+        /// The navigation of the page shown (App.CurrentPage).
         /// </summary>
-        public INavigation Navigation
-        {
-            get
-            {
-                var main = Application.Current.MainPage;
-                var page = main.Navigation.ModalStack.LastOrDefault() ?? main;
-                while (true)
-                {
-                    var inner = (page as FlyoutPage)?.Detail ?? (page as IPageContainer<Page>)?.CurrentPage;
-                    if (inner == null || inner == page) return page.Navigation;
-                    page = inner;
-                }
-            }
-        }
+        public INavigation Navigation => App.CurrentPage.Navigation;
         #endregion
 
         #region Navigation
@@ -195,32 +181,30 @@ namespace calsato.Data.ViewModel
         public async Task<bool> SaveParkAsync(Parks park, bool isSaved)
         {
             var user = App.UserContext ?? new UserContext();
+            // the user's row in the saved table (SavedRepo, as My Parks keeps it)
+            var repo = new SavedRepo();
             if (isSaved)
             {
-                foreach (var saved in App.Connection.Table<Saved>().Where(s => s.ParkName == park.Name).ToList())
-                {
-                    // signed out there is nothing to delete on the web API
-                    var result = await App.SavedRS.DeleteSavedAsync(saved, user);
-                    if (App.UserContext != null && !result.Success) return false;
-                    App.Connection.Delete(saved);
-                }
+                var saved = repo.GetSavedBy(park.Name);
+                if (saved == null) return true;
+                // signed out there is nothing to delete on the web API
+                var result = await App.SavedRS.DeleteSavedAsync(saved, user);
+                if (App.UserContext != null && !result.Success) return false;
+                await repo.DeleteSavedByAsync(park.Name);
                 return true;
             }
-            // stored once in the saved table (SavedRepo, as My Parks saves); signed in, sent to the
-            // web API too
-            var repo = new SavedRepo();
+            // stored once; signed in, sent to the web API too
             await repo.SaveParkAsync(park);
             await App.SavedRS.SaveSavedListAsync(new List<Saved> { repo.GetSavedBy(park.Name) }, user);
             return repo.GetSavedBy(park.Name) != null;
         }
 
         /// <summary>
-        /// The stored parks that are in the saved table (by name), with IsSaved set.
+        /// The user's saved parks (SavedRepo, as My Parks lists them), with IsSaved set.
         /// </summary>
         public Task<List<Parks>> GetSavedParksAsync()
         {
-            var names = App.Connection.Table<Saved>().ToList().Where(s => s.Deleted != true).Select(s => s.ParkName).ToList();
-            var parks = App.Connection.Table<Parks>().ToList().Where(p => names.Contains(p.Name)).ToList();
+            var parks = new SavedRepo().GetSavedParks();
             parks.ForEach(p => p.IsSaved = true);
             return Task.FromResult(parks);
         }

@@ -251,11 +251,12 @@ namespace calsato.Data.ViewModel
             Logger.Info(TAG, "GenerateInitialParkItems start");
 
             ParkItems = new ObservableCollection<ParkSelectItem>();
+            var stored = App.Connection.Table<Parks>().ToList();
             // Count() runs a database query on every loop pass.
             for (int i = 0; i < App.Connection.Table<Parks>().Count(); i++)
             {
                 ParkSelectItem parkSelectItem = new ParkSelectItem();
-                var park = App.Connection.Table<Parks>().ToList().First(p => p.DisplayName == Parks[i].DisplayName);
+                var park = stored.First(p => p.DisplayName == Parks[i].DisplayName);
                 parkSelectItem.Title = park.DisplayName;
                 parkSelectItem.Item = park;
                 parkSelectItem.SelectedDate = null;
