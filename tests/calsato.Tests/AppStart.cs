@@ -1,11 +1,9 @@
 using System;
 using System.IO;
 using calsato.Data.AppModels;
-using calsato.DS;
 using calsato.Data.Common;
 using calsato.Host;
 using calsato.Server;
-using calsato.Utility;
 using calsato.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -21,10 +19,15 @@ namespace calsato.Tests
     {
         static AppStart()
         {
-            Environment.SetEnvironmentVariable("CALSATO_HOME", Path.Combine(Path.GetTempPath(), "calsato-tests-" + Guid.NewGuid().ToString("N")));
+            NewDeviceFolder();
             FormsHost.Init();
             Server = ParksServer.Start();
             Preferences.Set(Config.API_BASE_URL, Server.BaseUrl);
+        }
+
+        static void NewDeviceFolder()
+        {
+            Environment.SetEnvironmentVariable("CALSATO_HOME", Path.Combine(Path.GetTempPath(), "calsato-tests-" + Guid.NewGuid().ToString("N")));
         }
 
         /// <summary>
@@ -33,16 +36,17 @@ namespace calsato.Tests
         public static ParksServer Server { get; }
 
         /// <summary>
-        /// Forgets the database and the stored account, as on a new install.
+        /// A new install: a new device folder (database, preferences, files) and no account. The
+        /// last start's connection is left open on its own database, so work of that start still
+        /// running never meets a closed connection (a native crash in SQLite).
         /// </summary>
         public static void FreshInstall()
         {
-            // The background refresh of the last start ends before its database goes.
+            // The background refresh of the last start ends first: it writes through App.Connection,
+            // which the next start replaces.
             App.SyncParksDataTask.Wait(TimeSpan.FromMinutes(1));
-            App.Connection?.Close();
-            File.Delete(DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"));
-            Preferences.Remove(Constants.SELECTED_ACCOUNT);
-            Preferences.Remove(Constants.APP_CRASHED);
+            NewDeviceFolder();
+            Preferences.Set(Config.API_BASE_URL, Server.BaseUrl);
             App.UserContext = null;
         }
 

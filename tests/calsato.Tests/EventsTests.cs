@@ -36,7 +36,8 @@ namespace calsato.Tests
         {
             list.DetailCommand.Execute(list.Events.SelectMany(g => g).First(e => e.Title == title));
             var vm = (EventDetailVM)app.MainPage.Navigation.ModalStack.OfType<EventDetail>().Last().BindingContext;
-            Until(() => vm.CalendarDownloadUrl != null);
+            // the description is the last part read from the event's page
+            Until(() => vm.HtmlText != null);
             return vm;
         }
 

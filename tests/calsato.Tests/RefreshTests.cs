@@ -36,7 +36,9 @@ namespace calsato.Tests
 
         private static string Log()
         {
-            using (var log = new FileStream(Path.Combine(FileSystem.AppDataDirectory, Constants.LOG_NAME + ".log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            // the app's log file, in the device folder of the run's first start (the logger is set up once)
+            var file = ((NLog.Targets.FileTarget)NLog.LogManager.Configuration.FindTargetByName("memory")).FileName.Render(NLog.LogEventInfo.CreateNullEvent());
+            using (var log = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             using (var reader = new StreamReader(log))
             {
                 return reader.ReadToEnd();
