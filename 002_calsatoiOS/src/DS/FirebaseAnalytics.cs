@@ -50,6 +50,7 @@ namespace calsato.iOS.DS
                 { "page_name", "home" },
                 { "button_click_data", eventId }
             };
+            param[paramName] = value;
             // Unlike the taps, this logs under eventId itself rather than "button_click".
             Analytics.LogEvent(eventId, param);
         }
@@ -62,17 +63,16 @@ namespace calsato.iOS.DS
                 { "page_name", "home" },
                 { "button_click_data", eventId }
             };
+            foreach (var parameter in parameters)
+                param[parameter.Key] = parameter.Value;
             Analytics.LogEvent(eventId, param);
         }
         /// <summary>
-        /// Applies the same userId call for each of the four keys the events use.
+        /// Sets the user id that the following events are logged under.
         /// </summary>
         public void SetUserId(string userId)
         {
-            Analytics.SetUserProperty (userId, "screen_group");
-            Analytics.SetUserProperty (userId, "screen_name");
-            Analytics.SetUserProperty (userId, "page_name");
-            Analytics.SetUserProperty (userId, "button_click_data");
+            Analytics.SetUserId (userId);
         }
     }
 }

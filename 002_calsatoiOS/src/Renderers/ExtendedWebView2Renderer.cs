@@ -25,10 +25,10 @@ namespace calsato.iOS.Renderers
 
             base.OnElementChanged(e);
 
-            // A new delegate is set on every element change, including when the element is
-            // removed.
+            // A new delegate is set for each new element, never when the element is removed.
             // It wraps the one before it, so Forms still raises Navigating and Navigated.
-            NavigationDelegate = new ExtendedWKWebView2Delegate(this);
+            if (e.NewElement is not null)
+                NavigationDelegate = new ExtendedWKWebView2Delegate(this);
         }
     }
 
@@ -73,7 +73,14 @@ namespace calsato.iOS.Renderers
             // Nothing to run without a script.
             if (string.IsNullOrEmpty(formsWebView?.EvaluateJavaScriptValue))
                 return;
-            var resultEvaluateJavaScript = await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
+            try
+            {
+                var resultEvaluateJavaScript = await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
+            }
+            catch (Exception ex)
+            {
+                this.Log().Error("(!) {0}.DidFinishNavigation # EvaluateJavaScriptAsync {1}", this.GetType().FullName, ex);
+            }
         }
 
         public override void DecidePolicy(WKWebView webView, WKNavigationAction navigationAction, Action<WKNavigationActionPolicy> decisionHandler)

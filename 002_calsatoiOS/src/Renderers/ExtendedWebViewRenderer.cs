@@ -80,7 +80,7 @@ namespace calsato.iOS.Renderers
         }
 
         /// <summary>
-        /// async void: a failure in the script evaluation is not observed by WebKit.
+        /// async void: a failure in the script evaluation is caught and logged here, as WebKit does not observe it.
         /// </summary>
         public async override void DidFinishNavigation(WKWebView webView, WKNavigation navigation)
         {
@@ -91,9 +91,16 @@ namespace calsato.iOS.Renderers
             // Nothing to run without a script.
             if (string.IsNullOrEmpty(formsWebView?.EvaluateJavaScriptValue))
                 return;
-            var resultEvaluateJavaScript = await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
-            if (resultEvaluateJavaScript is not null)
-                this.Log().Debug("(=) {0}.DidFinishNavigation # EvaluateJavaScriptAsync - [{1}]", this.GetType().FullName, resultEvaluateJavaScript);
+            try
+            {
+                var resultEvaluateJavaScript = await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
+                if (resultEvaluateJavaScript is not null)
+                    this.Log().Debug("(=) {0}.DidFinishNavigation # EvaluateJavaScriptAsync - [{1}]", this.GetType().FullName, resultEvaluateJavaScript);
+            }
+            catch (Exception ex)
+            {
+                this.Log().Error("(!) {0}.DidFinishNavigation # EvaluateJavaScriptAsync {1}", this.GetType().FullName, ex);
+            }
         }
 
         public override void DecidePolicy(WKWebView webView, WKNavigationAction navigationAction, Action<WKNavigationActionPolicy> decisionHandler)
