@@ -13,12 +13,11 @@ namespace calsato
         }
 
         /// <summary>
-        /// Setters are public and getters private, so these values are written from XAML or code
-        /// and read only through platform code.
+        /// Written from XAML or code; the public getters let the platform effect read them.
         /// </summary>
-        public float Radius { set; private get; }
-        public Color Color { set; private get; }
-        public float DistanceX { set; private get; }
-        public float DistanceY { set; private get; }
+        public float Radius { get; set; }
+        public Color Color { get; set; }
+        public float DistanceX { get; set; }
+        public float DistanceY { get; set; }
     }
 }

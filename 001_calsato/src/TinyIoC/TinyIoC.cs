@@ -8,7 +8,14 @@ namespace calsato.TinyIoC
     {
         public static Type[] SafeGetTypes(this System.Reflection.Assembly assembly)
         {
-            return assembly.GetTypes().Where(t => t != null).ToArray();
+            try
+            {
+                return assembly.GetTypes().Where(t => t != null).ToArray();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null).ToArray();
+            }
         }
     }
 

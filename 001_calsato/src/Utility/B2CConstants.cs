@@ -18,7 +18,7 @@ namespace calsato.Utility
         public static readonly string ClientID = ApiKeys.B2CClientID;
         public static readonly string PolicySignInSignUp = "B2C_1_StateParksUserFlow";
         public static readonly string PolicyResetPassword = $"B2C_1_ResetPassword";
-        public static readonly string PolicyEditProfile = $"{TenantId}/b2c_1_edit_profile_v2";
+        public static readonly string PolicyEditProfile = $"b2c_1_edit_profile_v2";
 
         // Used for keychain access group when using iOS application
         public static readonly string IosKeychainSecurityGroup = "";

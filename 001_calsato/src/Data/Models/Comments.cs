@@ -15,13 +15,13 @@ namespace calsato.Data.Models
         private String park;
 
         [JsonProperty(PropertyName = "park")]
-        public String Park { set { park = value; } }
+        public String Park { get { return park; } set { park = value; } }
 
         [JsonProperty(PropertyName = "createDate")]
-        public DateTime CreateDate { set { create_date = value; } }
+        public DateTime CreateDate { get { return create_date; } set { create_date = value; } }
 
         [JsonProperty(PropertyName = "comment")]
-        public String Comment { set { comment = value; } }
+        public String Comment { get { return comment; } set { comment = value; } }
 
     }
 }
