@@ -6,6 +6,7 @@ using calsato.Data.Models;
 using calsato.Data.ViewModel;
 using calsato.Server;
 using calsato.Views.Menu;
+using Flurl.Http.Testing;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
@@ -143,6 +144,27 @@ namespace calsato.Tests
             finally
             {
                 AppStart.Server.Data.Reset();
+            }
+        }
+
+        [Fact]
+        public void ALocationHeadingWithoutALinkOrHrefStillGivesTheContact()
+        {
+            AppStart.FreshInstall();
+            AppStart.Start();
+            using (var http = new HttpTest())
+            {
+                foreach (var heading in new[] { "Mill yard", "<a>Mill yard</a>" })
+                {
+                    http.RespondWith("<div class=\"location-details\"><h4>" + heading + "</h4></div><div class=\"footer-last\"><h6>Oak Hollow State Historic Park</h6></div>");
+                    var vm = new EventDetailVM { Event = new Data.Models.Generic.Event { Title = "Open Mill", Start = new DateTime(2027, 5, 1), Url = AppStart.Server.BaseUrl + "events/open-mill" } };
+                    vm.Init();
+                    vm.Refresh();
+                    Until(() => vm.ContactName != null);
+
+                    Assert.Equal("Oak Hollow State Historic Park", vm.ContactName);
+                    Assert.Null(vm.UrlLocation);
+                }
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -8,8 +9,10 @@ using calsato.Data.Common;
 using calsato.Data.Models;
 using calsato.Data.ViewModel;
 using calsato.Host;
+using calsato.Utilities;
 using calsato.Utility;
 using calsato.Views.Menu;
+using Flurl.Http.Testing;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
@@ -179,6 +182,43 @@ namespace calsato.Tests
 
             Assert.Contains("fetchdisclaimer/in/3381", string.Join(" ", AppStart.Server.Requests));
             Assert.Contains("Park information in this app", Disclaimer().terms_text);
+        }
+
+        [Fact]
+        public void ADisclaimerTheWebApiDoesNotHaveIsReportedAndTheProgressRingStops()
+        {
+            StartWithMenu();
+            using (var http = new HttpTest())
+            {
+                http.RespondWith("[]");
+                Tap("Disclaimer");
+                Until(() => output.ToString().Contains("[alert]"));
+            }
+
+            Assert.Contains("[alert] : Unknown", output.ToString());
+            Assert.False(AppUtils.AppActions.ProgressRing);
+        }
+
+        [Fact]
+        public void PassDetailOpensAMapLinkAtItsCoordinatesInAnyLocaleAndLeavesOtherAddressesToTheWebView()
+        {
+            StartWithMenu();
+            Tap("Pass Detail");
+            Until(() => DetailTop is PassDetail);
+            var web = (WebView)((Grid)((PassDetail)DetailTop).Content).Children[0];
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                foreach (var url in new[] { "https://www.parksdept.example/state-parks/park-passes/annual-pass", "https://maps.parks.example/?q=30.5,0,-97.25&" })
+                    web.SendNavigating(new WebNavigatingEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            Assert.Equal("map 30.5,-97.25", DeviceRequests.Log.Last());
         }
 
         [Fact]

@@ -367,16 +367,15 @@ namespace calsato.Data.ViewModel
                 var locNode = locSection.SelectSingleNode(".//h4");
                 if (locNode != null)
                 {
-                    // This assumes the h4 contains a link with an href; a missing one throws, as
-                    // nothing here catches it.
-                    this.UrlLocation = locNode.SelectSingleNode(".//a").Attributes["href"].Value;
+                    // A heading without a link, or a link without an href, gives no location URL.
+                    this.UrlLocation = locNode.SelectSingleNode(".//a")?.Attributes["href"]?.Value;
                 }
 
                 var locMapNode = locSection.SelectNodes(".//a");
                 // The second link in the location block is taken as the map URL, so fewer than two
                 // links leaves UrlMap unset.
                 if (locMapNode != null && locMapNode.Count > 1) {
-                    var mapUrl = locMapNode[1].Attributes["href"].Value;
+                    var mapUrl = locMapNode[1].Attributes["href"]?.Value;
                     this.UrlMap = mapUrl;
                 }
             }

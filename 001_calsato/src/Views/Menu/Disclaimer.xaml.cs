@@ -75,6 +75,12 @@ namespace calsato.Views.Menu
 
                 // try get the current disclaimer
                 var disclaimer = await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381);
+                if (disclaimer == null)
+                {
+                    this.ToastError("Unknown");
+                    AppUtils.AppActions.ProgressRing = false;
+                    return;
+                }
 
                 HtmlDocument html = new HtmlDocument();
                 html.LoadHtml(AppUtils.ReplaceHtmlInTextWithSymbol(AppUtils.ReplaceCarriageReturns(disclaimer.terms_text)));
@@ -85,8 +91,8 @@ namespace calsato.Views.Menu
                 UserDialogs.Instance.Alert("Network appears to be offline. Please check network connected and try again.",
                     "No network connection.", "Ok");
             }
-            // The progress ring is cleared on every path except the early return above, which
-            // clears it itself.
+            // The progress ring is cleared on every path except the early returns above, which
+            // clear it themselves.
             AppUtils.AppActions.ProgressRing = false;
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -49,16 +50,18 @@ namespace calsato.Views.Menu
         /// <summary>
         /// A link is read as "…=lat,x,lon&amp;". For example "…=30.5,0,-97.2&amp;" gives lat 30.5
         /// and lon -97.2. Index 1 is skipped, and the last character of the third piece is dropped.
+        /// Any other address is left to the web view.
         /// </summary>
         private void WebViewNavigating(object sender, WebNavigatingEventArgs e)
         {
             string[] split = e.Url.Split('=');
+            if (split.Length < 2 || split[1].Split(',').Length < 3)
+                return;
             string coordinates = split[1];
             split = coordinates.Split(',');
-            // Double.Parse uses the current culture, so the decimal separator in the link must
-            // match the device locale.
-            double lat = Double.Parse(split[0]);
-            double lon = Double.Parse(split[2].Substring(0, split[2].Length - 1)); // remove ampersand
+            // The link's numbers use a dot whatever the device locale.
+            double lat = Double.Parse(split[0], CultureInfo.InvariantCulture);
+            double lon = Double.Parse(split[2].Substring(0, split[2].Length - 1), CultureInfo.InvariantCulture); // remove ampersand
             Location location = new Location(lat, lon);
             Map.OpenAsync(location);
         }

@@ -61,9 +61,7 @@ namespace calsato.Views.Menu
         }
         private void ViewAppStore()
         {
-            var phoneDialer = CrossMessaging.Current.PhoneDialer;
-            if (phoneDialer.CanMakePhoneCall)
-                Device.OpenUri(new Uri(GlobalInfo.iOSAppStore));
+            Device.OpenUri(new Uri(GlobalInfo.iOSAppStore));
         }
         public void OnMenuClicked(object sender, EventArgs e)
         { 
