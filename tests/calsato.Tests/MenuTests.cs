@@ -184,14 +184,16 @@ namespace calsato.Tests
             Assert.Contains("Park information in this app", Disclaimer().terms_text);
         }
 
-        [Fact]
-        public void ADisclaimerTheWebApiDoesNotHaveIsReportedAndTheProgressRingStops()
+        [Theory]
+        [InlineData("Disclaimer")]
+        [InlineData("EULA")]
+        public void TermsTheWebApiDoesNotHaveAreReportedAndTheProgressRingStops(string page)
         {
             StartWithMenu();
             using (var http = new HttpTest())
             {
                 http.RespondWith("[]");
-                Tap("Disclaimer");
+                Tap(page);
                 Until(() => output.ToString().Contains("[alert]"));
             }
 

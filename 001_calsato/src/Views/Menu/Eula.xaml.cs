@@ -72,6 +72,12 @@ namespace calsato.Views.Menu
 
                 // try get the current eula
                 var eula1 = await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380);
+                if (eula1 == null)
+                {
+                    this.ToastError("Unknown");
+                    AppUtils.AppActions.ProgressRing = false;
+                    return;
+                }
 
                 HtmlDocument html = new HtmlDocument();
                 html.LoadHtml(AppUtils.ReplaceHtmlInTextWithSymbol(AppUtils.ReplaceCarriageReturns(eula1.terms_text)));
@@ -82,7 +88,7 @@ namespace calsato.Views.Menu
                 UserDialogs.Instance.Alert("Network appears to be offline. Please check network connected and try again.",
                     "No network connection.", "Ok");
             }
-            // Always cleared on the normal path; the early return clears it on its own.
+            // Always cleared on the normal path; the early returns clear it on their own.
             AppUtils.AppActions.ProgressRing = false;
         }
     }
