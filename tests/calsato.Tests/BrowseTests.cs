@@ -10,6 +10,7 @@ using calsato.Data.ViewModel;
 using calsato.Host;
 using calsato.Utility;
 using calsato.Views;
+using calsato.Views.Misc;
 using Xamarin.Forms;
 using Xunit;
 
@@ -104,6 +105,12 @@ namespace calsato.Tests
                 Assert.Matches(@"Oak Hollow State Historic Park \| 6\.\d mi", rows[0]);
                 Assert.Contains("Granite Lake State Recreation Area", rows[1]);
 
+                // moved to the desert: all the parks are searched again, and Desert Springs is near
+                Environment.SetEnvironmentVariable("CALSATO_LOCATION", "33.26,-116.41");
+                Tap("Near me");
+                Show("1 park");
+                Assert.Contains("Desert Springs State Park", repl.Screen);
+
                 Tap("All parks");
                 Show("6 parks");
 
@@ -115,6 +122,58 @@ namespace calsato.Tests
             {
                 Environment.SetEnvironmentVariable("CALSATO_LOCATION", null);
             }
+        }
+
+        [Fact]
+        public void NearMeOnTheMapSearchesAllParksFromEachSpotAndAllParksShowsThemAgain()
+        {
+            StartAtTheFilterPage();
+            try
+            {
+                Tap("Apply");
+                Show("map: 6 pins");
+                Environment.SetEnvironmentVariable("CALSATO_LOCATION", "38.70,-120.90");
+                Tap("Near me");
+                Show("map: 2 pins");
+
+                Environment.SetEnvironmentVariable("CALSATO_LOCATION", "33.26,-116.41");
+                Tap("Near me");
+                Show("map: 1 pins");
+                Assert.Contains("pin: Desert Springs State Park", repl.Screen);
+
+                Tap("All parks");
+                Show("map: 6 pins");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CALSATO_LOCATION", null);
+            }
+        }
+
+        /// <summary>
+        /// The map's marker message, as a tapped marker sends it.
+        /// </summary>
+        void Marker(string id)
+        {
+            MessagingCenter.Send(new FilterAlertPopup(), "MapActivateMarker", id);
+            repl.Execute("");
+        }
+
+        [Fact]
+        public void ASampleUnitMarkerOpensOnlyTheNotSupportedPageAndAFailedMarkerClosesTheTopPage()
+        {
+            // only this start's map takes the markers
+            MessagingCenter.Unsubscribe<FilterAlertPopup, string>("AppContext", "MapActivateMarker");
+            StartAtTheFilterPage();
+            Tap("Apply");
+            Show("map: 6 pins");
+
+            Marker("900");
+            Show("== ParksNotSupport ==");
+
+            // 101 is in neither marker id list, so its lookup fails
+            Marker("101");
+            Show("map: 6 pins");
         }
 
         [Fact]
@@ -169,6 +228,13 @@ namespace calsato.Tests
                 Environment.SetEnvironmentVariable("CALSATO_LOCATION", null);
                 Xamarin.Essentials.Preferences.Remove(nameof(ConfigurationManager.CurrentConfig.max_kms));
             }
+        }
+
+        [Fact]
+        public async Task WithoutAFixTheUsersPositionIsNoLocation()
+        {
+            await StartWithParks();
+            Assert.Equal(new Xamarin.Forms.Maps.Position(0, 0), await NearMeUtil.GetPositionFromLocation());
         }
 
         [Fact]

@@ -108,7 +108,7 @@ namespace calsato.Utility
         public static async Task<Position> GetPositionFromLocation()
         {
             // Unlike GetUserLocation2_0, this method catches nothing, so geolocation exceptions
-            // reach the caller.
+            // reach the caller. No fix gives (0, 0), which this file takes as no location.
             if (Constants.LocationTesting)
             {
                 double[] test = GetTestLocation(Constants.LocationTestValue);
@@ -116,7 +116,7 @@ namespace calsato.Utility
             }
             var request = new GeolocationRequest(GeolocationAccuracy.Medium, TimeSpan.FromSeconds(30));
             var location = await Geolocation.GetLocationAsync(request);
-            return new Position(location.Latitude, location.Longitude);
+            return location == null ? new Position() : new Position(location.Latitude, location.Longitude);
         }
 
         /// <summary>

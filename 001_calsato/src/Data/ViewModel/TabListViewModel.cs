@@ -479,8 +479,8 @@ namespace calsato.Data.ViewModel
         }
 
         /// <summary>
-        /// Only keeps parks from the current _parks that are within max_kms of the device. A list
-        /// that has already been narrowed is narrowed further.
+        /// Only keeps parks from all the parks (_parksDb) that are within max_kms of the device, so
+        /// a list that has already been narrowed is not narrowed further.
         /// </summary>
         async void ContinueNearMeWithFilters()
         {
@@ -502,7 +502,7 @@ namespace calsato.Data.ViewModel
 
                 // Assigning through the Parks setter raises the change, so the view gets the
                 // near-me subset, nearest first.
-                Parks = new ObservableCollection<Parks>(_parks.Where(q => _nearMeIds.Contains(q.Id)).OrderBy(q => _nearMeIds.IndexOf(q.Id)).ToList());
+                Parks = new ObservableCollection<Parks>(_parksDb.Where(q => _nearMeIds.Contains(q.Id)).OrderBy(q => _nearMeIds.IndexOf(q.Id)).ToList());
 
                 // if no results...
                 if (_parks.Count == 0)

@@ -231,6 +231,7 @@ namespace calsato.Data.ViewModel
                         FieldValueParser<string>.TryParseId(parkId, out int parkRelId);
 
                         if (parkRelId >= Constants.sampleunits[0] && parkRelId <= Constants.sampleunits.Last())
+                        {
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 Analytics.TrackEvent("TabMap. Not supported in app.", new Dictionary<string, string>
@@ -241,6 +242,8 @@ namespace calsato.Data.ViewModel
                                 // .. not supported in app. page.
                                 await _navigation.PushAsync(new ParksNotSupport());
                             });
+                            return;
+                        }
                         else
                             parkRelId = parkRelId < Constants.Parkids.Length
                                 ? Constants.Parkids[parkRelId]
@@ -258,9 +261,8 @@ namespace calsato.Data.ViewModel
                         await TabMap.GotoDetail(lp);
                     });
 
-                    // Wait only covers the outer task from StartNew, so errors inside the async
-                    // body do not reach this catch.
-                    nTask.Wait();
+                    // Waits for the async body itself, so its errors reach this catch.
+                    nTask.Unwrap().Wait();
                 }
                 catch (Exception ex)
                 {
@@ -389,7 +391,7 @@ namespace calsato.Data.ViewModel
                 _nearMeIds = (await NearMeUtil.GetParksNearMe()).Select(p => p.Id).ToList();
 
                 // The setter puts the near-me parks' pins on the map.
-                Parks = new ObservableCollection<Parks>(_parks.Where(q => _nearMeIds.Contains(q.Id)).ToList());
+                Parks = new ObservableCollection<Parks>(_parksDb.Where(q => _nearMeIds.Contains(q.Id)).ToList());
 
 
                 // if no results...
