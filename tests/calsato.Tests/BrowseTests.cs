@@ -288,5 +288,16 @@ namespace calsato.Tests
             Assert.False(page.HasFilters);
             Assert.Equal(6, Parks().Length);
         }
+
+        [Fact]
+        public void StoredFiltersKeepTheItemsOfEveryGroup()
+        {
+            AppStart.FreshInstall();
+            Xamarin.Essentials.Preferences.Set(Constants.FILTERS_TOKEN, "[{\"type\":\"switch\",\"items\":[{\"id\":\"camping\"}]},{\"type\":\"checkbox\",\"items\":[{\"id\":\"mill\"}]}]");
+
+            FiltersUtil.LoadFilters();
+
+            Assert.Equal(new[] { "camping", "mill" }, Parks.ParkFilters.AssetTypes.Select(i => i.Id));
+        }
     }
 }

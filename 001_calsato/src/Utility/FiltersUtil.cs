@@ -71,10 +71,10 @@ namespace calsato.Utility
                             // get all the items
                             List<FilterItemToken> items = filterGroup.Items; // subset of everything
 
-                            // Each group replaces AssetTypes, so only the items of the last valid
+                            // Each group adds its items to AssetTypes, so the items of every valid
                             // group remain. AnnualPass and the other cleared lists are not
                             // refilled here.
-                            Parks.ParkFilters.AssetTypes = items.ToList<FilterItemToken>();
+                            Parks.ParkFilters.AssetTypes.AddRange(items);
                         } // end: filtergroup not empty                        
                     } // end for: loop thru filter groups
                 } // end if: filtergroups not empty
