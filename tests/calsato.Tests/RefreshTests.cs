@@ -156,11 +156,44 @@ namespace calsato.Tests
                 Assert.True(await ParksUtil.IsParksSetNeedUpdateAsync());
                 Assert.Equal("Sandstone Bluffs Beach", App.Connection.Find<Parks>("103").Name);
 
+                // A stored download the server no longer has (the park itself unchanged) goes.
+                var dropped = App.Connection.Table<Downloads>().First(d => d.Park == "101");
+                dropped.Url += "?retired";
+                App.Connection.Insert(dropped);
+                Assert.True(await ParksUtil.IsParksSetNeedUpdateAsync());
+                Assert.Empty(App.Connection.Table<Downloads>().Where(d => d.Url == dropped.Url).ToList());
+
                 // Once the parks were retrieved, an update of the notices checks them as well.
                 Server.AddPark(new ParkRecord { Id = "108", Name = "Elk Meadow", Tag = "elk-meadow" });
                 Server.AddNotice(new NoticeRecord { Id = "n-2002", Title = "Elk Meadow opens", Type = "promotion" });
                 Assert.True(await NoticesUtil.IsNoticesSetNeedUpdateAsync());
                 Assert.Equal("Elk Meadow", App.Connection.Find<Parks>("108").Name);
+            }
+            finally
+            {
+                Server.Reset();
+            }
+        }
+
+        [Fact]
+        public async Task PassDetailsReachEveryPassAlsoAfterOneOnSaleForASingleDay()
+        {
+            AppStart.FreshInstall();
+            AppStart.Start();
+            try
+            {
+                ParkPassUtil.RetrieveParkPasses();
+                for (var i = 0; i < 50 && Settings.PassesSet.Count < Server.Passes.Count; i++) await Task.Delay(100);
+                var first = Settings.PassesSet[0].Id;
+                var second = Settings.PassesSet[1].Id;
+                Server.UpdatePass(first, p => { p.CalendarSalesStartDateTime = new DateTime(2026, 7, 4, 8, 0, 0); p.CalendarSalesEndDateTime = new DateTime(2026, 7, 4, 20, 0, 0); });
+                Server.UpdatePass(second, p => p.HeroImageUrl = "https://passes.example/hero-new.jpg");
+
+                ParkPassUtil.RetrievePassDetails();
+                Func<string> hero = () => Settings.PassesSet.ToArray().FirstOrDefault(p => p?.Id == second)?.HeroImageUrl;
+                for (var i = 0; i < 50 && hero() != "https://passes.example/hero-new.jpg"; i++) await Task.Delay(100);
+
+                Assert.Equal("https://passes.example/hero-new.jpg", hero());
             }
             finally
             {

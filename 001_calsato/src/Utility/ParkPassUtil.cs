@@ -171,9 +171,9 @@ namespace calsato.Utility
                                 // the event where they are the same dates
                                 if(year1 == year2 && month1 == month2 && day1 == day2)
                                 {
-                                    // This return leaves the whole method, so passes after this
-                                    // one are not merged.
-                                    return;
+                                    // This pass has no sales dates to follow; the passes after
+                                    // it are still merged.
+                                    break;
                                 }
                                 DateTime previous;
                                 if (DateTime.TryParse(savedDate.ToString(), out previous))

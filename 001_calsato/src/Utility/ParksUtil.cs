@@ -416,8 +416,8 @@ namespace calsato.Utility
 
                     else
                     {
-                        // The deep comparison walks both lists by index, so it assumes the stored
-                        // park and the fresh park hold lists of equal length.
+                        // The deep comparison walks both lists by index, as far as the shorter of
+                        // the stored park's and the fresh park's lists reaches.
                         if (parks != null && Settings.AllParks != null && await RetrieveParksAndUpdateSyncDate(false))
                         {
                             int i;
@@ -434,7 +434,7 @@ namespace calsato.Utility
                                 {
                                     parks[i] = Settings.AllParks[parks[i].Id];
                                 }
-                                for (k = 0; k < parks[i].Downloads.Count; k++)
+                                for (k = 0; k < parks[i].Downloads.Count && k < Settings.AllParks[parks[i].Id].Downloads.Count; k++)
                                 {
                                     // An item is copied over only when Equals reports a match;
                                     // mismatches are just logged.
@@ -447,7 +447,7 @@ namespace calsato.Utility
                                         Logger.Debug(parks[i].Downloads[k].ToString());
                                     }
                                 }
-                                for (l = 0; l < parks[i].SubFeatures.Count; l++)
+                                for (l = 0; l < parks[i].SubFeatures.Count && l < Settings.AllParks[parks[i].Id].SubFeatures.Count; l++)
                                 {
                                     if (parks[i].SubFeatures[l].Equals(Settings.AllParks[parks[i].Id].SubFeatures[l]))
                                     {
@@ -458,7 +458,7 @@ namespace calsato.Utility
                                         Logger.Debug(parks[i].SubFeatures[l].ToString());
                                     }
                                 }
-                                for (m=0; m < parks[i].Amenities.Count; m++)
+                                for (m=0; m < parks[i].Amenities.Count && m < Settings.AllParks[parks[i].Id].Amenities.Count; m++)
                                 {
                                     if (parks[i].Amenities[m].Equals(Settings.AllParks[parks[i].Id].Amenities[m]))
                                     {
@@ -469,7 +469,7 @@ namespace calsato.Utility
                                         Logger.Debug(parks[i].Amenities[m].ToString());
                                     }
                                 }
-                                for (n = 0; n < parks[i].Events.Count; n++)
+                                for (n = 0; n < parks[i].Events.Count && n < Settings.AllParks[parks[i].Id].Events.Count; n++)
                                 {
                                     if (parks[i].Events[n].Equals(Settings.AllParks[parks[i].Id].Events[n]))
                                     {
@@ -480,7 +480,7 @@ namespace calsato.Utility
                                         Logger.Debug(parks[i].Events[n].ToString());
                                     }
                                 }
-                                for (o = 0; o < parks[i].Parks_Notices.Count; o++)
+                                for (o = 0; o < parks[i].Parks_Notices.Count && o < Settings.AllParks[parks[i].Id].Parks_Notices.Count; o++)
                                 {
                                     if (parks[i].Parks_Notices[o].Equals(Settings.AllParks[parks[i].Id].Parks_Notices[o]))
                                     {
@@ -492,7 +492,7 @@ namespace calsato.Utility
                                     }
                                 }
                                 
-                                for (j = 0; j < parks[i].Gallery.Images.Count; j++)
+                                for (j = 0; j < parks[i].Gallery.Images.Count && j < Settings.AllParks[parks[i].Id].Gallery.Images.Count; j++)
                                 {
                                     if (parks[i].Gallery.Images[j].Equals(Settings.AllParks[parks[i].Id].Gallery.Images[j]))
                                     {

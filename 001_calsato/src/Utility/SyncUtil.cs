@@ -120,11 +120,13 @@ namespace calsato.Utility
                 //pre
                 Task<bool> updateTask = null;
                 Task<DateTime> timeTask = App.Repo.GetLastRefresh();
+                bool cancelled = false;
 
-                // The cancel callback acts only on tasks whose status is Running. It ignores any
-                // exception from disposing them and does not end the loop.
+                // The cancel callback ends the loop after the park being updated, and the refresh
+                // counts as not done. Disposing a running task throws, and that is ignored.
                 Func<Task> cancel = () =>
                 {
+                    cancelled = true;
                     if (timeTask != null &&
                         timeTask.Status == TaskStatus.Running)
                     {
@@ -163,6 +165,11 @@ namespace calsato.Utility
                 {
                     foreach (Parks park in parks)
                     {
+                        if (cancelled)
+                        {
+                            updateCompletionStatus = false;
+                            break;
+                        }
                         // Only a park changed since the last refresh is updated.
                         DateTime dateTimeZeroMinus24 = await timeTask;
                         DateTime dateTimeUpdated = park.Modified ?? DateTime.MinValue;
