@@ -16,8 +16,8 @@ namespace calsato.Utility
 
         /// <summary>
         /// Copies a park's embedded full and thumb images into the cache. The resource name is the
-        /// assembly's name, the prefix and fileName. For park "abc" and "x.png" that is
-        /// "&lt;assembly&gt;.Resources.Images.abc.Assets.Full.x.png". A missing resource gives a null
+        /// Xamarin_App prefix, the feature prefix and fileName. For park "abc" and "x.png" that is
+        /// "Xamarin_App.Resources.Images.abc.Assets.Full.x.png". A missing resource gives a null
         /// stream, so the copy throws (the file is closed all the same).
         /// </summary>
         public static void StoreImageAssetToFile(string park, string fileName)
@@ -49,7 +49,7 @@ namespace calsato.Utility
             // No separator is added, so the file is written in the park folder under the prefix
             // plus fileName, such as "Resources.Images.abc.Assets.Full.x.png".
             FileStream stream = File.Create(path + fileName);
-            using (stream) Assembly.GetExecutingAssembly().GetManifestResourceStream(Assembly.GetExecutingAssembly().GetName().Name + "." + features.FULL + fileName).CopyTo(stream);
+            using (stream) Assembly.GetExecutingAssembly().GetManifestResourceStream("Xamarin_App." + features.FULL + fileName).CopyTo(stream);
             CrossLoggingService.Current.Info(TAG + " File created: " + path + fileName);
 
             //attempt to store a thumb feature
@@ -58,7 +58,7 @@ namespace calsato.Utility
             GenerateFolder(path);
             // The thumb copy follows the same naming rule with the Thumb prefix.
             stream = File.Create(path + fileName);
-            using (stream) Assembly.GetExecutingAssembly().GetManifestResourceStream(Assembly.GetExecutingAssembly().GetName().Name + "." + features.THUMB + fileName).CopyTo(stream);
+            using (stream) Assembly.GetExecutingAssembly().GetManifestResourceStream("Xamarin_App." + features.THUMB + fileName).CopyTo(stream);
             CrossLoggingService.Current.Info(TAG + " File created: " + path + fileName);
 
             //nlog
@@ -84,9 +84,9 @@ namespace calsato.Utility
             path = path.Replace("\\", "/").Replace(":/", ":\\");
             GenerateFolder(path);
             // Here a "/" is added, so the file lands at <cache>/<park>/<fileName>. It is read from
-            // "<assembly>.Resources.Downloads.<park>.<fileName>".
+            // "Xamarin_App.Resources.Downloads.<park>.<fileName>".
             FileStream stream = File.Create(path + "/" + fileName);
-            using (stream) Assembly.GetExecutingAssembly().GetManifestResourceStream(Assembly.GetExecutingAssembly().GetName().Name + ".Resources.Downloads." + park + "." + fileName).CopyTo(stream);
+            using (stream) Assembly.GetExecutingAssembly().GetManifestResourceStream("Xamarin_App.Resources.Downloads." + park + "." + fileName).CopyTo(stream);
             CrossLoggingService.Current.Info(TAG + " File created: " + path + "/" + fileName);
 
             //nlog
