@@ -199,6 +199,52 @@ namespace calsato.Tests
         }
 
         [Fact]
+        public void TheDaySelectNamesTheParkPickedLast()
+        {
+            StartAtThePassport();
+            var select = new PassportParkSelectVM();
+            select.AddUniquePassportPark(101);
+            Show("Day of the visit");
+            Assert.Contains(Redwood, repl.Screen);
+
+            select.AddUniquePassportPark(102);
+            Show("Granite Lake State Recreation Area");
+            Assert.DoesNotContain(Redwood, repl.Screen);
+        }
+
+        [Fact]
+        public void AVisitTheServerNoLongerHasIsNotRemovedAndThePageIsNoLongerBusy()
+        {
+            try
+            {
+                StartAtThePassport();
+                SignIn();
+                CheckIn(Redwood, DateTime.Today);
+                var sent = Assert.Single(AppStart.Server.Data.Passports(TestAccountSignIn.ObjectId));
+                Tap("Back");
+                Show("] " + Redwood);
+                Tap(Redwood);
+                Show(DateTime.Today.ToString("MM/dd/yyyy"));
+
+                // removed on another device: the server answers that it has no such visit
+                AppStart.Server.Data.DeletePassport(TestAccountSignIn.ObjectId, sent.Id, Redwood);
+                Tap("Remove");
+                Show("Remove this visit from your passport?");
+                var popup = repl.App.MainPage.Navigation.ModalStack.Last();
+                Tap("Remove");
+                for (var end = DateTime.UtcNow.AddSeconds(10); !output.ToString().Contains("The visit could not be removed.") && DateTime.UtcNow < end;) repl.Execute("");
+                Assert.Contains("[alert] Error: The visit could not be removed.", output.ToString());
+                Assert.Single(Visits());
+                Show("== TabList ==");
+                Assert.False(popup.IsBusy);
+            }
+            finally
+            {
+                AppStart.Server.Data.Reset();
+            }
+        }
+
+        [Fact]
         public void WithoutTheNetworkCheckingInShowsTheNoNetworkAlert()
         {
             StartAtThePassport();

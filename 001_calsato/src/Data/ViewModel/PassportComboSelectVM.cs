@@ -516,13 +516,18 @@ namespace calsato.Data.ViewModel
                         myPosition[1] != Constants.LocationInvalid[1])
                     {
                         // Run Async job for Api request
-                        await Task.Run(async () =>
+                        List<string> nearMeIds = await Task.Run(async () =>
                         {
                             // Load near me results
                             await CrossHelper.NearMeSetup(myPosition);
 
                             // Get nearme ids
-                            _nearMeIds = await CrossHelper.GetNearMe();
+                            return await CrossHelper.GetNearMe();
+                        });
+                        // The ids and the park list change on the UI thread, which reads them.
+                        Device.BeginInvokeOnMainThread(() =>
+                        {
+                            _nearMeIds = nearMeIds;
                             // With no nearby parks the list gets a retry message box and the
                             // view-all box in place of park boxes.
                             if (_nearMeIds.Count == 0)

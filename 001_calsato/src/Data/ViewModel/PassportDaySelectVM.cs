@@ -245,8 +245,7 @@ namespace calsato.Data.ViewModel
 
                 // Show confirmation
                 CrossHelper.Current.ViewModelObj.GoToCheckinDetails(CrossHelper.Current.Database.GetParkByCode(this._selectedPark).Id);
-                // Hidden after navigation starts; an exception before this leaves the loading
-                // dialog shown.
+                // Hidden after navigation starts; on an exception before this the catch hides it.
                 CrossHelper.Current.Dialogs.HideLoading();
 
             }
@@ -254,6 +253,7 @@ namespace calsato.Data.ViewModel
             {
                 // Log the Exception
                 Log.Error(TAG, e.Message);
+                CrossHelper.Current.Dialogs.HideLoading();
             }
         }
 

@@ -122,6 +122,7 @@ namespace calsato.Data.ViewModel
             // in finally.
             if (IsBusy) return;
             IsBusy = true;
+            IProgressDialog dialog = null;
             try
             {
                 string id = obj as String;
@@ -136,10 +137,10 @@ namespace calsato.Data.ViewModel
                 // The park's visits, on the one PassportParkDetailVM their page (TabList) binds.
                 PassportParkDetailVM parkDetailViewModel = PassportParkDetailVM.Instance;
                 parkDetailViewModel.ParkId = id;
-                var dialog = UserDialogs.Instance.Loading();
+                dialog = UserDialogs.Instance.Loading();
                 dialog.Show();
-                // With no OnParkDetailRequest subscriber, nothing is pushed and the loading dialog
-                // shown above stays up.
+                // With no OnParkDetailRequest subscriber, nothing is pushed and finally hides the
+                // loading dialog shown above.
                 if (OnParkDetailRequest != null)
                 {
                     // The subscriber fills the view model and reports whether loading succeeded.
@@ -170,6 +171,7 @@ namespace calsato.Data.ViewModel
             finally
             {
                 IsBusy = false;
+                dialog?.Hide();
             }
         }
         async Task GetParkSelect()

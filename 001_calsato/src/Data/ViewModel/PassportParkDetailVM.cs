@@ -215,9 +215,9 @@ namespace calsato.Data.ViewModel
         /// </summary>
         async void RemoveVisit()
         {
+            var dialog = UserDialogs.Instance.Loading();
             try
             {
-                var dialog = UserDialogs.Instance.Loading();
                 dialog.Show();
                 UserContext user = App.UserContext;
                 // Needs a pending _passport; a null throws here and ends in the catch. Signed out
@@ -276,7 +276,9 @@ namespace calsato.Data.ViewModel
                 }
                 else
                 {
-                    // On server failure the dialog is not hidden here.
+                    dialog.Hide();
+                    dialog.Dispose();
+                    await AppShell.Current.Navigation.PopModalAsync(true);
                     UserDialogs.Instance.Alert(AppResources.AlertRemovedVisitError, AppResources.AlertErrorTitle, AppResources.OkButtonText);
                 }
             }
@@ -284,6 +286,8 @@ namespace calsato.Data.ViewModel
             {
                 Logger.Error(TAG, $"{resourceManager.GetString("LogLoadError", AppResources.Culture)}");
                 Logger.Error(TAG, $"{resourceManager.GetString("ErrorMessage", AppResources.Culture)} {ex.Message}");
+                dialog.Hide();
+                dialog.Dispose();
                 OnMessageLabelChanged?.Invoke(TAG, 
                     $"{resourceManager.GetString("AlertErrorApiLoading", AppResources.Culture)}\n {ex.Message}");
             }
@@ -296,6 +300,7 @@ namespace calsato.Data.ViewModel
             Logger.Info(TAG, "start");
             if (IsBusy) return;
             IsBusy = true;
+            IProgressDialog dialog = null;
             try
             {
                 string id = obj as String;
@@ -309,7 +314,7 @@ namespace calsato.Data.ViewModel
                 {
                     ParkId = id,
                 };
-                var dialog = UserDialogs.Instance.Loading();
+                dialog = UserDialogs.Instance.Loading();
                 dialog.Show();
                 if (OnParkDetailRequest != null)
                 {
@@ -337,6 +342,7 @@ namespace calsato.Data.ViewModel
             finally
             {
                 IsBusy = false;
+                dialog?.Hide();
             }
         }
         async Task GetParkSelect()

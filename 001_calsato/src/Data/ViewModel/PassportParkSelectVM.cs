@@ -120,7 +120,7 @@ namespace calsato.Data.ViewModel
         /// Parks are matched by DisplayName, and FirstOrDefault takes the first match if names
         /// repeat.
         /// </summary>
-        void Continue()
+        async void Continue()
         {
             Logger.Info(TAG, "start");
             if (IsBusy) return;
@@ -143,9 +143,8 @@ namespace calsato.Data.ViewModel
                                 PassportMode = true,
                                 SavedParkVisit = false
                             };
-                            // The push is not awaited, so IsBusy is cleared before navigation
-                            // finishes.
-                            AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                            // The push is awaited, so IsBusy is cleared once navigation finishes.
+                            await AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
                         }
                         else
                         {
@@ -166,7 +165,7 @@ namespace calsato.Data.ViewModel
                                 PassportMode = true,
                                 SavedParkVisit = false
                             };
-                            AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                            await AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
                         }
                         else
                         {
@@ -210,6 +209,7 @@ namespace calsato.Data.ViewModel
                     if (ParkItems == null)
                         ParkItems = new ObservableCollection<ParkSelectItem>();
                     
+                    ParkItems.Clear();
                     var item = Parks.FirstOrDefault((s) => s.DisplayName == SelectedPark);
                     if (item != null)
                     {
@@ -222,8 +222,8 @@ namespace calsato.Data.ViewModel
                             ParkItems.Add(parkSelectItem);
                         }
                     }          
-                    // Always opens the popup with the first item, which may come from an earlier
-                    // call because ParkItems is reused between calls.
+                    // Opens the popup with the selected park's item, the only one since the list
+                    // is cleared above.
                     FromSelectParkPopup popupPage = new FromSelectParkPopup(ParkItems[0]);
                     await AppShell.Current.Navigation.PushModalAsync(popupPage);
                 }
@@ -238,6 +238,7 @@ namespace calsato.Data.ViewModel
             {
                 Logger.Error(TAG, "Error getting from select popup");
                 Logger.Error(TAG, e.Message);
+                UserDialogs.Instance.Alert(AppResources.ParkNotSelectedMessage, AppResources.AlertErrorTitle, AppResources.OkButtonText);
             } 
         }
         #endregion

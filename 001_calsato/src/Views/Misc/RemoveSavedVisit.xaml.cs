@@ -70,6 +70,8 @@ namespace calsato.Views.Misc
                         catch (Exception ex)
                         {
                             Logger.Error(GetType().Name, ex.Message);
+                            Removing.IsVisible = false;
+                            Savebutton.IsVisible = true;
                         }
                     });
 
