@@ -8,8 +8,12 @@ using calsato.Data.Models;
 using calsato.Data.Repository;
 using calsato.Data.Utility;
 using calsato.Data.ViewModel;
+using calsato.DS;
+using calsato.Controls;
 using calsato.Host;
+using calsato.Views.Misc;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xunit;
 
 namespace calsato.Tests
@@ -113,6 +117,37 @@ namespace calsato.Tests
             Tap("(swipe", "swipe {0} left");
             Show("2 of 2");
             Assert.Contains("Low tide in the cove", repl.Screen);
+            Tap("(swipe", "swipe {0} right");
+            Show("1 of 2");
+            Assert.Contains("Trees over 300 feet tall", repl.Screen);
+            // the progress ring goes once the image swiped to is in
+            for (var end = DateTime.UtcNow.AddSeconds(10); DependencyService.Get<IAppActions>().ProgressRing && DateTime.UtcNow < end;) repl.Execute("");
+            Assert.False(DependencyService.Get<IAppActions>().ProgressRing);
+        }
+
+        [Fact]
+        public void TheViewerLaidOutOnTheScreenDropsItsLoadingLabelAndZoomsOnAPinch()
+        {
+            OpenPark("Redwood Cove State Park");
+            Tap("Images");
+            Show("== Images ==");
+            Tap("Trees over 300 feet tall");
+            Show("1 of 2");
+
+            // the device lays the shown page out, which builds the gallery again
+            var viewer = Assert.IsType<ParkImagePage>(repl.App.MainPage.Navigation.ModalStack.Last());
+            viewer.Layout(new Rectangle(0, 0, 400, 800));
+            repl.Execute("");
+            Assert.Contains("1 of 2", repl.Screen);
+            Assert.DoesNotContain("Loading Image Gallery", repl.Screen);
+
+            // a pinch spreading the fingers to twice their distance, as the device reports it
+            var zoom = (ZoomContainer)viewer.FindByName<View>("image").Parent;
+            var pinch = (IPinchGestureController)zoom.GestureRecognizers.OfType<PinchGestureRecognizer>().Single();
+            pinch.SendPinchStarted(zoom, new Point(0.5, 0.5));
+            pinch.SendPinch(zoom, 2, new Point(0.5, 0.5));
+            pinch.SendPinchEnded(zoom);
+            Assert.Equal(2, zoom.Content.Scale);
         }
 
         [Fact]

@@ -26,10 +26,11 @@ namespace calsato.Controls
 				currentScale = Content.Scale;
 			} else if (e.Status == GestureStatus.Running) {
 				// Calculate the scale factor to be applied.
-				double scale = currentScale + (e.Scale - 1) * Content.Scale;
-				// Never below natural size. Example: start scale 2, e.Scale 1.1 and Content.Scale
-				// 2 give 2 + 0.1 × 2 = 2.2.
+				double scale = currentScale + (e.Scale - 1) * currentScale;
+				// Never below natural size. Example: start scale 2 and e.Scale 1.1 give
+				// 2 + 0.1 × 2 = 2.2.
 				scale = Math.Max (1, scale);
+				Content.Scale = scale;
                 // A centred anchor makes the growth split evenly across both sides, which the
                 // extraX and extraY limits assume.
                 Content.AnchorX = 0.5;

@@ -49,12 +49,13 @@ namespace calsato.Controls
 		{
 			switch (e.StatusType)
 			{
-			// Clamped to plus or minus (Scale − 1) × size / 2, so at scale 1 panning has no
-			// effect. Example: width 200 at scale 3 allows plus or minus 200.
+			// Clamped to the (Scale − 1) × size overhang, split by the anchor, so at scale 1 panning
+			// has no effect. Example: width 200 at scale 3 allows plus or minus 200 about a centred
+			// anchor, and −400 to 0 about the top-left one a pinch sets.
 			case GestureStatus.Running:
 				// Translate and ensure we don't pan beyond the wrapped user interface element bounds.
-				TranslationX = Math.Max((1 - Scale) * this.Width / 2, Math.Min((Scale - 1) * this.Width / 2, xOffset + e.TotalX));
-				TranslationY = Math.Max((1 - Scale) * this.Height / 2, Math.Min((Scale - 1) * this.Height / 2, yOffset + e.TotalY));
+				TranslationX = Math.Max((1 - Scale) * this.Width * (1 - AnchorX), Math.Min((Scale - 1) * this.Width * AnchorX, xOffset + e.TotalX));
+				TranslationY = Math.Max((1 - Scale) * this.Height * (1 - AnchorY), Math.Min((Scale - 1) * this.Height * AnchorY, yOffset + e.TotalY));
 				break;
 			// The offset is stored on completion so the next pan continues from here instead of
 			// snapping back.
@@ -82,7 +83,7 @@ namespace calsato.Controls
 				// Store the current scale factor applied to the wrapped user interface element,
 				// and zero the components for the center point of the translate transform.
 				pinchStartScale = Scale;
-				Scale = currentScale;
+				currentScale = Scale;
 				AnchorX = 0;
 				AnchorY = 0;
 				break;
@@ -116,12 +117,13 @@ namespace calsato.Controls
 
                 // Adjust X and Y to scale
                 double maxX = (scaledWidth - Width) / 2;
-                // Clamped to plus or minus (Scale − 1) × Width / 2; width 100 at scale 4 gives
-                // plus or minus 150. xOffset is shared with panning, so a later pan starts here.
-                xOffset = Math.Max(-maxX, Math.Min(maxX, targetX));
+                // About the top-left anchor the image covers the view for −(Scale − 1) × Width to
+                // 0; width 100 at scale 4 gives −300 to 0. xOffset is shared with panning, so a
+                // later pan starts here.
+                xOffset = Math.Max(-2 * maxX, Math.Min(0, targetX));
 
                 double maxY = (scaledHeight - Height) / 2;
-                yOffset = Math.Max(-maxY, Math.Min(maxY, targetY));
+                yOffset = Math.Max(-2 * maxY, Math.Min(0, targetY));
 
                 // Apply translation
                 TranslationX = xOffset;

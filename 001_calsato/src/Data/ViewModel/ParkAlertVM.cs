@@ -7,7 +7,7 @@ using Xamarin.Forms;
 namespace calsato.Data.ViewModel
 {
     /// <summary>
-    /// Properties are write-only, so bindings cannot read Title, Html or HtmlText back.
+    /// Holds a park's alert as HTML (HtmlText) and as the web view source made of it (Html).
     /// </summary>
     public class ParkAlertVM : ViewModelBase
     {
@@ -27,19 +27,19 @@ namespace calsato.Data.ViewModel
         /// <summary>
         /// Accessor and mutator for Title
         /// </summary>
-        public string Title { set => _title = value; }
+        public string Title { get => _title; set => _title = value; }
 
         private HtmlWebViewSource _html;
         /// <summary>
         /// Accessor and mutator for Html
         /// </summary>
-        public HtmlWebViewSource Html { set => _html = value; }
+        public HtmlWebViewSource Html { get => _html; set => _html = value; }
 
         private string _htmlText;
         /// <summary>
         /// Accessor and mutator for HtmlText
         /// </summary>
-        public string HtmlText { set => _htmlText = value; }
+        public string HtmlText { get => _htmlText; set => _htmlText = value; }
 
         public ICommand BackCommand { get; }
         #endregion
@@ -87,6 +87,7 @@ namespace calsato.Data.ViewModel
 
             // Generates a raw html string
             HtmlText = html_string;
+            Html = new HtmlWebViewSource { Html = html_string };
                 
         }
     }

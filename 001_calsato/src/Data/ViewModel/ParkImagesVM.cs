@@ -79,6 +79,7 @@ namespace calsato.Data.ViewModel
         /// </>
         public string ImageCount
         {
+            get => _imageCount;
             set => SetProperty(ref _imageCount, value);
         }
         #endregion

@@ -145,14 +145,14 @@ namespace calsato.Views.Misc
                     totalImages = numImages + remainder;
                 }
             }
-            // The loading label and progress ring are cleared only when the counter reaches
-            // totalImages. With 20 or more images that total exceeds the image count, so they stay
-            // up. The counter is never reset, so a later rebuild counts on from where it stopped.
+            // The loading label and progress ring are cleared when the counter reaches the last
+            // image. The counter starts again at each rebuild, which adds its own label.
+            paginator = 0;
             galleries.ToList().ForEach(image =>
             {
                 paginator++;
 
-                if (totalImages == paginator)
+                if (numImages == paginator)
                 {
                     imagesContainer.Children.Remove(label);
                     AppUtils.AppActions.ProgressRing = false;
@@ -214,6 +214,7 @@ namespace calsato.Views.Misc
             imageLabel.Text = ((List<Gallery>)cache.BindingContext)[0].Description;
             await cache.Write(((List<Gallery>)cache.BindingContext)[0].Url);
             image.Source = ImageSource.FromStream(() => cache.Read());
+            AppUtils.AppActions.ProgressRing = false;
         }
     }
 }
