@@ -143,11 +143,14 @@ namespace calsato.Tests
 
             // a pinch spreading the fingers to twice their distance, as the device reports it
             var zoom = (ZoomContainer)viewer.FindByName<View>("image").Parent;
+            zoom.Content.Layout(new Rectangle(0, 0, 400, 300));
             var pinch = (IPinchGestureController)zoom.GestureRecognizers.OfType<PinchGestureRecognizer>().Single();
             pinch.SendPinchStarted(zoom, new Point(0.5, 0.5));
             pinch.SendPinch(zoom, 2, new Point(0.5, 0.5));
             pinch.SendPinchEnded(zoom);
             Assert.Equal(2, zoom.Content.Scale);
+            // about its centre, not pushed toward a corner
+            Assert.Equal((0d, 0d), (zoom.Content.TranslationX, zoom.Content.TranslationY));
         }
 
         [Fact]

@@ -112,6 +112,13 @@ namespace calsato.Tests
             Assert.Contains("Build Number:\n" + AppInfo.BuildString, repl.Screen.Replace("\r", ""));
             Tap("Email: guestservices@parkservice.example");
             Assert.Equal("email guestservices@parkservice.example [TX_Parks App Feedback]", DeviceRequests.Log.Last());
+
+            // a refresh still pulls the parks once an earlier one's 25 seconds on the shared token ran out
+            calsato.Data.RS.CommonRS.cts.Cancel();
+            var before = GlobalInfo.LastUpdate;
+            Tap(GlobalInfo.RefreshCache);
+            Until(() => GlobalInfo.LastUpdate > before);
+            Assert.True(GlobalInfo.LastUpdate > before);
         }
 
         [Fact]

@@ -127,6 +127,15 @@ namespace calsato.Tests
             Assert.DoesNotContain(Granite, repl.Screen);
             Assert.Contains(Redwood, repl.Screen);
             Assert.Equal(new[] { Redwood }, SavedNames());
+
+            // on the device the popup closes without the page showing anew: the model that asked
+            // for the removal lists what is left itself
+            var model = new SavedHomeVM();
+            Until(() => model.Parks.Count == 1);
+            model.RemoveParkCommand.Execute(Park(Redwood));
+            Show("== RemoveSavedPopup ==");
+            Tap(AppResource.Remove);
+            Until(() => model.Parks.Count == 0);
         }
 
         [Fact]

@@ -38,23 +38,23 @@ namespace calsato.Controls
 				// Update the translation components if the zoomed-in view is larger than the original, unzoomed user interface element.
 				double extraX = (Content.Width * (scale - 1)) / 2;
 				double extraY = (Content.Height * (scale - 1)) / 2;
-				// extraX is the overhang on each side; width 300 at scale 2 gives 150. Translation
-				// is kept within plus or minus extraX.
+				// extraX is the overhang on each side; width 300 at scale 2 gives 150. The offset at
+				// the gesture start is kept, within plus or minus extraX.
 				if (xOffset > 0) {
-					Content.TranslationX = Math.Min (xOffset + extraX, extraX);
+					Content.TranslationX = Math.Min (xOffset, extraX);
 					// Ensure translation with the extreme edge of the wrapped user interface element.
 					Content.TranslationX = Math.Max (Content.TranslationX, -extraX);
 				} else {
-					Content.TranslationX = Math.Max (xOffset - extraX, -extraX);
+					Content.TranslationX = Math.Max (xOffset, -extraX);
 					// Ensure translation with the extreme edge of the wrapped user interface element.
 					Content.TranslationX = Math.Min (Content.TranslationX, extraX);
 				}
 				if (yOffset > 0) {
-					Content.TranslationY = Math.Min (yOffset + extraY, extraY);
+					Content.TranslationY = Math.Min (yOffset, extraY);
 					// Ensure translation with the extreme edge of the wrapped user interface element.
 					Content.TranslationY = Math.Max (Content.TranslationY, -extraY);
 				} else {
-					Content.TranslationY = Math.Max (yOffset - extraY, -extraY);
+					Content.TranslationY = Math.Max (yOffset, -extraY);
 					// Ensure translation with the extreme edge of the wrapped user interface element.
 					Content.TranslationY = Math.Min (Content.TranslationY, extraY);
 				}

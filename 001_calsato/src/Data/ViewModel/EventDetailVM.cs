@@ -183,7 +183,10 @@ namespace calsato.Data.ViewModel
         {
             this.BackCommand           = new Command(async () => Back());
             this.DateListCommand       = new Command(async () => DateList());
-            this.ViewLocationCommand   = new Command(async () => await Xamarin.Essentials.Browser.OpenAsync(_urlMap));
+            this.ViewLocationCommand   = new Command(async () => {
+                                             if (!String.IsNullOrEmpty(_urlMap))
+                                                 await Xamarin.Essentials.Browser.OpenAsync(_urlMap);
+                                         });
             this.EmailCommand          = new Command(() => {
                                              if (!String.IsNullOrEmpty(_contactEmail))
                                                  Xamarin.Essentials.Email.ComposeAsync("", "", _contactEmail);

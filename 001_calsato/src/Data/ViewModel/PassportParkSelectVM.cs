@@ -223,9 +223,10 @@ namespace calsato.Data.ViewModel
                         }
                     }          
                     // Opens the popup with the selected park's item, the only one since the list
-                    // is cleared above.
+                    // is cleared above. The check-in page adds the park off the UI thread, so the
+                    // popup is pushed on it.
                     FromSelectParkPopup popupPage = new FromSelectParkPopup(ParkItems[0]);
-                    await AppShell.Current.Navigation.PushModalAsync(popupPage);
+                    await Device.InvokeOnMainThreadAsync(() => AppShell.Current.Navigation.PushModalAsync(popupPage));
                 }
                 else
                 {

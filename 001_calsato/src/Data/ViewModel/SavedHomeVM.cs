@@ -83,12 +83,14 @@ namespace calsato.Data.ViewModel
 
         /// <summary>
         /// Local-only removal, keyed by park name, so every saved row with the same name is
-        /// deleted; the snackbar shows whatever the delete call does.
+        /// deleted and the list is shown again from the table; the snackbar shows whatever the
+        /// delete call does.
         /// </summary>
         async void RemoveParkFromSaved(object obj)
         {
             var park = obj as Parks;
             await saved.DeleteSavedByAsync(park.Name);
+            await InitSetup();
             UserDialogs.Instance.Toast(string.Concat("'", park.Name, "' removed from saved parks"));
         }
 

@@ -4,7 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.VersionTracking;
 using calsato.Data.Common;
-using calsato.Data.RS;
+using System.Threading;
 
 namespace calsato.Views.Menu
 {
@@ -76,11 +76,12 @@ namespace calsato.Views.Menu
         }
         /// <summary>
         /// Refreshes the cached park data from the web API, then shows the new last-update date; a
-        /// refresh that failed says why.
+        /// refresh that failed says why. Each refresh has its own token source, as the pull cancels
+        /// the one it is given after 25 seconds.
         /// </summary>
         private async void Refresh()
         {
-            var result = await App.GeneralSync.SyncAll(CommonRS.cts);
+            var result = await App.GeneralSync.SyncAll(new CancellationTokenSource());
             if (!result.IsNoError()) result.Message.Toast();
             PopulateLabels();
         }
