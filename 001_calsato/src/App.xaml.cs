@@ -98,7 +98,7 @@ namespace calsato
         public static System.Collections.ObjectModel.ObservableCollection<FilterGroupJson> CheckboxFilters { get; } = new System.Collections.ObjectModel.ObservableCollection<FilterGroupJson>();
 
         // the ids of the parks matching the checked filters, kept when the filter page is left
-        public static List<string> MySWAPIndex { get; set; }
+        public static List<string> FilteredParkIds { get; set; }
 
         // this doesnt have to be a static stack variable, but its more consistent
         public static Stack<string> CurrentItems { set { currentItems = value; } }
@@ -108,7 +108,7 @@ namespace calsato
         public static bool IsLoggedIn { get { return currentUserContext != null; } set { if (!value) repo.SetUserContext(null); } }
 
         // the newsletter sign-up: its web API address and the key it is sent with
-        public static string URL_SEND_EMAIL => "AddSubscription/".FromRow();
+        public static string URL_SEND_EMAIL => "AddSubscription/".ToApiUrl();
         public static readonly string KEY_ADD_SUBSCRIPTION = "calsato-app";
         public static readonly string KEY_PASSWORD_RESET_SUCCESSFUL = "Your password has been reset. Please sign in with your new password.";
         public static HomeTabbed HomeTabbed { set { homeTabbed = value; } }
@@ -382,10 +382,10 @@ namespace calsato
             // Nothing is sent outbound until the first run has been marked complete.
             if (firstRunComplete == Constants.FALSE) return;
 
-            var saveDelegation = Tracker;
+            var tracker = Tracker;
             var dic = new Dictionary<String, String>();
             // Passes an empty dictionary; the outbound service gets no properties from here.
-            saveDelegation.LogEvent("on_sleep", dic);
+            tracker.LogEvent("on_sleep", dic);
         }
 
         protected override void OnResume()
@@ -491,7 +491,7 @@ namespace calsato
                 var currentUTC = DateTime.UtcNow;
 
                 // Adds a Central time copy of the same UTC instant next to the UTC value.
-                var currentCentral = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(currentUTC, "America/Chicago");
+                var currentCentral = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(currentUTC, TimeUtil.TIME_ZONE);
 
                 // A fresh list on each read, so both entries share the instant taken at that call.
                 return new List<ObjectTime>() 

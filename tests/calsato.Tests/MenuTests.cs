@@ -54,7 +54,7 @@ namespace calsato.Tests
             for (var end = DateTime.UtcNow.AddSeconds(10); !done() && DateTime.UtcNow < end;) Thread.Sleep(50);
         }
 
-        static Page DetailTop => the.DetailPane.Navigation.NavigationStack.Last();
+        static Page DetailTop => AppParts.DetailPane.Navigation.NavigationStack.Last();
 
         [Fact]
         public void TheMenuOpensAnInfoPageInTheMainTabsDetail()
@@ -129,7 +129,7 @@ namespace calsato.Tests
             Tap("Official Guide");
 
             Assert.Equal("browser https://www.parksdept.example/state-parks/official-guide", DeviceRequests.Log.Last());
-            Assert.Single(the.DetailPane.Navigation.NavigationStack);
+            Assert.Single(AppParts.DetailPane.Navigation.NavigationStack);
         }
 
         [Fact]

@@ -11,7 +11,7 @@ namespace calsato.Data
         /// <summary>
         /// The month's name (1 = January) in the current culture; the caller adds the year.
         /// </summary>
-        public static string ConvertMonthToMonthYear(int month)
+        public static string GetMonthName(int month)
         {
             return CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(month);
         }

@@ -21,7 +21,7 @@ namespace calsato.Data
         public string InitialSessionId { get; set; }
 
         [Ignore]
-        public IAccount AuthUser1 { get; set; }
+        public IAccount AuthAccount { get; set; }
 
         [Ignore]
         public Exception Error { get; set; }

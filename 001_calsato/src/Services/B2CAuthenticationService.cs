@@ -134,7 +134,7 @@ namespace calsato.Services
 
             var userContext = new UserContext();
             userContext.IdToken = result.IdToken;
-            userContext.AuthUser1 = result.Account;
+            userContext.AuthAccount = result.Account;
             // Account can be null, so the displayable id falls back to a fixed placeholder rather
             // than null.
             if (result.Account != null)
@@ -161,7 +161,7 @@ namespace calsato.Services
         public async Task<UserContext> SignOutAsync()
         {
             IEnumerable<IAccount> accounts = await _pca.GetAccountsAsync();
-                Exception ore = null;
+                Exception removeError = null;
                 try
                 {
                     // Only the first cached account is removed; a cache holding several accounts
@@ -171,7 +171,7 @@ namespace calsato.Services
                 }
                 catch(Exception e)
 				{
-                    ore = e;
+                    removeError = e;
 				}
 
             // The signed-out context is returned even when removal threw, with the exception
@@ -182,9 +182,9 @@ namespace calsato.Services
                 DisplayableId = null
             };
 
-            if(ore != null)
+            if(removeError != null)
 			{
-                userContext.Error = ore;
+                userContext.Error = removeError;
 			}
 
             return userContext;
@@ -219,7 +219,7 @@ namespace calsato.Services
             {
                 message = "Password has been resored";
             }
-            else if (appEx.ErrorCode == "unknown" && appEx.Message.Contains("AADB2C90118"))
+            else if (appEx.ErrorCode == "unknown" && appEx.Message.Contains(B2CConstants.ErrorPasswordReset))
 			{
                 message = App.KEY_PASSWORD_RESET_SUCCESSFUL;
 			}

@@ -13,8 +13,8 @@ namespace calsato.Services
     {
         public static void Register(MessageListVM viewModel)
         {
-            MessagingCenter.Unsubscribe<SettingsModel>(viewModel, Channel.MessageListVM);
-            MessagingCenter.Subscribe<SettingsModel>(viewModel, Channel.MessageListVM,
+            MessagingCenter.Unsubscribe<MessageSyncMessage>(viewModel, Channel.MessageListVM);
+            MessagingCenter.Subscribe<MessageSyncMessage>(viewModel, Channel.MessageListVM,
                 settings => Device.BeginInvokeOnMainThread(viewModel.RefreshList));
         }
     }

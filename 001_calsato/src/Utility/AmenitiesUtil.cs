@@ -4,7 +4,7 @@ namespace calsato.Utility
 {
     public static class AmenitiesUtil
     {
-        public static string TAG = nameof(AmenitiesUtil).ToString();
+        public static string TAG = nameof(AmenitiesUtil);
         /**
          * General lists
          **/

@@ -144,7 +144,7 @@ namespace calsato.Utility
         /// the loading text.
         /// </summary>
         public static readonly string InternetErr = "No Internet Connection";
-        public static readonly string NetErr4 = "Finding the parks near you needs an internet connection. Please try again when you are online.";
+        public static readonly string NearMeInternetErr = "Finding the parks near you needs an internet connection. Please try again when you are online.";
         public static readonly string Ok = "OK";
         public static readonly string RemLocationAdd = "Parks Updated";
         public static readonly string RemPartList = "The latest parks from the parks department are now in the list.";

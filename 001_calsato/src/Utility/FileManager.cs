@@ -30,7 +30,7 @@ namespace calsato.Utility
             return Store(Path.Combine(Constants.MAPS_DIR, parkId), map.Url, false);
         }
 
-        public static Task DeleteAllMapbBlobs()
+        public static Task DeleteAllMapBlobs()
         {
             var maps = Files.GetLocaleDirectory(Constants.MAPS_DIR);
             foreach (var folder in Directory.GetDirectories(maps)) Directory.Delete(folder, true);

@@ -39,7 +39,7 @@ namespace calsato.Utility
                 var handler = new System.Net.Http.HttpClientHandler();
                 using (var http = new System.Net.Http.HttpClient(handler))
                 {
-                    var responseBuilder = http.GetAsync($"{asset}");
+                    var responseBuilder = http.GetAsync(asset);
                     var response = responseBuilder.Result;
 
                     // Only 200 OK responses are written. Other statuses are dropped without any
@@ -89,7 +89,7 @@ namespace calsato.Utility
                 var handler = new System.Net.Http.HttpClientHandler();
                 using (var http = new System.Net.Http.HttpClient(handler))
                 {
-                    var responseBuilder = http.GetAsync($"{asset}");
+                    var responseBuilder = http.GetAsync(asset);
                     var response = responseBuilder.Result;
 
                     if (response != null && response.StatusCode == System.Net.HttpStatusCode.OK)

@@ -19,7 +19,7 @@ namespace calsato.Utility
         {
             try
             {
-                return await UrlFilters.FromRow().GetStringAsync();
+                return await UrlFilters.ToApiUrl().GetStringAsync();
             }
             catch (Exception e)
             {

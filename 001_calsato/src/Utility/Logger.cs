@@ -258,15 +258,15 @@ namespace calsato.Utility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void EmailLog()
         {
-            Output.DependencyEmail();
+            Output.EmailLog();
         }
 
         #region Analytics
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void LogEvent(string eventId) {
             try {
-                // The text returned by TrackEventIfAble is what gets logged.
-                Output.Info(Channel.TAG, EventId.TrackEventIfAble(eventId));
+                // The text returned by LogLine is what gets logged.
+                Output.Info(Channel.TAG, EventId.LogLine(eventId));
                 var parameter = new Dictionary<string, string>();
                 parameter.Add(Logger.ScreenName, eventId);
                 App.Tracker.LogEvent(eventId, parameter);
@@ -279,7 +279,7 @@ namespace calsato.Utility
         public static void LogScreen(string screenName) {
             try {
                 var screenToTrack = "Screen " + screenName;
-                Output.Info(Channel.TAG, EventId.TrackEventIfAble(screenToTrack));
+                Output.Info(Channel.TAG, EventId.LogLine(screenToTrack));
                 var parameter = new Dictionary<string, string>();
                 // The screen name is lowercased for analytics only, e.g. "Home" is sent as "home"
                 // but logged as "Screen Home".
@@ -304,7 +304,7 @@ namespace calsato.Utility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void LogEvent(string eventId, string paramName, string value) {
             try {
-                Output.Info(Channel.TAG, EventId.TrackEventIfAble(eventId));
+                Output.Info(Channel.TAG, EventId.LogLine(eventId));
                 var parameter = new Dictionary<string, string>();
                 // Add throws on a null paramName. That exception is caught below and logged.
                 parameter.Add(paramName, value);
@@ -317,7 +317,7 @@ namespace calsato.Utility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void LogEvent(string eventId, IDictionary<string, string> parameters) {
             try {
-                Output.Info(Channel.TAG, EventId.TrackEventIfAble(eventId));
+                Output.Info(Channel.TAG, EventId.LogLine(eventId));
                 App.Tracker.LogEvent(eventId, parameters);
             } catch (Exception e) {
                 Output.Error(Channel.TAG, "Logger.LogEvent() - throwing exception : {0}", e.Message);

@@ -8,7 +8,7 @@ using Xamarin.Forms;
 namespace calsato.Utility
 {
     /// <summary>
-    /// Posts SettingsModel notices on the MessageListVM channel. Subscribers tell the two kinds
+    /// Posts MessageSyncMessage notices on the MessageListVM channel. Subscribers tell the two kinds
     /// apart by which flag is set.
     /// </summary>
     public class MessageHelper
@@ -43,7 +43,7 @@ namespace calsato.Utility
         #region Update Counts
         public void SendMessagesSyncedMessage()
         {
-            SettingsModel settingsModel = new SettingsModel() { IndicateMessageSynced = true };
+            MessageSyncMessage settingsModel = new MessageSyncMessage() { IndicateMessageSynced = true };
 
             // Send failures are logged rather than thrown, so the calling UI code continues.
             try {
@@ -55,7 +55,7 @@ namespace calsato.Utility
 
         public void SendMessagesCountUpdate()
         {
-            SettingsModel settingsModel = new SettingsModel() { RefreshMessageData = true };
+            MessageSyncMessage settingsModel = new MessageSyncMessage() { RefreshMessageData = true };
 
             try {
                 MessagingCenter.Send(settingsModel, Channel.MessageListVM);

@@ -51,7 +51,7 @@ namespace calsato.Utility
         /// Returns {latitude, longitude}, or null when no fix is obtained. Every failure path shows
         /// a toast first, so callers only need the null check.
         /// </summary>
-        public static async Task<double[]> GetUserLocation2_0()
+        public static async Task<double[]> GetUserLocation()
         {
             if (Constants.LocationTesting)
             {
@@ -70,33 +70,33 @@ namespace calsato.Utility
                 else
                 {
                     // in the event that location is blank tell user
-                    Logger.Debug(TAG+ "GetUserLocation2_0 location: null - ");
+                    Logger.Debug(TAG+ "GetUserLocation location: null - ");
                     Lang.Location_Unable_Determine.Toast();
                 }
             }
             catch (FeatureNotSupportedException)
             {
                 // the event that device is not support for location 
-                Logger.Error(TAG + "GetUserLocation2_0: Location Unavailable");
+                Logger.Error(TAG + "GetUserLocation: Location Unavailable");
                 Lang.Location_Not_Available.Toast();
             }
             catch (FeatureNotEnabledException)
             {
                 // in the event that location service is not enabled on device
-                Logger.Error(TAG + "GetUserLocation2_0: Location Unavailable");
+                Logger.Error(TAG + "GetUserLocation: Location Unavailable");
                 Lang.Location_Not_Available.Toast();
             }
             catch (PermissionException)
             {
                 // the event that app is not authorized to use location service
-                Logger.Error(TAG + "GetUserLocation2_0: Permission Exception");
+                Logger.Error(TAG + "GetUserLocation: Permission Exception");
                 Lang.Location_Permission_Not_Authorized.Toast();
             }
             catch (Exception)
             {
                 // general catch all error
                 // at the end of the day. Just tell user most of the time its user permission issue
-                Logger.Error(TAG + "GetUserLocation2_0: general catch all");
+                Logger.Error(TAG + "GetUserLocation: general catch all");
                 Lang.Location_Unable_Determine.Toast();
             }
             // Null is the only failure signal; callers test for it rather than catching
@@ -107,7 +107,7 @@ namespace calsato.Utility
         // get users distance away from park
         public static async Task<Position> GetPositionFromLocation()
         {
-            // Unlike GetUserLocation2_0, this method catches nothing, so geolocation exceptions
+            // Unlike GetUserLocation, this method catches nothing, so geolocation exceptions
             // reach the caller. No fix gives (0, 0), which this file takes as no location.
             if (Constants.LocationTesting)
             {
@@ -167,7 +167,7 @@ namespace calsato.Utility
                 _locationEnabled = false;
             }
 
-            double[] dLocation = await GetUserLocation2_0();
+            double[] dLocation = await GetUserLocation();
             // if location is not able to be obtained disable the settings
             if (dLocation == null || (dLocation[0] == 0 && dLocation[1] == 0))
             {
@@ -201,7 +201,7 @@ namespace calsato.Utility
                 return new double[] { 0, 100 };
             }
             int park_count = 0;
-            double distanceCode = 0;
+            double nearestDistance = 0;
             List<string> ParkLocations = await DBHelper.GetParkLocations();
             // iterate over each location looking for an close parks.
             foreach (string location in ParkLocations)
@@ -217,11 +217,11 @@ namespace calsato.Utility
                         // add 2 to park_count
                         park_count += 2;
 
-                        // distanceCode 0 means nothing has been found yet, so the first match
+                        // nearestDistance 0 means nothing has been found yet, so the first match
                         // always sets it.
-                        if (distanceCode == 0 || calcDist < distanceCode)
+                        if (nearestDistance == 0 || calcDist < nearestDistance)
                         {
-                            distanceCode = calcDist;
+                            nearestDistance = calcDist;
                         }
                     }
                     else if (calcDist < 2 * NearMeDistance)
@@ -229,15 +229,15 @@ namespace calsato.Utility
                         // add 1 to park_count
                         park_count += 1;
 
-                        if (distanceCode== 0 || calcDist < distanceCode)
+                        if (nearestDistance== 0 || calcDist < nearestDistance)
                         {
-                            distanceCode = calcDist;
+                            nearestDistance = calcDist;
                         }
                     }
                 }
 
             }
-            return new double[] { park_count, distanceCode };
+            return new double[] { park_count, nearestDistance };
         }
 
         /// <summary>

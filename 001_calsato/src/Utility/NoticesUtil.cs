@@ -8,8 +8,6 @@ using calsato.Data.API;
 using calsato.Data.Models;
 using calsato.Data.Utility;
 using calsato.Data.ViewModel;
-using CNotice = calsato.Data.Models.Notices;
-using NewsMenu = calsato.Data.Models.Notices;
 
 namespace calsato.Utility
 {
@@ -48,7 +46,7 @@ namespace calsato.Utility
             if (resultSize)
             {
 
-                List<CNotice> cNoticeRecentList = await DBHelper.GetCNoticeRecentList(limit);
+                List<Notices> cNoticeRecentList = await DBHelper.GetCNoticeRecentList(limit);
                 // More notices on the server than in the set also means the set is out of date.
                 diffLastNotice = result.Val > 0 || CheckIfDifferentLastNotices(cNoticeRecentList);
 
@@ -99,7 +97,7 @@ namespace calsato.Utility
             // list.
             if (Settings.CNoticeSet == null)
             {
-                Settings.CNoticeSet = new List<CNotice>();
+                Settings.CNoticeSet = new List<Notices>();
             }
 
             if (Settings.CNoticeSet.Count == 0)
@@ -209,12 +207,12 @@ namespace calsato.Utility
             {
                 Logger.Debug(TAG + "HandleNoticesInitialAssets()");
             }
-            Queue<NewsMenu> que = new Queue<NewsMenu>();
-            List<CNotice> topNCNotices = Settings.CNoticeSet.Take(Constants.MAIN_MENU_NOTICE_COUNT).ToList();
+            Queue<Notices> que = new Queue<Notices>();
+            List<Notices> topNCNotices = Settings.CNoticeSet.Take(Constants.MAIN_MENU_NOTICE_COUNT).ToList();
 
             foreach (var notice in topNCNotices)
             {
-                var item = new NewsMenu
+                var item = new Notices
                 {
                     Id = notice.Id,
                     Title = notice.Title,
@@ -240,7 +238,7 @@ namespace calsato.Utility
             {
                 // add any images
                 List<string> dnlds = new List<string>();
-                foreach (NewsMenu  news in Settings.NewsMenuQueue)
+                foreach (Notices  news in Settings.NewsMenuQueue)
                 {
                     int createMediaBlob;
                     // Notices that start after today pass the extra true flag to the media call.
@@ -295,7 +293,7 @@ namespace calsato.Utility
         /// True means the stored notices differ and need refreshing. An error flag or an empty set
         /// returns false, meaning no refresh.
         /// </summary>
-        private static bool CheckIfDifferentLastNotices(List<CNotice> cNoticeRecentList)
+        private static bool CheckIfDifferentLastNotices(List<Notices> cNoticeRecentList)
         {
             if (Settings.ParkNoticeError || (Settings.CNoticeSet != null && Settings.CNoticeSet.Count == 0))
             {

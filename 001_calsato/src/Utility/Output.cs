@@ -28,7 +28,7 @@ namespace calsato.Utility
         /// <summary>
         /// Hands the collected log to the logging service to send.
         /// </summary>
-        public static void DependencyEmail()
+        public static void EmailLog()
         {
             DependencyService.Get<ILoggingService>()?.EmailLog();
         }

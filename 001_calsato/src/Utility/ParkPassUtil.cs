@@ -160,13 +160,13 @@ namespace calsato.Utility
                             string[] SalesEndDateTime = pass.CalendarSalesEndDateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture).Split('-');
                             if (SalesStartDateTime.Length == 3 && SalesEndDateTime.Length == 3)
                             {
-                                int year1 = int.Parse(SalesStartDateTime[0].ToString());
-                                int month1 = int.Parse(SalesStartDateTime[1].ToString());
-                                int day1 = int.Parse(SalesStartDateTime[2].ToString());
+                                int year1 = int.Parse(SalesStartDateTime[0]);
+                                int month1 = int.Parse(SalesStartDateTime[1]);
+                                int day1 = int.Parse(SalesStartDateTime[2]);
 
-                                int year2 = int.Parse(SalesEndDateTime[0].ToString());
-                                int month2 = int.Parse(SalesEndDateTime[1].ToString());
-                                int day2 = int.Parse(SalesEndDateTime[2].ToString());
+                                int year2 = int.Parse(SalesEndDateTime[0]);
+                                int month2 = int.Parse(SalesEndDateTime[1]);
+                                int day2 = int.Parse(SalesEndDateTime[2]);
 
                                 // the event where they are the same dates
                                 if(year1 == year2 && month1 == month2 && day1 == day2)
@@ -178,7 +178,7 @@ namespace calsato.Utility
                                 DateTime previous;
                                 if (DateTime.TryParse(savedDate.ToString(), out previous))
                                 {
-                                    savedDate = TimeUtil.convertTimeReverseString(previous);
+                                    savedDate = TimeUtil.ConvertCentralToUtc(previous);
                                 }
                                 else
                                 {
@@ -187,7 +187,7 @@ namespace calsato.Utility
 
                                 // timezone = true
                                 // compare with current time to update date
-                                DateTime DateTimeNow = TimeUtil.convertTimeString(DateTime.UtcNow);
+                                DateTime DateTimeNow = TimeUtil.ConvertUtcToCentral(DateTime.UtcNow);
                                 if (year2 > year1)
                                 {
                                     if (Constants.DEBUG)

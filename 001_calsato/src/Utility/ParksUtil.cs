@@ -277,8 +277,8 @@ namespace calsato.Utility
             if (resultSize)
             {
                 bool resultIds = false;
-                AIds nparkIdsSet = await APIHelper.GetParkIdsAndCheckSyncDate();
-                if (nparkIdsSet != null)
+                AIds newIds = await APIHelper.GetParkIdsAndCheckSyncDate();
+                if (newIds != null)
                 {
                     resultIds = true;
                 }
@@ -289,7 +289,7 @@ namespace calsato.Utility
                 if (resultIds)
                 {
                     // nPark is newly built data, park is old data which is other akin
-                    List<string> nParkIdsSet = nparkIdsSet.Ids;
+                    List<string> nParkIdsSet = newIds.Ids;
                     // if the total id length is different then perform a sync
                     List<Parks> parks = await DBHelper.RetrieveAllParks();
 
@@ -377,7 +377,7 @@ namespace calsato.Utility
                                     return false;
                                 }
 
-                                await FileManager.DeleteAllMapbBlobs();
+                                await FileManager.DeleteAllMapBlobs();
                             }
                             DBHelper.StartTransaction();
                             // Sub-objects will not load without the parent being loaded first
@@ -651,7 +651,7 @@ namespace calsato.Utility
             Settings.Seasons = APIHelper.Seasons;
 
             ResultValue result = new ResultValue { Val = -1, Message = "Parks not in database"};
-            result.Val = DBHelper.Save(APIHelper.ParkIds);
+            result.Val = DBHelper.Save(APIHelper.ParksById);
 
 
             result.Val = DBHelper.Save(APIHelper.Parks);

@@ -29,7 +29,7 @@ namespace calsato.Utility
         public static async Task<bool> LoadAllSavedLocationDisplay(CancellationTokenSource cts = null)
         {
             //in case we don't fire the dialog
-            IProgressDialog ignored = null;
+            IProgressDialog loadingDialog = null;
 
             //nlog
             CrossLoggingService.Current.Debug(TAG + " Pulling saved locations.");
@@ -37,12 +37,12 @@ namespace calsato.Utility
             //get ui components
             if (cts == null)
             {
-                ignored = UserDialogs.Instance.Loading(AppResources.LoadImages);
+                loadingDialog = UserDialogs.Instance.Loading(AppResources.LoadImages);
             }
             bool scanPassed = false;
 
             //set counter for success and analytics
-            string totalDownloaded;
+            string summary;
 
             //get all saved image locations
             List<Saved> saved = await SavedRepository.GetAllSavedAssetLocations();
@@ -91,24 +91,24 @@ namespace calsato.Utility
             try
             {
                 //mark
-                totalDownloaded = $"{TAG} Playing Cards for {saved.Count()} cards.";
+                summary = $"{TAG} Playing Cards for {saved.Count()} cards.";
 
                 //preconditions
-                if (ignored != null)
+                if (loadingDialog != null)
                 {
                     // The dialog is hidden only if this call created it, which happens when cts
                     // was null.
-                    ignored.Hide();
+                    loadingDialog.Hide();
                 }
 
                 //set flag
                 scanPassed = true;
 
                 //nlog
-                CrossLoggingService.Current.Debug(totalDownloaded);
+                CrossLoggingService.Current.Debug(summary);
 
                 //analytics
-                Logger.LogEvent(totalDownloaded);
+                Logger.LogEvent(summary);
             }
             catch (Exception e)
             {

@@ -171,11 +171,11 @@ namespace calsato.Utility
                             break;
                         }
                         // Only a park changed since the last refresh is updated.
-                        DateTime dateTimeZeroMinus24 = await timeTask;
+                        DateTime lastRefresh = await timeTask;
                         DateTime dateTimeUpdated = park.Modified ?? DateTime.MinValue;
 
                         //test for increment
-                        if (dateTimeUpdated > dateTimeZeroMinus24)
+                        if (dateTimeUpdated > lastRefresh)
                         {
                             // updateCompletionStatus stays true only while every updated park
                             // succeeded.

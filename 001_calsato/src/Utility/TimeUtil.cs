@@ -9,12 +9,12 @@ namespace calsato.Utility
     {
         public static readonly string TIME_ZONE = "America/Chicago";
 
-        public static DateTime convertTimeString(DateTime utc)
+        public static DateTime ConvertUtcToCentral(DateTime utc)
         {
             return TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.SpecifyKind(utc, DateTimeKind.Utc), TIME_ZONE);
         }
 
-        public static DateTime convertTimeReverseString(DateTime central)
+        public static DateTime ConvertCentralToUtc(DateTime central)
         {
             return TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(central, DateTimeKind.Unspecified), TimeZoneInfo.FindSystemTimeZoneById(TIME_ZONE));
         }

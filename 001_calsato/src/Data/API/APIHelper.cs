@@ -30,9 +30,9 @@ namespace calsato.Data.API
 		/// </summary>
 		public const string FIELD_SYSTEM_SETTINGS = "settings";
 
-		public static string UrlSystemSettings => (FIELD_SYSTEM_SETTINGS + "/").FromRow();
-		public static string UrlParkIds => "parks/ids/".FromRow();
-		public static string UrlNoticeIds => "notices/ids/".FromRow();
+		public static string UrlSystemSettings => (FIELD_SYSTEM_SETTINGS + "/").ToApiUrl();
+		public static string UrlParkIds => "parks/ids/".ToApiUrl();
+		public static string UrlNoticeIds => "notices/ids/".ToApiUrl();
 
 		/// <summary>
 		/// A client on the web API's base address.
@@ -44,7 +44,7 @@ namespace calsato.Data.API
 		/// The parks of the last GetParks: pulled with the list, or one by one by id.
 		/// </summary>
 		public static List<Parks> Parks = new List<Parks>();
-		public static List<Parks> ParkIds = new List<Parks>();
+		public static List<Parks> ParksById = new List<Parks>();
 
 		/// <summary>
 		/// The child rows of the last GetParks' parks, and their schedules by park id.
@@ -110,13 +110,13 @@ namespace calsato.Data.API
 			try
 			{
 				Parks = parkIds == null ? await GetParkList() : new List<Parks>();
-				ParkIds = new List<Parks>();
+				ParksById = new List<Parks>();
 				foreach (var id in parkIds ?? new List<string>())
 				{
 					var park = await PullPark(id);
-					if (park != null) ParkIds.Add(park);
+					if (park != null) ParksById.Add(park);
 				}
-				var pulled = Parks.Concat(ParkIds).ToList();
+				var pulled = Parks.Concat(ParksById).ToList();
 				Downloads = pulled.SelectMany(p => p.Downloads ?? new List<Downloads>()).ToList();
 				Gallery = pulled.SelectMany(p => new[] { p.Gallery?.VTours, p.Gallery?.Images, p.Gallery?.Videos }).Where(g => g != null).SelectMany(g => g).ToList();
 				ParksUnits = pulled.SelectMany(p => p.Units ?? new List<Units>()).ToList();

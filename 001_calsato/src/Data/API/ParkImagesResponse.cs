@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace CrossNetworkConnection
+namespace calsato.Data.API
 {
     /// <summary>
     /// A park's images as the parks web API answers them (GeneralRS.GetParkImages).

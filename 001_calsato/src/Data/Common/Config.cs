@@ -16,7 +16,7 @@ namespace calsato.Data.Common
         /// <summary>
         /// The parks list path; a 304 on it keeps the cached list.
         /// </summary>
-        public static string ParksSyncUrl => "parks/".FromRow();
+        public static string ParksSyncUrl => "parks/".ToApiUrl();
 
         public static void Load()
         {
@@ -26,7 +26,7 @@ namespace calsato.Data.Common
         /// <summary>
         /// An API path as a full URL on the configured base.
         /// </summary>
-        public static string FromRow(this string path)
+        public static string ToApiUrl(this string path)
         {
             return BaseUrl + path;
         }

@@ -24,9 +24,9 @@ namespace calsato.Data.Common
     }
 
     /// <summary>
-    /// Log tags named after the calling member.
+    /// Log tags named after the calling file.
     /// </summary>
-    public static class NLogger
+    public static class LogTag
     {
         public static string GetSource([CallerFilePath] string file = null)
         {

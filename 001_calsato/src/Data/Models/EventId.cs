@@ -9,7 +9,7 @@ namespace calsato.Data.Models
         /// The log line of an analytics event; the event reaches analytics only when the platform
         /// has an analytics service.
         /// </summary>
-        public static string TrackEventIfAble(string eventId)
+        public static string LogLine(string eventId)
         {
             return App.Tracker == null ? "Event (no analytics service): " + eventId : "Event: " + eventId;
         }

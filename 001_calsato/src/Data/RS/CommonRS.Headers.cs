@@ -26,10 +26,10 @@ namespace calsato.Data.RS
 		private static string Version => AppInfo.VersionString;
 
 		/// <summary>
-		/// Nothing is kept in memory between pulls; this gives the shared list syncs a fresh token
-		/// source, so an earlier cancellation does not end the next pull.
+		/// Gives the shared list syncs a fresh token source, so an earlier cancellation does not end
+		/// the next pull.
 		/// </summary>
-		public static void ClearAllMemCache()
+		public static void RenewTokenSource()
 		{
 			cts = new CancellationTokenSource();
 		}

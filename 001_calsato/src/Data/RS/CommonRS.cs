@@ -16,7 +16,7 @@ namespace calsato.Data.RS
 {
 	public partial class CommonRS
 	{
-		private string TAG => NLogger.GetSource();
+		private string TAG => LogTag.GetSource();
 
 		#region SYNC : API CRUD
 		/// <summary>
@@ -70,7 +70,7 @@ namespace calsato.Data.RS
 				flurlRequest
 					.WithHeader(CommonRS.PARAM_DEVICE_TOKEN, DeviceInfo.Model)
 					.WithHeader(CommonRS.PARAM_PLATFORM, DeviceInfo.Platform.ToString())
-					.WithHeader(CommonRS.PARAM_VERSION, Version.ToString())
+					.WithHeader(CommonRS.PARAM_VERSION, Version)
 					.WithHeader(CommonRS.PARAM_TIMESTAMP, now.ToString());
 
                 IFlurlResponse httpResponse = await flurlRequest.GetAsync(cts.Token);

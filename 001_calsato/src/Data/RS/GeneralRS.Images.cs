@@ -1,7 +1,7 @@
 using System.Linq;
 using calsato.Data.Models;
 using calsato.Data.Utility;
-using CrossNetworkConnection;
+using calsato.Data.API;
 
 namespace calsato.Data.RS
 {

@@ -21,7 +21,7 @@ namespace calsato.Data.RS
 		{
 			try
 			{
-				return (await path.FromRow().AllowAnyHttpStatus().GetAsync()).ResponseMessage;
+				return (await path.ToApiUrl().AllowAnyHttpStatus().GetAsync()).ResponseMessage;
 			}
 			catch (FlurlHttpException ex)
 			{

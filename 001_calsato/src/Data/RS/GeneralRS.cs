@@ -21,29 +21,29 @@ namespace calsato.Data.RS
 		/// <summary>
 		/// API Methods
 		/// </summary>
-		public static readonly string UrlParksList = "parks/".FromRow(); //cache first
+		public static readonly string UrlParksList = "parks/".ToApiUrl(); //cache first
 
-		public static readonly string UrlPark = "park/?n={urlTag}".FromRow(); //cache first
+		public static readonly string UrlPark = "park/?n={urlTag}".ToApiUrl(); //cache first
 
-		public static readonly string UrlPasses = "passes/".FromRow();
-		public static readonly string UrlPassDetails = "passdetails/?name={passname}".FromRow();
+		public static readonly string UrlPasses = "passes/".ToApiUrl();
+		public static readonly string UrlPassDetails = "passdetails/?name={passname}".ToApiUrl();
 
-		public static readonly string UrlNotices = "notices/".FromRow();
-		public static readonly string UrlPullMessages = "messages/".FromRow();
+		public static readonly string UrlNotices = "notices/".ToApiUrl();
+		public static readonly string UrlPullMessages = "messages/".ToApiUrl();
 
-		public static readonly string UrlPushMessages = "PushAlert_Insert/?Message={message}&Channel={channel}&Username={username}&Password={password}".FromRow();
+		public static readonly string UrlPushMessages = "PushAlert_Insert/?Message={message}&Channel={channel}&Username={username}&Password={password}".ToApiUrl();
 
-		public static readonly string UrlAllMessages = "AllMessages/".FromRow();
+		public static readonly string UrlAllMessages = "AllMessages/".ToApiUrl();
 
-		public static readonly string UrlEvents = "events/".FromRow();
-		public static readonly string UrlEventsPark = "parkevents/?name={parkname}".FromRow();
+		public static readonly string UrlEvents = "events/".ToApiUrl();
+		public static readonly string UrlEventsPark = "parkevents/?name={parkname}".ToApiUrl();
 
 		#endregion
 
 		/// <summary>
 		/// Tag source for log lines written by this class.
 		/// </summary>
-		private string TAG => NLogger.GetSourceForEvents();
+		private string TAG => LogTag.GetSourceForEvents();
 
 		/// <summary>
 		/// The Adapter methods wrap a single call and turn an exception into an error result.

@@ -12,9 +12,7 @@ using calsato.Data.ViewModel;
 using calsato.Globals;
 using calsato.Utility;
 using SQLite;
-using LM = calsato.Utility.Logger;
-using PassportDAO = calsato.Data.Repository.PassportRepo;
-using SavedDAO = calsato.Data.Repository.SavedRepo;
+using Logger = calsato.Utility.Logger;
 
 namespace calsato.Data.RS
 {
@@ -57,7 +55,7 @@ namespace calsato.Data.RS
         {
             try
             {
-                PassportDAO passport = new PassportDAO();
+                PassportRepo passport = new PassportRepo();
                 // The null test is already covered by IsNullOrWhiteSpace. A blank or whitespace
                 // token counts as signed out and takes the local path.
                 if (userContext?.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
@@ -79,7 +77,7 @@ namespace calsato.Data.RS
             catch (Exception e)
             {
                 string msg = TAG + "::GetPassport(passport)";
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
                 return string.Empty;
             }
         }
@@ -94,7 +92,7 @@ namespace calsato.Data.RS
 
             try
             {
-                PassportDAO passport = new PassportDAO();
+                PassportRepo passport = new PassportRepo();
                 if (userContext?.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
                     return await passport.GetPassport(lastSync, userContext, cts);
@@ -116,7 +114,7 @@ namespace calsato.Data.RS
             catch (Exception e)
             {
                 string msg = TAG + "::GetPassport(passport)";
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
 
                 // Any failure, including a network failure, becomes an all-empty ResultValue
                 // rather than an exception.
@@ -138,10 +136,10 @@ namespace calsato.Data.RS
 
             try
             {
-                PassportDAO passportDAO = new PassportDAO();
+                PassportRepo passportRepo = new PassportRepo();
                 if (userContext?.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
-                    return await passportDAO.SavePassport(passport, userContext, cts);
+                    return await passportRepo.SavePassport(passport, userContext, cts);
                 }
                 else
                 {
@@ -156,7 +154,7 @@ namespace calsato.Data.RS
             }
             catch (Exception e)
             {
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
                 // Failures carry the client-error toast marker plus the method tag and exception
                 // text, so they can be shown to the user.
                 return new ResultValue(GlobalsTx.ToastMessageErrorClient, msg, e.Message);
@@ -213,7 +211,7 @@ namespace calsato.Data.RS
             catch (Exception e)
             {
                 string msg = TAG + "::SavePassportListAsync(strings)";
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
                 return false;
             }
             return true;
@@ -222,7 +220,7 @@ namespace calsato.Data.RS
         /// <summary>
         /// Without a token the local repository deletes it, as the other calls do without one.
         /// </summary>
-        public async Task<ResultValue> DeletePassportAsync(Passport saved, UserContext userContext)
+        public async Task<ResultValue> DeletePassportAsync(Passport passport, UserContext userContext)
         {
             CancellationTokenSource cts = new CancellationTokenSource();
             string msg = TAG + "::DeletePassport(Passport)";
@@ -231,14 +229,14 @@ namespace calsato.Data.RS
             {
                 if (userContext?.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
-                    return await new PassportDAO().DeletePassport(saved, userContext, cts);
+                    return await new PassportRepo().DeletePassport(passport, userContext, cts);
                 }
                 else
                 {
                     // The delete path is Id then ParkName. SavedRS uses the reverse order, Park
                     // then Id.
                     var response = await TestApiEndpoint
-                        .AppendPathSegment(UrlPassportDelete + saved.Id + "/" + saved.ParkName)
+                        .AppendPathSegment(UrlPassportDelete + passport.Id + "/" + passport.ParkName)
                         .WithOAuthBearerToken(userContext.IdToken)
                         .WithHeader(GlobalsTx.HttpParkOperatorHeader, GlobalsTx.HttpParkOperatorHeaderValue)
                         .DeleteAsync(cts.Token);
@@ -248,7 +246,7 @@ namespace calsato.Data.RS
             }
             catch (Exception e)
             {
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
                 return new ResultValue(GlobalsTx.ToastMessageErrorClient, msg, e.Message);
             }
             finally

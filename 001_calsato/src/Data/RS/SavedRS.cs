@@ -15,9 +15,7 @@ using calsato.Data.ViewModel;
 using calsato.Globals;
 using calsato.Utility;
 using SQLite;
-using LM = calsato.Utility.Logger;
-using PassportDAO = calsato.Data.Repository.PassportRepo;
-using SavedDAO = calsato.Data.Repository.SavedRepo;
+using Logger = calsato.Utility.Logger;
 
 namespace calsato.Data.RS
 {
@@ -46,7 +44,7 @@ namespace calsato.Data.RS
         {
             try
             {
-                SavedDAO saved = new SavedDAO();
+                SavedRepo saved = new SavedRepo();
                 if (userContext.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
                     return await saved.GetSaved(userContext);
@@ -66,7 +64,7 @@ namespace calsato.Data.RS
             catch (Exception e)
             {
                 string msg = TAG + "::GetSaved(saved)";
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
                 return string.Empty;
             }
         }
@@ -81,7 +79,7 @@ namespace calsato.Data.RS
 
             try
             {
-                SavedDAO saved = new SavedDAO();
+                SavedRepo saved = new SavedRepo();
                 if (userContext.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
                     return await saved.GetSaved(lastSync, userContext, cts);
@@ -101,7 +99,7 @@ namespace calsato.Data.RS
             catch (Exception e)
             {
                 string msg = TAG + "::GetSaved(saved)";
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
 
                 // Any exception yields an all-empty ResultValue instead of a throw.
                 return new ResultValue("", "", "");
@@ -122,10 +120,10 @@ namespace calsato.Data.RS
 
             try
             {
-                SavedDAO savedDAO = new SavedDAO();
+                SavedRepo savedRepo = new SavedRepo();
                 if (userContext.IdToken == null || string.IsNullOrWhiteSpace(userContext.IdToken))
                 {
-                    return await savedDAO.SaveSaved(saved, userContext, cts);
+                    return await savedRepo.SaveSaved(saved, userContext, cts);
                 }
                 else
                 {
@@ -140,7 +138,7 @@ namespace calsato.Data.RS
             }
             catch (Exception e)
             {
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
                 // Errors are returned as a client-error toast result holding the method tag and
                 // exception message.
                 return new ResultValue(GlobalsTx.ToastMessageErrorClient, msg, e.Message);
@@ -194,7 +192,7 @@ namespace calsato.Data.RS
             catch (Exception e)
             {
                 string msg = TAG + "::SaveSavedListAsync(strings)";
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
                 return false;
             }
             return true;
@@ -207,7 +205,7 @@ namespace calsato.Data.RS
         public async Task<ResultValue> AddParksByUser(UserContext userContext, IEnumerable<Parks> parks)
         {
             ResultValue rv = null;
-            foreach (var saved in parks.Select(p => new SavedDAO().GetSavedBy(p.Name)))
+            foreach (var saved in parks.Select(p => new SavedRepo().GetSavedBy(p.Name)))
             {
                 rv = await SaveSavedAsync(saved, userContext);
                 if (!rv.Success) break;
@@ -246,7 +244,7 @@ namespace calsato.Data.RS
             }
             catch (Exception e)
             {
-                if (LM.IsShouldLogError(e)) LM.LogError(msg, e);
+                if (Logger.IsShouldLogError(e)) Logger.LogError(msg, e);
 
                 return new ResultValue(GlobalsTx.ToastMessageErrorClient, msg, e.Message);
             }

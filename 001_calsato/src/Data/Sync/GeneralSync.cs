@@ -19,7 +19,7 @@ namespace calsato.Data.Sync
 	/// </summary>
 	public class GeneralSync
 	{
-		private string TAG => NLogger.GetSource();
+		private string TAG => LogTag.GetSource();
 
 		private readonly SQLite.SQLiteConnection db;
 
@@ -113,8 +113,8 @@ namespace calsato.Data.Sync
 
 			try
 			{
-				// The memory cache is cleared first so the parks list is fetched again.
-				CommonRS.ClearAllMemCache();
+				// A fresh token source first, so an earlier cancellation does not end this pull.
+				CommonRS.RenewTokenSource();
 				GeneralRS generalRS = new GeneralRS(db);
 
 				ResultValue resultValue = await generalRS.ParksList(CommonRS.cts); // This all parks URL

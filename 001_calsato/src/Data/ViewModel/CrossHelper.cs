@@ -117,7 +117,7 @@ namespace calsato.Data.ViewModel
 
         public static Task<double[]> GetLocation()
         {
-            return NearMeUtil.GetUserLocation2_0();
+            return NearMeUtil.GetUserLocation();
         }
 
         public static Task NearMeSetup(double[] position)

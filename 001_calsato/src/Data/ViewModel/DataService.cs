@@ -25,7 +25,7 @@ namespace calsato.Data.ViewModel
 
         /// <summary>
         /// The stored parks with their amenities; while filters are checked, only the parks that
-        /// match them (App.MySWAPIndex).
+        /// match them (App.FilteredParkIds).
         /// </summary>
         public static IEnumerable<Parks> Parks
         {
@@ -34,9 +34,9 @@ namespace calsato.Data.ViewModel
                 var parks = DbConn.Table<Parks>().ToList();
                 var amenities = DbConn.Table<RelAmenities>().ToList().ToLookup(a => a.Park, a => a.Amenity);
                 parks.ForEach(p => p.Amenities = amenities[p.Id].ToList());
-                var filtered = App.MySWAPIndex != null
+                var filtered = App.FilteredParkIds != null
                     && App.SwitchFilters1.Concat(App.SwitchFilters2).Concat(App.CheckboxFilters).Any(f => f.IsChecked);
-                return filtered ? parks.Where(p => App.MySWAPIndex.Contains(p.Id)).ToList() : parks;
+                return filtered ? parks.Where(p => App.FilteredParkIds.Contains(p.Id)).ToList() : parks;
             }
         }
 

@@ -283,7 +283,7 @@ namespace calsato.Data.ViewModel
             var context = App.UserContext;
 
             // The matching park ids narrow the list and the map.
-            App.MySWAPIndex = _filterIds;
+            App.FilteredParkIds = _filterIds;
 
             var filters = new List<string>();
             filters.AddRange(App.SwitchFilters1.Where(f => f.IsChecked).Select(f => f.Id).ToList());

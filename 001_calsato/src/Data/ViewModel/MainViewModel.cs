@@ -44,7 +44,7 @@ namespace calsato.Data.ViewModel
         public MainViewModel NavigateMainViewModel => this;
 
         /// <summary>
-        /// The image gallery opened last; the.ParkImages are its images.
+        /// The image gallery opened last; AppParts.ParkImages are its images.
         /// </summary>
         public ParkImagesVM Images { get; private set; }
 
@@ -120,7 +120,7 @@ namespace calsato.Data.ViewModel
             var images = new ParkImagesVM { Park = park };
             images.Init();
             Images = images;
-            // the page shows the.ParkImages in place of the context it is given
+            // the page shows AppParts.ParkImages in place of the context it is given
             return Navigation.PushAsync(new ParkImages { BindingContext = images });
         }
 

@@ -142,7 +142,7 @@ namespace calsato.Data.ViewModel
                         var page = (Page)Activator.CreateInstance(typeof(App).Assembly.GetType(menuItem.PageClass));
                         // A page that shows a web address (the park passes) is given the item's url.
                         if (menuItem.Url != null) page.GetType().GetProperty("Url")?.SetValue(page, menuItem.Url);
-                        await the.DetailPane.Navigation.PushAsync(page);
+                        await AppParts.DetailPane.Navigation.PushAsync(page);
                     }
                     else
                     {

@@ -202,7 +202,7 @@ namespace calsato.Data.ViewModel
                 }
                 else
                 {
-                    CrossNetworkConnection.GetParkImagesResponseModel gallery = CrossHelper.Current.ApiRestClient.ParkGalleryResult;
+                    calsato.Data.API.GetParkImagesResponseModel gallery = CrossHelper.Current.ApiRestClient.ParkGalleryResult;
 
                     List<Discover.Gallery> discoverList = CrossHelper.Current.Database.GetDiscoverGalleryList();
 
@@ -222,7 +222,7 @@ namespace calsato.Data.ViewModel
 
                             // This loop has no break, so it still visits every item after ten
                             // images are added, adding nothing more.
-                            foreach (CrossNetworkConnection.ParkImage images in gallery.Data)
+                            foreach (calsato.Data.API.ParkImage images in gallery.Data)
                             {
                                 /* Only want 10 images per park displayed */
                                 if (imageCount <= 10)

@@ -226,7 +226,7 @@ namespace calsato.Data.ViewModel
                     // The visits are read from the file before it is deleted; the database rows
                     // of those visits go too.
                     var passportVisits = DbService.GetPassport(parkdir);
-                    App.PortableService.DeleteFile(parkdir);
+                    App.FileService.DeleteFile(parkdir);
                     if (passportVisits.Count > 0)
                     {
                         // Walks the visits in reverse order. Each delete is started without being

@@ -230,7 +230,7 @@ namespace calsato.Data.ViewModel
                     // app directory, whatever folder or extension FILEPATH had.
                     var filedir = $"{Xamarin.Essentials.FileSystem.AppDataDirectory}/{Path.GetFileNameWithoutExtension(_passport.FILEPATH)}.txt";
                     bool removed = false;
-                    if (App.PortableService.FileExists(filedir))
+                    if (App.FileService.FileExists(filedir))
                     {
                         List<Passport> passports = DbService.GetPassport(filedir);
                         StringBuilder sb = new StringBuilder();
@@ -254,7 +254,7 @@ namespace calsato.Data.ViewModel
                                 count++;
                             }
                         }
-                        App.PortableService.SaveFile(filedir, Encoding.UTF8.GetBytes(sb.ToString()));
+                        App.FileService.SaveFile(filedir, Encoding.UTF8.GetBytes(sb.ToString()));
                     }
                     // The visit's row goes too (signed in the web API's delete reaches the table
                     // only with the next sync otherwise).

@@ -310,7 +310,7 @@ namespace calsato.Data.ViewModel
             {
                 await Application.Current.MainPage.DisplayAlert(
                     Constants.InternetErr,
-                    Constants.NetErr4,
+                    Constants.NearMeInternetErr,
                     Constants.Ok);
 
                 _thisVM.IsActIndVisible = false;
@@ -488,7 +488,7 @@ namespace calsato.Data.ViewModel
 
             if (icc)
             {
-                var thecoords = await NearMeUtil.GetUserLocation2_0();
+                var thecoords = await NearMeUtil.GetUserLocation();
 
                 // no location: the alert asks for the location permission
                 if (thecoords == null)
@@ -535,7 +535,7 @@ namespace calsato.Data.ViewModel
             {
                 await Application.Current.MainPage.DisplayAlert(
                     Constants.InternetErr,
-                    Constants.NetErr4,
+                    Constants.NearMeInternetErr,
                     Constants.Ok);
             }
         }

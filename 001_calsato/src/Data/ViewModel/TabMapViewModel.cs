@@ -187,7 +187,7 @@ namespace calsato.Data.ViewModel
             {
                 await Application.Current.MainPage.DisplayAlert(
                     Constants.InternetErr,
-                    Constants.NetErr4,
+                    Constants.NearMeInternetErr,
                     Constants.Ok);
             }
         });
@@ -378,7 +378,7 @@ namespace calsato.Data.ViewModel
 
             if (icc)
             {
-                var thecoords = await NearMeUtil.GetUserLocation2_0();
+                var thecoords = await NearMeUtil.GetUserLocation();
 
                 // no location: the alert asks for the location permission
                 if (thecoords == null)
@@ -414,7 +414,7 @@ namespace calsato.Data.ViewModel
             {
                 await Application.Current.MainPage.DisplayAlert(
                     Constants.InternetErr,
-                    Constants.NetErr4,
+                    Constants.NearMeInternetErr,
                     Constants.Ok);
             }
         }

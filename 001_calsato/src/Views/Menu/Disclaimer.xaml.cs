@@ -37,8 +37,8 @@ namespace calsato.Views.Menu
             {
                 // Fetches when the terms table is empty, holds no 3381 row yet (the EULA may be
                 // cached alone) or the disclaimer row has the placeholder text.
-                if ((await the.TermsDataBase.GetTermsAsync()).Count < 1 ||
-                    (await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381))?.terms_text is null or "NO TERMS RECORD")
+                if ((await AppParts.TermsDataBase.GetTermsAsync()).Count < 1 ||
+                    (await AppParts.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381))?.terms_text is null or "NO TERMS RECORD")
                 {
                     AppUtils.ShowProcessingWindow();
 
@@ -69,12 +69,12 @@ namespace calsato.Views.Menu
                         };
                         // Records are only added, never replaced, so a second fetch can store
                         // duplicates.
-                        await the.TermsDataBase.AddRecordAsync(eula);
+                        await AppParts.TermsDataBase.AddRecordAsync(eula);
                     }
                 }
 
                 // try get the current disclaimer
-                var disclaimer = await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381);
+                var disclaimer = await AppParts.TermsDataBase.GetRecordAsync(A => A.terms_id == 3381);
                 if (disclaimer == null)
                 {
                     this.ToastError("Unknown");

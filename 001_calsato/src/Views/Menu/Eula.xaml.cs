@@ -36,8 +36,8 @@ namespace calsato.Views.Menu
             if (Connectivity.NetworkAccess != NetworkAccess.None)
             {
                 // Same caching rule as the disclaimer, using record 3380 instead.
-                if ((await the.TermsDataBase.GetTermsAsync()).Count < 1 ||
-                    (await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380))?.terms_text is null or "NO TERMS RECORD")
+                if ((await AppParts.TermsDataBase.GetTermsAsync()).Count < 1 ||
+                    (await AppParts.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380))?.terms_text is null or "NO TERMS RECORD")
                 {
                     HttpResponseMessage resp =
                         await ApiServices.GetData("fetchdisclaimer/in/3380");
@@ -66,12 +66,12 @@ namespace calsato.Views.Menu
                         };
                         // Fetched records are appended to the cache, not merged with existing
                         // rows.
-                        await the.TermsDataBase.AddRecordAsync(eula);
+                        await AppParts.TermsDataBase.AddRecordAsync(eula);
                     }
                 }
 
                 // try get the current eula
-                var eula1 = await the.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380);
+                var eula1 = await AppParts.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380);
                 if (eula1 == null)
                 {
                     this.ToastError("Unknown");

@@ -52,9 +52,9 @@ namespace calsato.Views.Misc
                 item.Add(value);
                 imageLabel.Text = value.Description;
                 // The counter starts at the given image's position in the gallery.
-                LabelNumber.Text = value.ImageCount + " of " + the.ParkImages.Count;
+                LabelNumber.Text = value.ImageCount + " of " + AppParts.ParkImages.Count;
                 image.Source = ImageSource.FromUri(new Uri(item.First().Url));
-                image.LoadingPlaceholder = the.ParkImages.First().LoadingPlaceholderSource;
+                image.LoadingPlaceholder = AppParts.ParkImages.First().LoadingPlaceholderSource;
                 // The swipe handler reads the current image from this binding context, so it must
                 // hold the shown image.
                 cache.BindingContext = item;
@@ -126,7 +126,7 @@ namespace calsato.Views.Misc
             // exact multiple. Example: 45 images give a remainder of 15 and a total of 60; 40
             // images give 60; 19 images give 19.
             int remainder = 0, imgPerPage = 20;
-            galleries = the.ParkImages;
+            galleries = AppParts.ParkImages;
 
             int numImages = galleries.Count;
             if (numImages < imgPerPage)
@@ -171,8 +171,8 @@ namespace calsato.Views.Misc
             // ImageCount is compared as a string, so a match needs the plain decimal form with no
             // padding. SingleOrDefault throws if two images share a count and gives null at either
             // end of the gallery, where the shown image stays.
-            var prevImage = the.ParkImages.SingleOrDefault(p => p.ImageCount == (Convert.ToInt32(currentImage.ImageCount) - 1).ToString());
-            var nextImage = the.ParkImages.SingleOrDefault(p => p.ImageCount == (Convert.ToInt32(currentImage.ImageCount) + 1).ToString());
+            var prevImage = AppParts.ParkImages.SingleOrDefault(p => p.ImageCount == (Convert.ToInt32(currentImage.ImageCount) - 1).ToString());
+            var nextImage = AppParts.ParkImages.SingleOrDefault(p => p.ImageCount == (Convert.ToInt32(currentImage.ImageCount) + 1).ToString());
             if ((e.Direction == SwipeDirection.Left ? nextImage : prevImage) == null)
             {
                 AppUtils.AppActions.ProgressRing = false;
@@ -188,11 +188,11 @@ namespace calsato.Views.Misc
                     {
                         case "1":
                             cache.BindingContext= new List<Gallery> { nextImage };
-                            LabelNumber.Text = "2 of " + the.ParkImages.Count;
+                            LabelNumber.Text = "2 of " + AppParts.ParkImages.Count;
                             break;
                         default:
                             cache.BindingContext= new List<Gallery> { nextImage };
-                            LabelNumber.Text = String.Format("{0} of {1}", Convert.ToInt32(currentImageCount) + 1, the.ParkImages.Count);
+                            LabelNumber.Text = String.Format("{0} of {1}", Convert.ToInt32(currentImageCount) + 1, AppParts.ParkImages.Count);
                             break;
                     }
                     break;
@@ -201,11 +201,11 @@ namespace calsato.Views.Misc
                     {
                         case "2":
                             cache.BindingContext = new List<Gallery> { prevImage };
-                            LabelNumber.Text = String.Format("{0} of {1}", 1, the.ParkImages.Count);
+                            LabelNumber.Text = String.Format("{0} of {1}", 1, AppParts.ParkImages.Count);
                             break;
                         default:
                             cache.BindingContext = new List<Gallery> { prevImage };
-                            LabelNumber.Text = String.Format("{0} of {1}", Convert.ToInt32(currentImageCount) - 1, the.ParkImages.Count);
+                            LabelNumber.Text = String.Format("{0} of {1}", Convert.ToInt32(currentImageCount) - 1, AppParts.ParkImages.Count);
                             break;
                     }
                     break;

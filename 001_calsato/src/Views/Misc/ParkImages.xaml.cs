@@ -28,7 +28,7 @@ namespace calsato.Views.Misc
         {
             // Any binding context set from outside is replaced by the global park image list,
             // which the page's content then gets.
-            BindingContext = the.ParkImages;
+            BindingContext = AppParts.ParkImages;
             base.OnBindingContextChanged();
         }
     }

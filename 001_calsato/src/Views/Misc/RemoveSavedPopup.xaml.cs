@@ -88,7 +88,7 @@ namespace calsato.Views.Misc
                           int saveItemCount = App.Connection.Update(parksvisited);
 
                           // the opener removes the park from the saved parks
-                          Parks savedPark = the.SavedParks.Find(A => A.Id == parksvisited.Id);
+                          Parks savedPark = AppParts.SavedParks.Find(A => A.Id == parksvisited.Id);
 
                           if (savedPark != null)
                           {

@@ -29,7 +29,7 @@ namespace calsato.Data.Models.Generic
             this.AddRange(events);
             // MonthYear becomes the month text followed by the year, e.g. month 3, year 2021 gives
             // that month's text then 2021.
-            var monthVal = DateTool.ConvertMonthToMonthYear(month);
+            var monthVal = DateTool.GetMonthName(month);
             MonthYear = $"{monthVal} {year}";
         }
     }

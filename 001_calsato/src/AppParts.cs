@@ -9,7 +9,7 @@ namespace calsato
     /// <summary>
     /// Short names the pages use for the app's shared parts.
     /// </summary>
-    public static class the
+    public static class AppParts
     {
         /// <summary>
         /// The cached terms (disclaimer, EULA) in the app's database.

@@ -8,6 +8,6 @@ namespace calsato
         /// <summary>
         /// The device's files (the passport's visit files), as the view models name them.
         /// </summary>
-        public static IFileService PortableService => DependencyService.Get<IFileService>();
+        public static IFileService FileService => DependencyService.Get<IFileService>();
     }
 }
