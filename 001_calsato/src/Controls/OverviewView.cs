@@ -9,13 +9,13 @@ namespace calsato.Controls
     public class OverviewView : StackLayout
     {
         /// <summary>
-        /// Measures the section again so that its height fits its text; how (as the page appears)
+        /// Measures the section again so that its height fits its text; relayout (as the page appears)
         /// also lays its children out again.
         /// </summary>
-        public void UpdateHeight(bool how = false)
+        public void UpdateHeight(bool relayout = false)
         {
             InvalidateMeasure();
-            if (how) ForceLayout();
+            if (relayout) ForceLayout();
         }
 
         /// <summary>

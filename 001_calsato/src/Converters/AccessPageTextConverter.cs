@@ -11,13 +11,13 @@ namespace calsato.Converters
         {
             // The text itself is the notice lookup key. Output ends with two newlines except when
             // HasRecords is false and the text contains ClosedRefer, ignoring case.
-            if (NoticesRepo.HasParkNotices(App.Connection, $"{value.ToString()}"))
+            if (NoticesRepo.HasParkNotices(App.Connection, value.ToString()))
             {
                 writer.WriteValue($"{value.ToString()}\n\n");
             }
             else if (value.ToString().ToLower().Contains(AppResource.ResourceManager.GetString("ClosedRefer").ToLower()))
             {
-                writer.WriteValue($"{value.ToString()}");
+                writer.WriteValue(value.ToString());
             }
             else
             {

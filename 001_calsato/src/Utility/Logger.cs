@@ -344,12 +344,12 @@ namespace calsato.Utility
 
         #region Method tracing
         /// <summary>
-        /// Tag of the method entry and exit lines (the pages call this class MyDebug and M).
+        /// Tag of the method entry and exit lines (the pages call this class MyDebug).
         /// </summary>
-        public static readonly string T0 = "Trace";
+        public static readonly string TraceTag = "Trace";
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void D(string tag, MethodBase method)
+        public static void TraceMethod(string tag, MethodBase method)
         {
             Debug(tag, "(+) {0}.{1}", method.DeclaringType?.Name, method.Name);
         }
@@ -357,13 +357,13 @@ namespace calsato.Utility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void methodEnter([CallerMemberName] string member = null, [CallerFilePath] string file = null)
         {
-            Debug(T0, "(+) {0}.{1}", System.IO.Path.GetFileNameWithoutExtension(file), member);
+            Debug(TraceTag, "(+) {0}.{1}", System.IO.Path.GetFileNameWithoutExtension(file), member);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void methodExit([CallerMemberName] string member = null, [CallerFilePath] string file = null)
         {
-            Debug(T0, "(-) {0}.{1}", System.IO.Path.GetFileNameWithoutExtension(file), member);
+            Debug(TraceTag, "(-) {0}.{1}", System.IO.Path.GetFileNameWithoutExtension(file), member);
         }
         #endregion
     } // class Logger

@@ -14,7 +14,7 @@ namespace calsato.Views
             InitializeComponent();
 
 		    // The binding context is set here, once, at construction.
-		    SetupMessaging();
+		    SetBindingContext();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -29,7 +29,7 @@ namespace calsato.Views
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetupMessaging()
+        private void SetBindingContext()
         {
             BindingContext = PassportParkDetailVM.Instance;
         }
@@ -83,10 +83,9 @@ namespace calsato.Views
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnParkDetailLink(PassportParkDetailVM sender, string msg)
         {
-            // Despite its name, this holds whether the message is empty; a null or empty message
-            // leaves navigation unchanged.
-            var title = string.IsNullOrEmpty(msg);
-            if (title)
+            // A null or empty message leaves navigation unchanged.
+            var isEmpty = string.IsNullOrEmpty(msg);
+            if (isEmpty)
             {
 
                 return;

@@ -42,12 +42,12 @@ namespace calsato.Views {
 		protected override void OnAppearing() {
 			// Order matters: the source link and the map both read CurrentPark, so it must already
 			// be set when the page appears.
-			SetSov();
+			SetSourceOfTruth();
 			RebuildMap();
 			// Resetting to 0 first forces a change notification even when the stored interval
 			// equals the current one, which restarts the auto-slide.
-			ImageryCarousel.UpdateInterval = 0; ImageryCarousel.UpdateInterval = (int)Preferences.Get(DS.PreferenceFileKeys.ParkImageAutoSlide, DefaultCarouselInterval);
-			VisitorOverview.UpdateHeight(how: true);
+			ImageryCarousel.UpdateInterval = 0; ImageryCarousel.UpdateInterval = Preferences.Get(DS.PreferenceFileKeys.ParkImageAutoSlide, DefaultCarouselInterval);
+			VisitorOverview.UpdateHeight(relayout: true);
 		}
 
 		protected override void OnBindingContextChanged() {
@@ -58,7 +58,7 @@ namespace calsato.Views {
 			Description.Text = VisitorOverview.WrapText(Description.Text);
 		}
 
-		private void SetSov() {
+		private void SetSourceOfTruth() {
 			// State parks, natural areas and recreation areas link under "state-parks"; all other
 			// units link under "parks".
 			if (PassportParkDetailVM.Instance.CurrentPark.IsStateOrNaturalOrRecreationArea) {
@@ -73,11 +73,11 @@ namespace calsato.Views {
 			var centroid = PassportParkDetailVM.Instance.CurrentPark.GetCentroidStr();
 			// Fixed zoom level for the web map.
 			var lod = 9;
-			var pm = PassportParkDetailVM.Instance.CurrentPark.IsStateOrNaturalOrRecreationArea ? "state-parks" : "parks";
+			var parkPath = PassportParkDetailVM.Instance.CurrentPark.IsStateOrNaturalOrRecreationArea ? "state-parks" : "parks";
 
 			// Example: centroid "x,y", zoom 9 and a state park give
 			// center=x,y&zoom=9&park=state-parks.
-			var uri = $"https://www.outdoors.example/landwater/land/maps/webmaptx/index.html?mapid={uuid}&center={centroid}&zoom={lod}&widget=search,layers&park={pm}";
+			var uri = $"https://www.outdoors.example/landwater/land/maps/webmaptx/index.html?mapid={uuid}&center={centroid}&zoom={lod}&widget=search,layers&park={parkPath}";
 			Map.Source = uri;
 		}
 
@@ -123,16 +123,15 @@ namespace calsato.Views {
 
 				var colorBase = Color.FromHex("#ffffff");
 				var colorRaw = Color.FromHex("#222831");
-				var colorSuffix = 1 * carouselPercentagePassed;
 
                 // Blends each channel geometrically from white to dark: base^(1-t) * raw^t. At t
                 // 0.5 the red channel is sqrt(1.0 * 0.133), about 0.36.
                 var translatedColor = Color.FromRgba
                   (
-                    Math.Pow(colorBase.R, 1 - colorSuffix) * Math.Pow(colorRaw.R, colorSuffix)
-                  , Math.Pow(colorBase.G, 1 - colorSuffix) * Math.Pow(colorRaw.G, colorSuffix)
-                  , Math.Pow(colorBase.B, 1 - colorSuffix) * Math.Pow(colorRaw.B, colorSuffix)
-                  , Math.Pow(colorBase.A, 1 - colorSuffix) * Math.Pow(colorRaw.A, colorSuffix)
+                    Math.Pow(colorBase.R, 1 - carouselPercentagePassed) * Math.Pow(colorRaw.R, carouselPercentagePassed)
+                  , Math.Pow(colorBase.G, 1 - carouselPercentagePassed) * Math.Pow(colorRaw.G, carouselPercentagePassed)
+                  , Math.Pow(colorBase.B, 1 - carouselPercentagePassed) * Math.Pow(colorRaw.B, carouselPercentagePassed)
+                  , Math.Pow(colorBase.A, 1 - carouselPercentagePassed) * Math.Pow(colorRaw.A, carouselPercentagePassed)
                   );
 
                 SubNavCarousel.BackgroundColor = translatedColor;

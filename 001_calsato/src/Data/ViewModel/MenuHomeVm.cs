@@ -192,7 +192,7 @@ namespace calsato.Data.ViewModel
                     // Closes the menu before the About page is pushed.
                     App.FlyoutPage.IsPresented = false;
                     AboutPageVM nlvm = new AboutPageVM(App.IsLoggedIn);
-                    AboutPage2 nlp = new AboutPage2(nlvm);
+                    AboutPage nlp = new AboutPage(nlvm);
                     await Navigation.PushModalAsync(nlp);
                 }
             }

@@ -71,8 +71,8 @@ namespace calsato.Views.Menu
                 }
 
                 // try get the current eula
-                var eula1 = await AppParts.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380);
-                if (eula1 == null)
+                var currentEula = await AppParts.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380);
+                if (currentEula == null)
                 {
                     this.ToastError("Unknown");
                     AppUtils.AppActions.ProgressRing = false;
@@ -80,7 +80,7 @@ namespace calsato.Views.Menu
                 }
 
                 HtmlDocument html = new HtmlDocument();
-                html.LoadHtml(AppUtils.ReplaceHtmlInTextWithSymbol(AppUtils.ReplaceCarriageReturns(eula1.terms_text)));
+                html.LoadHtml(AppUtils.ReplaceHtmlInTextWithSymbol(AppUtils.ReplaceCarriageReturns(currentEula.terms_text)));
                 HtmlViewer.Source = new HtmlWebViewSource { Html = html.DocumentNode.OuterHtml };
             }
             else

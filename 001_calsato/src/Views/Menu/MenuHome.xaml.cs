@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using calsato;
 using calsato.DS;
 using static calsato.Views.Menu.MenuPage;
-using M = calsato.Utility.Logger;
 using MyDebug = calsato.Utility.Logger;
 
 using Rg.Plugins.Popup.Extensions;
@@ -31,7 +30,7 @@ namespace calsato.Views.Menu
         {
             // Logs entry with the method passed in directly, unlike the other pages, which use
             // methodEnter.
-            M.D(MyDebug.T0, MethodBase.GetCurrentMethod());
+            MyDebug.TraceMethod(MyDebug.TraceTag, MethodBase.GetCurrentMethod());
             //-------
             InitializeComponent();
    

@@ -164,7 +164,7 @@ namespace calsato.Views.Menu
 
 
 
-        public async void OnTexasAmbbassadorsTapped(object sender, EventArgs e)
+        public async void OnTexasAmbassadorsTapped(object sender, EventArgs e)
         {
             MyDebug.methodEnter();
             //-------

@@ -41,7 +41,7 @@ namespace calsato.Views.Menu
         {
             Device.OpenUri(new Uri(e.Url));
         }
-        private void OnMenuClicked(object sender, EventArgs e)
+        private void OnBackClicked(object sender, EventArgs e)
         {
             Back();
         }

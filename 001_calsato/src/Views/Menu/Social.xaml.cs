@@ -61,7 +61,7 @@ namespace calsato.Views.Menu
         /// The back image in the header is the only in-page way back. It pops this page off the
         /// navigation stack.
         /// </summary>
-        private void OnMenuClicked(object sender, EventArgs e)
+        private void OnBackClicked(object sender, EventArgs e)
         {
             Back();
         }

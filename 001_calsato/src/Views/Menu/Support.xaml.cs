@@ -63,7 +63,7 @@ namespace calsato.Views.Menu
         {
             Device.OpenUri(new Uri(GlobalInfo.iOSAppStore));
         }
-        public void OnMenuClicked(object sender, EventArgs e)
+        public void OnBackClicked(object sender, EventArgs e)
         { 
             Back();
         }

@@ -23,7 +23,7 @@ namespace calsato.Views.Messages
             ParkMessage.IsVisible = false;
             Label detailMessage = new Label();
             detailMessage.TextColor = Utilities.AppUtils.AppActions.CurrentTheme.Text;
-            var lbl = Utilities.AppUtils.ParseHtml(((MessageDetailVM) BindingContext).Notification.Message, ref detailMessage);
+            Utilities.AppUtils.ParseHtml(((MessageDetailVM) BindingContext).Notification.Message, ref detailMessage);
             // Every binding context change adds another label.
             MessageObject.Children.Add(detailMessage);
         }

@@ -27,8 +27,7 @@ namespace calsato.Views.Misc
             }
             else
             {
-                var t = Permissions.RequestAsync<Permissions.LocationWhenInUse>();
-                var results = await t;
+                await Permissions.RequestAsync<Permissions.LocationWhenInUse>();
             }
         }
 

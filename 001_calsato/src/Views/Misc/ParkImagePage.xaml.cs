@@ -13,8 +13,8 @@ namespace calsato.Views.Misc
     {
         private IList<Gallery> galleries = new List<Gallery>();
         private IList<Gallery> parkImages;
-        private double xWidth;
-        private int paginator = 0;
+        private double lastWidth;
+        private int countedImages = 0;
         private int totalImages = 0;
 
         public ParkImagePage()
@@ -34,9 +34,9 @@ namespace calsato.Views.Misc
         {
             // Only a real width change rebuilds the gallery, so repeated layout passes at the same
             // width do not reload it.
-            if (width != xWidth)
+            if (width != lastWidth)
             {
-                xWidth = width;
+                lastWidth = width;
                 imageGrid.WidthRequest = width;
                 // Each rebuild adds the images view and the loading label to the container again.
                 GenerateImages();
@@ -147,12 +147,12 @@ namespace calsato.Views.Misc
             }
             // The loading label and progress ring are cleared when the counter reaches the last
             // image. The counter starts again at each rebuild, which adds its own label.
-            paginator = 0;
+            countedImages = 0;
             galleries.ToList().ForEach(image =>
             {
-                paginator++;
+                countedImages++;
 
-                if (numImages == paginator)
+                if (numImages == countedImages)
                 {
                     imagesContainer.Children.Remove(label);
                     AppUtils.AppActions.ProgressRing = false;

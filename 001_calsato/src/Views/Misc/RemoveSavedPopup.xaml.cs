@@ -58,7 +58,7 @@ namespace calsato.Views.Misc
         private async void Remove(object sender, EventArgs args)
         {
             Removing.IsVisible = true;
-            Savebutton.IsVisible = false;
+            ButtonRow.IsVisible = false;
             // The timer body runs once, because its callback returns false.
             Xamarin.Forms.Device.StartTimer(TimeSpan.FromMilliseconds(1000),
               () =>
@@ -68,27 +68,27 @@ namespace calsato.Views.Misc
                       try
                       {
                           // The park is looked up by its displayed name, not by an id.
-                          Parks parksvisited = App.Connection.Table<Parks>().Where(A => A.Name == ContentLabel.Text).FirstOrDefault();
+                          Parks park = App.Connection.Table<Parks>().Where(A => A.Name == ContentLabel.Text).FirstOrDefault();
                           var pkName = ContentLabel.Text;
 
-                          if (parksvisited == null)
+                          if (park == null)
                           {
                               // When no record matches, a new record with only IsSaved set to
                               // false is written.
-                              parksvisited = new Parks
+                              park = new Parks
                               {
                                   IsSaved = false
                               };
                           }
                           else
                           {
-                              parksvisited.IsSaved = false;
+                              park.IsSaved = false;
                           }
 
-                          int saveItemCount = App.Connection.Update(parksvisited);
+                          App.Connection.Update(park);
 
                           // the opener removes the park from the saved parks
-                          Parks savedPark = AppParts.SavedParks.Find(A => A.Id == parksvisited.Id);
+                          Parks savedPark = AppParts.SavedParks.Find(A => A.Id == park.Id);
 
                           if (savedPark != null)
                           {

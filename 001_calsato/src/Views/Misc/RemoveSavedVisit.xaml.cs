@@ -52,7 +52,7 @@ namespace calsato.Views.Misc
         private async void Remove(object sender, EventArgs args)
         {
             Removing.IsVisible = true;
-            Savebutton.IsVisible = false;
+            ButtonRow.IsVisible = false;
 
             Device.StartTimer(TimeSpan.FromMilliseconds(1000),
                 () =>
@@ -71,7 +71,7 @@ namespace calsato.Views.Misc
                         {
                             Logger.Error(GetType().Name, ex.Message);
                             Removing.IsVisible = false;
-                            Savebutton.IsVisible = true;
+                            ButtonRow.IsVisible = true;
                         }
                     });
 

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PassportPark = calsato.Data.ViewModel.PassportParkSelectVM;
+using calsato.Data.ViewModel;
 
 namespace calsato.Views.Passport
 {
@@ -13,7 +13,7 @@ namespace calsato.Views.Passport
         public PassportParkSelect()
         {
             InitializeComponent();
-            BindingContext = new PassportPark();
+            BindingContext = new PassportParkSelectVM();
         }
 
         protected override void OnAppearing()
@@ -26,7 +26,7 @@ namespace calsato.Views.Passport
             base.OnBindingContextChanged();
 
             // The park list is rebuilt each time the binding context is set, because the tap
-            // handler casts BindingContext to PassportPark.
+            // handler casts BindingContext to PassportParkSelectVM.
             GenerateParkRadioButtons();
         }
 
@@ -74,7 +74,7 @@ namespace calsato.Views.Passport
                         {
                             Navigation.PopModalAsync();
 
-                            var ctx = (PassportPark)BindingContext;
+                            var ctx = (PassportParkSelectVM)BindingContext;
 
                             // The add runs off the UI thread and is not awaited, so the page
                             // closes before the park is saved.

@@ -42,7 +42,7 @@ namespace calsato.Views.Tabbed
         protected override void OnAppearing()
         {
             NavigationPage.SetHasNavigationBar(this, false);
-            SetSov();
+            SetSourceOfTruth();
 
             // The shared view model instance is bound on every appearance.
             BindingContext = PassportParkDetailVM.Instance;
@@ -51,7 +51,7 @@ namespace calsato.Views.Tabbed
             // this method returns.
             Device.BeginInvokeOnMainThread(() =>
             {
-                TestLoadingSpinner();
+                ShowLoadingOverlay();
                 RunSyncParksData();
             });
         }
@@ -62,18 +62,18 @@ namespace calsato.Views.Tabbed
             base.OnBindingContextChanged();
         }
 
-        private void SetSov()
+        private void SetSourceOfTruth()
         {
         }
 
-        private void TestLoadingSpinner()
+        private void ShowLoadingOverlay()
         {
             Device.BeginInvokeOnMainThread(async () =>
             {
                 LoadingOverlay.IsVisible = true;
 				
 				// Coming from a passport card, the overlay finishes a short progress animation and
-				// then hides. Otherwise the overlay is hidden by TestProgressSpinner after the
+				// then hides. Otherwise the overlay is hidden by RunLoadingProgress after the
 				// stored delay.
 				if (NavigatingFromPassportCard == true)
 				{
@@ -82,7 +82,7 @@ namespace calsato.Views.Tabbed
 					await Task.Delay(TimeSpan.FromMilliseconds(50));
 					LoadingOverlay.IsVisible = false;
 				} else {
-					TestProgressSpinner();
+					RunLoadingProgress();
 
 					await ViewMap.ScaleTo(0.90f, 100, Easing.CubicOut);
 					await ViewMap.ScaleTo(1.0f, 100, Easing.CubicOut);
@@ -92,7 +92,7 @@ namespace calsato.Views.Tabbed
             });
         }
 
-        private void TestProgressSpinner()
+        private void RunLoadingProgress()
         {
             Device.BeginInvokeOnMainThread(async () =>
             {

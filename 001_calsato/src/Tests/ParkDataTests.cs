@@ -12,7 +12,7 @@ namespace calsato.Tests
     /// <summary>
     /// Park and notice data tests.
     /// </summary>
-    public static class TestSet1
+    public static class ParkDataTests
     {
 
         // Constant values

@@ -7,9 +7,9 @@ namespace calsato.Views.Login
     /// <summary>
     /// About the app: its version and build, and whether an account is signed in.
     /// </summary>
-    public class AboutPage2 : ContentPage
+    public class AboutPage : ContentPage
     {
-        public AboutPage2(AboutPageVM vm)
+        public AboutPage(AboutPageVM vm)
         {
             Title = "About calsato";
             BindingContext = vm;

@@ -14,7 +14,7 @@ namespace calsato.Tests
     /// <summary>
     /// Notice and filter data tests.
     /// </summary>
-    public static class TestSet2
+    public static class NoticeFilterTests
     {
 
         // Constant values
@@ -27,7 +27,7 @@ namespace calsato.Tests
         /// </summary>
         public static void PrintSyncDates()
         {
-            // Prints the same key = date pairs as TestSet1.PrintSyncDates.
+            // Prints the same key = date pairs as ParkDataTests.PrintSyncDates.
             var dates = SyncDateRepo.GetSyncDates(App.Connection);
 
             Console.WriteLine("NOTICES");

@@ -6,9 +6,9 @@ using Xamarin.Forms.Xaml;
 namespace calsato.Views.Menu
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class TestHtml : ContentPage
+    public partial class ParkFeed : ContentPage
     {
-        public TestHtml()
+        public ParkFeed()
         {
             InitializeComponent();
             PopulateBrowser();
