@@ -29,13 +29,13 @@ namespace calsato.iOS
 
             LoadApplication(new App());
 
-            StartBackgroundTasks();
+            WatchBackgroundTimeRemaining();
             DependencyService.Get<IBackgroundService>().StartBackgroundTasks();
 
             var launched = base.FinishedLaunching(app, options);
 
-            AdjustTabBar();
-            AdjustStatusBar();
+            LogTabBar();
+            LogStatusBar();
 
             this.Log().Debug("(-) {0}.FinishedLaunching", this.GetType().FullName);
             return launched;

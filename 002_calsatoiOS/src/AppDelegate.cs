@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using calsato.Controls;
 using calsato.DS;
 using calsato.Services;
+using calsato.Utility;
 using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
@@ -20,12 +21,12 @@ namespace calsato.iOS
         /// Runs forever on the UI context; being async void, an exception here is not observed by
         /// any caller.
         /// </summary>
-        private async void StartBackgroundTasks()
+        private async void WatchBackgroundTimeRemaining()
         {
             while (true)
             {
                 // Checks roughly every 30 seconds rather than reacting to a lifecycle event.
-                await Task.Delay(30000);
+                await Task.Delay(Constants.CHECK_INTERVAL);
                 // BackgroundTimeRemaining is double.MaxValue while in the foreground, so this
                 // fires only when backgrounded with under 10 seconds left, and may fire again on
                 // each later tick.
@@ -38,16 +39,16 @@ namespace calsato.iOS
             }
         }
 
-        private void AdjustTabBar()
+        private void LogTabBar()
         {
             var tabBar = this.GetTabBar();
-            this.Log().Trace("{0}.AdjustTabBar # {1}", this.GetType().FullName, (tabBar is null) ? "null" : tabBar.GetType().FullName);
+            this.Log().Trace("{0}.LogTabBar # {1}", this.GetType().FullName, (tabBar is null) ? "null" : tabBar.GetType().FullName);
         }
 
-        private void AdjustStatusBar()
+        private void LogStatusBar()
         {
             var statusBar = this.GetStatusBar();
-            this.Log().Trace("{0}.AdjustStatusBar # {1}", this.GetType().FullName, (statusBar is null) ? "null" : statusBar.GetType().FullName);
+            this.Log().Trace("{0}.LogStatusBar # {1}", this.GetType().FullName, (statusBar is null) ? "null" : statusBar.GetType().FullName);
         }
 
         /// <summary>

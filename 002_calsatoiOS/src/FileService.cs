@@ -19,14 +19,14 @@ namespace calsato.iOS
         public void DeleteFile(string name, string location = "temp")
         {
             this.Log().Debug("(+) {0} Name= [{1}]", this.GetType().FullName, name);
-            var pathExact = GetLocaleDirectory(location);
+            var directory = GetLocaleDirectory(location);
             // Creates the folder first so a later write in the same area has a target; no effect
             // if it exists.
-            System.IO.Directory.CreateDirectory(pathExact);
+            System.IO.Directory.CreateDirectory(directory);
 
             try
             {
-                var file = System.IO.Path.Combine(pathExact, name);
+                var file = System.IO.Path.Combine(directory, name);
                 // File.Delete does not throw when the file is missing, so a missing name still
                 // logs success.
                 File.Delete(file);
@@ -57,8 +57,8 @@ namespace calsato.iOS
         public void SaveFile(string name, byte[] bArray, string location = "temp")
         {
             this.Log().Debug("(+) {0}.SaveFile Name= [{1}]", this.GetType().FullName, name);
-            var pathExact = GetLocaleDirectory(location);
-            System.IO.Directory.CreateDirectory(pathExact);
+            var directory = GetLocaleDirectory(location);
+            System.IO.Directory.CreateDirectory(directory);
 
             // Checked after the folder is created, so a null array still leaves the folder in
             // place.
@@ -69,7 +69,7 @@ namespace calsato.iOS
             {
                 // Combine returns the second part as-is if name is rooted, so an absolute name
                 // escapes the temp folder.
-                name = System.IO.Path.Combine(pathExact, name);
+                name = System.IO.Path.Combine(directory, name);
                 // Overwrites any existing file of the same name.
                 System.IO.File.WriteAllBytes(name, bArray);
                 this.Log().Debug("(=) {0}.SaveFile Success # Name= [{1}]", this.GetType().FullName, name);

@@ -8,8 +8,8 @@ namespace calsato.iOS
     /// </summary>
     public class Periodic
     {
-        static int classID;
-        int classId;
+        static int lastInstanceId;
+        int instanceId;
         nint taskId;
 
         private string TAG => this.GetType().FullName;
@@ -20,11 +20,11 @@ namespace calsato.iOS
         /// </summary>
         public void Start()
         {
-            classId = ++classID;
-            this.Log().Debug("(+) {0}.Start # {1}", this.GetType().FullName, classId);
-            taskId = UIApplication.SharedApplication.BeginBackgroundTask(TAG + classId, () =>
+            instanceId = ++lastInstanceId;
+            this.Log().Debug("(+) {0}.Start # {1}", this.GetType().FullName, instanceId);
+            taskId = UIApplication.SharedApplication.BeginBackgroundTask(TAG + instanceId, () =>
             {
-                this.Log().Debug("(-) {0}.Start # {1} expired", this.GetType().FullName, classId);
+                this.Log().Debug("(-) {0}.Start # {1} expired", this.GetType().FullName, instanceId);
                 UIApplication.SharedApplication.EndBackgroundTask(taskId);
             });
         }

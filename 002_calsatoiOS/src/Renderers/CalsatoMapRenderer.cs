@@ -25,7 +25,7 @@ namespace calsato.iOS.Renderers
     /// </summary>
     public class CalsatoMapRenderer : MapRenderer
     {
-        private UIView calsatoPinView;
+        private UIView calloutAccessoryView;
         private List<CalsatoPin> calsatoPins;
         private UITapGestureRecognizer tapGesture;
 
@@ -62,17 +62,17 @@ namespace calsato.iOS.Renderers
             this.Log().Debug("(+) {0}.ConfigureDetailView", this.GetType().FullName);
             // Only one accessory view is kept; configuring another pin replaces the reference held
             // here.
-            calsatoPinView = UIButton.FromType(UIButtonType.DetailDisclosure);
+            calloutAccessoryView = UIButton.FromType(UIButtonType.DetailDisclosure);
 
-            annotationView.RightCalloutAccessoryView = calsatoPinView;
+            annotationView.RightCalloutAccessoryView = calloutAccessoryView;
 
             async void actionLog()
             {
-                var imageUrl = ((annotationView.Annotation as MKPointAnnotation)?.Title);
+                var pdfUrl = ((annotationView.Annotation as MKPointAnnotation)?.Title);
 
-                if (imageUrl is not null && imageUrl.Contains(@"pdf/ViewPDF.aspx"))
+                if (pdfUrl is not null && pdfUrl.Contains(@"pdf/ViewPDF.aspx"))
                 {
-                    this.Log().Debug("{0} OnAfterTouchUpInside {1}: Size {2}", this.GetType().FullName, imageUrl, 0);
+                    this.Log().Debug("{0} OnAfterTouchUpInside {1}: Size {2}", this.GetType().FullName, pdfUrl, 0);
                 }
             }
             actionLog();
@@ -85,15 +85,15 @@ namespace calsato.iOS.Renderers
         {
             this.Log().Debug("(+) {0}.OnCalloutAccessoryControlTapped", this.GetType().FullName);
             if (e.Control is not null
-                && e.Control.Equals(calsatoPinView))
+                && e.Control.Equals(calloutAccessoryView))
             {
-                var imageUrl = (e.View?.Annotation is MKPointAnnotation)
+                var pdfUrl = (e.View?.Annotation is MKPointAnnotation)
                         ? ((MKPointAnnotation)e.View.Annotation).Title : null;
 
-                if (imageUrl is not null)
+                if (pdfUrl is not null)
                 {
                     // The push task is not awaited, so navigation failures are not observed.
-                    App.Current.MainPage.Navigation.PushModalAsync(new Views.Downloads.DisplayPdf() { BindingContext = new DisplayPdfVM() { Uri = imageUrl } });
+                    App.Current.MainPage.Navigation.PushModalAsync(new Views.Downloads.DisplayPdf() { BindingContext = new DisplayPdfVM() { Uri = pdfUrl } });
                 }
             }
         }
@@ -109,16 +109,16 @@ namespace calsato.iOS.Renderers
             if (e.View is not null)
             {
                 e.View.CanShowCallout = true;
-                var imageUrl = ((e.View.Annotation as MKPointAnnotation)?.Title);
+                var pdfUrl = ((e.View.Annotation as MKPointAnnotation)?.Title);
 
-                if (imageUrl is not null && imageUrl.Contains("pdf/ViewPDF.aspx"))
+                if (pdfUrl is not null && pdfUrl.Contains("pdf/ViewPDF.aspx"))
                 {
                     if (e.View.RightCalloutAccessoryView is null)
                     {
-                        this.Log().Debug("{0}.NativeMap_DidSelectAnnotationView . imageUrl= {1}", this.GetType().FullName, imageUrl);
+                        this.Log().Debug("{0}.NativeMap_DidSelectAnnotationView . pdfUrl= {1}", this.GetType().FullName, pdfUrl);
                         ConfigureDetailView(e.View);
                     }
-                    calsatoPinView = e.View.RightCalloutAccessoryView;
+                    calloutAccessoryView = e.View.RightCalloutAccessoryView;
                 }
             }
         }
@@ -134,11 +134,11 @@ namespace calsato.iOS.Renderers
 
             if (e.View is not null)
             {
-                var imageUrl = (e.View.Annotation as MKPointAnnotation)?.Title;
+                var pdfUrl = (e.View.Annotation as MKPointAnnotation)?.Title;
 
-                if (imageUrl is not null && imageUrl.Contains("pdf/ViewPDF.aspx"))
+                if (pdfUrl is not null && pdfUrl.Contains("pdf/ViewPDF.aspx"))
                 {
-                    this.Log().Debug("{0}.NativeMap_DidDeselectAnnotationView pdf/ViewPDF: {1}", this.GetType().FullName, imageUrl);
+                    this.Log().Debug("{0}.NativeMap_DidDeselectAnnotationView pdf/ViewPDF: {1}", this.GetType().FullName, pdfUrl);
                 }
             }
         }

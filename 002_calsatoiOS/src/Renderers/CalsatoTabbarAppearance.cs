@@ -38,15 +38,15 @@ namespace calsato.iOS.Renderers
             tabBar.SelectedImageTintColor = this._defaultTint;
             if (this._defaultUnselectedTint == null)
                 return;
-            foreach (UITabBarItem view in tabBar.Items)
+            foreach (UITabBarItem item in tabBar.Items)
             {
                 UITextAttributes textAttributes = new UITextAttributes()
                 {
                     Font = UIFont.FromName("Charter-Roman", (nfloat)(((double)calsato.DS.DisplayMetrics.MenuFontSizeNav / 100f * calsato.DS.DisplayMetrics.MenuFontAdjustRatio) * calsato.DS.DisplayMetrics.BlockSize)),
                     TextColor = _defaultUnselectedTint
                 };
-                view.SetTitleTextAttributes(textAttributes, UIControlState.Normal);
-                view.SetTitleTextAttributes(textAttributes, UIControlState.Selected);
+                item.SetTitleTextAttributes(textAttributes, UIControlState.Normal);
+                item.SetTitleTextAttributes(textAttributes, UIControlState.Selected);
             }
         }
 
@@ -66,7 +66,7 @@ namespace calsato.iOS.Renderers
             // falling back to gray.
             if (this._defaultUnselectedTint == null)
                 this._defaultUnselectedTint = appearance.TitleColor == Color.Default ? (tabBar.Items.FirstOrDefault()?.GetTitleTextAttributes(UIControlState.Normal)?.TextColor ?? UIColor.Gray) : appearance.TitleColor.ToUIColor();
-            foreach (UITabBarItem view in tabBar.Items)
+            foreach (UITabBarItem item in tabBar.Items)
             {
                 UITextAttributes textAttributes = new UITextAttributes()
                 {
@@ -74,8 +74,8 @@ namespace calsato.iOS.Renderers
                     TextColor = _defaultUnselectedTint
                 };
 
-                view.SetTitleTextAttributes(textAttributes, UIControlState.Normal);
-                view.SetTitleTextAttributes(textAttributes, UIControlState.Selected);
+                item.SetTitleTextAttributes(textAttributes, UIControlState.Normal);
+                item.SetTitleTextAttributes(textAttributes, UIControlState.Selected);
 
             }
         }

@@ -75,7 +75,7 @@ namespace calsato.iOS.Renderers
                 return;
             try
             {
-                var resultEvaluateJavaScript = await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
+                await webView.EvaluateJavaScriptAsync(formsWebView.EvaluateJavaScriptValue);
             }
             catch (Exception ex)
             {
@@ -86,7 +86,6 @@ namespace calsato.iOS.Renderers
         public override void DecidePolicy(WKWebView webView, WKNavigationAction navigationAction, Action<WKNavigationActionPolicy> decisionHandler)
         {
             this.Log().Debug("(+) {0}.DecidePolicy", this.GetType().FullName);
-            var extendedWebView = webViewRenderer.Element as calsato.Controls.ExtendedWebView2;
             // Only user-tapped links are checked; other navigation types always load in place.
             if (navigationAction.NavigationType == WKNavigationType.LinkActivated)
             {

@@ -14,18 +14,18 @@ namespace calsato.iOS.Renderers
         /// Handles ExtendedWebView.OnSaveAsPdf; the file is named by the event. A failure is only
         /// logged.
         /// </summary>
-        private void SaveAsPdfAsync(object sender, string fileName)
+        private void SaveAsPdf(object sender, string fileName)
         {
-            this.Log().Debug("(+) {0}.SaveAsPdfAsync # {1}", this.GetType().FullName, fileName);
+            this.Log().Debug("(+) {0}.SaveAsPdf # {1}", this.GetType().FullName, fileName);
             CreatePdf(new WKPdfConfiguration(), (data, error) =>
             {
                 if (error is not null || data is null)
                 {
-                    this.Log().Error("(!) {0}.SaveAsPdfAsync # {1}", this.GetType().FullName, error?.LocalizedDescription);
+                    this.Log().Error("(!) {0}.SaveAsPdf # {1}", this.GetType().FullName, error?.LocalizedDescription);
                     return;
                 }
                 DependencyService.Get<IFileService>().SaveFile(fileName, data.ToArray());
-                this.Log().Debug("(-) {0}.SaveAsPdfAsync # {1}", this.GetType().FullName, fileName);
+                this.Log().Debug("(-) {0}.SaveAsPdf # {1}", this.GetType().FullName, fileName);
             });
         }
     }

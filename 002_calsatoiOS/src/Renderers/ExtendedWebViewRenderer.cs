@@ -29,7 +29,7 @@ namespace calsato.iOS.Renderers
             var oldView = e.OldElement as calsato.Controls.ExtendedWebView;
             if (oldView is not null)
             {
-                oldView.OnSaveAsPdf -= SaveAsPdfAsync;
+                oldView.OnSaveAsPdf -= SaveAsPdf;
             }
 
             var newView = e.NewElement as calsato.Controls.ExtendedWebView;
@@ -38,7 +38,7 @@ namespace calsato.iOS.Renderers
                 // Wraps the default navigation delegate, so link handling and post-load script
                 // run here and Forms still raises Navigating and Navigated.
                 NavigationDelegate = new ExtendedWKWebViewDelegate(this);
-                newView.OnSaveAsPdf += SaveAsPdfAsync;
+                newView.OnSaveAsPdf += SaveAsPdf;
             }
             this.Log().Debug("(-) {0}.OnElementChanged", this.GetType().FullName);
         }
@@ -106,7 +106,6 @@ namespace calsato.iOS.Renderers
         public override void DecidePolicy(WKWebView webView, WKNavigationAction navigationAction, Action<WKNavigationActionPolicy> decisionHandler)
         {
             this.Log().Debug("(+) {0}.DecidePolicy", this.GetType().FullName);
-            var extendedWebView = webViewRenderer.Element as calsato.Controls.ExtendedWebView;
             // Only user-tapped links are checked; redirects, form posts and script navigation
             // always load in place.
             if (navigationAction.NavigationType == WKNavigationType.LinkActivated)

@@ -23,7 +23,7 @@ namespace calsato.iOS.Renderers
 
             if (e.NewElement is not null)
             {
-                var extentedWebView = new UIWebView();
+                var webView = new UIWebView();
 
                 // The page path is built from the app bundle's resource path, so the viewer files
                 // must ship in the bundle.
@@ -32,11 +32,9 @@ namespace calsato.iOS.Renderers
                 // path is already absolute, so the prefix yields a file URL with an extra slash.
                 var url = new NSUrl("file:///" + path);
 
-                var source = url;
-
-                extentedWebView.LoadRequest(new NSUrlRequest(source));
+                webView.LoadRequest(new NSUrlRequest(url));
                 // A new native view is created on every element change with a new element.
-                SetNativeControl(extentedWebView);
+                SetNativeControl(webView);
             }
         }
     }
