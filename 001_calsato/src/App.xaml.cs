@@ -26,7 +26,6 @@ using calsato.Data.RS;
 using calsato.Data.Sync;
 using calsato.Utility;
 using calsato.Views;
-using Park = calsato.Data.Models.Parks;
 
 namespace calsato
 {
@@ -148,7 +147,7 @@ namespace calsato
         // the park opened from its web page, and whether the detail shows it; its text is then the
         // main part of that page
         public static bool IsFromWeb { get; set; }
-        public static Park ParkWeb { get; set; }
+        public static Parks ParkWeb { get; set; }
 
         public static MarcTron.Plugin.Controls.MTAdView Ads { set { ads = value; } }
 
@@ -170,7 +169,7 @@ namespace calsato
             _connection.CreateTable<Passport>();
             _connection.CreateTable<Program>();
             _connection.CreateTable<PassportProgram>();
-            _connection.CreateTable<Park>();
+            _connection.CreateTable<Parks>();
             _connection.CreateTable<CounterPoint>();
             _connection.CreateTable<SaFacility>();
             _connection.CreateTable<SendAmerica>();
@@ -190,9 +189,9 @@ namespace calsato
             _connection.CreateTable<SaveFolder>();
             _connection.CreateTable<ParkUnitContact>();
             _connection.CreateTable<ParkOperatingHours>();
-            // CreateTable on an existing table only adds missing columns, so the repeated Park,
+            // CreateTable on an existing table only adds missing columns, so the repeated Parks,
             // CounterPoint and SaFacility calls leave the schema unchanged.
-            _connection.CreateTable<Park>();
+            _connection.CreateTable<Parks>();
             _connection.CreateTable<AmenityPark>();
             _connection.CreateTable<AmenityCategory>();
             _connection.CreateTable<PassportCounterPoint>();
@@ -437,18 +436,18 @@ namespace calsato
                     return;
                 }
                 ParksUtil.LoadSyncDates();
-                if (_connection.Table<Park>().Count() == 0) await ParksUtil.IsParksSetNeedUpdateAsync();
+                if (_connection.Table<Parks>().Count() == 0) await ParksUtil.IsParksSetNeedUpdateAsync();
                 ParkPassUtil.RetrieveAllParkPassAndUpdateSyncDate();
                 await NoticesUtil.IsNoticesSetNeedUpdateAsync();
                 firstRunComplete = true;
 
                 isSyncingDownloaded = true;
                 if (!await SyncUtil.EnqueueInitialization()) Logger.Warn(nameof(App), "The parks refresh did not finish; it runs again at the next start.");
-                foreach (var park in _connection.Query<Park>("SELECT * FROM parks WHERE id IN (SELECT park FROM downloads WHERE on_device = ?)", DownloadsUtil.ON_DEVICE))
+                foreach (var park in _connection.Query<Parks>("SELECT * FROM parks WHERE id IN (SELECT park FROM downloads WHERE on_device = ?)", DownloadsUtil.ON_DEVICE))
                 {
                     new ParkThreader(park).LoadDownloadsAndPullParkData();
                 }
-                Logger.Info(nameof(App), "Parks data refreshed: {0} parks, {1} passes, {2} notices, {3} downloads on the device.", _connection.Table<Park>().Count(), _connection.Table<ParkPass>().Count(), _connection.Table<Notices>().Count(), _connection.Table<Downloads>().Where(d => d.IsOnDevice == DownloadsUtil.ON_DEVICE).Count());
+                Logger.Info(nameof(App), "Parks data refreshed: {0} parks, {1} passes, {2} notices, {3} downloads on the device.", _connection.Table<Parks>().Count(), _connection.Table<ParkPass>().Count(), _connection.Table<Notices>().Count(), _connection.Table<Downloads>().Where(d => d.IsOnDevice == DownloadsUtil.ON_DEVICE).Count());
             }
             catch (Exception e)
             {

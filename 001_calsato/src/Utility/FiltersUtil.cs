@@ -10,7 +10,6 @@ using calsato.Data.Models.Generic;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using FilterItemToken = calsato.Data.Models.Generic.FilterItem;
 
 namespace calsato.Utility
 {
@@ -69,7 +68,7 @@ namespace calsato.Utility
                                 continue;
                             }
                             // get all the items
-                            List<FilterItemToken> items = filterGroup.Items; // subset of everything
+                            List<FilterItem> items = filterGroup.Items; // subset of everything
 
                             // Each group adds its items to AssetTypes, so the items of every valid
                             // group remain. AnnualPass and the other cleared lists are not

@@ -1,6 +1,6 @@
 using System;
 using calsato.Data.Models;
-using DownloadRepository = calsato.Data.Repository.DownloadsRepo;
+using calsato.Data.Repository;
 using calsato.Data.ViewModel;
 using calsato.Utility.NLog;
 
@@ -37,7 +37,7 @@ namespace calsato.Utility
                 // async void means callers cannot await the work.
                 if (await SyncUtil.IsDownloadUpdateAvailable(_park.Id, _park.Modified))
                 {
-                    await DownloadRepository.DeleteDownloadAndRelated(_park.Id);
+                    await DownloadsRepo.DeleteDownloadAndRelated(_park.Id);
                     await SyncUtil.SyncDownloadsSingleAsync(_park);
                 }
             }

@@ -9,7 +9,6 @@ using calsato.Data;
 using calsato.Data.Models;
 using calsato.Data.Repository;
 using calsato.Data.Utility;
-using SavedRepository = calsato.Data.Repository.SavedRepo;
 using calsato.Data.ViewModel;
 using calsato.Utility.NLog;
 using Xamarin.Essentials;
@@ -45,7 +44,7 @@ namespace calsato.Utility
             string summary;
 
             //get all saved image locations
-            List<Saved> saved = await SavedRepository.GetAllSavedAssetLocations();
+            List<Saved> saved = await SavedRepo.GetAllSavedAssetLocations();
 
             foreach (Saved asset in saved)
             {

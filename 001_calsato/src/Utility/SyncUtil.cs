@@ -8,8 +8,7 @@ using calsato.Data.Models.Generic;
 using calsato.Data.Repository;
 using calsato.DS;
 using System.IO;
-using ApiService = calsato.Data.API.APIHelper;
-using DownloadRepository = calsato.Data.Repository.DownloadsRepo;
+using calsato.Data.API;
 using calsato.Data.ViewModel;
 using calsato.Utility.NLog;
 using Xamarin.Forms;
@@ -68,7 +67,7 @@ namespace calsato.Utility
             {
                 try
                 {
-                    SystemSettings settings = await ApiService.GetSystemSettings();
+                    SystemSettings settings = await APIHelper.GetSystemSettings();
                     if (settings.InternalIdentifiers != null)
                     {
                         CalsatoRepo.SetSetting(App.Connection, nameof(settings.InternalIdentifiers), string.Join(",", settings.InternalIdentifiers));
@@ -106,7 +105,7 @@ namespace calsato.Utility
                 DateTime refresh = DateTime.UtcNow;
 
                 //pull list of all parks
-                List<Parks> parks = await ApiService.GetParkList();
+                List<Parks> parks = await APIHelper.GetParkList();
 
                 //listen for the status of the update
                 bool updateCompletionStatus = parks.Count > 0;
@@ -179,7 +178,7 @@ namespace calsato.Utility
                         {
                             // updateCompletionStatus stays true only while every updated park
                             // succeeded.
-                            updateTask = DownloadRepository.UpdateDownloadsAndAllParkChildElements(park);
+                            updateTask = DownloadsRepo.UpdateDownloadsAndAllParkChildElements(park);
                             updateCompletionStatus = await updateTask && updateCompletionStatus;
                         }
                     }

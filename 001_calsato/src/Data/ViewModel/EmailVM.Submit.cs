@@ -9,8 +9,8 @@ namespace calsato.Data.ViewModel
     public partial class EmailVM
     {
         /// <summary>
-        /// Signs the address up for the email updates: the parks department's topics (Types2), and
-        /// the foundation's (Types1) when allowed. The page closes once the web API took it.
+        /// Signs the address up for the email updates: the parks department's topics (DepartmentTopics), and
+        /// the foundation's (FoundationTopics) when allowed. The page closes once the web API took it.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private async Task Submit()
@@ -21,7 +21,7 @@ namespace calsato.Data.ViewModel
                 {
                     key = Key,
                     email = _emailAddress,
-                    topics = _allowFoundationEmails ? Types1.Concat(Types2) : Types2
+                    topics = _allowFoundationEmails ? FoundationTopics.Concat(DepartmentTopics) : DepartmentTopics
                 });
                 AppResource.EmailSignedUp.Toast();
                 GoBack();

@@ -17,8 +17,8 @@ namespace calsato.Data.ViewModel
 
         private static readonly string UrlAddSubscription;
 
-        private static readonly string[] Types1;
-        private static readonly string[] Types2;
+        private static readonly string[] FoundationTopics;
+        private static readonly string[] DepartmentTopics;
         private static readonly string Key;
 
         #endregion
@@ -49,8 +49,8 @@ namespace calsato.Data.ViewModel
 #else
             UrlAddSubscription = App.URL_SEND_EMAIL;
 #endif
-            Types1 = new[] { "NTHP Podcast", "Wildflowers Video", "ConserveTX", "Bluebonnets Video" };
-            Types2 = new[] { "Visitor Survey", "Get Outside Texas", "Lady Bird Johnson Wildflower Center at The University of Texas at Austin", "First Day Hikes", "MyLANLEBEX Alerts", "LANLEBEX eNews" };
+            FoundationTopics = new[] { "NTHP Podcast", "Wildflowers Video", "ConserveTX", "Bluebonnets Video" };
+            DepartmentTopics = new[] { "Visitor Survey", "Get Outside Texas", "Lady Bird Johnson Wildflower Center at The University of Texas at Austin", "First Day Hikes", "MyLANLEBEX Alerts", "LANLEBEX eNews" };
 
             Key = App.KEY_ADD_SUBSCRIPTION;
         }

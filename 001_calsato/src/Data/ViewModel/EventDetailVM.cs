@@ -279,20 +279,20 @@ namespace calsato.Data.ViewModel
             // The file name depends on unparkid. When it equals 21 the cached park comes from
             // recreationgovid, otherwise from unparkrecid; for example, unparkrecid 104 reads
             // "104.dat" from local storage.
-            string fn = @"park.dat";
+            string fileName = @"park.dat";
             if (this.ApiResult.unparkid == 21)
             {
-                fn = @"" + this.ApiResult.recreationgovid + ".dat";
+                fileName = @"" + this.ApiResult.recreationgovid + ".dat";
             }
             else {
-                fn = @"" + this.ApiResult.unparkrecid + ".dat";
+                fileName = @"" + this.ApiResult.unparkrecid + ".dat";
             }
-            var fParkJson = Path.Combine(DependencyService.Get<IFileService>().GetLocaleDirectory("data"), fn);
+            var parkJsonPath = Path.Combine(DependencyService.Get<IFileService>().GetLocaleDirectory("data"), fileName);
             // A missing cache file leaves an empty Parks rather than null, so later reads of _park
             // do not throw on null.
-            if (File.Exists(fParkJson))
+            if (File.Exists(parkJsonPath))
             {
-                _park = JsonConvert.DeserializeObject<Parks>(File.ReadAllText(fParkJson));
+                _park = JsonConvert.DeserializeObject<Parks>(File.ReadAllText(parkJsonPath));
             } else
                 _park = new Parks();
         }
@@ -301,17 +301,17 @@ namespace calsato.Data.ViewModel
         private async void RetrieveEventDetailHtml() {
             // A null document, meaning nothing could be fetched, leaves every scraped field at its
             // earlier value.
-            HtmlDocument aDoc = await App.GeneralRS.EventDetailView(_event.Url);
+            HtmlDocument doc = await App.GeneralRS.EventDetailView(_event.Url);
 
-            if (aDoc == null)
+            if (doc == null)
                 return;
 
             // Each Pull step checks its own section, so a page without one section still fills the
             // others.
-            PullDateData(aDoc);
-            PullLocationData(aDoc);
-            PullContactData(aDoc);
-            PullOtherData(aDoc);
+            PullDateData(doc);
+            PullLocationData(doc);
+            PullContactData(doc);
+            PullOtherData(doc);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -378,8 +378,7 @@ namespace calsato.Data.ViewModel
                 // The second link in the location block is taken as the map URL, so fewer than two
                 // links leaves UrlMap unset.
                 if (locMapNode != null && locMapNode.Count > 1) {
-                    var mapUrl = locMapNode[1].Attributes["href"]?.Value;
-                    this.UrlMap = mapUrl;
+                    this.UrlMap = locMapNode[1].Attributes["href"]?.Value;
                 }
             }
         }
@@ -403,18 +402,18 @@ namespace calsato.Data.ViewModel
                     // guarded.
                     var contactPhoneNode = footerSection.SelectNodes(".//div[@class='overview-transz']")?[0];
                     if (contactPhoneNode != null) {
-                        var asd = contactPhoneNode.SelectNodes("div");
+                        var phoneDivs = contactPhoneNode.SelectNodes("div");
                         // With two or more child divs the second one holds the phone. With one,
                         // the whole block's text is used. Either way the "Phone" label is stripped
                         // afterwards.
-                        if (asd != null && asd.Count > 1)
+                        if (phoneDivs != null && phoneDivs.Count > 1)
                         {
-                            this.ContactPhone = asd[1].InnerText.Trim();
+                            this.ContactPhone = phoneDivs[1].InnerText.Trim();
                             // This reads the backing field that the setter on the previous line
                             // just filled, so the two lines must stay in this order.
                             this.ContactPhone = _contactPhone.Replace("Phone", "").Trim();
                         }
-                        else if (asd != null && asd.Count > 0)
+                        else if (phoneDivs != null && phoneDivs.Count > 0)
                         {
                             this.ContactPhone = contactPhoneNode.InnerText.Trim();
                             this.ContactPhone = _contactPhone.Replace("Phone", "").Trim();

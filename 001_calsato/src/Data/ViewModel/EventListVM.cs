@@ -150,16 +150,16 @@ namespace calsato.Data.ViewModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public async void LoadEvents()
         {
-            var UDialog = UserDialogs.Instance.Progress(AppResource.Loading);
-            UDialog.Show();
+            var progressDialog = UserDialogs.Instance.Progress(AppResource.Loading);
+            progressDialog.Show();
 
             // LoadEvents requires _park to be set. A failed pull gives no events.
             var result = await App.GeneralRS.ParkEvents(_park.Name, new CancellationTokenSource());
 
-            ObservableCollection<EventGroup> xyz = new ObservableCollection<EventGroup>();
+            ObservableCollection<EventGroup> groups = new ObservableCollection<EventGroup>();
             foreach (var i in (result.Data as EventList)?.Events ?? new List<Event>())
             {
-                var b = true;
+                var isNewMonth = true;
                 // The feed's event gets what the list shows with it.
                 var eventdate = i.Start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 i.park_unit_id = _park.Id;
@@ -168,32 +168,32 @@ namespace calsato.Data.ViewModel
                 i.datestr      = DateTool.EventDate(eventdate, i.time);
                 // This is a linear search for an existing group of the event's month. The
                 // first match takes the event, then the loop breaks so it is added only once.
-                foreach (var ii in xyz)
-                    if (ii != null && ii.Year == i.Start.Year && ii.Month == i.Start.Month)
+                foreach (var monthGroup in groups)
+                    if (monthGroup != null && monthGroup.Year == i.Start.Year && monthGroup.Month == i.Start.Month)
                     {
-                        ii.Add(i);
-                        b = false;
+                        monthGroup.Add(i);
+                        isNewMonth = false;
                         break;
                     }
                 // No matching group was found, so a new one is started for this month with the
                 // screen's own park attached.
-                if (b) {
-                    var ev = new EventGroup(i.Start.Year, i.Start.Month, new List<Event>()) {
+                if (isNewMonth) {
+                    var newGroup = new EventGroup(i.Start.Year, i.Start.Month, new List<Event>()) {
                         ParkUnitId = _park.Id,
                         Park  = _park,
                     };
 
-                    ev.Add(i);
-                    xyz.Add(ev);
+                    newGroup.Add(i);
+                    groups.Add(newGroup);
                 }
             }
-            Events = xyz;
+            Events = groups;
             _isEventsLoaded = true;
             // IsEmpty starts true and is only ever set to false here. A later empty load does not
             // set it back.
             if (_events.Count > 0)
                 this.IsEmpty = false;
-            UDialog.Hide();
+            progressDialog.Hide();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -213,8 +213,8 @@ namespace calsato.Data.ViewModel
                     {
                         // Takes the part after the first '-'; an id with no '-' throws
                         // IndexOutOfRangeException.
-                        var local = f.Split('-')[1];
-                        var parks = DBHelper.GetParksByLocation(local).Select(p => p.ParkId).ToList();
+                        var location = f.Split('-')[1];
+                        var parks = DBHelper.GetParksByLocation(location).Select(p => p.ParkId).ToList();
                         foreach (var parkId in parks)
                         {
                             if (!filterIds.Contains(parkId))
@@ -295,7 +295,7 @@ namespace calsato.Data.ViewModel
             context.lastFilters = filters;
 
             // Save to the DB
-            var result = App.Connection.Update(context);
+            App.Connection.Update(context);
         }
         #endregion
     }

@@ -80,14 +80,14 @@ namespace calsato.Data.ViewModel
             // Park must be assigned before Init or Refresh, since _park is dereferenced here and a
             // null park throws.
             System.Diagnostics.Debug.WriteLine(TAG + " Logging... GenerateHtml _park.Id: " + _park.Id);
-            string html_string;
+            string html;
             // The alert text is concatenated as-is, so any markup it contains is rendered; a null
             // Alert yields "<p></p>".
-            html_string = "<p>" + _park.Alert + "</p>";
+            html = "<p>" + _park.Alert + "</p>";
 
             // Generates a raw html string
-            HtmlText = html_string;
-            Html = new HtmlWebViewSource { Html = html_string };
+            HtmlText = html;
+            Html = new HtmlWebViewSource { Html = html };
                 
         }
     }

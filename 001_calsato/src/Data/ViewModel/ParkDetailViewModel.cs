@@ -87,8 +87,8 @@ namespace calsato.Data.ViewModel {
         #region Commands
         public  ICommand            AddToSavedCommand           => new Command(AddToSavedParks);
         public  ICommand            BackCommand                 => new Command(Back);
-        public  ICommand            ViewParkImagesCommand       => new Command(GenerateImages);
-        public  ICommand            ShowVideoCommand            => new Command(GenerateVideo);
+        public  ICommand            ViewParkImagesCommand       => new Command(ViewParkImages);
+        public  ICommand            ShowVideoCommand            => new Command(ShowVideo);
         public  ICommand            ViewAlertsCommand           => new Command(async () => await ViewAlerts());
         public  ICommand            ProcessDownloadCommand      => new Command((download) => ViewDownload((Downloads)download));
         public  ICommand            ViewEventsCommand           => new Command(ViewEvents);
@@ -202,7 +202,7 @@ namespace calsato.Data.ViewModel {
                 System.Diagnostics.Debug.WriteLine(ex.StackTrace);
             }
         }
-        private void GenerateImages() {
+        private void ViewParkImages() {
             if (ParkImages.Count is 1) {
                 OpenWebPage(Park.Url, "Unable to view images");
             }
@@ -210,7 +210,7 @@ namespace calsato.Data.ViewModel {
                 ViewModelLocator.Main.NavigateMainViewModel.NavigateForwardToParkImages(Park);
             }
         }
-        private void GenerateVideo() {
+        private void ShowVideo() {
             ViewModelLocator.Main.NavigateMainViewModel.NavigateForwardToParkVideo(Park, VideoUrl);
         }
         private void CheckIfBodyHasLinks() {
@@ -249,7 +249,7 @@ namespace calsato.Data.ViewModel {
             }
         }
         private async void CheckIfVisited() {
-            var success = await ((MainViewModel)ViewModelLocator.Main).CheckForVisitedPark(
+            var success = await ViewModelLocator.Main.CheckForVisitedPark(
                 Park.Id, 
                 Park.Name, 
                 Park.Latitude, 
@@ -262,7 +262,7 @@ namespace calsato.Data.ViewModel {
         }
         private async void CheckIfSaved() {
             await Task.Delay(50);
-            var parks = await ((MainViewModel)ViewModelLocator.Main).GetSavedParksAsync();
+            var parks = await ViewModelLocator.Main.GetSavedParksAsync();
             if (parks is not null && parks.Count > 0 && parks.Exists(p => p.Id.Equals(Park.Id))) {
                 var park = parks.FirstOrDefault(p => p.Id.Equals(Park.Id));
                 Park.IsSaved = park.IsSaved;

@@ -8,7 +8,7 @@ using Acr.UserDialogs;
 using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
 using Xamarin.Forms;
-using Log = calsato.Utility.Logger;
+using calsato.Utility;
 
 //ParkImagesVM view model for park imageswindow.
 //This class manages the view model for park images.
@@ -114,7 +114,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         } 
         #endregion
@@ -149,7 +149,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
         #endregion
@@ -169,7 +169,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -332,7 +332,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         } 
         #endregion

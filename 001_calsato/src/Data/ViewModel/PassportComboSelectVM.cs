@@ -10,7 +10,6 @@ using calsato.Data.Models;
 using calsato.Data.ViewModel.Base;
 using calsato.Data.ViewModel.Misc;
 using calsato.Utility;
-using Log = calsato.Utility.Logger;
 using Acr.UserDialogs;
 
 //PassportComboSelectVM view model for daily life stamp selection window
@@ -153,7 +152,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         } 
         #endregion
@@ -171,7 +170,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -198,7 +197,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
         #endregion
@@ -216,7 +215,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -236,7 +235,7 @@ namespace calsato.Data.ViewModel
             catch (Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -256,7 +255,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -288,7 +287,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -360,7 +359,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -390,7 +389,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -453,7 +452,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -475,7 +474,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -495,7 +494,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -566,13 +565,13 @@ namespace calsato.Data.ViewModel
                 catch
                 {
                     // Log the Exception
-                    Log.Error(TAG, "Unable to get location");
+                    Logger.Error(TAG, "Unable to get location");
                 }
             }
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
         #endregion

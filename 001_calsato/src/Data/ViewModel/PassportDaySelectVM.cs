@@ -4,7 +4,7 @@ using System.Windows.Input;
 using calsato.Data.Models;
 using calsato.Data.Models.Generic;
 using calsato.Data.ViewModel.Base;
-using Log = calsato.Utility.Logger;
+using calsato.Utility;
 using calsato.Views;
 
 //PassportDaySelectVM view model for day select window
@@ -27,7 +27,7 @@ namespace calsato.Data.ViewModel
 
         private bool? _fromPark;
         private bool? _hasReturned;
-        private DateTime _lastSelecteDay;
+        private DateTime _lastSelectedDay;
         private bool _isSelected;
 
         #endregion
@@ -122,7 +122,7 @@ namespace calsato.Data.ViewModel
             catch (Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         } 
         #endregion
@@ -148,13 +148,13 @@ namespace calsato.Data.ViewModel
                 this._hasReturned = CrossHelper.HasReturned;
 
                 // So we can tell if they have returned
-                this._lastSelecteDay = this._currentDate;
+                this._lastSelectedDay = this._currentDate;
 
             }
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -183,7 +183,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
         #endregion
@@ -211,7 +211,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -252,7 +252,7 @@ namespace calsato.Data.ViewModel
             catch(Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
                 CrossHelper.Current.Dialogs.HideLoading();
             }
         }
@@ -272,7 +272,7 @@ namespace calsato.Data.ViewModel
             catch (Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -292,7 +292,7 @@ namespace calsato.Data.ViewModel
             catch (Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -308,7 +308,7 @@ namespace calsato.Data.ViewModel
             catch (Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
 
@@ -325,7 +325,7 @@ namespace calsato.Data.ViewModel
                 if (CrossHelper.IsDateToday(_selectedDay))
                 {
                     this.ButtonName = HelperManager.GetResourceString("daily_back_today");
-                    this._lastSelecteDay = DateTime.Now;
+                    this._lastSelectedDay = DateTime.Now;
                     IsSelected = true;
                 }
                 else
@@ -356,13 +356,13 @@ namespace calsato.Data.ViewModel
                     this.ButtonName = string.Format(HelperManager.GetResourceString("daily_selected_back"), formatted);
 
                     // Remembers the chosen day; for today the current time is stored instead.
-                    this._lastSelecteDay = _selectedDay;
+                    this._lastSelectedDay = _selectedDay;
                 }
             }
             catch (Exception e)
             {
                 // Log the Exception
-                Log.Error(TAG, e.Message);
+                Logger.Error(TAG, e.Message);
             }
         }
         #endregion

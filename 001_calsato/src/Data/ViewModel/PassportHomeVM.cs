@@ -21,8 +21,8 @@ using Xamarin.Forms.Internals;
 using calsato.Data.ViewModel.Base;
 using calsato.Utility;
 using calsato.Views.Tabbed;
-using DbService = calsato.Data.Repository.PassportRepo;
-using PassportParkSelectPage = calsato.Views.Passport.PassportParkSelect;
+using calsato.Data.Repository;
+using calsato.Views.Passport;
 
 namespace calsato.Data.ViewModel
 {
@@ -190,7 +190,7 @@ namespace calsato.Data.ViewModel
                     await AppShell.Current.Navigation.PushModalAsync(new NavigationPage(alert));
                     return;
                 }
-                PassportParkSelectPage passportParkSelectPage = new PassportParkSelectPage();
+                PassportParkSelect passportParkSelectPage = new PassportParkSelect();
                 await AppShell.Current.Navigation.PushModalAsync(passportParkSelectPage);
             }
             catch (Exception e)
@@ -222,18 +222,18 @@ namespace calsato.Data.ViewModel
                 {
                     // The local file path is built from DisplayName, so parks sharing a display
                     // name share one file.
-                    var parkdir = $"{Xamarin.Essentials.FileSystem.AppDataDirectory}/{park.DisplayName}.txt";
+                    var parkFile = $"{Xamarin.Essentials.FileSystem.AppDataDirectory}/{park.DisplayName}.txt";
                     // The visits are read from the file before it is deleted; the database rows
                     // of those visits go too.
-                    var passportVisits = DbService.GetPassport(parkdir);
-                    App.FileService.DeleteFile(parkdir);
+                    var passportVisits = PassportRepo.GetPassport(parkFile);
+                    App.FileService.DeleteFile(parkFile);
                     if (passportVisits.Count > 0)
                     {
                         // Walks the visits in reverse order. Each delete is started without being
                         // awaited.
                         foreach (Passport passportVisit in passportVisits.AsEnumerable().Reverse())
                         {
-                            _ = DbService.Delete(passportVisit);
+                            _ = PassportRepo.Delete(passportVisit);
                         }
                     }
                     // A fixed one-second pause comes before the list update and the popup close.

@@ -20,9 +20,7 @@ using Xamarin.Forms;
 using calsato.Views;
 using calsato.Utility;
 using calsato.Views.Passport;
-using DbService = calsato.Data.Repository.PassportRepo;
-using PassportParkSelectPage = calsato.Views.Passport.PassportParkSelect;
-using ParkDetailPage = calsato.Views.ParkDetail;
+using calsato.Data.Repository;
 
 namespace calsato.Data.ViewModel
 {
@@ -228,11 +226,11 @@ namespace calsato.Data.ViewModel
                 {
                     // Rebuilds the path from the visit's file name with a .txt extension in the
                     // app directory, whatever folder or extension FILEPATH had.
-                    var filedir = $"{Xamarin.Essentials.FileSystem.AppDataDirectory}/{Path.GetFileNameWithoutExtension(_passport.FILEPATH)}.txt";
+                    var passportFile = $"{Xamarin.Essentials.FileSystem.AppDataDirectory}/{Path.GetFileNameWithoutExtension(_passport.FILEPATH)}.txt";
                     bool removed = false;
-                    if (App.FileService.FileExists(filedir))
+                    if (App.FileService.FileExists(passportFile))
                     {
-                        List<Passport> passports = DbService.GetPassport(filedir);
+                        List<Passport> passports = PassportRepo.GetPassport(passportFile);
                         StringBuilder sb = new StringBuilder();
                         int count = 0;
                         // Copies every visit except the one with a matching ID. For example,
@@ -254,11 +252,11 @@ namespace calsato.Data.ViewModel
                                 count++;
                             }
                         }
-                        App.FileService.SaveFile(filedir, Encoding.UTF8.GetBytes(sb.ToString()));
+                        App.FileService.SaveFile(passportFile, Encoding.UTF8.GetBytes(sb.ToString()));
                     }
                     // The visit's row goes too (signed in the web API's delete reaches the table
                     // only with the next sync otherwise).
-                    await DbService.Delete(_passport);
+                    await PassportRepo.Delete(_passport);
                     dialog.Hide();
                     dialog.Dispose();
                     // "removed" is true only if the file existed and held the ID. A server delete
@@ -321,7 +319,7 @@ namespace calsato.Data.ViewModel
                     bool loaded = await OnParkDetailRequest(parkDetailViewModel);
                     if (loaded)
                     {
-                        await AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                        await AppShell.Current.Navigation.PushModalAsync(new ParkDetail(parkDetailViewModel));
                         dialog.Hide();
                         dialog.Dispose();
                     }
@@ -352,7 +350,7 @@ namespace calsato.Data.ViewModel
             IsBusy = true;
             try
             {
-                PassportParkSelectPage passportParkSelectPage = new PassportParkSelectPage();
+                PassportParkSelect passportParkSelectPage = new PassportParkSelect();
                 await AppShell.Current.Navigation.PushModalAsync(passportParkSelectPage);
             }
             catch (Exception e)

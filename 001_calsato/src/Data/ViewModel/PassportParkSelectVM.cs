@@ -18,8 +18,7 @@ using Xamarin.Forms;
 using System.Threading.Tasks;
 using calsato.Utility;
 using calsato.Views.Passport;
-using Days = System.DayOfWeek;
-using ParkDetailPage = calsato.Views.ParkDetail;
+using calsato.Views;
 
 namespace calsato.Data.ViewModel
 {
@@ -144,7 +143,7 @@ namespace calsato.Data.ViewModel
                                 SavedParkVisit = false
                             };
                             // The push is awaited, so IsBusy is cleared once navigation finishes.
-                            await AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                            await AppShell.Current.Navigation.PushModalAsync(new ParkDetail(parkDetailViewModel));
                         }
                         else
                         {
@@ -165,7 +164,7 @@ namespace calsato.Data.ViewModel
                                 PassportMode = true,
                                 SavedParkVisit = false
                             };
-                            await AppShell.Current.Navigation.PushModalAsync(new ParkDetailPage(parkDetailViewModel));
+                            await AppShell.Current.Navigation.PushModalAsync(new ParkDetail(parkDetailViewModel));
                         }
                         else
                         {
@@ -213,9 +212,9 @@ namespace calsato.Data.ViewModel
                     var item = Parks.FirstOrDefault((s) => s.DisplayName == SelectedPark);
                     if (item != null)
                     {
-                        // A park is added only if its ReopenDay parses as a Days value. Parks that
+                        // A park is added only if its ReopenDay parses as a DayOfWeek value. Parks that
                         // fail to parse are skipped.
-                        bool check = Days.TryParse(item.ReopenDay, out Days enumResult);
+                        bool check = DayOfWeek.TryParse(item.ReopenDay, out DayOfWeek enumResult);
                         if (check)
                         {
                             ParkSelectItem parkSelectItem = new ParkSelectItem() { Title = item.DisplayName, Item = item, SelectedDate = null };
@@ -273,8 +272,7 @@ namespace calsato.Data.ViewModel
             {
                 // The button reads the localised prompt, a newline, then the park name. For
                 // example, "Check in" and "Lake Park" give two lines.
-                string buttonText = $"{resourceManager.GetString("MarkPositiveSubmitQuick", AppResources.Culture)}\n{park.DisplayName}";
-                ButtonName = buttonText;
+                ButtonName = $"{resourceManager.GetString("MarkPositiveSubmitQuick", AppResources.Culture)}\n{park.DisplayName}";
             }
         }
         #endregion

@@ -122,18 +122,18 @@ namespace calsato.Data.ViewModel
                     }
                 }
 
-                var invoke = (Device.RuntimePlatform == Device.iOS)
+                var loading = (Device.RuntimePlatform == Device.iOS)
                     ? UserDialogs.Instance.Loading()
                     : null;
 
-                var r = await App.SavedRS.AddParksByUser(user, selectedParks);
-                invoke?.Hide();
+                var result = await App.SavedRS.AddParksByUser(user, selectedParks);
+                loading?.Hide();
 
                 // On a null or invalid result nothing is shown and the list is not resynced; the
                 // local saves above remain.
-                if (r != null && r.Success)
+                if (result != null && result.Success)
                 {
-                    UserDialogs.Instance.Toast(r.Message);
+                    UserDialogs.Instance.Toast(result.Message);
                     await App.SavedRS.SyncSavedList(user);
                 }
             }

@@ -17,7 +17,7 @@ using Xamarin.Essentials;
 using Rg.Plugins.Popup.Extensions;
 using calsato.Utility;
 using calsato.Views.Misc;
-using ParkDetailPage = calsato.Views.ParkDetail;
+using calsato.Views;
 
 namespace calsato.Data.ViewModel
 {
@@ -105,16 +105,16 @@ namespace calsato.Data.ViewModel
                 var user = App.UserContext;
 
                 // The loading handle is only created on iOS; elsewhere there is none to hide.
-                var invoke = (Device.RuntimePlatform == Device.iOS) ?
+                var loading = (Device.RuntimePlatform == Device.iOS) ?
                     UserDialogs.Instance.Loading() : null;
 
-                var r = await App.SavedRS.DeleteSavedAsync(saved.GetSavedBy(Park.Name), user);
+                var result = await App.SavedRS.DeleteSavedAsync(saved.GetSavedBy(Park.Name), user);
                 // The server's message is shown whether or not the removal succeeded; the list is
                 // resynced only on a valid result.
-                UserDialogs.Instance.Toast(r.Message);
-                invoke?.Hide();
+                UserDialogs.Instance.Toast(result.Message);
+                loading?.Hide();
 
-                if (r.Success)
+                if (result.Success)
                     await InitSetup();
             }
             else
@@ -172,11 +172,11 @@ namespace calsato.Data.ViewModel
             await Task.Delay(1000);
             // Park is the park the command was given; its permit is the reservation address the
             // web API has for it.
-            var r = await App.GeneralRS.AdapterPark(Park.Tag, new CancellationTokenSource());
+            var result = await App.GeneralRS.AdapterPark(Park.Tag, new CancellationTokenSource());
 
             // Both an invalid result and a null value end with a hidden loader and a generic
             // process-failure message.
-            if (!r.Success || !(r.Data is Parks))
+            if (!result.Success || !(result.Data is Parks))
             {
                 UserDialogs.Instance.HideLoading();
                 UserDialogs.Instance.Toast(AppResource.Error_Message);
@@ -184,7 +184,7 @@ namespace calsato.Data.ViewModel
             }
 
             UserDialogs.Instance.HideLoading();
-            var selectedPermitId = ((Parks)r.Data).ReserveUrl;
+            var selectedPermitId = ((Parks)result.Data).ReserveUrl;
 
             // An empty permit id means the park has no permit to reserve, which gets its own
             // alert.
@@ -254,7 +254,7 @@ namespace calsato.Data.ViewModel
             // selected.
             detail.SelectedPermitId = detail.SelectedPermit?.permitId;
 
-            await App.CurrentPage.Navigation.PushAsync(new ParkDetailPage(detail));
+            await App.CurrentPage.Navigation.PushAsync(new ParkDetail(detail));
         }
 
         /// <summary>

@@ -19,9 +19,7 @@ using Xamarin.Essentials;
 using static System.String;
 using Xamarin.CommunityToolkit.Extensions;
 using calsato.Views.Tabbed;
-using FilterMain = calsato.Views.FiltersPage;
-using Filter = calsato.Data.Models.Generic.FilterItem;
-using Property = Xamarin.Essentials.Preferences;
+using calsato.Data.Models.Generic;
 
 namespace calsato.Data.ViewModel
 {
@@ -67,10 +65,10 @@ namespace calsato.Data.ViewModel
                     }
 
                     // if media id empty then exit
-                    var problSearch = search.First();
+                    var parkParams = search.First();
                     // A cached row with an empty Link means an earlier lookup found no media, so
                     // there is no photo to attach.
-                    if (IsNullOrEmpty(problSearch.Link))
+                    if (IsNullOrEmpty(parkParams.Link))
                     {
                         Logger.Debug("MediaLocationSearch - from service - results is empty");
                         return;
@@ -78,14 +76,14 @@ namespace calsato.Data.ViewModel
 
 
                     // all checks passed use them for image download
-                    Logger.Debug("MediaLocationSearch cached: " + problSearch);
+                    Logger.Debug("MediaLocationSearch cached: " + parkParams);
 
                     Logger.Debug("MediaLocationSearch - from service");
-                    var anotherResult = await DataService.DbConn.QueryAsync<Media>("SELECT Link,Template FROM Media WHERE ParkId=?",
-                        problSearch.ParkId);
+                    var media = await DataService.DbConn.QueryAsync<Media>("SELECT Link,Template FROM Media WHERE ParkId=?",
+                        parkParams.ParkId);
                     
                     // modify the model
-                    ((Parks)obj).ImageUrl=anotherResult.FirstOrDefault()?.Link;
+                    ((Parks)obj).ImageUrl=media.FirstOrDefault()?.Link;
 
                     // This raises the change for the list property name, not for the single park,
                     // so bindings on Parks get refreshed.
@@ -93,9 +91,9 @@ namespace calsato.Data.ViewModel
                 });
             });
             FilterCommand = new Command(async () => { DisplayFilterPage(); });
-            Display100Command = new Command(() =>
+            RefreshParksCommand = new Command(() =>
             {
-                Display100Years();
+                RefreshParks();
             });
             CloseNearMeCommand = new Command(() => CloseNearMe());
             InitializeFilters();
@@ -246,52 +244,52 @@ namespace calsato.Data.ViewModel
         /// </summary>
         public ICommand NearMeCommand { get; } = new Command<object>(async obj =>
         {
-            var _thisVM = (TabListViewModel) obj;
-            _thisVM.IsActIndVisible = true;
+            var viewModel = (TabListViewModel) obj;
+            viewModel.IsActIndVisible = true;
 
-            var icc = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
+            var isOnline = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
 
-            if (icc)
+            if (isOnline)
             {
-                _thisVM.IsNearMeMode = true;
+                viewModel.IsNearMeMode = true;
 
                 // Reset all filters first for user before exec nearme filter
 
                 var clearFilter = new ParkFilter
                 {
-                    Activities = new List<Filter>(),
-                    Amenities = new List<Filter>(),
-                    Counties = new List<Filter>(),
-                    Regions = new List<Filter>()
+                    Activities = new List<FilterItem>(),
+                    Amenities = new List<FilterItem>(),
+                    Counties = new List<FilterItem>(),
+                    Regions = new List<FilterItem>()
                 };
                 FiltersUtil.ClearFilters();
 
                 // close filter page if open
                 if ((Application.Current.MainPage.Navigation.NavigationStack.LastOrDefault() as
                              NavigationPage)?.RootPage is
-                     FilterMain)
+                     FiltersPage)
                 {
                     // The cast repeats the check above, so it only runs when the top page's root
-                    // is a FilterMain.
-                    var fmfvm = (FilterMain) (Application.Current.MainPage.Navigation.NavigationStack.LastOrDefault() as
+                    // is a FiltersPage.
+                    var filterPage = (FiltersPage) (Application.Current.MainPage.Navigation.NavigationStack.LastOrDefault() as
                          NavigationPage)?.RootPage;
-                    await _thisVM._navigation.PopAsync();
+                    await viewModel._navigation.PopAsync();
                     
                     // The filter page has its binding context cleared, its content rebuilt and its
                     // context bound again, so it shows the reset filters the next time it opens.
-                    fmfvm.BindingContext = null;
-                    fmfvm.Content = null;
-                    fmfvm.Content = fmfvm.Build();
-                    fmfvm.BindingContext = fmfvm.ViewModel;
+                    filterPage.BindingContext = null;
+                    filterPage.Content = null;
+                    filterPage.Content = filterPage.Build();
+                    filterPage.BindingContext = filterPage.ViewModel;
                 }
 
-                if (Property.Get("have_history_activity", false))
+                if (Preferences.Get("have_history_activity", false))
                 {
-                    clearFilter.Activities = new List<Filter>();
-                    Property.Set("have_history_activity", false);
+                    clearFilter.Activities = new List<FilterItem>();
+                    Preferences.Set("have_history_activity", false);
                 }
                 
-                // Filter row 2 stores the active park filter as JSON; writing empty lists clears
+                // FilterItem row 2 stores the active park filter as JSON; writing empty lists clears
                 // every filter before near-me is applied.
                 await DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
                     JsonConvert.SerializeObject(clearFilter));
@@ -299,7 +297,7 @@ namespace calsato.Data.ViewModel
                 await App.GeneralSync.SyncAll(new System.Threading.CancellationTokenSource());
                 // This is not awaited, so the analytics event below is sent before the near-me
                 // results arrive.
-                _thisVM.ContinueNearMeWithFilters();
+                viewModel.ContinueNearMeWithFilters();
 
                 Analytics.TrackEvent("Near me Search on list", new Dictionary<string, string> 
                 {
@@ -313,13 +311,13 @@ namespace calsato.Data.ViewModel
                     Constants.NearMeInternetErr,
                     Constants.Ok);
 
-                _thisVM.IsActIndVisible = false;
+                viewModel.IsActIndVisible = false;
             }
         });
 
         public ICommand FilterCommand { get; }
 
-        public ICommand Display100Command { get; }
+        public ICommand RefreshParksCommand { get; }
 
         public ICommand CloseNearMeCommand { get; }
 
@@ -343,7 +341,7 @@ namespace calsato.Data.ViewModel
             _parksDb = DataService.Parks;
 
             // add filter page here
-            _navigation.PushModalAsync(new FilterMain());
+            _navigation.PushModalAsync(new FiltersPage());
         }
 
         public void Refresh()
@@ -386,10 +384,10 @@ namespace calsato.Data.ViewModel
             // Android.
             if ((Application.Current.MainPage.Navigation.NavigationStack.LastOrDefault() as
                      NavigationPage)?.RootPage is
-                 FilterMain || Device.RuntimePlatform!="Android")
+                 FiltersPage || Device.RuntimePlatform!="Android")
                 return;
             
-            await _navigation.PushModalAsync(new FilterMain());
+            await _navigation.PushModalAsync(new FiltersPage());
         }
 
         void CloseNearMe()
@@ -401,7 +399,7 @@ namespace calsato.Data.ViewModel
             Refresh();
         }
 
-        async void Display100Years()
+        async void RefreshParks()
         {
             // modal remote parks
             if ((Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet) == false)
@@ -463,10 +461,10 @@ namespace calsato.Data.ViewModel
 
             var clearFilter = new ParkFilter
             {
-                Activities = new List<Filter>(),
-                Amenities = new List<Filter>(),
-                Counties = new List<Filter>(),
-                Regions = new List<Filter>()
+                Activities = new List<FilterItem>(),
+                Amenities = new List<FilterItem>(),
+                Counties = new List<FilterItem>(),
+                Regions = new List<FilterItem>()
             };
 
             DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
@@ -484,14 +482,14 @@ namespace calsato.Data.ViewModel
         /// </summary>
         async void ContinueNearMeWithFilters()
         {
-            var icc = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
+            var isOnline = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
 
-            if (icc)
+            if (isOnline)
             {
-                var thecoords = await NearMeUtil.GetUserLocation();
+                var coords = await NearMeUtil.GetUserLocation();
 
                 // no location: the alert asks for the location permission
-                if (thecoords == null)
+                if (coords == null)
                 {
                     IsActIndVisible = false;
                     await _navigation.PushAsync(new LocationAlert());
@@ -527,9 +525,9 @@ namespace calsato.Data.ViewModel
 
                 // Coordinates are stored as "lat,lon" text, taken as elements 0 and 1 of the
                 // returned array.
-                ConfigurationManager.CurrentConfig.near_me_coords = $"{thecoords[0]},{thecoords[1]}";
+                ConfigurationManager.CurrentConfig.near_me_coords = $"{coords[0]},{coords[1]}";
 
-                Device.BeginInvokeOnMainThread(() => { Property.Set("have_near_me_filter", _isNearMeMode);});
+                Device.BeginInvokeOnMainThread(() => { Preferences.Set("have_near_me_filter", _isNearMeMode);});
             }
             else
             {

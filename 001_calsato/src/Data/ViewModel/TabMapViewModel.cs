@@ -18,9 +18,7 @@ using calsato.Views.Misc;
 using calsato.Views.Tabbed;
 using static System.String;
 using Xamarin.CommunityToolkit.Extensions;
-using FilterMain = calsato.Views.FiltersPage;
-using Filter = calsato.Data.Models.Generic.FilterItem;
-using Property = Xamarin.Essentials.Preferences;
+using calsato.Data.Models.Generic;
 
 namespace calsato.Data.ViewModel
 {
@@ -144,39 +142,39 @@ namespace calsato.Data.ViewModel
         /// </summary>
         public ICommand NearMeCommand { get; } = new Command<object>(async obj =>
         {
-            var _thisVM = (TabMapViewModel) obj;
+            var viewModel = (TabMapViewModel) obj;
 
-            var icc = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
+            var isOnline = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
 
-            if (icc)
+            if (isOnline)
             {
                 UserDialogs.Instance.ShowLoading(
                     Constants.ProcessingRequest,
                     MaskType.Clear);
 
-                _thisVM.IsNearMeMode = true;
+                viewModel.IsNearMeMode = true;
 
                 //  Reset all filters first for user before exec nearme filter
 
                 var clearFilter = new ParkFilter
                 {
-                    Activities = new List<Filter>(),
-                    Amenities = new List<Filter>(),
-                    Counties = new List<Filter>(),
-                    Regions = new List<Filter>()
+                    Activities = new List<FilterItem>(),
+                    Amenities = new List<FilterItem>(),
+                    Counties = new List<FilterItem>(),
+                    Regions = new List<FilterItem>()
                 };
                 FiltersUtil.ClearFilters();
 
-                if (Property.Get("have_history_activity", false))
+                if (Preferences.Get("have_history_activity", false))
                 {
-                    clearFilter.Activities = new List<Filter>();
-                    Property.Set("have_history_activity", false);
+                    clearFilter.Activities = new List<FilterItem>();
+                    Preferences.Set("have_history_activity", false);
                 }
                 
                 await DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
                     JsonConvert.SerializeObject(clearFilter));
 
-                _thisVM.ContinueNearMeWithFilters();
+                viewModel.ContinueNearMeWithFilters();
 
                 Analytics.TrackEvent("Near me Search on Map", new Dictionary<string, string> 
                 {
@@ -251,14 +249,14 @@ namespace calsato.Data.ViewModel
 
                         await DataService.GetParkDetails(parkRelId.ToString());
 
-                        var lp = DataService.Parks.FirstOrDefault(p => p.Id.Equals(parkId));
+                        var park = DataService.Parks.FirstOrDefault(p => p.Id.Equals(parkId));
 
-                        if (lp?.Name != null)
+                        if (park?.Name != null)
                         {
-                            Logger.Debug("BACKEND_SRVC_PTNAME: {0}", lp.Name.Trim());
+                            Logger.Debug("BACKEND_SRVC_PTNAME: {0}", park.Name.Trim());
                         }
 
-                        await TabMap.GotoDetail(lp);
+                        await TabMap.GotoDetail(park);
                     });
 
                     // Waits for the async body itself, so its errors reach this catch.
@@ -279,7 +277,7 @@ namespace calsato.Data.ViewModel
             var q = _parksDb.OrderBy(park => park.Name);
             _parks = new ObservableCollection<Parks>(q);
 
-            Device.BeginInvokeOnMainThread(async () => { await _navigation.PushAsync(new FilterMain()); });
+            Device.BeginInvokeOnMainThread(async () => { await _navigation.PushAsync(new FiltersPage()); });
         }
 
         public void Refresh()
@@ -316,10 +314,10 @@ namespace calsato.Data.ViewModel
         {
             if ((Application.Current.MainPage.Navigation.NavigationStack.LastOrDefault() as
                      NavigationPage)?.RootPage is
-                 FilterMain || Device.RuntimePlatform!="Android")
+                 FiltersPage || Device.RuntimePlatform!="Android")
                 return;
             
-            await _navigation.PushModalAsync(new FilterMain());
+            await _navigation.PushModalAsync(new FiltersPage());
         }
 
         public void CloseNearMe()
@@ -357,10 +355,10 @@ namespace calsato.Data.ViewModel
 
             var clearFilter = new ParkFilter
             {
-                Activities = new List<Filter>(),
-                Amenities = new List<Filter>(),
-                Counties = new List<Filter>(),
-                Regions = new List<Filter>()
+                Activities = new List<FilterItem>(),
+                Amenities = new List<FilterItem>(),
+                Counties = new List<FilterItem>(),
+                Regions = new List<FilterItem>()
             };
 
             DataService.DbConn.ExecuteAsync("update Filters Set Parks=? where FilterId=2",
@@ -374,14 +372,14 @@ namespace calsato.Data.ViewModel
 
         async void ContinueNearMeWithFilters()
         {
-            var icc = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
+            var isOnline = Xamarin.Essentials.Connectivity.NetworkAccess == NetworkAccess.Internet;
 
-            if (icc)
+            if (isOnline)
             {
-                var thecoords = await NearMeUtil.GetUserLocation();
+                var coords = await NearMeUtil.GetUserLocation();
 
                 // no location: the alert asks for the location permission
-                if (thecoords == null)
+                if (coords == null)
                 {
                     UserDialogs.Instance.HideLoading();
                     await _navigation.PushAsync(new LocationAlert());
@@ -402,10 +400,10 @@ namespace calsato.Data.ViewModel
 
                 DataService.FilteredData.Parks = _parks.ToList();
 
-                ConfigurationManager.CurrentConfig.near_me_coords = $"{thecoords[0]},{thecoords[1]}";
+                ConfigurationManager.CurrentConfig.near_me_coords = $"{coords[0]},{coords[1]}";
 
                 // Uses Xamarin.Essentials Preferences directly, while the list tab writes the same
-                // key through Property.
+                // key through Preferences.
                 Device.BeginInvokeOnMainThread(() => Preferences.Set("have_near_me_filter", _isNearMeMode));
 
                 UserDialogs.Instance.HideLoading();

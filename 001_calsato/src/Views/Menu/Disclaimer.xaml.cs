@@ -6,7 +6,7 @@ using Acr.UserDialogs;
 using HtmlAgilityPack;
 using calsato.Data.Models;
 using calsato.Utilities;
-using ApiServices = calsato.Data.RS.GeneralRS;
+using calsato.Data.RS;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -43,8 +43,8 @@ namespace calsato.Views.Menu
                     AppUtils.ShowProcessingWindow();
 
                     HttpResponseMessage resp =
-                        await ApiServices.GetData("fetchdisclaimer/in/3381");
-                    IList<TermsEula> eulalist = (await ApiServices
+                        await GeneralRS.GetData("fetchdisclaimer/in/3381");
+                    IList<TermsEula> eulalist = (await GeneralRS
                         .HandleJsonContentAsync<Collection<Terms>, TermsEula>(resp));
 
                     if (eulalist == null)

@@ -6,7 +6,7 @@ using Xamarin.Essentials;
 using Acr.UserDialogs;
 using HtmlAgilityPack;
 using calsato.Utilities;
-using ApiServices = calsato.Data.RS.GeneralRS;
+using calsato.Data.RS;
 using calsato.Data.Models;
 using System.Collections.Generic;
 using Xamarin.CommunityToolkit.Extensions;
@@ -40,9 +40,9 @@ namespace calsato.Views.Menu
                     (await AppParts.TermsDataBase.GetRecordAsync(A => A.terms_id == 3380))?.terms_text is null or "NO TERMS RECORD")
                 {
                     HttpResponseMessage resp =
-                        await ApiServices.GetData("fetchdisclaimer/in/3380");
+                        await GeneralRS.GetData("fetchdisclaimer/in/3380");
                     IList<TermsEula> eulalist =
-                        await ApiServices.HandleJsonContentAsync<Collection<Terms>, TermsEula>(resp);
+                        await GeneralRS.HandleJsonContentAsync<Collection<Terms>, TermsEula>(resp);
 
                     if (eulalist == null)
                     {

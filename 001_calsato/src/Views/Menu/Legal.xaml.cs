@@ -4,7 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using calsato.DS;
 using static calsato.Views.Menu.MenuPage;
-using MyDebug = calsato.Utility.Logger;
+using calsato.Utility;
 
 namespace calsato.Views.Menu
 {
@@ -19,7 +19,7 @@ namespace calsato.Views.Menu
         {
             // Page shown from the menu; each tapped row opens a legal page in the system browser,
             // outside the app.
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
             InitializeComponent();
             Title = "Legal";
@@ -28,7 +28,7 @@ namespace calsato.Views.Menu
             showMenuItems();
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
         /// <summary>
@@ -36,12 +36,12 @@ namespace calsato.Views.Menu
         /// </summary>
         protected override void OnAppearing()
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             App.FlyoutPage.IsPresented = false;
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
  
@@ -49,12 +49,12 @@ namespace calsato.Views.Menu
  
         private void Back()
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             base.OnBackButtonPressed();
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -64,27 +64,27 @@ namespace calsato.Views.Menu
         /// </summary>
         public async void OnDisclaimerTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync("https://www.agency.example/about/administration/disclaimer/", BrowserLaunchMode.SystemPreferred);
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
 
         public async void OnPrivacyTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync("https://www.agency.example/about/administration/privacy-policy/", BrowserLaunchMode.SystemPreferred);
 
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -92,14 +92,14 @@ namespace calsato.Views.Menu
 
         public async void OnEulaTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync("https://www.agency.example/about/policies/eula/", BrowserLaunchMode.SystemPreferred);
 
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using calsato;
 using calsato.DS;
 using static calsato.Views.Menu.MenuPage;
-using MyDebug = calsato.Utility.Logger;
+using calsato.Utility;
 
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms.Xaml;
@@ -30,7 +30,7 @@ namespace calsato.Views.Menu
         {
             // Logs entry with the method passed in directly, unlike the other pages, which use
             // methodEnter.
-            MyDebug.TraceMethod(MyDebug.TraceTag, MethodBase.GetCurrentMethod());
+            Logger.TraceMethod(Logger.TraceTag, MethodBase.GetCurrentMethod());
             //-------
             InitializeComponent();
    
@@ -41,7 +41,7 @@ namespace calsato.Views.Menu
 
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace calsato.Views.Menu
         /// </summary>
         private void OnLogInButtonClicked(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             MenuPage.ToggleLogin();
@@ -73,14 +73,14 @@ namespace calsato.Views.Menu
 
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
         /// <summary>
         /// The reset-password button calls the same logout toggle as the sign-out button.
         /// </summary>
         private void OnResetPassButtonClicked(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             MenuPage.ToggleLogout();
@@ -88,19 +88,19 @@ namespace calsato.Views.Menu
 
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
         private void OnLogOutButtonClicked(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             MenuPage.ToggleLogout();
             showMenuItems();
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
  
 

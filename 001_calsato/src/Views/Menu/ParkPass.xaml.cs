@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using calsato.DS;
 using calsato.Utility;
 using static calsato.Views.Menu.MenuPage;
-using MyDebug = calsato.Utility.Logger;
 
 namespace calsato.Views.Menu
 {
@@ -20,23 +19,23 @@ namespace calsato.Views.Menu
         /// </summary>
         public ParkPass()
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
             InitializeComponent();
             Title = "Park Passes";
             showMenuItems();
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
         protected override void OnAppearing()
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
             App.FlyoutPage.IsPresented = false;
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
         public string Url
@@ -63,12 +62,12 @@ namespace calsato.Views.Menu
 
         private void Back()
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             base.OnBackButtonPressed();
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -80,12 +79,12 @@ namespace calsato.Views.Menu
         private async void WebViewNavigating(object sender, WebNavigatingEventArgs e)
         {
             // Shows the loading icon for every navigation, including the first load.
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
             LoadingIcon.IsVisible = true;
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
     }

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using calsato.DS;
 using calsato.Utility;
 using static calsato.Views.Menu.MenuPage;
-using MyDebug = calsato.Utility.Logger;
 
 namespace calsato.Views.Menu
 {
@@ -21,7 +20,7 @@ namespace calsato.Views.Menu
         {
             // Page listing visitor programs; each handler opens its program's address in the
             // system browser rather than inside the app.
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
             InitializeComponent();
             Title = "Park Programs";
@@ -29,7 +28,7 @@ namespace calsato.Views.Menu
             showMenuItems();
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
         /// <summary>
@@ -37,12 +36,12 @@ namespace calsato.Views.Menu
         /// </summary>
         protected override void OnAppearing()
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             App.FlyoutPage.IsPresented = false;
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
  
@@ -52,12 +51,12 @@ namespace calsato.Views.Menu
         /// </summary>
         private void Back()
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             base.OnBackButtonPressed();
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -67,13 +66,13 @@ namespace calsato.Views.Menu
         /// </summary>
         public async void OnTexasOutdoorFamilyTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.TEXAS_OUTDOOR_FAMILY, BrowserLaunchMode.SystemPreferred);
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -84,13 +83,13 @@ namespace calsato.Views.Menu
         /// </summary>
         public async void OnFreeFishingParksTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.FREE_FISHING_PARKS, BrowserLaunchMode.SystemPreferred);
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -98,13 +97,13 @@ namespace calsato.Views.Menu
 
         public async void OnGeocacheTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.GEOCACHE_CHALLENGE, BrowserLaunchMode.SystemPreferred);
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -112,13 +111,13 @@ namespace calsato.Views.Menu
 
         public async void OnJuniorRangerTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.JUNIOR_RANGER_PROGRAM, BrowserLaunchMode.SystemPreferred);
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -126,26 +125,26 @@ namespace calsato.Views.Menu
 
         public async void OnArtsParksTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.ARTS_IN_PARKS, BrowserLaunchMode.SystemPreferred);
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
  
         public async void OnTexasBuffaloSoldiersTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.TEXAS_BUFFALO_SOLDIERS, BrowserLaunchMode.SystemPreferred);
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -153,27 +152,27 @@ namespace calsato.Views.Menu
 
         public async void OnTexasCCCParksTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.TEXAS_CCC_PARKS, BrowserLaunchMode.SystemPreferred);
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
 
         public async void OnTexasAmbassadorsTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.TEXAS_STATE_PARKS_AMBASSADORS, BrowserLaunchMode.SystemPreferred);
 
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 
@@ -181,14 +180,14 @@ namespace calsato.Views.Menu
 
         public async void OnDarkSkiesTapped(object sender, EventArgs e)
         {
-            MyDebug.methodEnter();
+            Logger.methodEnter();
             //-------
 
             await Xamarin.Essentials.Browser.OpenAsync(UrlMap.DARK_SKIES_PROGRAM, BrowserLaunchMode.SystemPreferred);
 
 
             //-------
-            MyDebug.methodExit();
+            Logger.methodExit();
         }
 
 

@@ -1,6 +1,6 @@
 using Microsoft.AppCenter.Analytics;
 using System;
-using ParkAlertViewModel = calsato.Data.ViewModel.ParkAlertVM;
+using calsato.Data.ViewModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -26,9 +26,9 @@ namespace calsato.Views.Misc
         {
             base.OnBindingContextChanged();
 
-            // The binding context must be a ParkAlertViewModel with a non-null Park, or this
+            // The binding context must be a ParkAlertVM with a non-null Park, or this
             // throws.
-            var vm = (ParkAlertViewModel)BindingContext;
+            var vm = (ParkAlertVM)BindingContext;
 
             Title = vm.Park.Name;
 

@@ -5,7 +5,7 @@ using calsato.Data.Models;
 using calsato.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using ImageViewModel = calsato.Data.ViewModel.ParkImagesVM;
+using calsato.Data.ViewModel;
 
 namespace calsato.Views.Misc
 {
@@ -19,7 +19,7 @@ namespace calsato.Views.Misc
 
         public ParkImagePage()
         {
-            var vm = new ImageViewModel();
+            var vm = new ParkImagesVM();
             InitializeComponent();
             GenerateImages();
             BindingContext = vm;

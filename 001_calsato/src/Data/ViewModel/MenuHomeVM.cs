@@ -191,9 +191,9 @@ namespace calsato.Data.ViewModel
                 {
                     // Closes the menu before the About page is pushed.
                     App.FlyoutPage.IsPresented = false;
-                    AboutPageVM nlvm = new AboutPageVM(App.IsLoggedIn);
-                    AboutPage nlp = new AboutPage(nlvm);
-                    await Navigation.PushModalAsync(nlp);
+                    AboutPageVM aboutVM = new AboutPageVM(App.IsLoggedIn);
+                    AboutPage aboutPage = new AboutPage(aboutVM);
+                    await Navigation.PushModalAsync(aboutPage);
                 }
             }
             catch(Exception ex)
