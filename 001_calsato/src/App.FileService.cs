@@ -6,7 +6,7 @@ namespace calsato
     public partial class App
     {
         /// <summary>
-        /// The device's files (the passport's visit files), as the view models name them.
+        /// The device's files (the passport's visit files).
         /// </summary>
         public static IFileService FileService => DependencyService.Get<IFileService>();
     }

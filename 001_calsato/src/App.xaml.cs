@@ -290,11 +290,11 @@ namespace calsato
 
             // load default first step of application
             MainPage = new HomeTabbed(new Page[] {
-                new Views.MainPage() { Title = AppResources.MainPageTitle },
-                new NavigationPage(new NearMeTabbed()) { Title = AppResources.NearMeTab },
-                new NavigationPage(new SearchTabbed()) { Title = AppResources.SearchTab },
-                new NavigationPage(new Views.Passport.MainPage()) { Title = AppResources.PassportPageTitle },
-                new NavigationPage(new Views.Saved.MyParksMainPage()) { Title = AppResources.SavedPageTitle }
+                new Views.MainPage() { Title = AppResource.MainPageTitle },
+                new NavigationPage(new NearMeTabbed()) { Title = AppResource.NearMeTab },
+                new NavigationPage(new SearchTabbed()) { Title = AppResource.SearchTab },
+                new NavigationPage(new Views.Passport.MainPage()) { Title = AppResource.PassportPageTitle },
+                new NavigationPage(new Views.Saved.MyParksMainPage()) { Title = AppResource.SavedPageTitle }
             });
         }
 

@@ -3,8 +3,8 @@ using Xamarin.Forms;
 namespace calsato
 {
     /// <summary>
-    /// The app's shell as the view models name it: the app shows HomeTabbed, not a Shell, so its
-    /// current page is the main page, whose navigation pushes and pops the modal pages.
+    /// The app's shell: the app shows HomeTabbed, not a Shell, so its current page is the main
+    /// page, whose navigation pushes and pops the modal pages.
     /// </summary>
     public static class AppShell
     {

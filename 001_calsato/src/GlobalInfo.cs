@@ -13,7 +13,7 @@ namespace calsato
     public static class GlobalInfo
     {
         #region Look
-        public static readonly Color Colors = Color.FromHex("#011F6C");
+        public static readonly Color MainColor = Color.FromHex("#011F6C");
         public static readonly Color BufferColor = Color.FromHex("#005C84");
 
         public static readonly string BoldFont = Fonts.NavBarTitleFont;

@@ -344,7 +344,7 @@ namespace calsato.Utility
 
         #region Method tracing
         /// <summary>
-        /// Tag of the method entry and exit lines (the pages call this class MyDebug).
+        /// Tag of the method entry and exit lines.
         /// </summary>
         public static readonly string TraceTag = "Trace";
 

@@ -71,33 +71,33 @@ namespace calsato.Utility
                 {
                     // in the event that location is blank tell user
                     Logger.Debug(TAG+ "GetUserLocation location: null - ");
-                    Lang.Location_Unable_Determine.Toast();
+                    AppResource.Location_Unable_Determine.Toast();
                 }
             }
             catch (FeatureNotSupportedException)
             {
                 // the event that device is not support for location 
                 Logger.Error(TAG + "GetUserLocation: Location Unavailable");
-                Lang.Location_Not_Available.Toast();
+                AppResource.Location_Not_Available.Toast();
             }
             catch (FeatureNotEnabledException)
             {
                 // in the event that location service is not enabled on device
                 Logger.Error(TAG + "GetUserLocation: Location Unavailable");
-                Lang.Location_Not_Available.Toast();
+                AppResource.Location_Not_Available.Toast();
             }
             catch (PermissionException)
             {
                 // the event that app is not authorized to use location service
                 Logger.Error(TAG + "GetUserLocation: Permission Exception");
-                Lang.Location_Permission_Not_Authorized.Toast();
+                AppResource.Location_Permission_Not_Authorized.Toast();
             }
             catch (Exception)
             {
                 // general catch all error
                 // at the end of the day. Just tell user most of the time its user permission issue
                 Logger.Error(TAG + "GetUserLocation: general catch all");
-                Lang.Location_Unable_Determine.Toast();
+                AppResource.Location_Unable_Determine.Toast();
             }
             // Null is the only failure signal; callers test for it rather than catching
             // exceptions.

@@ -79,7 +79,7 @@ namespace calsato.Utility
         /// </summary>
         private static async Task<ResultValue> GetNoticesSizeAndCheckSyncDateAPI()
         {
-            ResultValue result = new ResultValue { Val = -1, Message = Lang.Updating_News };
+            ResultValue result = new ResultValue { Val = -1, Message = AppResource.Updating_News };
             bool currentlyConnected = (await RestUtil.GetConnectivityStatus()).IsConnected;
             if (!currentlyConnected)
             {
@@ -119,7 +119,7 @@ namespace calsato.Utility
         /// </summary>
         private static async Task<ResultValue> RetrieveNoticesAndUpdateSyncDateAPI()
         {
-            ResultValue result = new ResultValue { Val = -1, Message = Lang.Updating_News };
+            ResultValue result = new ResultValue { Val = -1, Message = AppResource.Updating_News };
             bool currentlyConnected = (await RestUtil.GetConnectivityStatus()).IsConnected;
             if (!currentlyConnected)
             {
@@ -137,8 +137,8 @@ namespace calsato.Utility
                 result.Val = -1;
                 result.Success = false;
 
-                string exception3 = Constants.TimeoutStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                result.Message = exception3 +  Lang.Error_Try_Again;
+                string prefix = Constants.TimeoutStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                result.Message = prefix +  AppResource.Error_Try_Again;
                 return result; 
             }
 
@@ -154,13 +154,13 @@ namespace calsato.Utility
                 calsato.Data.ViewModel.Connectivity connectivity2 = await RestUtil.GetConnectivityStatus();
                 if (!connectivity2.IsConnected)
                 {
-                    string exception2 = Constants.ConnectionStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                    result.Message = exception2 + Lang.Internet_Available;
+                    string prefix = Constants.ConnectionStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                    result.Message = prefix + AppResource.Internet_Available;
                 }
                 else
                 {
-                    string exception3 = Constants.OperationFailedStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                    result.Message = exception3 + Lang.Error_Try_Again;
+                    string prefix = Constants.OperationFailedStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                    result.Message = prefix + AppResource.Error_Try_Again;
                 }
                 return result;
             }
@@ -175,13 +175,13 @@ namespace calsato.Utility
                 calsato.Data.ViewModel.Connectivity connectivity4 = await RestUtil.GetConnectivityStatus();
                 if (!connectivity4.IsConnected)
                 {
-                    string exception = Constants.ConnectionStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                    result.Message = exception + Lang.Internet_Available;
+                    string prefix = Constants.ConnectionStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                    result.Message = prefix + AppResource.Internet_Available;
                 }
                 else
                 {
-                    string exception2 = Constants.ErrorLoadingStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
-                    result.Message = exception2 + Lang.Error_Try_Again;
+                    string prefix = Constants.ErrorLoadingStr + Constants.SERVICE_SYNCDATE_NEWS + ". ";
+                    result.Message = prefix + AppResource.Error_Try_Again;
                 }
 
                 return result;
@@ -277,12 +277,12 @@ namespace calsato.Utility
                     {
                         // Bytes to whole megabytes, e.g. 2,400,000 gives 2.
                         long mb = (long)Math.Round(total * 0.000001, 0);
-                        string filesize = mb.ToString() + Lang.New_Size_Boundry;
-                        UserDialogs.Instance.Alert(AppResources.New_Update_Dtl+filesize + "\n\n" +  dnlds.First() + " " + AppResources.New_Update_Dtl_Not_Ready, AppResources.New_Update);
+                        string filesize = mb.ToString() + AppResource.New_Size_Boundry;
+                        UserDialogs.Instance.Alert(AppResource.New_Update_Dtl+filesize + "\n\n" +  dnlds.First() + " " + AppResource.New_Update_Dtl_Not_Ready, AppResource.New_Update);
                     }
                     else
                     {
-                        UserDialogs.Instance.Alert(AppResources.New_Update_Dtl+ "\n\n" + dnlds.First() + " " + AppResources.New_Update_Dtl_Not_Ready, AppResources.New_Update);
+                        UserDialogs.Instance.Alert(AppResource.New_Update_Dtl+ "\n\n" + dnlds.First() + " " + AppResource.New_Update_Dtl_Not_Ready, AppResource.New_Update);
                     }
                 }
             }

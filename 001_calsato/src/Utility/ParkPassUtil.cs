@@ -55,7 +55,7 @@ namespace calsato.Utility
                 return;
             }
 
-            ResultValue result = new ResultValue { Val = -1, Message = Lang.No_Internet};
+            ResultValue result = new ResultValue { Val = -1, Message = AppResource.No_Internet};
             result.Val = DBHelper.Save(APIHelper.PassesSet);
             result.Success = false;
             result.Message = "";
@@ -109,7 +109,7 @@ namespace calsato.Utility
                 Logger.Debug(Settings.ParksErrorText);
                 return;
             }
-            ResultValue result = new ResultValue { Val = -1, Message = Lang.No_Internet};
+            ResultValue result = new ResultValue { Val = -1, Message = AppResource.No_Internet};
             result.Val = DBHelper.Save(APIHelper.PassesSet);
             result.Success = false;
             result.Message = "";

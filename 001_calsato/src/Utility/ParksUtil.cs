@@ -227,7 +227,7 @@ namespace calsato.Utility
             {
                 var action = Xamarin.Essentials.Preferences.Get(Constants.Settings_Media_OPTION, "");
 
-                if (action.Equals(AppResources.Settings_Media_Prompt))
+                if (action.Equals(AppResource.Settings_Media_Prompt))
                 {
                     Connectivity connectivity = await RestUtil.GetConnectivityStatus();
                     if (!connectivity.IsConnected)
@@ -569,7 +569,7 @@ namespace calsato.Utility
                         if (0 < subfeature.ActivityId)
                         {
                             var action = Xamarin.Essentials.Preferences.Get(Constants.Settings_Media_OPTION, "");
-                            if (action.Equals(AppResources.Settings_Media_Prompt))
+                            if (action.Equals(AppResource.Settings_Media_Prompt))
                             {
                                 bool status = await APIHelper.GetSubfeatureImageData(subfeature);
                                 if (status)
@@ -757,7 +757,7 @@ namespace calsato.Utility
             }
             var action = Xamarin.Essentials.Preferences.Get(Constants.Settings_Media_OPTION, "");
 
-            if (action.Equals(AppResources.Settings_Media_Prompt))
+            if (action.Equals(AppResource.Settings_Media_Prompt))
             {
                 Connectivity connectivity = await RestUtil.GetConnectivityStatus();
                 if (!connectivity.IsConnected)

@@ -36,7 +36,7 @@ namespace calsato.Utility
             //get ui components
             if (cts == null)
             {
-                loadingDialog = UserDialogs.Instance.Loading(AppResources.LoadImages);
+                loadingDialog = UserDialogs.Instance.Loading(AppResource.LoadImages);
             }
             bool scanPassed = false;
 

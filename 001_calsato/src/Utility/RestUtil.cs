@@ -42,7 +42,7 @@ namespace calsato.Utility
                     //nlog
                     CrossLoggingService.Current.Info("[DBUTIL] Timeout check returns valid, local server is online.");
 
-                    connectivity.Status = AppResources.ModeBuiltin;
+                    connectivity.Status = AppResource.ModeBuiltin;
                     connectivity.IsWSReachable = true;
                     return connectivity;
                 }
@@ -52,7 +52,7 @@ namespace calsato.Utility
                     CrossLoggingService.Current.Info("[DBUTIL] Timeout check returns invalid, local server is offline or slow.");
 
                     //check external to see if we are really off
-                    connectivity.Status = AppResources.ModeOnline;
+                    connectivity.Status = AppResource.ModeOnline;
                     // The network is up but the base URL is unreachable or slower than the
                     // timeout. IsWSReachable is false while Status is ModeOnline.
                     connectivity.IsWSReachable = false;
@@ -68,8 +68,8 @@ namespace calsato.Utility
                 //update the view component
                 connectivity.IsWSReachable = false;
                 // No network at all gives offline mode plus a message for the user.
-                connectivity.Status = AppResources.ModeOffline;
-                connectivity.Message = AppResources.MessConnAppUnavailable;
+                connectivity.Status = AppResource.ModeOffline;
+                connectivity.Message = AppResource.MessConnAppUnavailable;
                 return connectivity;
             }
         }

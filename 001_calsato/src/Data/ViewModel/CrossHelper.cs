@@ -141,7 +141,7 @@ namespace calsato.Data.ViewModel
     /// <summary>
     /// The app's strings by key (AppResource).
     /// </summary>
-    public static class HelperManager
+    public static class ResourceHelper
     {
         public static string GetResourceString(string key)
         {
@@ -152,7 +152,7 @@ namespace calsato.Data.ViewModel
     /// <summary>
     /// The app's image files by name.
     /// </summary>
-    public static class AbstractAssetManager
+    public static class AssetManager
     {
         public static ImageSource LoadFile(string name)
         {

@@ -24,7 +24,7 @@ namespace calsato.Data.ViewModel
         /// </summary>
         private void ResetFilters()
         {
-            ShowName = AppResources.Filters;
+            ShowName = AppResource.Filters;
             Opacity = 1;
             if (SwitchFilters1.Count + SwitchFilters2.Count + CheckboxFilters.Count == 0)
             {

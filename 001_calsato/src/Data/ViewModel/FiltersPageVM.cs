@@ -174,7 +174,7 @@ namespace calsato.Data.ViewModel
             Analytics.TrackEvent(Constants.MENU_FILTER);
 
             // Display dialog
-            await Application.Current.MainPage.DisplayAlert(AppResources.Filter_Appling_Title, AppResources.Filter_Applying_Message, AppResources.Ok);
+            await Application.Current.MainPage.DisplayAlert(AppResource.Filter_Appling_Title, AppResource.Filter_Applying_Message, AppResource.Ok);
 
             // Navigate back to the map
             await TabMap.ShowAsync();

@@ -101,7 +101,7 @@ namespace calsato.Data.ViewModel
             // alert.
             if (current != Xamarin.Essentials.NetworkAccess.Internet)
             {
-                await Application.Current.MainPage.DisplayAlert(AppResources.No_Internet_Title, AppResources.No_Internet_Message_Messages, AppResources.Ok);
+                await Application.Current.MainPage.DisplayAlert(AppResource.No_Internet_Title, AppResource.No_Internet_Message_Messages, AppResource.Ok);
                 return;
             }
 
@@ -123,7 +123,7 @@ namespace calsato.Data.ViewModel
                 Logger.Error(TAG, "Error syncing notifications");
 
                 // Alert the user to the problem
-                await Application.Current.MainPage.DisplayAlert(AppResources.Error_Label, AppResources.Error_Message, AppResources.Ok);
+                await Application.Current.MainPage.DisplayAlert(AppResource.Error_Label, AppResource.Error_Message, AppResource.Ok);
 
                 return;
             }

@@ -79,10 +79,10 @@ namespace calsato.Data.ViewModel
             if (current != Xamarin.Essentials.NetworkAccess.Internet)
             {
                 // Alert the user to the lack of internet connection
-                await Application.Current.MainPage.DisplayAlert(AppResources.No_Internet_Title, AppResources.No_Internet_Message_Passport, AppResources.Ok);
+                await Application.Current.MainPage.DisplayAlert(AppResource.No_Internet_Title, AppResource.No_Internet_Message_Passport, AppResource.Ok);
 
                 // Set the notes data
-                result = AppResources.Offline_Save;
+                result = AppResource.Offline_Save;
             }
             else
             {
@@ -101,10 +101,10 @@ namespace calsato.Data.ViewModel
                 if (!calsatoResult.Success)
                 {
                     // Alert the user to the problem
-                    await Application.Current.MainPage.DisplayAlert(AppResources.Error_Label, AppResources.Notes_Save_Error, AppResources.Ok);
+                    await Application.Current.MainPage.DisplayAlert(AppResource.Error_Label, AppResource.Notes_Save_Error, AppResource.Ok);
 
                     // Set the notes data
-                    result = AppResources.Offline_Save;
+                    result = AppResource.Offline_Save;
                 }
                 else
                 {
@@ -112,10 +112,10 @@ namespace calsato.Data.ViewModel
                     PassportRepo.SavePassport(Passport);
                     // Also updates the bound instance so the open page shows the saved notes.
                     Passport.Notes = Notes;
-                    result = AppResources.Online_Save;
+                    result = AppResource.Online_Save;
 
                     // Alert the user of successful save
-                    await Application.Current.MainPage.DisplayAlert(AppResources.Notes_Alert_Title, AppResources.Notes_Save_Success, AppResources.Ok);
+                    await Application.Current.MainPage.DisplayAlert(AppResource.Notes_Alert_Title, AppResource.Notes_Save_Success, AppResource.Ok);
                 }
             }
 

@@ -138,7 +138,7 @@ namespace calsato.Data.ViewModel
             try
             {
                 // Show progress dialog
-                UserDialogs.Instance.ShowLoading(HelperManager.GetResourceString("dialog_loading"));
+                UserDialogs.Instance.ShowLoading(ResourceHelper.GetResourceString("dialog_loading"));
 
                 // Get the images
                 GenerateImages();
@@ -194,9 +194,9 @@ namespace calsato.Data.ViewModel
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         UserDialogs.Instance.HideLoading();
-                        UserDialogs.Instance.Alert(HelperManager.GetResourceString("no_images"),
-                            HelperManager.GetResourceString("title_alert"),
-                        HelperManager.GetResourceString("alert_yes"));
+                        UserDialogs.Instance.Alert(ResourceHelper.GetResourceString("no_images"),
+                            ResourceHelper.GetResourceString("title_alert"),
+                        ResourceHelper.GetResourceString("alert_yes"));
                     });
 
                 }
@@ -255,9 +255,9 @@ namespace calsato.Data.ViewModel
                                         // several bad items give several alerts.
                                         Device.BeginInvokeOnMainThread(() =>
                                         {
-                                            UserDialogs.Instance.Alert(HelperManager.GetResourceString("no_images"),
-                                                HelperManager.GetResourceString("title_alert"),
-                                            HelperManager.GetResourceString("alert_yes"));
+                                            UserDialogs.Instance.Alert(ResourceHelper.GetResourceString("no_images"),
+                                                ResourceHelper.GetResourceString("title_alert"),
+                                            ResourceHelper.GetResourceString("alert_yes"));
                                         });
                                     }
                                 }
@@ -299,9 +299,9 @@ namespace calsato.Data.ViewModel
                                     {
                                         Device.BeginInvokeOnMainThread(() =>
                                         {
-                                            UserDialogs.Instance.Alert(HelperManager.GetResourceString("no_images"),
-                                                HelperManager.GetResourceString("title_alert"),
-                                            HelperManager.GetResourceString("alert_yes"));
+                                            UserDialogs.Instance.Alert(ResourceHelper.GetResourceString("no_images"),
+                                                ResourceHelper.GetResourceString("title_alert"),
+                                            ResourceHelper.GetResourceString("alert_yes"));
                                         });
                                     }
                                 }
@@ -318,9 +318,9 @@ namespace calsato.Data.ViewModel
                     {
                         Device.BeginInvokeOnMainThread(() =>
                         {
-                            UserDialogs.Instance.Alert(HelperManager.GetResourceString("no_images"),
-                                HelperManager.GetResourceString("title_alert"),
-                            HelperManager.GetResourceString("alert_yes"));
+                            UserDialogs.Instance.Alert(ResourceHelper.GetResourceString("no_images"),
+                                ResourceHelper.GetResourceString("title_alert"),
+                            ResourceHelper.GetResourceString("alert_yes"));
                         });
                     }
 

@@ -182,7 +182,7 @@ namespace calsato.Data.ViewModel
             try
             {
                 // Show progress dialog
-                UserDialogs.Instance.ShowLoading(HelperManager.GetResourceString("dialog_loading"));
+                UserDialogs.Instance.ShowLoading(ResourceHelper.GetResourceString("dialog_loading"));
 
                 // Get Days
                 GenerateDaySelectItems();
@@ -311,10 +311,10 @@ namespace calsato.Data.ViewModel
                     ParkSelectItem item = new ParkSelectItem
                     {
                         Id = "stamp_location",
-                        Header1 = HelperManager.GetResourceString("combo_stamp_select_header"),
-                        Header2 = HelperManager.GetResourceString("combo_stamp_select_header_two"),
-                        Button = HelperManager.GetResourceString("combo_start_update_btn"),
-                        Icon = AbstractAssetManager.LoadFile("nearme_icon")
+                        Header1 = ResourceHelper.GetResourceString("combo_stamp_select_header"),
+                        Header2 = ResourceHelper.GetResourceString("combo_stamp_select_header_two"),
+                        Button = ResourceHelper.GetResourceString("combo_start_update_btn"),
+                        Icon = AssetManager.LoadFile("nearme_icon")
                     };
                     _parkItems.Add(item);
                     // Codes with no stored park are skipped without a message.
@@ -329,7 +329,7 @@ namespace calsato.Data.ViewModel
                                 Header1 = savedPark.Name,
                                 Header2 = savedPark.Location,
                                 Text1 = savedPark.Region,
-                                Icon = AbstractAssetManager.LoadFile("sm_locationgreen")
+                                Icon = AssetManager.LoadFile("sm_locationgreen")
                             };
                             _parkItems.Add(item);
                         }
@@ -337,9 +337,9 @@ namespace calsato.Data.ViewModel
                     item = new ParkSelectItem
                     {
                         Id = "view_all",
-                        Header1 = HelperManager.GetResourceString("combo_stamp_select_all_locations"),
-                        Button = HelperManager.GetResourceString("combo_view_all_update_btn"),
-                        Icon = AbstractAssetManager.LoadFile("all_icon")
+                        Header1 = ResourceHelper.GetResourceString("combo_stamp_select_all_locations"),
+                        Button = ResourceHelper.GetResourceString("combo_view_all_update_btn"),
+                        Icon = AssetManager.LoadFile("all_icon")
                     };
                     _parkItems.Add(item);
                 }
@@ -351,7 +351,7 @@ namespace calsato.Data.ViewModel
                         Header1 = selectedPark.Name,
                         Header2 = selectedPark.Location,
                         Text1 = selectedPark.Region,
-                        Icon = AbstractAssetManager.LoadFile("sm_locationgreen")
+                        Icon = AssetManager.LoadFile("sm_locationgreen")
                     };
                     _parkItems.Add(item);
                 }
@@ -413,7 +413,7 @@ namespace calsato.Data.ViewModel
                 if (date.Date == DateTime.Now.Date)
                 {
                     dateValue = date.Date.ToString("MM/dd/yyyy");
-                    dayValue = HelperManager.GetResourceString("daily_today");
+                    dayValue = ResourceHelper.GetResourceString("daily_today");
                     isToday = true;
                 }
                 else
@@ -537,21 +537,21 @@ namespace calsato.Data.ViewModel
                                 ParkSelectItem item = new ParkSelectItem
                                 {
                                     Id = "stamp_location",
-                                    Header1 = HelperManager.GetResourceString("combo_stamp_none_nearby"),
-                                    Header2 = HelperManager.GetResourceString("combo_stamp_select_retry"),
-                                    Text1 = HelperManager.GetResourceString("combo_stamp_select_go_this_phone"),
-                                    Text2 = HelperManager.GetResourceString("update_return_msg"),
-                                    Button = HelperManager.GetResourceString("combo_start_update_btn"),
-                                    Icon = AbstractAssetManager.LoadFile("nearme_icon")
+                                    Header1 = ResourceHelper.GetResourceString("combo_stamp_none_nearby"),
+                                    Header2 = ResourceHelper.GetResourceString("combo_stamp_select_retry"),
+                                    Text1 = ResourceHelper.GetResourceString("combo_stamp_select_go_this_phone"),
+                                    Text2 = ResourceHelper.GetResourceString("update_return_msg"),
+                                    Button = ResourceHelper.GetResourceString("combo_start_update_btn"),
+                                    Icon = AssetManager.LoadFile("nearme_icon")
                                 };
                                 _parkItems.Add(item);
 
                                 item = new ParkSelectItem
                                 {
                                     Id = "view_all",
-                                    Header1 = HelperManager.GetResourceString("combo_stamp_select_all_locations"),
-                                    Button = HelperManager.GetResourceString("combo_view_all_update_btn"),
-                                    Icon = AbstractAssetManager.LoadFile("all_icon")
+                                    Header1 = ResourceHelper.GetResourceString("combo_stamp_select_all_locations"),
+                                    Button = ResourceHelper.GetResourceString("combo_view_all_update_btn"),
+                                    Icon = AssetManager.LoadFile("all_icon")
                                 };
                                 _parkItems.Add(item);
                             }

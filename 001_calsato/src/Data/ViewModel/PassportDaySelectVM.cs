@@ -223,7 +223,7 @@ namespace calsato.Data.ViewModel
             try
             {
                 // Show loading indicator
-                CrossHelper.Current.Dialogs.ShowLoading(HelperManager.GetResourceString("devices_loading"));
+                CrossHelper.Current.Dialogs.ShowLoading(ResourceHelper.GetResourceString("devices_loading"));
 
                 // Get daily life info
                 UserContext context = await CrossHelper.CreateUserContext();
@@ -324,7 +324,7 @@ namespace calsato.Data.ViewModel
                 // IsSelected.
                 if (CrossHelper.IsDateToday(_selectedDay))
                 {
-                    this.ButtonName = HelperManager.GetResourceString("daily_back_today");
+                    this.ButtonName = ResourceHelper.GetResourceString("daily_back_today");
                     this._lastSelectedDay = DateTime.Now;
                     IsSelected = true;
                 }
@@ -334,8 +334,8 @@ namespace calsato.Data.ViewModel
 
                     if (CrossHelper.IsDateYesterday(_selectedDay))
                     {
-                        this.ButtonName = HelperManager.GetResourceString("daily_back_today");
-                        formatted = HelperManager.GetResourceString("daily_back_yesterday");
+                        this.ButtonName = ResourceHelper.GetResourceString("daily_back_today");
+                        formatted = ResourceHelper.GetResourceString("daily_back_yesterday");
                         IsSelected = true;
                     }
                     else if (_selectedDay.Date < DateTime.Today)
@@ -346,14 +346,14 @@ namespace calsato.Data.ViewModel
                     }
                     else
                     {
-                        this.ButtonName = HelperManager.GetResourceString("goto_daylife_tomorrow");
-                        formatted = HelperManager.GetResourceString("daily_back_tomorrow");
+                        this.ButtonName = ResourceHelper.GetResourceString("goto_daylife_tomorrow");
+                        formatted = ResourceHelper.GetResourceString("daily_back_tomorrow");
                         IsSelected = false;
                     }
 
                     // Replaces the name set just above, so the resource for the chosen wording is
                     // what shows.
-                    this.ButtonName = string.Format(HelperManager.GetResourceString("daily_selected_back"), formatted);
+                    this.ButtonName = string.Format(ResourceHelper.GetResourceString("daily_selected_back"), formatted);
 
                     // Remembers the chosen day; for today the current time is stored instead.
                     this._lastSelectedDay = _selectedDay;

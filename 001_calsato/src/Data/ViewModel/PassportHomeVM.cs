@@ -73,7 +73,7 @@ namespace calsato.Data.ViewModel
         public async void Init()
         {
             Logger.Info(TAG, "start");
-            PageTitle = AppResources.NavBar_Passport;
+            PageTitle = AppResource.NavBar_Passport;
             UserContext user = App.UserContext;
             // A user counts as signed in only when the context exists and both email and apikey
             // are non-empty. A context missing either one counts as signed out.
@@ -131,7 +131,7 @@ namespace calsato.Data.ViewModel
                 if (id == null)
                 {
                     Logger.Error(TAG, "Null id for park");
-                    OnMessageLabelChanged?.Invoke(id, AppResources.ResponseParkDetailError);
+                    OnMessageLabelChanged?.Invoke(id, AppResource.ResponseParkDetailError);
                     return;
                 }
                 // The park's visits, on the one PassportParkDetailVM their page (TabList) binds.
@@ -159,7 +159,7 @@ namespace calsato.Data.ViewModel
                         dialog.Hide();
                         dialog.Dispose();
                         Logger.Error(TAG, "Return on loading page");
-                        OnMessageLabelChanged?.Invoke(id, AppResources.ResponseParkDetailError);
+                        OnMessageLabelChanged?.Invoke(id, AppResource.ResponseParkDetailError);
                     }
                 }
             }
@@ -242,12 +242,12 @@ namespace calsato.Data.ViewModel
                     // whichever park is currently selected.
                     RemovePark();
                     await AppShell.Current.Navigation.PopPopupAsync(true);
-                    UserDialogs.Instance.Toast(AppResources.RemovedParkMessage);
+                    UserDialogs.Instance.Toast(AppResource.RemovedParkMessage);
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert(AppResources.ParkJsonError, AppResources.AlertErrorTitle, AppResources.OkButtonText);
-                    OnMessageLabelChanged?.Invoke("ParkJsonError", AppResources.ParkJsonError);
+                    UserDialogs.Instance.Alert(AppResource.ParkJsonError, AppResource.AlertErrorTitle, AppResource.OkButtonText);
+                    OnMessageLabelChanged?.Invoke("ParkJsonError", AppResource.ParkJsonError);
                 }
             }
             catch (Exception e)

@@ -154,8 +154,8 @@ namespace calsato.Data.ViewModel
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert(AppResources.PassportEditError, AppResources.AlertErrorTitle, AppResources.OkButtonText);
-                    OnMessageLabelChanged?.Invoke("ParkJsonError", AppResources.PassportEditError);
+                    UserDialogs.Instance.Alert(AppResource.PassportEditError, AppResource.AlertErrorTitle, AppResource.OkButtonText);
+                    OnMessageLabelChanged?.Invoke("ParkJsonError", AppResource.PassportEditError);
                 }
             }
             catch (Exception e)
@@ -193,8 +193,8 @@ namespace calsato.Data.ViewModel
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert(AppResources.PassportRemoveError, AppResources.AlertErrorTitle, AppResources.OkButtonText);
-                    OnMessageLabelChanged?.Invoke("ParkJsonError", AppResources.PassportRemoveError);
+                    UserDialogs.Instance.Alert(AppResource.PassportRemoveError, AppResource.AlertErrorTitle, AppResource.OkButtonText);
+                    OnMessageLabelChanged?.Invoke("ParkJsonError", AppResource.PassportRemoveError);
                 }
             }
             catch (Exception e)
@@ -264,12 +264,12 @@ namespace calsato.Data.ViewModel
                     if (removed)
                     {
                         await AppShell.Current.Navigation.PopModalAsync(true);
-                        UserDialogs.Instance.Toast(AppResources.RemovedVisitMessage);
+                        UserDialogs.Instance.Toast(AppResource.RemovedVisitMessage);
                         GetPassportVisits();
                     }
                     else
                     {
-                        UserDialogs.Instance.Alert(AppResources.AlertRemovedVisitError, AppResources.AlertErrorTitle, AppResources.OkButtonText);
+                        UserDialogs.Instance.Alert(AppResource.AlertRemovedVisitError, AppResource.AlertErrorTitle, AppResource.OkButtonText);
                     }
                 }
                 else
@@ -277,17 +277,17 @@ namespace calsato.Data.ViewModel
                     dialog.Hide();
                     dialog.Dispose();
                     await AppShell.Current.Navigation.PopModalAsync(true);
-                    UserDialogs.Instance.Alert(AppResources.AlertRemovedVisitError, AppResources.AlertErrorTitle, AppResources.OkButtonText);
+                    UserDialogs.Instance.Alert(AppResource.AlertRemovedVisitError, AppResource.AlertErrorTitle, AppResource.OkButtonText);
                 }
             }
             catch (Exception ex)
             {
-                Logger.Error(TAG, $"{resourceManager.GetString("LogLoadError", AppResources.Culture)}");
-                Logger.Error(TAG, $"{resourceManager.GetString("ErrorMessage", AppResources.Culture)} {ex.Message}");
+                Logger.Error(TAG, $"{resourceManager.GetString("LogLoadError", AppResource.Culture)}");
+                Logger.Error(TAG, $"{resourceManager.GetString("ErrorMessage", AppResource.Culture)} {ex.Message}");
                 dialog.Hide();
                 dialog.Dispose();
                 OnMessageLabelChanged?.Invoke(TAG, 
-                    $"{resourceManager.GetString("AlertErrorApiLoading", AppResources.Culture)}\n {ex.Message}");
+                    $"{resourceManager.GetString("AlertErrorApiLoading", AppResource.Culture)}\n {ex.Message}");
             }
         }
         /// <summary>
@@ -305,7 +305,7 @@ namespace calsato.Data.ViewModel
                 if (id == null)
                 {
                     Logger.Error(TAG, "Null id for park");
-                    OnMessageLabelChanged?.Invoke(id, resourceManager.GetString("ResponseParkDetailError", AppResources.Culture));
+                    OnMessageLabelChanged?.Invoke(id, resourceManager.GetString("ResponseParkDetailError", AppResource.Culture));
                     return;
                 }
                 ParkDetailViewModel parkDetailViewModel = new ParkDetailViewModel
@@ -328,7 +328,7 @@ namespace calsato.Data.ViewModel
                         dialog.Hide();
                         dialog.Dispose();
                         Logger.Error(TAG, "Return on loading page");
-                        OnMessageLabelChanged?.Invoke(id, resourceManager.GetString("ResponseParkDetailError", AppResources.Culture));
+                        OnMessageLabelChanged?.Invoke(id, resourceManager.GetString("ResponseParkDetailError", AppResource.Culture));
                     }
                 }
             }

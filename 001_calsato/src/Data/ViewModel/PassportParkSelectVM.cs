@@ -147,7 +147,7 @@ namespace calsato.Data.ViewModel
                         }
                         else
                         {
-                            UserDialogs.Instance.Alert(AppResources.ParkNotSelectedMessage, AppResources.AlertErrorTitle, AppResources.OkButtonText);
+                            UserDialogs.Instance.Alert(AppResource.ParkNotSelectedMessage, AppResource.AlertErrorTitle, AppResource.OkButtonText);
                         }
                     }  
                     else
@@ -168,20 +168,20 @@ namespace calsato.Data.ViewModel
                         }
                         else
                         {
-                            UserDialogs.Instance.Alert(AppResources.ParkNotSelectedMessage, AppResources.AlertErrorTitle, AppResources.OkButtonText);
+                            UserDialogs.Instance.Alert(AppResource.ParkNotSelectedMessage, AppResource.AlertErrorTitle, AppResource.OkButtonText);
                         }
                     }
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert(AppResources.ParkNotSelectedMessage, AppResources.AlertErrorTitle, AppResources.OkButtonText);
+                    UserDialogs.Instance.Alert(AppResource.ParkNotSelectedMessage, AppResource.AlertErrorTitle, AppResource.OkButtonText);
                 }
             }
             catch (Exception e)
             {
-                Logger.Error(TAG, $"{resourceManager.GetString("LogLoadError", AppResources.Culture)}");
-                Logger.Error(TAG, $"{resourceManager.GetString("ErrorMessage", AppResources.Culture)} {e.Message}");
-                UserDialogs.Instance.Alert(AppResources.ParkNotSelectedMessage, AppResources.AlertErrorTitle, AppResources.OkButtonText);
+                Logger.Error(TAG, $"{resourceManager.GetString("LogLoadError", AppResource.Culture)}");
+                Logger.Error(TAG, $"{resourceManager.GetString("ErrorMessage", AppResource.Culture)} {e.Message}");
+                UserDialogs.Instance.Alert(AppResource.ParkNotSelectedMessage, AppResource.AlertErrorTitle, AppResource.OkButtonText);
             }
             finally
             {
@@ -229,16 +229,16 @@ namespace calsato.Data.ViewModel
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert(AppResources.ParkNotSelectedMessage,
-                        AppResources.AlertErrorTitle,
-                        AppResources.OkButtonText);
+                    UserDialogs.Instance.Alert(AppResource.ParkNotSelectedMessage,
+                        AppResource.AlertErrorTitle,
+                        AppResource.OkButtonText);
                 }
             }
             catch (Exception e)
             {
                 Logger.Error(TAG, "Error getting from select popup");
                 Logger.Error(TAG, e.Message);
-                UserDialogs.Instance.Alert(AppResources.ParkNotSelectedMessage, AppResources.AlertErrorTitle, AppResources.OkButtonText);
+                UserDialogs.Instance.Alert(AppResource.ParkNotSelectedMessage, AppResource.AlertErrorTitle, AppResource.OkButtonText);
             } 
         }
         #endregion
@@ -272,7 +272,7 @@ namespace calsato.Data.ViewModel
             {
                 // The button reads the localised prompt, a newline, then the park name. For
                 // example, "Check in" and "Lake Park" give two lines.
-                ButtonName = $"{resourceManager.GetString("MarkPositiveSubmitQuick", AppResources.Culture)}\n{park.DisplayName}";
+                ButtonName = $"{resourceManager.GetString("MarkPositiveSubmitQuick", AppResource.Culture)}\n{park.DisplayName}";
             }
         }
         #endregion
