@@ -164,7 +164,7 @@ namespace calsato
 
             // Tables are created before any repository is built, because every repository and sync
             // object below shares this one connection.
-            _connection = new SQLiteConnection(DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"));
+            _connection = new SQLiteConnection(DependencyService.Get<IFileService>().GetLocalFilePath(Constants.DbNameV3, "data"));
             _connection.CreateTable<Account>();
             _connection.CreateTable<Passport>();
             _connection.CreateTable<Program>();

@@ -14,9 +14,9 @@ namespace calsato.iOS
     {
         private string TAG => this.GetType().FullName;
 
-        public void OpenLanlebexFacebookAsync()
+        public void OpenLanlebexFacebook()
         {
-            this.Log().Debug("(+) {0}.OpenLanlebexFacebookAsync", this.GetType().FullName);
+            this.Log().Debug("(+) {0}.OpenLanlebexFacebook", this.GetType().FullName);
             // The task is discarded, so a failure to open is never observed or logged; the same
             // holds for each method below.
             _ = Launcher.OpenAsync(new Uri("https://www.facebook.com/example"));

@@ -19,7 +19,7 @@ namespace calsato.iOS
         public void DeleteFile(string name, string location = "temp")
         {
             this.Log().Debug("(+) {0} Name= [{1}]", this.GetType().FullName, name);
-            var directory = GetLocaleDirectory(location);
+            var directory = GetLocalDirectory(location);
             // Creates the folder first so a later write in the same area has a target; no effect
             // if it exists.
             System.IO.Directory.CreateDirectory(directory);
@@ -57,7 +57,7 @@ namespace calsato.iOS
         public void SaveFile(string name, byte[] bArray, string location = "temp")
         {
             this.Log().Debug("(+) {0}.SaveFile Name= [{1}]", this.GetType().FullName, name);
-            var directory = GetLocaleDirectory(location);
+            var directory = GetLocalDirectory(location);
             System.IO.Directory.CreateDirectory(directory);
 
             // Checked after the folder is created, so a null array still leaves the folder in
@@ -82,7 +82,7 @@ namespace calsato.iOS
 
         public bool FileExists(string name, string location = "temp")
         {
-            return File.Exists(GetLocaleFilePath(name, location));
+            return File.Exists(GetLocalFilePath(name, location));
         }
 
         /// <summary>
@@ -91,12 +91,12 @@ namespace calsato.iOS
         public FileStream LoadFile(string name, string location = "temp")
         {
             this.Log().Debug("(+) {0}.LoadFile Name= [{1}]", this.GetType().FullName, name);
-            return new FileStream(GetLocaleFilePath(name, location), FileMode.Open, FileAccess.Read);
+            return new FileStream(GetLocalFilePath(name, location), FileMode.Open, FileAccess.Read);
         }
 
-        public string GetLocaleFilePath(string name, string location = "temp")
+        public string GetLocalFilePath(string name, string location = "temp")
         {
-            return System.IO.Path.Combine(GetLocaleDirectory(location), name);
+            return System.IO.Path.Combine(GetLocalDirectory(location), name);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace calsato.iOS
         /// (caches/wwwroot/temp), any other location under the app data folder
         /// (app data/wwwroot/location).
         /// </summary>
-        public string GetLocaleDirectory(string location = "temp")
+        public string GetLocalDirectory(string location = "temp")
         {
             if (string.IsNullOrEmpty(location))
                 location = "temp";

@@ -18,7 +18,7 @@ namespace calsato.iOS
         /// </summary>
         public SQLiteConnection GetConnection()
         {
-            return new SQLiteConnection(DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"));
+            return new SQLiteConnection(DependencyService.Get<IFileService>().GetLocalFilePath(Constants.DbNameV3, "data"));
         }
     }
 }

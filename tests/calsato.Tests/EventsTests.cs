@@ -89,7 +89,7 @@ namespace calsato.Tests
             Assert.Equal(new[] { "browser " + vm.UrlMap, "email " + vm.ContactEmail + " []" }, DeviceRequests.Log.Skip(DeviceRequests.Log.Count - 2));
 
             // Add to calendar: the event's calendar file is stored on the device
-            var calendar = DependencyService.Get<calsato.DS.IFileService>().GetLocaleFilePath("redwood-campfire.ics", "downloads");
+            var calendar = DependencyService.Get<calsato.DS.IFileService>().GetLocalFilePath("redwood-campfire.ics", "downloads");
             vm.DownloadCalendarCommand.Execute(null);
             Until(() => File.Exists(calendar) && File.ReadAllText(calendar).Contains("SUMMARY:Campfire Program"));
         }

@@ -46,7 +46,7 @@ namespace calsato.Tests
         }
 
         private static string StoredFile(Downloads download) =>
-            DependencyService.Get<IFileService>().GetLocaleFilePath(Path.GetFileName(download.Url), download.Park);
+            DependencyService.Get<IFileService>().GetLocalFilePath(Path.GetFileName(download.Url), download.Park);
 
         [Fact]
         public async Task FirstStartStoresParksPassesNoticesAndTheDownloadsOnTheDevice()

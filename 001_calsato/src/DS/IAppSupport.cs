@@ -5,7 +5,7 @@ namespace calsato.DS
     /// </summary>
     public interface IAppSupport
     {
-        void OpenLanlebexFacebookAsync();
+        void OpenLanlebexFacebook();
 
         void OpenLanlebexTwitter();
 

@@ -20,9 +20,9 @@ namespace calsato.DS
 
         void DeleteFile(string name, string location = "temp");
 
-        string GetLocaleFilePath(string name, string location = "temp");
+        string GetLocalFilePath(string name, string location = "temp");
 
-        string GetLocaleDirectory(string location = "temp");
+        string GetLocalDirectory(string location = "temp");
 
         string CalculateMD5(string path);
     }

@@ -29,7 +29,7 @@ namespace calsato.Services
         /// </summary>
         public static ImageSource ImageOf(Notification notification)
         {
-            var path = DependencyService.Get<IFileService>().GetLocaleFilePath(FileName(notification));
+            var path = DependencyService.Get<IFileService>().GetLocalFilePath(FileName(notification));
             return System.IO.File.Exists(path) ? ImageSource.FromFile(path) : null;
         }
 

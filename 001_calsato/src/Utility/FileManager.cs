@@ -32,7 +32,7 @@ namespace calsato.Utility
 
         public static Task DeleteAllMapBlobs()
         {
-            var maps = Files.GetLocaleDirectory(Constants.MAPS_DIR);
+            var maps = Files.GetLocalDirectory(Constants.MAPS_DIR);
             foreach (var folder in Directory.GetDirectories(maps)) Directory.Delete(folder, true);
             return Task.CompletedTask;
         }
@@ -62,7 +62,7 @@ namespace calsato.Utility
         /// </summary>
         public static Task<double> GetNewsItemMediaBlobStorageUsageTotal()
         {
-            return Task.FromResult((double)new DirectoryInfo(Files.GetLocaleDirectory(NEWS_DIR)).GetFiles().Sum(f => f.Length));
+            return Task.FromResult((double)new DirectoryInfo(Files.GetLocalDirectory(NEWS_DIR)).GetFiles().Sum(f => f.Length));
         }
 
         private static Task<int> Store(string folder, string url, bool replace)

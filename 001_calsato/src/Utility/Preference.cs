@@ -21,7 +21,7 @@ namespace calsato.Utility
 
         public static void InitializeSharedPreference()
         {
-            DependencyService.Get<IFileService>().GetLocaleDirectory();
+            DependencyService.Get<IFileService>().GetLocalDirectory();
             IsPreferenceFileCreated = true;
         }
 

@@ -209,7 +209,7 @@ namespace calsato.Utility
             IFileService files = DependencyService.Get<IFileService>();
             foreach (Downloads download in App.Connection.Table<Downloads>().Where(d => d.Park == parkId).ToList())
             {
-                string path = files.GetLocaleFilePath(Path.GetFileName(download.Url), parkId);
+                string path = files.GetLocalFilePath(Path.GetFileName(download.Url), parkId);
                 if (download.IsOnDevice != DownloadsUtil.ON_DEVICE || !File.Exists(path) || File.GetLastWriteTimeUtc(path) < lastRefresh)
                 {
                     return Task.FromResult(true);

@@ -25,7 +25,7 @@ namespace calsato.iOS.DS
                 {
                     files.SaveFile(name, await client.GetByteArrayAsync(url), "downloads");
                 }
-                await Launcher.OpenAsync(new OpenFileRequest(name, new ReadOnlyFile(files.GetLocaleFilePath(name, "downloads"))));
+                await Launcher.OpenAsync(new OpenFileRequest(name, new ReadOnlyFile(files.GetLocalFilePath(name, "downloads"))));
             }
             catch (Exception e)
             {

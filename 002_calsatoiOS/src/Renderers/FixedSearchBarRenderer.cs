@@ -17,11 +17,11 @@ namespace calsato.iOS.Renderers
             base.OnElementChanged(e);
             if (Control == null) return;
 
-            foreach (var subView in Control.Subviews)
+            foreach (var container in Control.Subviews)
             {
                 // The text field sits two levels below the native search bar, hence the nested
                 // loop; a different view hierarchy leaves the border unchanged.
-                foreach (var subview in subView.Subviews)
+                foreach (var subview in container.Subviews)
                 {
                     if (subview is UITextField)
                     {

@@ -17,7 +17,7 @@ namespace calsato.Host
         public const string Instagram = "https://www.instagram.com/example";
         public const string Pinterest = "https://www.pinterest.com/example";
 
-        public void OpenLanlebexFacebookAsync()
+        public void OpenLanlebexFacebook()
         {
             _ = Browser.OpenAsync(Facebook);
         }

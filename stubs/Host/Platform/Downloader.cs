@@ -21,7 +21,7 @@ namespace calsato.Host
                 var name = Path.GetFileName(new Uri(url).LocalPath);
                 var files = DependencyService.Get<IFileService>();
                 files.SaveFile(name, await Client.GetByteArrayAsync(url), "downloads");
-                FormsHost.WriteLine("[device] downloaded " + url + " to " + files.GetLocaleFilePath(name, "downloads"));
+                FormsHost.WriteLine("[device] downloaded " + url + " to " + files.GetLocalFilePath(name, "downloads"));
             }
             catch (Exception e)
             {

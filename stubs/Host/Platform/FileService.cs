@@ -16,7 +16,7 @@ namespace calsato.Host
     {
         public bool FileExists(string name, string location = "temp")
         {
-            return File.Exists(GetLocaleFilePath(name, location));
+            return File.Exists(GetLocalFilePath(name, location));
         }
 
         public void SaveFile(string name, Stream data, string location = "temp")
@@ -38,29 +38,29 @@ namespace calsato.Host
             {
                 return;
             }
-            File.WriteAllBytes(GetLocaleFilePath(name, location), bArray);
+            File.WriteAllBytes(GetLocalFilePath(name, location), bArray);
         }
 
         public FileStream LoadFile(string name, string location = "temp")
         {
-            return new FileStream(GetLocaleFilePath(name, location), FileMode.Open, FileAccess.Read);
+            return new FileStream(GetLocalFilePath(name, location), FileMode.Open, FileAccess.Read);
         }
 
         public void DeleteFile(string name, string location = "temp")
         {
-            var path = GetLocaleFilePath(name, location);
+            var path = GetLocalFilePath(name, location);
             if (File.Exists(path))
             {
                 File.Delete(path);
             }
         }
 
-        public string GetLocaleFilePath(string name, string location = "temp")
+        public string GetLocalFilePath(string name, string location = "temp")
         {
-            return Path.Combine(GetLocaleDirectory(location), name);
+            return Path.Combine(GetLocalDirectory(location), name);
         }
 
-        public string GetLocaleDirectory(string location = "temp")
+        public string GetLocalDirectory(string location = "temp")
         {
             if (string.IsNullOrEmpty(location))
             {

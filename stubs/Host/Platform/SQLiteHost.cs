@@ -14,7 +14,7 @@ namespace calsato.Host
     {
         public static string DatabasePath
         {
-            get { return DependencyService.Get<IFileService>().GetLocaleFilePath(Constants.DbNameV3, "data"); }
+            get { return DependencyService.Get<IFileService>().GetLocalFilePath(Constants.DbNameV3, "data"); }
         }
 
         public SQLiteConnection GetConnection()

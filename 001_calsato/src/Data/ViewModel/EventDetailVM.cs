@@ -287,7 +287,7 @@ namespace calsato.Data.ViewModel
             else {
                 fileName = @"" + this.ApiResult.unparkrecid + ".dat";
             }
-            var parkJsonPath = Path.Combine(DependencyService.Get<IFileService>().GetLocaleDirectory("data"), fileName);
+            var parkJsonPath = Path.Combine(DependencyService.Get<IFileService>().GetLocalDirectory("data"), fileName);
             // A missing cache file leaves an empty Parks rather than null, so later reads of _park
             // do not throw on null.
             if (File.Exists(parkJsonPath))
