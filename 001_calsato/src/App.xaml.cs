@@ -381,10 +381,9 @@ namespace calsato
             // Nothing is sent outbound until the first run has been marked complete.
             if (firstRunComplete == Constants.FALSE) return;
 
-            var tracker = Tracker;
             var dic = new Dictionary<String, String>();
             // Passes an empty dictionary; the outbound service gets no properties from here.
-            tracker.LogEvent("on_sleep", dic);
+            Tracker.LogEvent("on_sleep", dic);
         }
 
         protected override void OnResume()

@@ -9,8 +9,8 @@ namespace calsato.Controls
     public class OverviewView : StackLayout
     {
         /// <summary>
-        /// Measures the section again so that its height fits its text; relayout (as the page appears)
-        /// also lays its children out again.
+        /// Measures the section again so that its height fits its text; relayout (as the page
+        /// appears) also lays its children out again.
         /// </summary>
         public void UpdateHeight(bool relayout = false)
         {

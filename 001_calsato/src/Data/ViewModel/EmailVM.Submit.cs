@@ -9,8 +9,9 @@ namespace calsato.Data.ViewModel
     public partial class EmailVM
     {
         /// <summary>
-        /// Signs the address up for the email updates: the parks department's topics (DepartmentTopics), and
-        /// the foundation's (FoundationTopics) when allowed. The page closes once the web API took it.
+        /// Signs the address up for the email updates: the parks department's topics
+        /// (DepartmentTopics), and the foundation's (FoundationTopics) when allowed. The page closes
+        /// once the web API took it.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private async Task Submit()
